@@ -1,0 +1,6 @@
+/// <summary>
+/// A default instance has id 0.
+/// </summary>
+public struct AddSkillMsg {
+	public int id;
+}

@@ -1,0 +1,6 @@
+public enum ArenaType{
+	/// <summary>
+	/// Null is the only member and the default value.
+	/// </summary>
+	Null
+}

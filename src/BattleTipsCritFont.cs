@@ -1,0 +1,48 @@
+using UnityEngine;
+public class BattleTipsCritFont : BattleTipsBase
+{ 
+   public TweenAlpha tweenAlpha;
+   public TweenAlpha tweenEaseInAlpha;
+   public TweenTransform tweenTransform;
+    public TweenScale tweenScale;
+	public UILabel lbInfo;
+	
+    public virtual void OnShow(Vector3 pos, string info, Color colortop, Color colorbottom)
+    {
+        lbInfo.text = info;
+        transform.position = pos;
+        tran.localScale = Vector3.one;
+        tweenAlpha.enabled = true;
+        tweenEaseInAlpha.enabled = true;
+        tweenTransform.enabled = true;
+        tweenScale.enabled = true;
+        tweenAlpha.ResetToBeginning();
+        tweenEaseInAlpha.ResetToBeginning();
+        tweenTransform.ResetToBeginning();
+        tweenScale.ResetToBeginning();
+
+        // OnClose runs when the alpha tween finishes, which returns the tip to its hidden state.
+        tweenAlpha.SetOnFinished(OnClose);
+    }
+    public void Disable()
+    {
+        OnClose();
+    }
+
+    /// <summary>
+    /// Resets every tween to its start so the pooled object replays from the beginning when shown
+    /// again.
+    /// </summary>
+    public virtual void OnClose()
+    {
+        tweenAlpha.enabled = true;
+        tweenTransform.enabled = true;
+        tweenScale.enabled = true;
+        tweenEaseInAlpha.enabled = true;
+        tweenAlpha.ResetToBeginning();
+        tweenEaseInAlpha.ResetToBeginning();
+        tweenTransform.ResetToBeginning();
+        tweenScale.ResetToBeginning();
+        gameObject.SetActive(false);
+    }
+}

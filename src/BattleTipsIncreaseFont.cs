@@ -1,0 +1,48 @@
+using UnityEngine;
+public class BattleTipsIncreaseFont : BattleTipsBase
+{ 
+   public TweenAlpha tweenAlpha;
+   public TweenAlpha tweenEaseInAlpha;
+   public TweenTransform tweenTransform;
+    public TweenScale tweenScale;
+	public UILabel lbInfo;
+	
+    /// <summary>
+    /// Gradient colours are used here, so lbInfo.color is left as it was.
+    /// </summary>
+    public virtual void OnShow(Vector3 pos, string info, Color colortop, Color colorbottom)
+    {
+        lbInfo.text = info;
+        transform.position = pos;
+        lbInfo.gradientTop = colortop;
+        lbInfo.gradientBottom = colorbottom;
+        tran.localScale = Vector3.one;
+        tweenAlpha.enabled = true;
+        tweenEaseInAlpha.enabled = true;
+        tweenTransform.enabled = true;
+        tweenScale.enabled = true;
+        tweenAlpha.ResetToBeginning();
+        tweenEaseInAlpha.ResetToBeginning();
+        tweenTransform.ResetToBeginning();
+        tweenScale.ResetToBeginning();
+
+        tweenAlpha.SetOnFinished(OnClose);
+    }
+    public void Disable()
+    {
+        OnClose();
+    }
+
+    public virtual void OnClose()
+    {
+        tweenAlpha.enabled = true;
+        tweenTransform.enabled = true;
+        tweenScale.enabled = true;
+        tweenEaseInAlpha.enabled = true;
+        tweenAlpha.ResetToBeginning();
+        tweenEaseInAlpha.ResetToBeginning();
+        tweenTransform.ResetToBeginning();
+        tweenScale.ResetToBeginning();
+        gameObject.SetActive(false);
+    }
+}

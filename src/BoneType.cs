@@ -1,0 +1,42 @@
+/// <summary>
+/// Members after NULL take implicit values in declaration order, so inserting one renumbers all
+/// later members.
+/// </summary>
+public enum BoneType
+{
+	NULL = 0,
+	b_Root,
+	b_Peivis,
+	b_Weapon_R,
+	b_Weapon_L,
+	b_Calf_L,
+	b_Calf_R,
+	b_Foot_L,
+	b_Foot_R,
+	b_Spine,
+	b_Head,
+	b_Hair_L,
+	b_Hair_R,
+	b_Hair_back,
+	b_UpperArm_L,
+	b_ForearArm_L,
+	b_Hand_L,
+	b_UpperArm_R,
+	b_ForearArm_R,
+	b_Hand_R,
+	b_Wing_L01,
+	b_Wing_L02,
+	b_Wing_R01,
+	b_Wing_R02,
+	d_Head,
+	d_Spine_F,
+	d_Spine_B,
+	d_Hand_L,
+	d_Hand_R,
+	d_Root,
+	d_Weapon,
+	d_Weapon_L,
+	d_Weapon_R,
+	d_Weapon_R01,
+	C_Root,
+}

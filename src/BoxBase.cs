@@ -1,0 +1,16 @@
+using UnityEngine;
+using Framework.UI;
+
+public class BoxBase : MonoBehaviour
+{
+    public BoxType mBoxType;
+    public int mId;
+    public int mCount;
+
+    /// <summary>
+    /// Unity may run this off the main thread; avoid engine calls.
+    /// </summary>
+    public BoxBase()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// None, 0, is the only member named.
+/// </summary>
+public enum CraftSceneType
+{
+    None,
+}

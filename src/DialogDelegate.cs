@@ -1,0 +1,4 @@
+/// <summary>
+/// 动画回调
+/// </summary>
+public delegate void DialogDelegate();

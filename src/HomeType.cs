@@ -1,0 +1,10 @@
+/// <summary>
+/// 家园
+/// </summary>
+public enum HomeType
+{
+    /// <summary>
+    /// None, 0, is the only member named.
+    /// </summary>
+    None,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Add takes object, so value-type data is boxed and must be cast back.
+/// </summary>
+public interface IData
+{
+    void Add(object data);
+}

@@ -1,0 +1,9 @@
+public interface ISkillModel
+{
+    string GetString();
+}
+
+public struct ISkillData
+{
+    public int name;
+}

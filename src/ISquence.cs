@@ -1,0 +1,15 @@
+/// <summary>
+/// Stop and Clear are separate calls, so each implementer decides what each one resets.
+/// </summary>
+public interface ISquence
+{
+    void Update();
+
+    void Run();
+
+    void Pause();
+    
+    void Stop();
+
+    void Clear();
+}

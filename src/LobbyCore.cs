@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// LobbyCore.cs
+/// Des:大厅核心模块
+/// </summary>
+
+public class LobbyCore : Singleton<LobbyCore>
+{
+}

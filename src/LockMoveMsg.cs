@@ -1,0 +1,7 @@
+/// <summary>
+/// A struct, so isMove is false unless it is set.
+/// </summary>
+public struct LockMoveMsg
+{
+    public bool isMove;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Logo : MonoBehaviour
+{
+    /// <summary>
+    /// Empty and never called from within this class.
+    /// </summary>
+    void TempData()
+    {
+    }
+}

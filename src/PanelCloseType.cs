@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Panel关闭方式
+/// </summary>
+public enum PanelCloseType
+{
+    /// <summary>
+    /// 删除
+    /// </summary>
+    Destroy,
+    /// <summary>
+    /// 隐藏
+    /// </summary>
+    Hidden,
+    /// <summary>
+    /// 手动
+    /// </summary>
+    Manual,
+    /// <summary>
+    /// 不管理
+    /// </summary>
+    None,
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Keeps one script instance per (script id, avatar id) key; repeated Play calls reuse it and rerun
+/// Init.
+/// </summary>
+public class ScriptManager : Singleton<ScriptManager>
+{
+	Dictionary<string,ScriptBase> scriptdic=new Dictionary<string,ScriptBase>();
+	public ScriptManager ()
+	{
+	}
+	public void Play(ScriptModel _script){
+		// Key is the two ids concatenated as text, so pairs like (1, 23) and (12, 3) both give
+		// "123" and share an entry.
+		string _id=_script.id.ToString()+_script.avatarId.ToString();
+		ScriptBase script=null;
+		if(scriptdic.ContainsKey(_id)){
+			script=scriptdic[_id];
+		}else{
+			script=FxLoader.Instance.Load<ScriptBase>(CTable<int,EffectModel,EffectList>.Find(_script.id).name);
+			scriptdic.Add(_id,script);
+		}
+		if(script!=null){
+			script.Init(_script);
+		}
+	}
+	public void Remove(int id,int avatarid){
+		string _id=id.ToString()+avatarid.ToString();
+		if(scriptdic.ContainsKey(_id)){
+			scriptdic.Remove(_id);
+		}
+	}
+	public void Remove(int avatarid){
+		List<string> keylist=new List<string>();
+		// Keys are gathered first because Remove changes the dictionary and enumeration cannot
+		// continue after that.
+		foreach(KeyValuePair<string,ScriptBase> keypair in scriptdic){
+			if(keypair.Value.avatarid==avatarid){
+				keylist.Add(keypair.Key);
+			}
+		}
+		for (int i=0;i<keylist.Count;i++){
+			string _id=keylist[i];
+			scriptdic[_id].Remove();
+		}
+	}
+	public void Clear(){
+		// Copied into a list for the same reason: each Remove deletes its own entry.
+		List<ScriptBase> scriptsList=new List<ScriptBase>(scriptdic.Values);
+		if(scriptsList.Count>0){
+			for (int i=0;i<scriptsList.Count;i++){
+				scriptsList[i].Remove();
+			}
+		}
+	}
+}

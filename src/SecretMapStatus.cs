@@ -1,0 +1,64 @@
+using UnityEngine;
+using game.module.battle;
+using game.core;
+
+/// <summary>
+/// Dungeon choice state: entering asks for the enemy invade data, and the reply opens the
+/// difficulty panel.
+/// </summary>
+public class SecretMapStatus : PartBase<SecretMapType>
+{
+    private int open_type;
+    int[] _args;
+    public SecretMapStatus()
+    {
+    }
+
+    public override void OnWait()
+    {
+        base.OnWait();
+        OnEnter();
+    }
+
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        // The listener stays until OnExit, so every reply while in this state opens the panel
+        // again.
+        Messenger<S2CViewEnemyInvade>.AddListener(ServerNetEvent.S2CViewEnemyInvade.ToString(), ReceiveS2CViewEnemyInvade);
+        Singleton<SecretCore>.Instance.SendViewEnemyInvade();
+        
+    }
+
+    public void ReceiveS2CViewEnemyInvade(S2CViewEnemyInvade msg)
+    {
+        Singleton<SecretCore>.Instance.selected_hero = msg.selected_hero;
+        ChooseDifficultys panel = UIManager.mInstance.Open<ChooseDifficultys>(HudType.ChooseDifficulty, PanelCloseType.None);
+        panel.ChangeData(msg);
+    }
+
+    public override void Update()
+    {
+        base.Update();
+    }
+
+    public override void OnExit()
+    {
+        base.OnExit();
+        Messenger<S2CViewEnemyInvade>.RemoveListener(ServerNetEvent.S2CViewEnemyInvade.ToString(), ReceiveS2CViewEnemyInvade);
+    }
+
+    public override void SetParams(params object[] args)
+    {
+        base.SetParams(args);
+        Debug.Log("come in");
+        // args[0] must be a boxed int, or the cast throws.
+        open_type = (int)args[0];
+    }
+
+	public override void Goto(params int[] args)
+	{
+		base.Goto();
+		_args = args;
+	}
+}

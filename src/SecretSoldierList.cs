@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// Serializable so the loader can return the secret soldier rows as this list type.
+/// </summary>
+[System.Serializable]
+public class SecretSoldierList : AssetList<SecretSoldierModel>
+{
+}

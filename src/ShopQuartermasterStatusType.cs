@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// None is the only member and equals 0.
+/// </summary>
+public enum ShopQuartermasterStatusType
+{
+    /// <summary>
+    /// 没有状态
+    /// </summary>
+    None,
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using System.Text;
+
+/// <summary>
+/// Editor holder for a BuffSearchDetect event, parsed from and written back to the info text.
+/// </summary>
+public class TBuffSearchDetectModel : TModelBase 
+{
+    public BuffSearchDetectModel data = null;
+    
+    public override string GetInfo()
+    {
+        info = data.GetString();
+        return base.GetInfo();
+    }
+    
+    public override void Init(string txData)
+    {
+        base.Init(txData);
+        data    = new BuffSearchDetectModel(txData);
+    }
+}

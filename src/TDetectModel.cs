@@ -1,0 +1,22 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using System.Text;
+
+/// <summary>
+/// Editor holder for a Detect event; data must be set by Init before GetInfo.
+/// </summary>
+public class TDetectModel : TModelBase
+{
+    public DetectModel data = null;
+    public override string GetInfo()
+    {
+        info = data.GetString();
+        return base.GetInfo();
+    }
+    
+    public override void Init(string txData)
+    {
+        base.Init(txData);
+        data    = new DetectModel(txData);
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using System.Text;
+
+/// <summary>
+/// Editor holder for an IfDetect event; data must be set by Init before GetInfo.
+/// </summary>
+public class TIfDetectModel : TModelBase
+{
+    public IfDetectModel data = null;
+
+    public override string GetInfo()
+    {
+        info = data.GetString();
+        return base.GetInfo();
+    }
+
+    public override void Init(string txData)
+    {
+        base.Init(txData);
+        data = new IfDetectModel(txData);
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using System.Text;
+
+/// <summary>
+/// Editor holder for a ShootBuff event, parsed from and written back to the info text.
+/// </summary>
+public class TShootBuffModel : TModelBase
+{
+    public ShootBuffModel data = null;
+
+    public override string GetInfo()
+    {
+        info = data.GetString();
+        return base.GetInfo();
+    }
+
+    public override void Init(string txData)
+    {
+        base.Init(txData);
+        data = new ShootBuffModel(txData);
+        Debug.Log("data:" + data);
+    }
+}

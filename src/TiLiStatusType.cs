@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 体力提示类型
+/// </summary>
+public enum TiLiStatusType
+{
+    /// <summary>
+    /// 没用
+    /// </summary>
+    Null,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no logic of its own.
+/// </summary>
+public class TipManager : BasePanelScript
+{
+}

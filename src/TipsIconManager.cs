@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 图标提示
+/// </summary>
+public class TipsIconManager : TipManagerBase<BattleTipsIcon>
+{
+	public TipsIconManager()
+	{
+	
+	}
+}

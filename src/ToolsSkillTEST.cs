@@ -1,0 +1,20 @@
+using UnityEngine;
+using Core;
+using Ditch;
+using System.Xml.Serialization;
+
+public class ToolsSkillTEST : MonoBehaviour 
+{
+
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+
+}

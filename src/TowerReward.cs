@@ -1,0 +1,11 @@
+using UnityEngine;
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class TowerReward : MonoBehaviour {
+	// Use this for initialization
+	void Start () {}
+	
+	// Update is called once per frame
+	void Update () {}
+}
