@@ -196,6 +196,11 @@ public enum ClientNetEvent
     C2SCalsariaSaveTopupTransaction = 10803, //Garena保存流水,
 	C2SIosVerify = 10805, //IOS充值
     C2SZyGetOrderId = 10811, //获取订单号
+    /// <summary>
+    /// The only even code here: RechargePanel keys the error channel by it, and that channel is
+    /// raised with the reply's code, C2SZyGetOrderId + 1 (ServerNetEvent.S2CZyGetOrderId).
+    /// </summary>
+    S2CZyGetOrderId = 10812,
 
     /// <summary>
     /// 10125 falls next to 10121 and 10123 numerically, far from where it is listed.

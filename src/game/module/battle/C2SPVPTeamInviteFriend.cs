@@ -1,0 +1,20 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.battle
+{
+    [Serializable, ProtoContract(Name = @"C2SPVPTeamInviteFriend")]
+    public class C2SPVPTeamInviteFriend : IExtensible
+    {
+        private int _target_player_id;
+        [ProtoMember(1, IsRequired = true, Name = @"target_player_id", DataFormat = DataFormat.TwosComplement)]
+        public int target_player_id
+        {
+            get { return _target_player_id; }
+            set { _target_player_id = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
