@@ -3,6 +3,10 @@ using ProtoBuf;
 
 namespace game.module.battle
 {
+    /// <summary>
+    /// battle_report_id is copied from the record's battle_report_id (IOArenaRecordItem); int, like the
+    /// other ids that the arena requests carry.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"C2SArenaBattleReport")]
     public class C2SArenaBattleReport : IExtensible
     {

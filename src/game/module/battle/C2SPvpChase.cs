@@ -3,6 +3,9 @@ using ProtoBuf;
 
 namespace game.module.battle
 {
+    /// <summary>
+    /// target_x and target_z are floats, as in C2SSyncPosition; PvpNet sends 0 for both.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"C2SPvpChase")]
     public class C2SPvpChase : IExtensible
     {

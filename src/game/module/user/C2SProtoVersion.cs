@@ -3,6 +3,9 @@ using ProtoBuf;
 
 namespace game.module.user
 {
+    /// <summary>
+    /// version takes DranenorUtil.getVersionCode(), the build's version code, an int.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"C2SProtoVersion")]
     public class C2SProtoVersion : IExtensible
     {
