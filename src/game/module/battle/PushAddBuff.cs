@@ -1,0 +1,55 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.battle
+{
+    [Serializable, ProtoContract(Name = @"PushAddBuff")]
+    public class PushAddBuff : IExtensible
+    {
+        private int _attackee_id;
+        private int _attacker_id;
+        private int _buff_type;
+        private int _hurt_val;
+        private int _skill_id;
+        private int _skill_level;
+        [ProtoMember(1, IsRequired = true, Name = @"attackee_id", DataFormat = DataFormat.TwosComplement)]
+        public int attackee_id
+        {
+            get { return _attackee_id; }
+            set { _attackee_id = value; }
+        }
+        [ProtoMember(2, IsRequired = true, Name = @"attacker_id", DataFormat = DataFormat.TwosComplement)]
+        public int attacker_id
+        {
+            get { return _attacker_id; }
+            set { _attacker_id = value; }
+        }
+        [ProtoMember(3, IsRequired = true, Name = @"buff_type", DataFormat = DataFormat.TwosComplement)]
+        public int buff_type
+        {
+            get { return _buff_type; }
+            set { _buff_type = value; }
+        }
+        [ProtoMember(4, IsRequired = true, Name = @"hurt_val", DataFormat = DataFormat.TwosComplement)]
+        public int hurt_val
+        {
+            get { return _hurt_val; }
+            set { _hurt_val = value; }
+        }
+        [ProtoMember(5, IsRequired = true, Name = @"skill_id", DataFormat = DataFormat.TwosComplement)]
+        public int skill_id
+        {
+            get { return _skill_id; }
+            set { _skill_id = value; }
+        }
+        [ProtoMember(6, IsRequired = true, Name = @"skill_level", DataFormat = DataFormat.TwosComplement)]
+        public int skill_level
+        {
+            get { return _skill_level; }
+            set { _skill_level = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.battle
+{
+    [Serializable, ProtoContract(Name = @"S2CArenaBattleReport")]
+    public class S2CArenaBattleReport : IExtensible
+    {
+        private string _content_data = string.Empty;
+        [ProtoMember(1, IsRequired = true, Name = @"content_data", DataFormat = DataFormat.Default)]
+        public string content_data
+        {
+            get { return _content_data; }
+            set { _content_data = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

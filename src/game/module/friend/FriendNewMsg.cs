@@ -1,0 +1,20 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.friend
+{
+    [Serializable, ProtoContract(Name = @"FriendNewMsg")]
+    public class FriendNewMsg : IExtensible
+    {
+        private int _type;
+        [ProtoMember(1, IsRequired = true, Name = @"type", DataFormat = DataFormat.TwosComplement)]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

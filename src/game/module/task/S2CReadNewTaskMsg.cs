@@ -1,0 +1,27 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.task
+{
+    [Serializable, ProtoContract(Name = @"S2CReadNewTaskMsg")]
+    public class S2CReadNewTaskMsg : IExtensible
+    {
+        private int _task_id;
+        private int _task_type;
+        [ProtoMember(1, IsRequired = true, Name = @"task_id", DataFormat = DataFormat.TwosComplement)]
+        public int task_id
+        {
+            get { return _task_id; }
+            set { _task_id = value; }
+        }
+        [ProtoMember(2, IsRequired = true, Name = @"task_type", DataFormat = DataFormat.TwosComplement)]
+        public int task_type
+        {
+            get { return _task_type; }
+            set { _task_type = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
