@@ -14,7 +14,7 @@ namespace game.module.battle
         private readonly List<game.module.question.IOHeroSimpleInfo> _hero_info = new List<game.module.question.IOHeroSimpleInfo>();
         private bool _is_attacker;
         private bool _is_win;
-        private short _rank_change;
+        private int _rank_change;
         private int _robot_id;
         private string _target_name = string.Empty;
         private int _target_player_head_frame_id;
@@ -63,8 +63,8 @@ namespace game.module.battle
             get { return _is_win; }
             set { _is_win = value; }
         }
-        [ProtoMember(8, IsRequired = false, Name = @"rank_change", DataFormat = DataFormat.Default)]
-        public short rank_change
+        [ProtoMember(8, IsRequired = true, Name = @"rank_change", DataFormat = DataFormat.TwosComplement)]
+        public int rank_change
         {
             get { return _rank_change; }
             set { _rank_change = value; }

@@ -24,7 +24,7 @@ namespace game.module.battle
             get { return _is_crit; }
             set { _is_crit = value; }
         }
-        [ProtoMember(3, IsRequired = false, Name = @"prop_type", DataFormat = DataFormat.Default)]
+        [ProtoMember(3, IsRequired = true, Name = @"prop_type", DataFormat = DataFormat.TwosComplement)]
         public PVP_PROPERTIES prop_type
         {
             get { return _prop_type; }

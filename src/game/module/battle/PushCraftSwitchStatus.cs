@@ -42,7 +42,7 @@ namespace game.module.battle
         {
             get { return _target_hero; }
         }
-        [ProtoMember(6, IsRequired = false, Name = @"target_state", DataFormat = DataFormat.Default)]
+        [ProtoMember(6, IsRequired = true, Name = @"target_state", DataFormat = DataFormat.TwosComplement)]
         public PVP_STATE target_state
         {
             get { return _target_state; }

@@ -22,7 +22,7 @@ namespace game.module.battle
             get { return _killer_id; }
             set { _killer_id = value; }
         }
-        [ProtoMember(3, Name = @"sound_effect", DataFormat = DataFormat.Default)]
+        [ProtoMember(3, Name = @"sound_effect", DataFormat = DataFormat.TwosComplement)]
         public List<PVP_KILL_SOUND_EFFECT> sound_effect
         {
             get { return _sound_effect; }

@@ -10,7 +10,7 @@ namespace game.module.battle
         private int _own_player_id;
         private int _skill_index;
         private int _target_player_id;
-        [ProtoMember(1, IsRequired = false, Name = @"newState", DataFormat = DataFormat.Default)]
+        [ProtoMember(1, IsRequired = true, Name = @"newState", DataFormat = DataFormat.TwosComplement)]
         public PVP_STATE newState
         {
             get { return _newState; }

@@ -6,9 +6,9 @@ namespace game.module.battle
     [Serializable, ProtoContract(Name = @"S2CArenaBattleReport")]
     public class S2CArenaBattleReport : IExtensible
     {
-        private string _content_data = string.Empty;
+        private byte[] _content_data;
         [ProtoMember(1, IsRequired = true, Name = @"content_data", DataFormat = DataFormat.Default)]
-        public string content_data
+        public byte[] content_data
         {
             get { return _content_data; }
             set { _content_data = value; }

@@ -6,9 +6,9 @@ namespace game.module.equip
     [Serializable, ProtoContract(Name = @"S2CHechengEquip")]
     public class S2CHechengEquip : IExtensible
     {
-        private int _get_item;
-        [ProtoMember(1, IsRequired = true, Name = @"get_item", DataFormat = DataFormat.TwosComplement)]
-        public int get_item
+        private game.module.question.ProtoItemInfo _get_item;
+        [ProtoMember(1, IsRequired = false, Name = @"get_item", DataFormat = DataFormat.Default)]
+        public game.module.question.ProtoItemInfo get_item
         {
             get { return _get_item; }
             set { _get_item = value; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace game.module.equip
@@ -6,13 +7,12 @@ namespace game.module.equip
     [Serializable, ProtoContract(Name = @"S2CHeroAdvance")]
     public class S2CHeroAdvance : IExtensible
     {
-        private float _back_item;
+        private readonly List<game.module.question.ProtoItemInfoRaw> _back_item = new List<game.module.question.ProtoItemInfoRaw>();
         private HeroInfo _hero_info;
-        [ProtoMember(1, IsRequired = true, Name = @"back_item", DataFormat = DataFormat.FixedSize)]
-        public float back_item
+        [ProtoMember(1, Name = @"back_item", DataFormat = DataFormat.Default)]
+        public List<game.module.question.ProtoItemInfoRaw> back_item
         {
             get { return _back_item; }
-            set { _back_item = value; }
         }
         [ProtoMember(2, IsRequired = false, Name = @"hero_info", DataFormat = DataFormat.Default)]
         public HeroInfo hero_info

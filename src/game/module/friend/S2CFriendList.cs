@@ -8,14 +8,14 @@ namespace game.module.friend
     public class S2CFriendList : IExtensible
     {
         private readonly List<FriendMsg> _Friend_msg = new List<FriendMsg>();
-        private string _getted_strength = string.Empty;
+        private int _getted_strength;
         [ProtoMember(1, Name = @"Friend_msg", DataFormat = DataFormat.Default)]
         public List<FriendMsg> Friend_msg
         {
             get { return _Friend_msg; }
         }
-        [ProtoMember(2, IsRequired = true, Name = @"getted_strength", DataFormat = DataFormat.Default)]
-        public string getted_strength
+        [ProtoMember(2, IsRequired = true, Name = @"getted_strength", DataFormat = DataFormat.TwosComplement)]
+        public int getted_strength
         {
             get { return _getted_strength; }
             set { _getted_strength = value; }

@@ -9,7 +9,7 @@ namespace game.module.mail
     {
         private readonly List<MailAttach> _attach = new List<MailAttach>();
         private string _content = string.Empty;
-        private double _create_time;
+        private long _create_time;
         private int _is_read;
         private int _mail_id;
         private int _mail_type;
@@ -28,8 +28,8 @@ namespace game.module.mail
             get { return _content; }
             set { _content = value; }
         }
-        [ProtoMember(3, IsRequired = true, Name = @"create_time", DataFormat = DataFormat.Default)]
-        public double create_time
+        [ProtoMember(3, IsRequired = true, Name = @"create_time", DataFormat = DataFormat.TwosComplement)]
+        public long create_time
         {
             get { return _create_time; }
             set { _create_time = value; }

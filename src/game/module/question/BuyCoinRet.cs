@@ -6,10 +6,10 @@ namespace game.module.question
     [Serializable, ProtoContract(Name = @"BuyCoinRet")]
     public class BuyCoinRet : IExtensible
     {
-        private float _crit_times;
+        private int _crit_times;
         private int _reward_coin;
-        [ProtoMember(1, IsRequired = true, Name = @"crit_times", DataFormat = DataFormat.FixedSize)]
-        public float crit_times
+        [ProtoMember(1, IsRequired = true, Name = @"crit_times", DataFormat = DataFormat.TwosComplement)]
+        public int crit_times
         {
             get { return _crit_times; }
             set { _crit_times = value; }

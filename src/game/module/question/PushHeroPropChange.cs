@@ -38,7 +38,7 @@ namespace game.module.question
             get { return _level_exp; }
             set { _level_exp = value; }
         }
-        [ProtoMember(5, IsRequired = false, Name = @"prop_type", DataFormat = DataFormat.Default)]
+        [ProtoMember(5, IsRequired = true, Name = @"prop_type", DataFormat = DataFormat.TwosComplement)]
         public HeroPropertyType prop_type
         {
             get { return _prop_type; }

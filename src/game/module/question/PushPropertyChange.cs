@@ -15,7 +15,7 @@ namespace game.module.question
             get { return _module_id; }
             set { _module_id = value; }
         }
-        [ProtoMember(2, IsRequired = false, Name = @"type", DataFormat = DataFormat.Default)]
+        [ProtoMember(2, IsRequired = true, Name = @"type", DataFormat = DataFormat.TwosComplement)]
         public PropertyType type
         {
             get { return _type; }
