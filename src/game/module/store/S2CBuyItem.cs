@@ -1,0 +1,17 @@
+using System;
+using ProtoBuf;
+
+namespace game.module.store
+{
+    /// <summary>
+    /// The listeners act on the reply's arrival alone and read no field; the dispatcher needs the type
+    /// to decode the body and raise the event.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"S2CBuyItem")]
+    public class S2CBuyItem : IExtensible
+    {
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
