@@ -3,6 +3,10 @@ using ProtoBuf;
 
 namespace game.module.friend
 {
+    /// <summary>
+    /// One notice of a S2CFriendNewMsg reply (newMsg). The callers never name this element type, so the
+    /// name is chosen here; only its type field is read.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"FriendNewMsg")]
     public class FriendNewMsg : IExtensible
     {

@@ -3,6 +3,10 @@ using ProtoBuf;
 
 namespace game.module.question
 {
+    /// <summary>
+    /// One purchase of a S2CBuyCoin reply (buy_coin_ret). The callers never name this element type, so
+    /// the name is chosen here; only its fields are read.
+    /// </summary>
     [Serializable, ProtoContract(Name = @"BuyCoinRet")]
     public class BuyCoinRet : IExtensible
     {
