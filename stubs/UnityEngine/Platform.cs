@@ -1,0 +1,303 @@
+// Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs, Application, Screen, Input, SystemInfo.
+// Debug writes to the console; PlayerPrefs keeps values in memory and in a file on Save; Application's paths
+// are folders under the working directory; there is no input device.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float s_Time, s_DeltaTime, s_UnscaledDeltaTime, s_UnscaledTime;
+        static int s_FrameCount;
+        internal static float fixedTimeInternal;
+        internal static float s_LevelLoadTime;
+        static double s_StartReal = EngineHost.RealTime;
+
+        public static float time { get { return s_Time; } }
+        public static float deltaTime { get { return s_DeltaTime; } }
+        public static float unscaledTime { get { return s_UnscaledTime; } }
+        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
+        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
+        public static float fixedTime { get { return fixedTimeInternal; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get { return s_FrameCount; } }
+        public static float realtimeSinceStartup { get { return (float)(EngineHost.RealTime - s_StartReal); } }
+
+        internal static void BeginFrame(float dt)
+        {
+            s_FrameCount++;
+            s_UnscaledDeltaTime = dt;
+            s_UnscaledTime += dt;
+            s_DeltaTime = dt * timeScale;
+            s_Time += s_DeltaTime;
+        }
+
+        internal static void Reset()
+        {
+            s_Time = s_DeltaTime = s_UnscaledDeltaTime = s_UnscaledTime = fixedTimeInternal = s_LevelLoadTime = 0f;
+            s_FrameCount = 0;
+            timeScale = 1f;
+            fixedDeltaTime = 0.02f;
+        }
+    }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild { get { return true; } }
+
+        public static void Log(object message) { Console.Out.WriteLine(Str(message)); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Str(message)); }
+        public static void LogWarning(object message, Object context) { LogWarning(message); }
+        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + Str(message)); }
+        public static void LogError(object message, Object context) { LogError(message); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception exception) { LogException(exception, null); }
+
+        public static void LogException(Exception exception, Object context)
+        {
+            EngineHost.Exceptions.Add(exception);
+            Console.Error.WriteLine("Exception: " + exception);
+        }
+
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void Break() { }
+
+        static string Str(object message) { return message == null ? "Null" : message.ToString(); }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> s_Values;
+
+        static string FilePath { get { return Path.Combine(Directory.GetCurrentDirectory(), "PlayerPrefs", "prefs.txt"); } }
+
+        // Read back from the file on first use.
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (s_Values != null) return s_Values;
+                s_Values = new Dictionary<string, object>();
+                if (!File.Exists(FilePath)) return s_Values;
+                foreach (string line in File.ReadAllLines(FilePath))
+                {
+                    string[] p = line.Split('\t');
+                    if (p.Length != 3) continue;
+                    string key = Unescape(p[1]), val = Unescape(p[2]);
+                    switch (p[0])
+                    {
+                        case "i": s_Values[key] = int.Parse(val); break;
+                        case "f": s_Values[key] = float.Parse(val, System.Globalization.CultureInfo.InvariantCulture); break;
+                        default: s_Values[key] = val; break;
+                    }
+                }
+                return s_Values;
+            }
+        }
+
+        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
+
+        static string Unescape(string s)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '\\' && i + 1 < s.Length)
+                {
+                    char c = s[++i];
+                    sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+                }
+                else sb.Append(s[i]);
+            }
+            return sb.ToString();
+        }
+
+        public static void SetInt(string key, int value) { Values[key] = value; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
+        public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
+
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+
+        public static void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            List<string> lines = new List<string>();
+            foreach (var kv in Values)
+            {
+                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string val = kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
+                lines.Add(type + "\t" + Escape(kv.Key) + "\t" + Escape(val));
+            }
+            File.WriteAllLines(FilePath, lines);
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
+    }
+
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+    public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+
+    public static class Application
+    {
+        internal static string s_LoadedLevelName = "";
+        static readonly List<string> s_Levels = new List<string>();
+
+        static string Folder(string name)
+        {
+            string path = Path.Combine(Directory.GetCurrentDirectory(), "AppData", name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        public static string persistentDataPath { get { return Folder("Persistent"); } }
+        public static string dataPath { get { return Folder("Data"); } }
+        public static string streamingAssetsPath { get { return Folder("StreamingAssets"); } }
+        public static string temporaryCachePath { get { return Folder("Cache"); } }
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static string version { get { return "1.0"; } }
+        public static string unityVersion { get { return "4.6.0f3"; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        public static string loadedLevelName { get { return s_LoadedLevelName; } }
+
+        public static int loadedLevel
+        {
+            get
+            {
+                int i = s_Levels.IndexOf(s_LoadedLevelName);
+                if (i < 0) { s_Levels.Add(s_LoadedLevelName); i = s_Levels.Count - 1; }
+                return i;
+            }
+        }
+
+        public static bool isLoadingLevel { get { return Scene.s_PendingLevel != null; } }
+
+        // The level is loaded at the end of the frame: objects not kept by DontDestroyOnLoad go, then the host's
+        // EngineHost.SceneLoader builds the level's objects.
+        public static void LoadLevel(string name) { Scene.s_PendingLevel = name; }
+
+        public static void LoadLevel(int index) { LoadLevel(index < s_Levels.Count ? s_Levels[index] : index.ToString()); }
+
+        public static AsyncOperation LoadLevelAsync(string name)
+        {
+            LoadLevel(name);
+            return new AsyncOperation();
+        }
+
+        public static void LoadLevelAdditive(string name) { EngineHost.SceneLoader?.Invoke(name); }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string name)
+        {
+            LoadLevelAdditive(name);
+            return new AsyncOperation();
+        }
+
+        public static void Quit()
+        {
+            PlayerPrefs.Save();
+            EngineHost.QuitRequested = true;
+        }
+
+        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; internal set; } = 960;
+        public static int height { get; internal set; } = 640;
+        public static float dpi { get { return 96f; } }
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+
+    public static class SystemInfo
+    {
+        public static bool supportsImageEffects { get { return false; } }
+        public static string deviceUniqueIdentifier { get { return "standin-device"; } }
+        public static string deviceModel { get { return "StandIn"; } }
+        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+        N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+        Delete = 127, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
+        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+    }
+
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    // No input device: nothing is pressed and no finger touches.
+    public static class Input
+    {
+        public static Vector3 mousePosition { get; internal set; }
+        public static int touchCount { get { return 0; } }
+        public static bool anyKey { get { return false; } }
+        public static bool anyKeyDown { get { return false; } }
+        public static bool multiTouchEnabled { get; set; }
+
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKey(string name) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(string name) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(string name) { return false; }
+        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxisRaw(string axisName) { return 0f; }
+    }
+}
