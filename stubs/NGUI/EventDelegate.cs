@@ -1,0 +1,115 @@
+// Stand-in for the NGUI interface kit: EventDelegate, a callback held in a list (UIButton.onClick,
+// UIInput.onChange, UITweener.onFinished, ...) and fired with Execute.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	Callback mCallback;
+
+	/// <summary>One-shot delegates are removed from their list once they have fired.</summary>
+	public bool oneShot = false;
+
+	public EventDelegate() { }
+
+	public EventDelegate(Callback call) { mCallback = call; }
+
+	public bool isValid { get { return mCallback != null; } }
+
+	public bool Execute()
+	{
+		if (mCallback == null) return false;
+		mCallback();
+		return true;
+	}
+
+	public override bool Equals(object obj)
+	{
+		if (obj == null) return mCallback == null;
+		if (obj is Callback) return mCallback != null && mCallback.Equals(obj);
+		EventDelegate del = obj as EventDelegate;
+		if (del != null) return ReferenceEquals(this, del) || (mCallback != null && mCallback.Equals(del.mCallback));
+		return false;
+	}
+
+	public override int GetHashCode() { return mCallback != null ? mCallback.GetHashCode() : 0; }
+
+	/// <summary>Fires every delegate of the list in order; one-shot ones are then removed.</summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		for (int i = 0; i < list.Count; )
+		{
+			EventDelegate del = list[i];
+			if (del != null)
+			{
+				del.Execute();
+				// The callback may have changed the list.
+				if (i >= list.Count) break;
+				if (list[i] != del) continue;
+				if (del.oneShot)
+				{
+					list.RemoveAt(i);
+					continue;
+				}
+			}
+			++i;
+		}
+	}
+
+	/// <summary>Clears the list and adds the callback to it.</summary>
+	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		EventDelegate del = new EventDelegate(callback);
+		list.Clear();
+		list.Add(del);
+		return del;
+	}
+
+	/// <summary>Adds the callback unless the list already holds it.</summary>
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		if (list == null) return null;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.Equals(callback)) return del;
+		}
+		EventDelegate ed = new EventDelegate(callback);
+		ed.oneShot = oneShot;
+		list.Add(ed);
+		return ed;
+	}
+
+	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+	{
+		if (list == null || ev == null) return;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.Equals(ev)) return;
+		}
+		EventDelegate copy = new EventDelegate(ev.mCallback);
+		copy.oneShot = oneShot;
+		list.Add(copy);
+	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return false;
+		for (int i = 0; i < list.Count; ++i)
+		{
+			EventDelegate del = list[i];
+			if (del != null && del.Equals(callback))
+			{
+				list.RemoveAt(i);
+				return true;
+			}
+		}
+		return false;
+	}
+}

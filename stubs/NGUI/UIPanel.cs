@@ -1,0 +1,38 @@
+// Stand-in for the NGUI interface kit: UIPanel keeps its depth, alpha, render queue and clipping offset.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	public enum RenderQueue
+	{
+		Automatic,
+		StartAt,
+		Explicit,
+	}
+
+	public RenderQueue renderQueue = RenderQueue.Automatic;
+	public int startingRenderQueue = 3000;
+
+	float mAlpha = 1f;
+	int mDepth = 0;
+	Vector2 mClipOffset = Vector2.zero;
+
+	public override float alpha
+	{
+		get { return mAlpha; }
+		set { mAlpha = Mathf.Clamp01(value); }
+	}
+
+	public int depth
+	{
+		get { return mDepth; }
+		set { mDepth = value; }
+	}
+
+	/// <summary>Offset of the clipped region; a scroll view moves it against the panel's position.</summary>
+	public Vector2 clipOffset
+	{
+		get { return mClipOffset; }
+		set { mClipOffset = value; }
+	}
+}
