@@ -1,6 +1,7 @@
 // Stand-in for the NGUI interface kit: EventDelegate, a callback held in a list (UIButton.onClick,
 // UIInput.onChange, UITweener.onFinished, ...) and fired with Execute.
 using System.Collections.Generic;
+using UnityEngine;
 
 public class EventDelegate
 {
@@ -35,7 +36,10 @@ public class EventDelegate
 
 	public override int GetHashCode() { return mCallback != null ? mCallback.GetHashCode() : 0; }
 
-	/// <summary>Fires every delegate of the list in order; one-shot ones are then removed.</summary>
+	/// <summary>
+	/// Fires every delegate of the list in order; one-shot ones are then removed. A delegate that throws is
+	/// logged and the rest still run.
+	/// </summary>
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
@@ -44,7 +48,8 @@ public class EventDelegate
 			EventDelegate del = list[i];
 			if (del != null)
 			{
-				del.Execute();
+				try { del.Execute(); }
+				catch (System.Exception ex) { Debug.LogException(ex); }
 				// The callback may have changed the list.
 				if (i >= list.Count) break;
 				if (list[i] != del) continue;
