@@ -9,14 +9,7 @@ public class EventDelegate
 
 	Callback mCallback;
 
-	/// <summary>One-shot delegates are removed from their list once they have fired.</summary>
-	public bool oneShot = false;
-
-	public EventDelegate() { }
-
 	public EventDelegate(Callback call) { mCallback = call; }
-
-	public bool isValid { get { return mCallback != null; } }
 
 	public bool Execute()
 	{
@@ -37,8 +30,8 @@ public class EventDelegate
 	public override int GetHashCode() { return mCallback != null ? mCallback.GetHashCode() : 0; }
 
 	/// <summary>
-	/// Fires every delegate of the list in order; one-shot ones are then removed. A delegate that throws is
-	/// logged and the rest still run.
+	/// Fires every delegate of the list in order. A delegate that throws is logged and the rest still run;
+	/// a delegate may change the list while it runs.
 	/// </summary>
 	public static void Execute(List<EventDelegate> list)
 	{
@@ -53,18 +46,13 @@ public class EventDelegate
 				// The callback may have changed the list.
 				if (i >= list.Count) break;
 				if (list[i] != del) continue;
-				if (del.oneShot)
-				{
-					list.RemoveAt(i);
-					continue;
-				}
 			}
 			++i;
 		}
 	}
 
 	/// <summary>Clears the list and adds the callback to it.</summary>
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	internal static EventDelegate Set(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return null;
 		EventDelegate del = new EventDelegate(callback);
@@ -74,9 +62,7 @@ public class EventDelegate
 	}
 
 	/// <summary>Adds the callback unless the list already holds it.</summary>
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return null;
 		for (int i = 0; i < list.Count; ++i)
@@ -85,36 +71,7 @@ public class EventDelegate
 			if (del != null && del.Equals(callback)) return del;
 		}
 		EventDelegate ed = new EventDelegate(callback);
-		ed.oneShot = oneShot;
 		list.Add(ed);
 		return ed;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null || ev == null) return;
-		for (int i = 0; i < list.Count; ++i)
-		{
-			EventDelegate del = list[i];
-			if (del != null && del.Equals(ev)) return;
-		}
-		EventDelegate copy = new EventDelegate(ev.mCallback);
-		copy.oneShot = oneShot;
-		list.Add(copy);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i)
-		{
-			EventDelegate del = list[i];
-			if (del != null && del.Equals(callback))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
 	}
 }

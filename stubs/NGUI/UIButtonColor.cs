@@ -16,7 +16,6 @@ public class UIButtonColor : UIWidgetContainer
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabled = Color.grey;
-	public float duration = 0.2f;
 
 	protected Color mDefaultColor = Color.white;
 	protected bool mInitDone = false;

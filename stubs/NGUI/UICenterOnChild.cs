@@ -11,8 +11,6 @@ public class UICenterOnChild : MonoBehaviour
 
 	GameObject mCenteredObject;
 
-	public GameObject centeredObject { get { return mCenteredObject; } }
-
 	/// <summary>Centres the target (a child of this object) in the scroll view's clipped region.</summary>
 	public void CenterOn(Transform target)
 	{

@@ -19,7 +19,6 @@ public class UIGrid : UIWidgetContainer
 		Alphabetic,
 		Horizontal,
 		Vertical,
-		Custom,
 	}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
@@ -31,7 +30,6 @@ public class UIGrid : UIWidgetContainer
 	/// <summary>Inactive children are left out of the layout.</summary>
 	public bool hideInactive = false;
 	public OnReposition onReposition;
-	public System.Comparison<Transform> onCustomSort;
 
 	protected bool mReposition = false;
 	protected bool mInitDone = false;
@@ -50,7 +48,7 @@ public class UIGrid : UIWidgetContainer
 	}
 
 	/// <summary>The children that the layout places, in layout order.</summary>
-	public List<Transform> GetChildList()
+	List<Transform> GetChildList()
 	{
 		Transform myTrans = transform;
 		List<Transform> list = new List<Transform>();
@@ -62,7 +60,6 @@ public class UIGrid : UIWidgetContainer
 		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
 		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		else if (sorting == Sorting.Custom && onCustomSort != null) list.Sort(onCustomSort);
 		return list;
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIRoot : MonoBehaviour
 {
-	public static List<UIRoot> list = new List<UIRoot>();
+	static readonly List<UIRoot> list = new List<UIRoot>();
 
 	public int manualWidth = 1280;
 	public int manualHeight = 720;

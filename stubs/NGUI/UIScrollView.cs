@@ -44,7 +44,7 @@ public class UIScrollView : MonoBehaviour
 	protected void Awake() { Init(); }
 
 	/// <summary>Moves the content by the offset, keeping the clipped region where it is.</summary>
-	public void MoveRelative(Vector3 relative)
+	internal void MoveRelative(Vector3 relative)
 	{
 		Init();
 		transform.localPosition = transform.localPosition + relative;

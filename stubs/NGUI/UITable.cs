@@ -19,7 +19,6 @@ public class UITable : UIWidgetContainer
 		Alphabetic,
 		Horizontal,
 		Vertical,
-		Custom,
 	}
 
 	public int columns = 0;
@@ -30,7 +29,6 @@ public class UITable : UIWidgetContainer
 	public bool hideInactive = true;
 	public Vector2 padding = Vector2.zero;
 	public OnReposition onReposition;
-	public System.Comparison<Transform> onCustomSort;
 
 	protected bool mReposition = false;
 
@@ -47,7 +45,7 @@ public class UITable : UIWidgetContainer
 		}
 	}
 
-	public List<Transform> GetChildList()
+	List<Transform> GetChildList()
 	{
 		Transform myTrans = transform;
 		List<Transform> list = new List<Transform>();
@@ -59,7 +57,6 @@ public class UITable : UIWidgetContainer
 		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
 		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		else if (sorting == Sorting.Custom && onCustomSort != null) list.Sort(onCustomSort);
 		return list;
 	}
 

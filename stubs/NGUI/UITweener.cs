@@ -46,7 +46,7 @@ public abstract class UITweener : MonoBehaviour
 	float mAmountPerDelta = 1000f;
 	float mFactor = 0f;
 
-	public float amountPerDelta
+	float amountPerDelta
 	{
 		get
 		{
@@ -57,13 +57,6 @@ public abstract class UITweener : MonoBehaviour
 			}
 			return mAmountPerDelta;
 		}
-	}
-
-	/// <summary>How far the tween is, from 0 (from) to 1 (to).</summary>
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
 	}
 
 	protected virtual void Start() { Update(); }
@@ -109,8 +102,16 @@ public abstract class UITweener : MonoBehaviour
 			{
 				UITweener before = current;
 				current = this;
-				try { EventDelegate.Execute(onFinished); }
+				// The delegates run from a copy; those a delegate adds meanwhile are kept, and so are the old ones.
+				List<EventDelegate> temp = onFinished;
+				onFinished = new List<EventDelegate>();
+				try { EventDelegate.Execute(temp); }
 				finally { current = before; }
+				for (int i = 0; i < temp.Count; ++i)
+				{
+					EventDelegate ed = temp[i];
+					if (ed != null && !onFinished.Exists(e => ed.Equals(e))) onFinished.Add(ed);
+				}
 			}
 		}
 		else Sample(mFactor, false);
