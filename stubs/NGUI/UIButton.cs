@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UIButton : UIButtonColor
 {
-	/// <summary>The button whose onClick delegates are running.</summary>
-	public static UIButton current;
+	// The button whose onClick delegates are running: a click sent from one of them fires nothing.
+	static UIButton current;
 
 	public string hoverSprite;
 	public string pressedSprite;

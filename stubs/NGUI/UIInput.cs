@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	/// <summary>The input whose onChange delegates are running.</summary>
-	public static UIInput current;
-
 	public UILabel label;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -22,10 +19,7 @@ public class UIInput : MonoBehaviour
 			if (mValue == value) return;
 			mValue = value;
 			if (label != null) label.text = value;
-			UIInput before = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = before; }
+			EventDelegate.Execute(onChange);
 		}
 	}
 }

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UIPopupList : UIWidgetContainer
 {
-	/// <summary>The list whose onChange delegates are running.</summary>
-	public static UIPopupList current;
+	// The UIPopupList whose delegates are running: a delegate that sets the value again fires nothing.
+	static UIPopupList current;
 
 	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UIProgressBar : UIWidgetContainer
 {
-	/// <summary>The bar whose onChange delegates are running.</summary>
-	public static UIProgressBar current;
+	// The UIProgressBar whose delegates are running: a delegate that sets the value again fires nothing.
+	static UIProgressBar current;
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 

@@ -23,8 +23,8 @@ public abstract class UITweener : MonoBehaviour
 		PingPong,
 	}
 
-	/// <summary>The tween whose onFinished delegates are running.</summary>
-	public static UITweener current;
+	// The tween whose onFinished delegates are running.
+	static UITweener current;
 
 	static readonly AnimationCurve mLinear = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 
