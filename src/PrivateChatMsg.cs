@@ -1,0 +1,6 @@
+/// <summary>
+/// Messenger payload: asks the chat panel to open a private chat. The listeners read no field; the message itself is the news.
+/// </summary>
+public struct PrivateChatMsg
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A store item's is_sold value.
+/// </summary>
+public enum ShopStatus
+{
+    NotSold = 0,
+    Sold = 1,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Messenger payload: a guild was created. The listeners read no field; the message itself is the news.
+/// </summary>
+public struct SocietyCreateSuccessMsg
+{
+}

@@ -1,0 +1,36 @@
+/// <summary>
+/// Task state: opens the task panel over the current screen; going to it again while it is open refreshes
+/// it.
+/// </summary>
+public class TaskStatus : PartBase<TaskStatusType>
+{
+    public TaskStatus()
+    {
+    }
+
+    public override void OnWait()
+    {
+        base.OnWait();
+        OnEnter();
+    }
+
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        if (UIManager.mInstance.Exist(HudType.TaskPanel))
+        {
+            UIManager.mInstance.Close(HudType.TaskPanel, PanelCloseType.None);
+        }
+        UIManager.mInstance.AddOpen(HudType.TaskPanel, PanelCloseType.None);
+    }
+
+    public override void Update()
+    {
+        base.Update();
+    }
+
+    public override void OnExit()
+    {
+        base.OnExit();
+    }
+}
