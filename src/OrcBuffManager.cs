@@ -1,6 +1,7 @@
 using AssemblyCSharp;
 using UnityEngine;
 using System.Collections.Generic;
+using HurtBean = OrcHurtRet;
 using System;
 
 using Orc.PvpMsg;
