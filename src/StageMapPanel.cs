@@ -626,8 +626,8 @@ public class StageMapPanel : BasePanelScript
         _MapModel = CTable<int, MapModel, MapList>.Find(this._mapId);
         if (WorldCore.Instance.OpenNewChapter)
         {
-            Bowhead.Framework.TimerInterval.Instance.Clear("ShowUnclockEliteContent");
-            Bowhead.Framework.TimerInterval.Instance.Add("ShowUnclockEliteContent", ShowUnclockEliteContent, 0, 1, 1);
+            Singleton<TimerInterval>.Instance.Clear("ShowUnclockEliteContent");
+            Singleton<TimerInterval>.Instance.Add("ShowUnclockEliteContent", ShowUnclockEliteContent, 0, 1, 1);
         }
         // The unlock notice is shown only once, on the first tab selection after a new chapter
         // opens.
