@@ -4,7 +4,7 @@ using game.module.award;
 using game.module.challenge;
 using game.module.items;
 
-public enum AwardMsg
+public enum AwardMsgType
 {
     SignAwardGet,
     OpenDayRewardPanel,

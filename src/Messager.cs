@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-public delegate void Callback ();
-public delegate void Callback<T> (T arg1);
-public delegate void Callback<T , U> (T arg1 , U arg2);
-public delegate void Callback<T , U , V> (T arg1 , U arg2 , V arg3);
 
 
 public static class Messenger

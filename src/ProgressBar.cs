@@ -7,12 +7,6 @@ public enum BarType
     RingType,           //环形   
 }
 
-public enum FillDirType
-{
-    Horizontal,
-    Vertical,
-}
-
 public class ProgressBar : MonoBehaviour
 {
     public UILabel Lab_progress;

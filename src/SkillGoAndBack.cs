@@ -158,10 +158,3 @@ public class SkillGoAndBack : HeroSkillBase {
 		}
 	}
 }
-
-public enum BLADE_FLY_STATUS
-{
-	GO,
-	ROTATE,
-	BACK
-}
