@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.module.question;
-using game.main;
 
 /// <summary>
 /// One stat row showing the old value, the new value and the gain for a hero.

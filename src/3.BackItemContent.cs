@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using game.module.question;
-using game.main;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.main;
 using game.module.boss;
 using game.module.battle;
 

@@ -5,7 +5,6 @@ using game.module.task;
 using game.module.photo;
 using game.module.mission;
 using UnityEngine;
-using SimpleDataStructConfig.Classic;
 using game.module.award;
 
 public class ActiveResultPanle : BasePanelScript

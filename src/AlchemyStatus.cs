@@ -1,4 +1,3 @@
-using Zero;
 
 public class AlchemyStatus : PartBase<AlchemyStatusType>
 {

@@ -1,6 +1,4 @@
-using game.main;
 using game.module.player;
-using Game.UI.UIPageV2;
 using game.module.award;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.module.battle;
-using game.main;
 
 /// <summary>
 /// Routes stage-map and battle traffic; replies go either to WorldCore or out again on Messenger

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.main;
 using game.module.boss;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Framework.UI;
 
 public class BoxBase : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Utility;
 
 /// <summary>
 /// Purchase popup: shows one item's price, stock and attributes, and for type 9 items also lists

@@ -1,4 +1,3 @@
-using game.main;
 using game.module.question;
 using game.module.store;
 using System;

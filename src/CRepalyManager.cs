@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using game.module.battle;
 using System;
-using data.combo;
 /// <summary>
 /// Holds one arena replay at a time. Record captures a live battle and S2CArenaBattleReport decodes
 /// one from the server.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NUnit;
 
 /// <summary>
 /// Runs the NUnitLite tests at start only when RunTests is ticked in the inspector.

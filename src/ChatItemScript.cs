@@ -1,11 +1,8 @@
 using UnityEngine;
 using game.module.question;
 using System;
-using game.main;
 using game.module.feature;
-using com.game.module.SysActivity;
 using game.module.feature.data;
-using com.game.module.MobileOperator;
 
 /// <summary>
 /// One chat row. Init fills it from a pushed message, and SetInfo finishes the portrait, level and

@@ -2,7 +2,6 @@ using UnityEngine;
 using game.module.question;
 using game.module.friend;
 using game.module.battle;
-using com.game.module.SysActivity;
 using game.module.feature.data;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaFramework;
 
 /// <summary>
 /// Guild browser that builds one SocietyInfo row per guild in the last guild view reply.

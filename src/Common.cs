@@ -1,9 +1,7 @@
 using game.module.hero;
 using System.Net.Sockets;
-using game.net;
 using ProtoBuf.Meta;
 using ProtoBuf;
-using NekoNetwork;
 using UnityEngine;
 
 /// <summary>

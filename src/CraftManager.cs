@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.data.model;
 
 public class CraftManager : SingletonUnity<CraftManager>
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using game.module.battle;
-using strange.extensions.signal.impl;
 using UnityEngine;
 
 /// <summary>

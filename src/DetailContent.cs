@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using game.module.question;
-using Game.Utility;
 
 /// <summary>
 /// Detail popup that builds tab items (source, crafting, heroes or text) based on the item type.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 /// <summary>
 /// Ranged flow that skips the bullet: after the cast it jumps straight to an explosion centred on
 /// all found targets and only applies skill side effects, with no damage dealt here.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 /// <summary>
 /// Base ranged attack: cast animation, start effect, bullet flying straight at the target, then
 /// damage and effects on arrival.

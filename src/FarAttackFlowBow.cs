@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using DG.Tweening;
 /// <summary>
 /// Arc-shot variant: the bullet rises and falls toward the target, and damage is applied per target
 /// with its own life steal.

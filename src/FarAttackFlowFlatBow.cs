@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 /// <summary>
 /// Flat variant that starts at the given status and otherwise uses the base stages.
 /// </summary>

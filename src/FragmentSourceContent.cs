@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using game.module.question;
-using Game.Utility;
 using game.module.equip;
 
 /// <summary>

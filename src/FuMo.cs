@@ -1,7 +1,3 @@
-using battle;
-using cambo;
-using Com.Game.Module;
-using game.main;
 using game.module.equip;
 using game.module.fight;
 using game.module.question;

@@ -1,4 +1,3 @@
-using Zero;
 public class GMTools : Singleton<GMTools> {
 
     public bool isTrue = false;

@@ -1,10 +1,8 @@
 using System;
-using game.main;
 using game.module.element;
 using game.module.equip;
 using game.module.equip.element;
 using game.module.question;
-using Global;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using game.module.craft;

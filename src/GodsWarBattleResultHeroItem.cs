@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using game.module.question;
 using game.module.battle;
-using game.main;
-using SUIFW;
-using HighlightingSystem;
-using Engine;
 
 /// <summary>
 /// One hero cell on the ranked battle result, showing level, stars and remaining health.

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using game.module.question;
 using game.module.battle;
-using game.main;
-using SUIFW;
-using HighlightingSystem;
-using Engine;
 
 /// <summary>
 /// Ranked battle result: win or loss, the player's rank and stars, the rank change, and both sides'

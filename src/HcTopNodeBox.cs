@@ -1,4 +1,3 @@
-using game.main;
 using game.module.question;
 using UnityEngine;
 

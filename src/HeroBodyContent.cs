@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.proto;
-using fox;
 
 /// <summary>
 /// Shows one hero on the battle result screen: level, quality, stars, a 3D model and either an

@@ -1,5 +1,3 @@
-using XLua;
-using game.main;
 using System.Collections.Generic;
 using UnityEngine;
 

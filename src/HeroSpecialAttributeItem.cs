@@ -1,5 +1,3 @@
-using XLua;
-using game.main;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

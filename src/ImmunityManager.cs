@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SA.Combat.AI;
 
 /// <summary>
 /// Holds per-unit immunities in HeroCore.ImmunityList and decides whether a stat change or buff is

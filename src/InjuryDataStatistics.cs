@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using game.proto;
-using fox;
 
 /// <summary>
 /// Damage panel that lists each hero of both sides with its total damage and a slider relative to

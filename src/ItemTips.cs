@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.net;
 
 /// <summary>
 /// Item detail tooltip for a plain item id; height and width are computed while building so the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using game.net;
 using System.Collections.Generic;
 using game.module.battle;
 

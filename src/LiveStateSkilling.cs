@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.net;
 using game.module.battle;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientNetEvent = game.protocol.Tos;
-using ServerNetEvent = game.protocol.Toc;
 using game.module.mail;
 
 /// <summary>

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
-using game.protocol;
 using game.module.question;
-using ClientNetEvent = game.protocol.Tos;
-using ServerNetEvent = game.protocol.Toc;
 
 /// <summary>
 /// Handles item-use rewards and the red-dot counts that the main screen requests.

@@ -1,4 +1,3 @@
-using lion.unity.scripts;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 using lion.netty4.proto;
-using LuaInterface;
 
 /// <summary>
 /// Static holder for the login and game sockets and for game requests kept so they can be resent

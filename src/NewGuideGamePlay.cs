@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using game.module.struct1;
 using game.module.question;
 using System;
-using game.net;
-using game.config;
-using Apathy;
 using LitJson;
 using Object = UnityEngine.Object;
 

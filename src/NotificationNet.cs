@@ -1,9 +1,5 @@
 using UnityEngine;
-using game.protocol;
 using game.module.question;
-using FastBuf;
-using ClientNetEvent = game.protocol.Tos;
-using ServerNetEvent=game.protocol.Toc;
 
 /// <summary>
 /// Forwards the stamina and other recovery countdowns from the server to the interface.

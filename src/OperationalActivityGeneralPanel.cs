@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
-using Game.Data;
 using game.module.activity;
 using game.module.question;
 

@@ -1,11 +1,7 @@
 using UnityEngine;
-using game.protocol;
 using game.module;
 using game.module.user;
-using FastBuf;
 using game.module.activity;
-using ClientNetEvent = game.protocol.Tos;
-using ServerNetEvent = game.protocol.Toc;
 
 /// <summary>
 /// Handles operational events. Replies are re-raised under OperationalActivityChannel keys built

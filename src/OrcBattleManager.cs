@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using AssemblyCSharp;
 
 /// <summary>
 /// Scene-wide battle controller: picks the game-play mode in Start, forwards per-frame updates to

@@ -1,9 +1,7 @@
-using AssemblyCSharp;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using Orc.PvpMsg;
 
 /// <summary>
 /// Applies a skill's single side effect to its target: an action state change, a stackable buff,

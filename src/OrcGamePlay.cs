@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using orc;
 
 /// <summary>
 /// Base battle flow for a stage: builds heroes, monsters and camera in start, then decides win or

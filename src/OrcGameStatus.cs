@@ -1,4 +1,3 @@
-using AssemblyCSharp.Orc.PvpMsg;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Core;
 using UnityEngine;
-using Ditch;
 
 /// <summary>
 /// Applies passive skills for a hero. It works through shared fields (current hero, skill list,

@@ -1,9 +1,5 @@
 using UnityEngine;
-using game.protocol;
 using game.module.question;
-using FastBuf;
-using ClientNetEvent = game.protocol.Tos;
-using ServerNetEvent=game.protocol.Toc;
 
 /// <summary>
 /// Handles top-up and balance messages. The iOS verify and Zy order requests are sent from here,

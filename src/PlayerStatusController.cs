@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using game.module.battle;
-using Orc;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using game.proto;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.proto;
-using fox;
 /// <summary>
 /// One row of the PVP damage panel, filled either from a player or from a hero.
 /// </summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using game.proto;
-using fox;
 /// <summary>
 /// One ranked PVP result row: name, kills/deaths, score change and head icon.
 /// </summary>

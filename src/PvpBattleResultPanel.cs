@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using game.proto;
-using fox;
 /// <summary>
 /// PVP end panel: win or lose banner, kill totals per side, and player rows ranked by kills and
 /// then by damage.

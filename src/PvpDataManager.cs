@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using game.module.battle;
-using Orc;
 
 /// <summary>
 /// Shared PvP lookup: player id to player data, and living hero objects per race.

@@ -1,6 +1,5 @@
 using game.module.battle;
 using UnityEngine;
-using Orc;
 
 
 

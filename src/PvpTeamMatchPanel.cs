@@ -3,12 +3,7 @@ using System.Linq;
 using UnityEngine;
 using ProtoBuf;
 using System.IO;
-using ClientServerCommon;
-using game.main;
 using game.module.battle;
-using Common.ExpressionParser;
-using CP.Framework;
-using CP;
 using game.module.friend;
 
 /// <summary>

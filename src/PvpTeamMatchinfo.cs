@@ -1,6 +1,4 @@
 using UnityEngine;
-using game.main;
-using engine.net.json;
 using game.module.battle;
 using game.module.friend;
 

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using domain;
 using game.module.battle;
 using game.module.question;
 using game.module.secret;
-using game.main;
 
 /// <summary>
 /// Singleton that drives one hero battle: builds the player lineup and enemy waves, sends start,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using domain;
 using game.module.secret;
 
 /// <summary>

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using game.ui.herogridef.context;
-using game.ui.soldiergrid;
 using game.module.secret;
 using game.module.equip;
-using game.terrain;
 using game.module.battle;
-using game.data;
 
 /// <summary>
 /// SecretHeroFormationPanel.

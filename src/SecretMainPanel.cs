@@ -1,8 +1,5 @@
 using UnityEngine;
 using game.module.battle;
-using game.ui.battle;
-using game.data;
-using game.terrain;
 
 public class SecretMainPanel : BasePanelScript
 {

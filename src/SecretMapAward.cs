@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.secret;
-using game.main;
 
 /// <summary>
 /// Reward chest on the map. It is visible only while the core holds a random award for its secret

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.main;
 
 /// <summary>
 /// A challenge point on the map. Clicking it checks, in order, that the point is open, that no

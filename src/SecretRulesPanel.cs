@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.data;
 
 public class SecretRulesPanel : SystemTipsBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.secret;
-using game.main;
 /// <summary>
 /// Switches between the map view and the battle view for the secret base, and sets up point buttons
 /// and chests from the chosen map.

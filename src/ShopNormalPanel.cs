@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using game.main;
 using game.module.question;
 using game.module.store;
 using game.module.talkingdata;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.net;
 
 /// <summary>
 /// Sign-in reward tooltip; like ItemTips, but it also shows which reward day the item belongs to.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using libCore;
 
 /// <summary>
 /// Single-hit attack skill. Damage lands once, when the attack state's normalized time first falls

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using libCore;
 
 /// <summary>
 /// Attack whose flash effect appears at a set point in the animation. Damage lands 0.05 normalized

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using libCore;
 
 /// <summary>
 /// Boss variant. After the flash it deals damage to all targets again every 0.3 seconds until the

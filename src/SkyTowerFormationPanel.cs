@@ -1,4 +1,3 @@
-using game.main;
 using game.module.battle;
 using game.module.equip;
 using UnityEngine;

@@ -2,7 +2,6 @@ using UnityEngine;
 using game.core;
 using game.module.question;
 using game.module.battle;
-using system;
 
 /// <summary>
 /// Sky tower state; its type argument is LogoType, and it has no behaviour of its own.

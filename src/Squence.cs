@@ -1,7 +1,5 @@
-using Core;
 using UnityEngine;
 using System.Collections.Generic;
-using Ditch;
 
 /// <summary>
 /// Runs one unit's skills: a priority-ordered ready list, a cooling list timed against the

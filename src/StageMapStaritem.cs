@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Notifications;
 
 /// <summary>
 /// Floating star marker that sits beside the stage holding the next unclaimed star award; clicking

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Notifications;
 
 /// <summary>
 /// Stage button on the walk path that switches between lit and gray point sprites and plays a

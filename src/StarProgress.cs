@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Notifications;
 
 /// <summary>
 /// Star progress bar with one claimable star per award threshold; reached stars open reward boxes

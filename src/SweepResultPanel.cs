@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.battle;
-using game.main; 
 /// <summary>
 /// Shows each stage reward of a sweep one after another, then one summary entry for the other
 /// rewards, stacked downward inside a scroll view.

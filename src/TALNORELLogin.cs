@@ -6,7 +6,6 @@ using TORVITRO;
 using DeJson;
 using SimpleJSON;
 using game.module.user;
-using net.game;
 
 public class TALNORELLogin : SingletonUnity<TALNORELLogin>
 {

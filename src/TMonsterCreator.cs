@@ -1,6 +1,4 @@
 using UnityEngine;
-using Core;
-using Ditch;
 
 /// <summary>
 /// Test spawner: A places enemy 1001 and Q places player 1002 where the mouse ray hits within 1000

@@ -1,4 +1,3 @@
-using game.main;
 using System.Collections.Generic;
 using UnityEngine;
 

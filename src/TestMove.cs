@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zero;
 public class TestMove : ControllerBase 
 {
     /// <summary>

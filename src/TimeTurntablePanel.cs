@@ -1,6 +1,4 @@
-using game.main;
 using game.module.question;
-using game.network;
 using System.Collections.Generic;
 using UnityEngine;
 

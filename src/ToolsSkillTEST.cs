@@ -1,6 +1,4 @@
 using UnityEngine;
-using Core;
-using Ditch;
 using System.Xml.Serialization;
 
 public class ToolsSkillTEST : MonoBehaviour 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.main;
 using System.Collections.Generic;
 
 /// <summary>

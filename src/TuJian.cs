@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
-using game.net;
 using game.module.question;
 
 public class TuJian : MonoBehaviour

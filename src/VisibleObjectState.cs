@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.battle;
-using animator;
 
 public class VisibleObjectState
 {
