@@ -9,5 +9,6 @@ public enum OnPassiveType
     InitProperty,
     OnStartBattle,
     OnMonsterOut,
-    OnNormalSkill
+    OnNormalSkill,
+    None
 }

@@ -59,5 +59,12 @@ namespace game.core
 		public virtual void SetParams(params object[] args)
 		{
 		}
+
+		/// <summary>
+		/// 清理：部件释放自己持有的对象
+		/// </summary>
+		public virtual void ClearUp()
+		{
+		}
 	}
 }

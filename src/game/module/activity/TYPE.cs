@@ -7,10 +7,10 @@ namespace game.module.activity {
 	public enum TYPE
 	{
 			
-		[global::ProtoBuf.ProtoEnum(Name=@"PERMANENT", Value=1)]
+		[global::ProtoBuf.ProtoEnum(Name=@"PERMANENT")]
 		PERMANENT = 1,
 			
-		[global::ProtoBuf.ProtoEnum(Name=@"LIMITED", Value=2)]
+		[global::ProtoBuf.ProtoEnum(Name=@"LIMITED")]
 		LIMITED = 2
 	}
 	
