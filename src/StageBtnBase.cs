@@ -1,110 +1,137 @@
 using UnityEngine;
 
 /// <summary>
-/// A stage's button on the stage map. It shows its stage (ChangeData), takes clicks to the stage's
-/// battle summary when the stage is open, and plays the map's two actions: the pass action of the
-/// stage just beaten (its stars and pass effect, then _OnActionOverHandler) and the open action of the
-/// stage that follows.
+/// A stage point on the stage map. ChangeData binds it to its stage (its index on the map and the
+/// stage id); a click on an opened stage goes to that stage's battle summary. When a stage is
+/// passed for the first time the previous point plays its pass effect (Effect_UI_Map01 and the star
+/// tween), then hands on to the map through the handler given to OnPassAction, which opens the next
+/// point.
 /// </summary>
-public class StageBtnBase : MonoBehaviour
+public class StageBtnBase : CButtonBase
 {
-    /// <summary>
-    /// The pass effect, shown while the pass action plays.
-    /// </summary>
-    public GameObject Effect_UI_Map01;
-    /// <summary>
-    /// The stage's star marks, lit one for each star won.
-    /// </summary>
-    public UISprite[] Spr_Stars;
+	/// <summary>
+	/// 在地图上的序号
+	/// </summary>
+	public int index;
 
-    public int index;
-    public StageInfo stageInfo;
+	public int stageId;
 
-    /// <summary>
-    /// Raised with the index when the shown stage is the current one, so the map plays its actions.
-    /// </summary>
-    public Callback<int> OnEffectHandler;
-    public Callback<int> OnClickHandler;
+	public StageInfo stageInfo;
 
-    protected Callback<StageBtnBase> _OnActionOverHandler;
+	/// <summary>
+	/// 通关特效
+	/// </summary>
+	public GameObject Effect_UI_Map01;
 
-    void OnEnable()
-    {
-        InitEnable();
-    }
+	/// <summary>
+	/// 当前关卡需要播放开启特效时调用，参数为序号
+	/// </summary>
+	public Callback<int> OnEffectHandler;
 
-    void Start()
-    {
-        InitStart();
-    }
+	/// <summary>
+	/// 点击时调用，参数为序号
+	/// </summary>
+	public Callback<int> OnClickHandler;
 
-    public virtual void InitEnable()
-    {
-        if (Effect_UI_Map01 != null) Effect_UI_Map01.SetActive(false);
-    }
+	/// <summary>
+	/// 通关特效播放完成时调用
+	/// </summary>
+	protected Callback<StageBtnBase> _OnActionOverHandler;
 
-    public virtual void InitStart()
-    {
-        UIEventListener.Get(gameObject).onClick = OnBtnClickHandler;
-    }
+	public override void Init()
+	{
+		base.Init();
+		InitStart();
+	}
 
-    public virtual void ChangeData(int index, int stageId)
-    {
-        this.index = index;
-        stageInfo = Singleton<WorldCore>.Instance.GetStageInfoById(stageId);
-        if (stageInfo == null) stageInfo = new StageInfo(stageId);
-        ShowStars(stageInfo.Stars);
-    }
+	public virtual void InitStart()
+	{
+		if (Effect_UI_Map01 != null)
+		{
+			Effect_UI_Map01.SetActive(false);
+		}
+	}
 
-    /// <summary>
-    /// Keeps the handler for the end of the pass action.
-    /// </summary>
-    public virtual void OnPassAction(Callback<StageBtnBase> OnActionOverHandler)
-    {
-        _OnActionOverHandler = OnActionOverHandler;
-    }
+	/// <summary>
+	/// A stage that the map list does not hold yet shows as not opened.
+	/// </summary>
+	public virtual void ChangeData(int _index, int _stageId)
+	{
+		index = _index;
+		stageId = _stageId;
+		stageInfo = Singleton<WorldCore>.Instance.GetStageInfoById(stageId);
+		if (stageInfo == null)
+		{
+			stageInfo = new StageInfo(stageId);
+		}
+	}
 
-    protected virtual void OnPassActionOver()
-    {
-        if (Effect_UI_Map01 != null) Effect_UI_Map01.SetActive(false);
-    }
+	public override void OnClick()
+	{
+		base.OnClick();
+		if (stageInfo == null)
+		{
+			return;
+		}
+		if (stageInfo.state != ButtonStateType.Open && stageInfo.state != ButtonStateType.Current)
+		{
+			Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.Get("co_163"));
+			return;
+		}
+		if (OnClickHandler != null)
+		{
+			OnClickHandler(index);
+		}
+		Singleton<GameStatus>.Instance.Go(PartType.BattleSummary, stageId);
+	}
 
-    /// <summary>
-    /// The stage becomes the one to play; with hasEffect it was just opened.
-    /// </summary>
-    public virtual void OnOpenAction(bool hasEffect)
-    {
-        if (hasEffect && Effect_UI_Map01 != null) Effect_UI_Map01.SetActive(false);
-    }
+	/// <summary>
+	/// 播放通关表现；完成后回调
+	/// </summary>
+	public virtual void OnPassAction(Callback<StageBtnBase> OnActionOverHandler)
+	{
+		_OnActionOverHandler = OnActionOverHandler;
+	}
 
-    public virtual void SetJanTouActive(bool show)
-    {
-    }
+	/// <summary>
+	/// 通关表现结束
+	/// </summary>
+	protected virtual void OnPassActionOver()
+	{
+		if (Effect_UI_Map01 != null)
+		{
+			Effect_UI_Map01.SetActive(false);
+		}
+	}
 
-    /// <summary>
-    /// Lights the stars won, one after another from the first.
-    /// </summary>
-    protected virtual void OnStarTween()
-    {
-        ShowStars(stageInfo != null ? stageInfo.Stars : 0);
-    }
+	/// <summary>
+	/// 开启（成为当前关卡）
+	/// </summary>
+	public virtual void OnOpenAction(bool hasEffect)
+	{
+		if (hasEffect)
+		{
+			OnStarTween();
+		}
+	}
 
-    private void ShowStars(int stars)
-    {
-        if (Spr_Stars == null) return;
-        for (int i = 0; i < Spr_Stars.Length; i++)
-        {
-            if (Spr_Stars[i] != null) Spr_Stars[i].gameObject.SetActive(i < stars);
-        }
-    }
+	/// <summary>
+	/// 显示或隐藏箭头
+	/// </summary>
+	public virtual void SetJanTouActive(bool show)
+	{
+	}
 
-    protected virtual void OnBtnClickHandler(GameObject go)
-    {
-        if (OnClickHandler != null) OnClickHandler(index);
-        if (stageInfo == null) return;
-        if (stageInfo.state == ButtonStateType.Open || stageInfo.state == ButtonStateType.Current)
-        {
-            Singleton<GameStatus>.Instance.Go(PartType.BattleSummary, stageInfo.id);
-        }
-    }
+	/// <summary>
+	/// Plays the point's tweens (its stars and glow) from the start.
+	/// </summary>
+	protected void OnStarTween()
+	{
+		UITweener[] tweens = GetComponentsInChildren<UITweener>(true);
+		for (int i = 0; i < tweens.Length; i++)
+		{
+			tweens[i].ResetToBeginning();
+			tweens[i].PlayForward();
+		}
+	}
 }
