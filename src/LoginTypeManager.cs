@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.module.user;
-using DeJson;
 
 public class LoginTypeManager : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 
 public class SkillRoot : MonoBehaviour
 {
