@@ -1,0 +1,95 @@
+// Stand-in for the game's server: the one account it keeps, in memory only (no persistence).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A character of the account: what ProtoCharacterBaseInfo carries.
+    /// </summary>
+    public sealed class Character
+    {
+        public int Id;
+        public string Name;
+        public int Race;
+        public int Level = 1;
+        public int LevelExp;
+        public int Coins;
+        public int Diamond;
+        public int Strength;
+        public int Icon;
+        public int HeadFrameId;
+        public int Vip;
+        public int VipExp;
+        public int GuildId;
+        public string GuildName = string.Empty;
+        public int NewGuideStep;
+        public int NewGuideSubStep;
+        public List<int> GuideNovice = new List<int>();
+        public int BuyStrengthCount;
+        public int BuyCoinCount;
+        public int SkyCoin;
+        public int CourageCoin;
+        public int JusticeCoin;
+        public bool IsRecharge;
+    }
+
+    /// <summary>
+    /// A hero the character owns (template id from the Hero table).
+    /// </summary>
+    public sealed class Hero
+    {
+        public int Id;
+        public int TemplateId;
+        public int Level = 1;
+        public int LevelExp;
+        public int AdvanceGrade;
+        public int EvolutionGrade;
+    }
+
+    /// <summary>
+    /// A stack of one item template in the bag.
+    /// </summary>
+    public sealed class Item
+    {
+        public int Id;
+        public int TemplateId;
+        public int Count;
+    }
+
+    public sealed class Account
+    {
+        /// <summary>0 until a guest or account login names the account.</summary>
+        public int AccountId;
+        public string UserName;
+        public string Password;
+        /// <summary>The login session (S2CLogin / S2CGuestLogin), sent back by the later requests.</summary>
+        public long SessionId;
+        /// <summary>The game session of S2CEnterGame, which a reconnect names.</summary>
+        public long InGameSessionId;
+        /// <summary>The server chosen with C2SSelectServer.</summary>
+        public int ServerId;
+
+        public Character Character;
+        public readonly List<Hero> Heroes = new List<Hero>();
+        public readonly List<Item> Items = new List<Item>();
+        public readonly List<int> HeadFrames = new List<int>();
+
+        int nextId = 1;
+        readonly Random random = new Random();
+
+        /// <summary>A new id for a character, hero or item stack of this account.</summary>
+        public int NewId()
+        {
+            return nextId++;
+        }
+
+        /// <summary>A new nonzero session id.</summary>
+        public long NewSession()
+        {
+            long id;
+            do { id = random.NextInt64(1, long.MaxValue); } while (id == SessionId || id == InGameSessionId);
+            return id;
+        }
+    }
+}

@@ -1,0 +1,156 @@
+// Stand-in for the game's server: the start's requests, from the login port's version check and
+// sign-in to the game port's character list, character creation, enter game and reconnect.
+using System;
+using game.module.question;
+using game.module.user;
+
+namespace GameServer.Handlers
+{
+    public static class Login
+    {
+        public static void Register(Server server)
+        {
+            Account account = server.Account;
+
+            server.On<C2SProtoVersion>((c, req) => new S2CProtoVersion { is_match = req.version >= server.MinVersion });
+
+            server.On<C2SAnnouncement>((c, req) => new S2CAnnouncement { content = server.Announcement });
+
+            // A guest keeps the account id the client stored from the last guest login; 0 asks for
+            // a new one. The stand-in holds one account, so any other id is refused.
+            server.On<C2SGuestLogin>((c, req) =>
+            {
+                if (req.account_id == 0 && account.AccountId == 0)
+                    account.AccountId = account.NewId();
+                else if (req.account_id != 0 && req.account_id != account.AccountId || account.UserName != null)
+                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                account.SessionId = account.NewSession();
+                return new S2CGuestLogin { account_id = account.AccountId, session_id = account.SessionId };
+            });
+
+            // The first account login names the account and sets its password; later ones must match.
+            server.On<C2SLogin>((c, req) =>
+            {
+                if (string.IsNullOrEmpty(req.user_name))
+                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                if (account.UserName == null && account.AccountId == 0)
+                {
+                    account.UserName = req.user_name;
+                    account.Password = req.pwd ?? string.Empty;
+                    account.AccountId = account.NewId();
+                }
+                else if (account.UserName != req.user_name)
+                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                else if (account.Password != (req.pwd ?? string.Empty))
+                    return new Failure(Ret.LOGIN_VALIDATE_FAIL);
+                account.SessionId = account.NewSession();
+                return new S2CLogin { session_id = account.SessionId, uid = account.AccountId };
+            });
+
+            // One game server: this process's game port on 127.0.0.1.
+            server.On<C2SServerList>((c, req) =>
+            {
+                if (account.SessionId == 0)
+                    return new Failure(Ret.INVALID_SESSION_ID);
+                S2CServerList reply = new S2CServerList();
+                reply.server_info.Add(new S2CServerList.ServerInfoBean
+                {
+                    id = Server.GameServerId,
+                    ip_addr = Server.Address,
+                    name = server.ServerName,
+                    port = server.GamePort,
+                    status = 1,
+                });
+                return reply;
+            });
+
+            server.On<C2SSelectServer>((c, req) =>
+            {
+                if (account.SessionId == 0)
+                    return new Failure(Ret.INVALID_SESSION_ID);
+                if (req.server_id != Server.GameServerId)
+                    return new Failure(Ret.NO_PLAYER_INFO);
+                account.ServerId = req.server_id;
+                return new S2CSelectServer();
+            });
+
+            server.On<C2SCharacterList>((c, req) =>
+            {
+                if (req.session_id == 0 || req.session_id != account.SessionId)
+                    return new Failure(Ret.INVALID_SESSION_ID);
+                S2CCharacterList reply = new S2CCharacterList();
+                if (account.Character != null)
+                    reply.character_list.Add(new CharacterInfo { id = account.Character.Id, name = account.Character.Name, race = account.Character.Race });
+                return reply;
+            });
+
+            // The refusals go in the reply's own ret, which the client reads; 106 sends it back to login.
+            server.On<C2SCreateCharacter>((c, req) =>
+            {
+                if (req.session_id == 0 || req.session_id != account.SessionId)
+                    return new S2CCreateCharacter { ret = Ret.INVALID_SESSION_ID };
+                if (account.Character != null)
+                    return new S2CCreateCharacter { ret = Ret.CREATE_CHARACTER_ONLY_ONE };
+                string name = (req.name ?? string.Empty).Trim();
+                if (name.Length == 0)
+                    return new S2CCreateCharacter { ret = Ret.NO_PLAYER_INFO };
+                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race };
+                // A new character starts at level 1 with the stamina the Exp table allows that level.
+                ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
+                account.Character = ch;
+                return new S2CCreateCharacter { character_id = ch.Id };
+            });
+
+            // The reply is followed by the character's base info, which the main town waits for.
+            server.On<C2SEnterGame>((c, req) =>
+            {
+                if (req.session_id == 0 || req.session_id != account.SessionId)
+                    return new Failure(Ret.INVALID_SESSION_ID);
+                if (account.Character == null)
+                    return new Failure(Ret.NO_PLAYER_INFO);
+                account.InGameSessionId = account.NewSession();
+                server.PushAfterReply(BaseInfo(account.Character));
+                return new S2CEnterGame
+                {
+                    current_time_seconds = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    in_game_session_id = account.InGameSessionId,
+                };
+            });
+
+            // The client drops its sockets after S2CEnterGame and comes back on a new game socket
+            // with this request before resending what it queued: 0 resumes the session, 1 refuses.
+            server.On<C2SDownlineReconnect>((c, req) =>
+                new S2CDownlineReconnect { ret = req.in_game_session_id != 0 && req.in_game_session_id == account.InGameSessionId ? 0 : 1 });
+        }
+
+        public static ProtoCharacterBaseInfo BaseInfo(Character ch)
+        {
+            ProtoCharacterBaseInfo info = new ProtoCharacterBaseInfo
+            {
+                character_id = ch.Id,
+                name = ch.Name,
+                level = ch.Level,
+                level_exp = ch.LevelExp,
+                coins = ch.Coins,
+                diamond = ch.Diamond,
+                strength = ch.Strength,
+                icon = ch.Icon,
+                head_frame_id = ch.HeadFrameId,
+                vip = ch.Vip,
+                vip_exp = ch.VipExp,
+                guild_id = ch.GuildId,
+                guild_name = ch.GuildName,
+                new_guide_step = ch.NewGuideStep,
+                new_guide_sub_step = ch.NewGuideSubStep,
+                buy_strength_count = ch.BuyStrengthCount,
+                buy_coin_count = ch.BuyCoinCount,
+                sky_coin = ch.SkyCoin,
+                courage_coin = ch.CourageCoin,
+                justice_coin = ch.JusticeCoin,
+                is_recharge = ch.IsRecharge ? 1 : 0,
+            };
+            info.guide_novice.AddRange(ch.GuideNovice);
+            return info;
+        }
+    }
+}

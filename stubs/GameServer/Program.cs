@@ -1,0 +1,71 @@
+// Stand-in for the game's server: the console entry. Usage:
+//   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N]
+// Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int loginPort = -1, gamePort = -1, minVersion = 0;
+            string dataDir = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--login-port": loginPort = int.Parse(args[i + 1]); break;
+                    case "--game-port": gamePort = int.Parse(args[i + 1]); break;
+                    case "--data": dataDir = args[i + 1]; break;
+                    case "--min-version": minVersion = int.Parse(args[i + 1]); break;
+                    default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+                }
+            }
+            if (loginPort < 0) loginPort = NetDataPort("LoginPort");
+            if (gamePort < 0) gamePort = NetDataPort("GamePort");
+            if (loginPort < 0 || gamePort < 0)
+            {
+                Console.Error.WriteLine("GameServer: NetData's ports not found; give --login-port and --game-port");
+                return 2;
+            }
+
+            Server server = Server.Start(loginPort, gamePort, dataDir);
+            server.MinVersion = minVersion;
+            Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
+                + ", data " + (server.Tables.DataDir ?? "(none)"));
+            using (ManualResetEvent quit = new ManualResetEvent(false))
+            {
+                Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+                quit.WaitOne();
+            }
+            server.Stop();
+            return 0;
+        }
+
+        /// <summary>
+        /// NetData's static port field from the game assembly; while the game's protocol files are
+        /// compiled in instead, its value as src/NetData.cs declares it.
+        /// </summary>
+        static int NetDataPort(string field)
+        {
+            Type netData = typeof(ClientNetEvent).Assembly.GetType("NetData");
+            FieldInfo info = netData == null ? null : netData.GetField(field, BindingFlags.Public | BindingFlags.Static);
+            if (info != null)
+                return (int)info.GetValue(null);
+            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string path = Path.Combine(dir.FullName, "src", "NetData.cs");
+                if (!File.Exists(path))
+                    continue;
+                Match m = Regex.Match(File.ReadAllText(path), @"static\s+int\s+" + field + @"\s*=\s*(\d+)");
+                return m.Success ? int.Parse(m.Groups[1].Value) : -1;
+            }
+            return -1;
+        }
+    }
+}

@@ -1,0 +1,375 @@
+// Stand-in for the game's server: listeners on 127.0.0.1, the client's framing, and dispatch from a
+// request code to the handler of its class. Handlers live in Handlers/, one file a module.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A nonzero ret_code sent in a reply's header instead of a body. The client then decodes nothing
+    /// and shows Locallanguage's text for the code, so a handler returns this for a refused request.
+    /// </summary>
+    public sealed class Failure
+    {
+        public readonly int RetCode;
+        public Failure(int retCode) { RetCode = retCode; }
+    }
+
+    /// <summary>
+    /// Return codes of lion.netty4.proto.RetCode that the handlers send, by value.
+    /// </summary>
+    public static class Ret
+    {
+        public const int METHOD_NOT_FOUND = 3;
+        public const int LOGIN_NAME_NOT_EXIST = 103;
+        public const int LOGIN_VALIDATE_FAIL = 104;
+        public const int NO_PLAYER_INFO = 105;
+        public const int INVALID_SESSION_ID = 106;
+        public const int CREATE_CHARACTER_ONLY_ONE = 108;
+    }
+
+    /// <summary>
+    /// One client socket, on the login or the game port.
+    /// </summary>
+    public sealed class Connection
+    {
+        public readonly Server Server;
+        public readonly bool IsGame;
+        readonly TcpClient client;
+        readonly NetworkStream stream;
+        readonly object sendLock = new object();
+
+        internal Connection(Server server, TcpClient client, bool isGame)
+        {
+            Server = server;
+            IsGame = isGame;
+            this.client = client;
+            stream = client.GetStream();
+        }
+
+        /// <summary>
+        /// Sends a message under the ServerNetEvent code of its class name (a push, or a reply).
+        /// </summary>
+        public void Push(object msg)
+        {
+            Send((int)Enum.Parse(typeof(ServerNetEvent), msg.GetType().Name), 0, msg);
+        }
+
+        /// <summary>
+        /// Frames as the client's NetWorkManager.ParseMessage reads: [size][code][ret_code][body],
+        /// all three varints as CryptHandler writes them, size counting code, ret_code and body.
+        /// </summary>
+        internal void Send(int code, int retCode, object msg)
+        {
+            byte[] body = Array.Empty<byte>();
+            if (msg != null)
+            {
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    Serializer.NonGeneric.Serialize(ms, msg);
+                    body = ms.ToArray();
+                }
+            }
+            int size = Varint.Size(code) + Varint.Size(retCode) + body.Length;
+            // The client reads nothing until 4 bytes are queued, so a shorter frame would wait for the
+            // next one; its size is then written with padding bytes, which the varint reader accepts.
+            int prefix = Math.Max(Varint.Size(size), 4 - size);
+            byte[] frame = new byte[prefix + size];
+            int index = 0;
+            Varint.Write(size, frame, ref index, prefix);
+            Varint.Write(code, frame, ref index);
+            Varint.Write(retCode, frame, ref index);
+            body.CopyTo(frame, index);
+            lock (sendLock)
+            {
+                try { stream.Write(frame, 0, frame.Length); }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
+            }
+            Console.WriteLine("GameServer: -> " + (ServerNetEvent)code + (retCode != 0 ? " ret_code " + retCode : ""));
+        }
+
+        internal void Run()
+        {
+            try
+            {
+                while (true)
+                {
+                    int size = Varint.Read(stream);
+                    if (size < 0)
+                        break;
+                    byte[] frame = new byte[size];
+                    int got = 0;
+                    while (got < size)
+                    {
+                        int n = stream.Read(frame, got, size - got);
+                        if (n <= 0)
+                            return;
+                        got += n;
+                    }
+                    int index = 0;
+                    int code = Varint.Read(frame, ref index);
+                    Server.Dispatch(this, code, frame, index, size - index);
+                }
+            }
+            catch (IOException) { }
+            catch (ObjectDisposedException) { }
+            finally
+            {
+                Close();
+            }
+        }
+
+        internal void Close()
+        {
+            client.Close();
+        }
+    }
+
+    /// <summary>
+    /// Listens on the login and the game port of 127.0.0.1 and answers from one account's state.
+    /// </summary>
+    public sealed class Server : IDisposable
+    {
+        static readonly string[] ProtoNameSpaces = {
+            "game.module.user", "game.module.question", "game.module.gm", "game.module.equip", "game.module.task",
+            "game.module.battle", "game.module.mail", "game.module.secret", "game.module.store", "game.module.award",
+            "game.module.boss", "game.module.assist", "game.module.guild", "game.module.setting", "game.module.activity",
+            "game.module.friend",
+        };
+
+        public const string Address = "127.0.0.1";
+        /// <summary>The id of the one game server the server list names.</summary>
+        public const int GameServerId = 1;
+
+        /// <summary>Lowest client version code that C2SProtoVersion accepts.</summary>
+        public int MinVersion;
+        /// <summary>The text of S2CAnnouncement.</summary>
+        public string Announcement = "Game server stand-in on 127.0.0.1";
+        /// <summary>The game server's name in the server list.</summary>
+        public string ServerName = "127.0.0.1";
+
+        public readonly Account Account;
+        public readonly Tables Tables;
+        public int LoginPort { get; private set; }
+        public int GamePort { get; private set; }
+
+        readonly Dictionary<Type, Func<Connection, object, object>> handlers = new Dictionary<Type, Func<Connection, object, object>>();
+        readonly Dictionary<int, Type> requestTypes = new Dictionary<int, Type>();
+        readonly object stateLock = new object();
+        readonly List<Connection> connections = new List<Connection>();
+        TcpListener loginListener;
+        TcpListener gameListener;
+        volatile bool stopped;
+
+        Server(string dataDir)
+        {
+            Tables = new Tables(dataDir);
+            Account = new Account();
+            Handlers.Login.Register(this);
+            Handlers.Lists.Register(this);
+        }
+
+        /// <summary>
+        /// Starts listening; a port of 0 takes a free one (LoginPort and GamePort then tell which).
+        /// dataDir is the game's Resources/Data folder; null looks for src/Resources/Data upwards.
+        /// </summary>
+        public static Server Start(int loginPort, int gamePort, string dataDir = null)
+        {
+            Server server = new Server(dataDir);
+            server.loginListener = server.Listen(loginPort, false);
+            server.gameListener = server.Listen(gamePort, true);
+            server.LoginPort = ((IPEndPoint)server.loginListener.LocalEndpoint).Port;
+            server.GamePort = ((IPEndPoint)server.gameListener.LocalEndpoint).Port;
+            return server;
+        }
+
+        TcpListener Listen(int port, bool isGame)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Parse(Address), port);
+            listener.Start();
+            Thread thread = new Thread(() => Accept(listener, isGame)) { IsBackground = true, Name = "GameServer accept " + port };
+            thread.Start();
+            return listener;
+        }
+
+        void Accept(TcpListener listener, bool isGame)
+        {
+            while (!stopped)
+            {
+                TcpClient client;
+                try { client = listener.AcceptTcpClient(); }
+                catch (SocketException) { break; }
+                catch (ObjectDisposedException) { break; }
+                Connection conn = new Connection(this, client, isGame);
+                lock (connections) connections.Add(conn);
+                Thread thread = new Thread(() =>
+                {
+                    conn.Run();
+                    lock (connections) connections.Remove(conn);
+                }) { IsBackground = true };
+                thread.Start();
+            }
+        }
+
+        /// <summary>
+        /// Registers the handler of a request class. Its return is the reply sent under the request's
+        /// code plus one (a Failure sends that code with its ret_code, null sends nothing).
+        /// </summary>
+        public void On<TRequest>(Func<Connection, TRequest, object> handler)
+        {
+            handlers[typeof(TRequest)] = (c, req) => handler(c, (TRequest)req);
+        }
+
+        /// <summary>
+        /// As the client's MessageDispatcher resolves a reply: the enum member's name is a class
+        /// name in one of the protocol namespaces.
+        /// </summary>
+        Type RequestType(int code)
+        {
+            lock (requestTypes)
+            {
+                Type type;
+                if (requestTypes.TryGetValue(code, out type))
+                    return type;
+                string name = ((ClientNetEvent)code).ToString();
+                var assembly = typeof(ClientNetEvent).Assembly;
+                type = ProtoNameSpaces.Select(ns => assembly.GetType(ns + "." + name)).FirstOrDefault(t => t != null);
+                requestTypes[code] = type;
+                return type;
+            }
+        }
+
+        internal void Dispatch(Connection conn, int code, byte[] frame, int offset, int length)
+        {
+            Type type = RequestType(code);
+            Func<Connection, object, object> handler = null;
+            if (type == null || !handlers.TryGetValue(type, out handler))
+            {
+                Console.WriteLine("GameServer: no handler for " + (ClientNetEvent)code);
+                conn.Send(code + 1, Ret.METHOD_NOT_FOUND, null);
+                return;
+            }
+            object request;
+            using (MemoryStream ms = new MemoryStream(frame, offset, length))
+                request = Serializer.NonGeneric.Deserialize(type, ms);
+            Console.WriteLine("GameServer: <- " + (ClientNetEvent)code);
+
+            // Handlers run one at a time, so the account's state needs no locks of its own.
+            lock (stateLock)
+            {
+                object reply = handler(conn, request);
+                Failure failure = reply as Failure;
+                if (failure != null)
+                    conn.Send(code + 1, failure.RetCode, null);
+                else if (reply != null)
+                    conn.Send(code + 1, 0, reply);
+                FlushPushes(conn);
+            }
+        }
+
+        readonly List<object> pendingPushes = new List<object>();
+
+        /// <summary>
+        /// Queues a push to go out on the connection right after the current request's reply.
+        /// </summary>
+        public void PushAfterReply(object msg)
+        {
+            pendingPushes.Add(msg);
+        }
+
+        void FlushPushes(Connection conn)
+        {
+            foreach (object msg in pendingPushes)
+                conn.Push(msg);
+            pendingPushes.Clear();
+        }
+
+        public void Stop()
+        {
+            stopped = true;
+            loginListener?.Stop();
+            gameListener?.Stop();
+            lock (connections)
+            {
+                foreach (Connection c in connections.ToList())
+                    c.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// The 7-bit varints of the client's CryptHandler.
+    /// </summary>
+    static class Varint
+    {
+        public static int Size(int value)
+        {
+            int n = 1;
+            uint v = (uint)value;
+            while ((v & ~0x7Fu) != 0) { v >>= 7; n++; }
+            return n;
+        }
+
+        /// <summary>
+        /// Writes value in at least minBytes bytes (extra bytes are continuation bytes of zero bits).
+        /// </summary>
+        public static void Write(int value, byte[] buffer, ref int index, int minBytes = 1)
+        {
+            uint v = (uint)value;
+            int written = 0;
+            while (true)
+            {
+                written++;
+                if ((v & ~0x7Fu) == 0 && written >= minBytes)
+                {
+                    buffer[index++] = (byte)v;
+                    return;
+                }
+                buffer[index++] = (byte)((v & 0x7F) | 0x80);
+                v >>= 7;
+            }
+        }
+
+        public static int Read(byte[] buffer, ref int index)
+        {
+            int result = 0;
+            for (int shift = 0; shift < 35; shift += 7)
+            {
+                byte b = buffer[index++];
+                result |= (b & 0x7F) << shift;
+                if (b < 0x80)
+                    break;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// -1 when the stream ends before a varint starts.
+        /// </summary>
+        public static int Read(Stream stream)
+        {
+            int result = 0;
+            for (int shift = 0; shift < 35; shift += 7)
+            {
+                int b = stream.ReadByte();
+                if (b < 0)
+                    return -1;
+                result |= (b & 0x7F) << shift;
+                if (b < 0x80)
+                    break;
+            }
+            return result;
+        }
+    }
+}
