@@ -17,7 +17,7 @@ public class ConfigrationManager : SingletonUnity<ConfigrationManager>
         configrationPath = Application.temporaryCachePath + "/";
 
         // Six server slots; each empty slot gets its default address below.
-        configrationData.serverData.ip = new string[6];
+        if (configrationData.serverData.ip == null || configrationData.serverData.ip.Length < 6) Array.Resize(ref configrationData.serverData.ip, 6);
         if (string.IsNullOrEmpty(configrationData.serverData.ip[0])) {
             configrationData.serverData.ip[0] = "192.168.0.100";//本地测试服
         }

@@ -48,7 +48,7 @@ public class MainPanel : BasePanelScript
 
         // The countdown panel shows only while a match state other than null0 or Matching is
         // active.
-        if (Singleton<SecretCore>.Instance.m_pMatchType != MatchType.null0 && Singleton<SecretCore>.Instance.m_pMatchType != MatchType.Matching)
+        if (Singleton<SecretCore>.Instance.m_pMatchType != MatchType.None && Singleton<SecretCore>.Instance.m_pMatchType != MatchType.Matching)
         {
             matchtimepanel.gameObject.SetActive(true);
         }
@@ -354,19 +354,19 @@ public class MessageCenterItem : MonoBehaviour
             case 2:
                 Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_message_002", m_pMessage.name, m_pMessage.team_id), (AlertBtnType alertbtntype) =>
                 {
-                    if (alertbtntype != AlertBtnType.RightBtn)
+                    if (alertbtntype != AlertBtnType.Yes)
                     {
                         return;
                     }
 
                     // If a match is already running, the player must confirm cancelling it before
                     // joining the team. Only Godswar and Pvp matches send a cancel first.
-                    if (Singleton<SecretCore>.Instance.m_pMatchType != MatchType.null0
+                    if (Singleton<SecretCore>.Instance.m_pMatchType != MatchType.None
                         && Singleton<SecretCore>.Instance.m_pMatchType != MatchType.Matching)
                     {
                         Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_match_001"), (AlertBtnType alertbtntype1) =>
                         {
-                            if (alertbtntype1 != AlertBtnType.RightBtn)
+                            if (alertbtntype1 != AlertBtnType.Yes)
                             {
                                 return;
                             }

@@ -145,7 +145,7 @@ public class MessageDispatcher : MonoBehaviour
                 }
 
                 if (mType != null) {
-                    deMsg = Serializer.Deserialize(memStream, mType);
+                    deMsg = Serializer.Deserialize(mType, memStream);
                     System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
                 }
             }

@@ -392,13 +392,13 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
                 if (waitCount >= 3)
                 {
                     LoginPanel.Instance.ShowLoadingMask(false);
-                    Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("bu_124"), delegate
+                    Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("bu_124"), delegate()
                     {
                     }, string.Empty);
                     yield break;
                 }
 
-                Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("bu_122"), delegate
+                Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("bu_122"), delegate()
                 {
                     NetWorkManager.InitGameSocket();
                 }, string.Empty);
@@ -574,7 +574,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
     {
         Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("co_068"), delegate(AlertBtnType alertBtnType)
         {
-            if (alertBtnType == AlertBtnType.OK)
+            if (alertBtnType == AlertBtnType.Yes)
             {
                 SingletonUnity<GameManager>.Instance.BackToLoginPanel();
             }
@@ -1101,7 +1101,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
         int num = int.Parse(str[1]);
         if (msg.type == 1)
         {
-            Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_message_009", num), delegate
+            Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_message_009", num), delegate()
             {
                 // From battle summary, turntable or tower map the state stack is cleared and the
                 // game returns to the lobby. The task panel then opens once loading finishes,
@@ -1185,7 +1185,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
                     string strreward2 = taskmodel2.reward;
                     string[] str2 = strreward2.Split('|');
                     int num2 = int.Parse(str2[1]);
-                    Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_message_009", num2), delegate
+                    Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_message_009", num2), delegate()
                     {
                         if (Singleton<GameStatus>.Instance.Status == PartType.BattleSummary || Singleton<GameStatus>.Instance.Status == PartType.TimeTurntable || Singleton<GameStatus>.Instance.Status == PartType.TowerMap)
                         {
@@ -1213,7 +1213,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
 
                 break;
             case 1:
-                Singleton<SystemTipsManager>.Instance.Alert("操作超时！", delegate
+                Singleton<SystemTipsManager>.Instance.Alert("操作超时！", delegate()
                 {
                     C2SIosVerify ios = new C2SIosVerify();
                     ios.locale = "cn";

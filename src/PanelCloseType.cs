@@ -21,4 +21,8 @@ public enum PanelCloseType
     /// 不管理
     /// </summary>
     None,
+    /// <summary>
+    /// 关闭后不缓存
+    /// </summary>
+    Ignore,
 }

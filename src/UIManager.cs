@@ -354,7 +354,7 @@ public class UIManager : MonoBehaviour
             AddDicRes(res, data);
         }
         //加载预加载列表
-        List<HudResModel> reslist = HudResList.list;
+        List<HudResModel> reslist = CTable<int, HudResModel, HudResList>.list;
         for (int i = 0; i < reslist.Count; i++)
         {
             HudResModel hudModel = reslist[i];
@@ -395,7 +395,7 @@ public class UIManager : MonoBehaviour
     private HudResModel GetHudResModel(HudType hudType)
     {
         // Linear search; the first entry whose module matches wins.
-        var reslist = HudResList.list;
+        var reslist = CTable<int, HudResModel, HudResList>.list;
         for (int i = 0; i < reslist.Count; i++)
         {
             HudResModel temp = reslist[i];

@@ -1,0 +1,190 @@
+// The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
+// PATH names an active object: names joined by / (a leading / starts at a root), or one unique
+// name; an object made from a prefab answers to its name with or without "(Clone)".
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Launcher
+{
+    public class Commands
+    {
+        /// <summary>Real time between two frames while the launcher waits.</summary>
+        public const int FrameMilliseconds = 16;
+
+        readonly TextWriter output;
+
+        /// <summary>Set by `quit`.</summary>
+        public bool Quit { get; private set; }
+
+        /// <summary>
+        /// Game time of one frame during `wait`; 0 (the default) runs frames in real time, as the
+        /// engine does.
+        /// </summary>
+        public float FixedDelta { get; set; }
+
+        public Commands(TextWriter output)
+        {
+            this.output = output;
+        }
+
+        /// <summary>Runs one command line; returns false when the line is not a command that could run.</summary>
+        public bool Run(string line)
+        {
+            line = (line ?? string.Empty).Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return true;
+            string verb = line.Split(' ')[0];
+            string rest = line.Substring(verb.Length).Trim();
+            try
+            {
+                switch (verb)
+                {
+                    case "click": return Click(rest);
+                    case "type": return Type(rest);
+                    case "show": return Show(rest);
+                    case "wait": return Wait(rest);
+                    case "quit": Quit = true; return true;
+                    default: return Fail("unknown command: " + verb);
+                }
+            }
+            catch (Exception e)
+            {
+                return Fail(verb + ": " + e);
+            }
+        }
+
+        bool Click(string path)
+        {
+            string error;
+            GameObject go = Find(path, out error);
+            if (go == null) return Fail(error);
+            if (!UICamera.Click(go)) return Fail("click: " + PathOf(go.transform) + " takes no clicks");
+            output.WriteLine("clicked " + PathOf(go.transform));
+            return true;
+        }
+
+        bool Type(string rest)
+        {
+            int space = rest.IndexOf(' ');
+            string path = space < 0 ? rest : rest.Substring(0, space);
+            string text = space < 0 ? string.Empty : rest.Substring(space + 1);
+            string error;
+            GameObject go = Find(path, out error);
+            if (go == null) return Fail(error);
+            UIInput input = go.GetComponent<UIInput>();
+            if (input == null) return Fail("type: " + PathOf(go.transform) + " has no UIInput");
+            input.value = text;
+            output.WriteLine("typed into " + PathOf(go.transform));
+            return true;
+        }
+
+        bool Show(string path)
+        {
+            StringBuilder text = new StringBuilder();
+            if (path.Length == 0)
+            {
+                foreach (Transform root in ActiveTransforms().Where(t => t.parent == null))
+                    Write(text, root, 0);
+            }
+            else
+            {
+                string error;
+                GameObject go = Find(path, out error);
+                if (go == null) return Fail(error);
+                Write(text, go.transform, 0);
+            }
+            output.Write(text.ToString());
+            return true;
+        }
+
+        bool Wait(string seconds)
+        {
+            float time;
+            if (!float.TryParse(seconds, NumberStyles.Float, CultureInfo.InvariantCulture, out time) || time < 0)
+                return Fail("wait: not a number of seconds: " + seconds);
+            if (FixedDelta > 0)
+            {
+                EngineHost.Run(time, FixedDelta);
+                return true;
+            }
+            Stopwatch clock = Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < time && !EngineHost.QuitRequested)
+            {
+                EngineHost.Frame();
+                Thread.Sleep(FrameMilliseconds);
+            }
+            return true;
+        }
+
+        bool Fail(string message)
+        {
+            output.WriteLine("error: " + message);
+            return false;
+        }
+
+        static void Write(StringBuilder text, Transform t, int depth)
+        {
+            text.Append(' ', depth * 2).Append(t.name);
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null) text.Append(" [label \"").Append(label.text).Append("\"]");
+            UISprite sprite = t.GetComponent<UISprite>();
+            if (sprite != null) text.Append(" [sprite ").Append(sprite.spriteName).Append("]");
+            text.AppendLine();
+            foreach (Transform child in t)
+                if (child.gameObject.activeInHierarchy) Write(text, child, depth + 1);
+        }
+
+        static IEnumerable<Transform> ActiveTransforms()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>();
+        }
+
+        /// <summary>The object's names from its root, joined by /.</summary>
+        public static string PathOf(Transform t)
+        {
+            string path = t.name;
+            for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+            return path;
+        }
+
+        static bool NameIs(Transform t, string name)
+        {
+            return t.name == name || t.name == name + "(Clone)";
+        }
+
+        /// <summary>The one active object that PATH names; null with the reason otherwise.</summary>
+        public static GameObject Find(string path, out string error)
+        {
+            error = null;
+            if (string.IsNullOrEmpty(path))
+            {
+                error = "no path given";
+                return null;
+            }
+            bool rooted = path.StartsWith("/");
+            string[] names = path.Trim('/').Split('/');
+            List<Transform> found = new List<Transform>();
+            foreach (Transform t in ActiveTransforms())
+            {
+                Transform at = t;
+                int i = names.Length - 1;
+                while (i >= 0 && at != null && NameIs(at, names[i]))
+                {
+                    at = at.parent;
+                    i--;
+                }
+                if (i < 0 && (!rooted || at == null)) found.Add(t);
+            }
+            if (found.Count == 1) return found[0].gameObject;
+            if (found.Count == 0) error = "no active object " + path;
+            else error = found.Count + " active objects are " + path + ": " + string.Join(", ", found.Select(t => PathOf(t)));
+            return null;
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// The launcher's part of the engine: makes the objects that the game's scenes hold, as the engine
+// does when it loads a scene file. The game ships no scene files; each object here is one that the
+// code finds in its scene and that nothing in the code adds (FindObjectOfType, SingletonUnity<T>,
+// static instances set in Awake), with the values an inspector would set.
+using UnityEngine;
+
+namespace Launcher
+{
+    public static class Scene
+    {
+        /// <summary>The address of the server slot the first scene picks.</summary>
+        public const string ServerAddress = "127.0.0.1";
+
+        /// <summary>
+        /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
+        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher and the sound player, the
+        /// UI Root under it with UIManager and its UI camera, and the LongExistManager. GameManager is
+        /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
+        /// Awake sets. Later scene loads go to Load.
+        /// </summary>
+        public static GameObject Build(string serverAddress = ServerAddress)
+        {
+            EngineHost.SceneLoader = Load;
+
+            GameObject root = new GameObject("GameManager");
+
+            ConfigrationManager configration = root.AddComponent<ConfigrationManager>();
+            configration.configrationData = new ConfigrationManager.ConfigrationData();
+            configration.configrationData.languageType = LanguageType.English;
+            configration.configrationData.serverData = new ConfigrationManager.ServerData();
+            configration.configrationData.serverData.serverType = ServerType.Local;
+            configration.configrationData.serverData.ip = new string[6];
+            configration.configrationData.serverData.ip[(int)ServerType.Local] = serverAddress;
+            configration.configrationData.outLogConfig = new OutLog.OutLogConfig();
+            configration.configrationData.outLogConfig.writeToFile = true;
+            configration.configrationData.outLogConfig.writeToConsole = false;
+
+            root.AddComponent<OutLog>();
+            root.AddComponent<TimerAction>();
+            root.AddComponent<MessageDispatcher>();
+
+            GameObject sound = new GameObject("SoundManager");
+            sound.transform.parent = root.transform;
+            SoundManager soundManager = sound.AddComponent<SoundManager>();
+            soundManager.MusicAudio = sound.AddComponent<AudioSource>();
+            soundManager.SoundFxAudio = sound.AddComponent<AudioSource>();
+
+            GameObject uiRoot = new GameObject("UI Root");
+            uiRoot.transform.parent = root.transform;
+            uiRoot.AddComponent<UIRoot>();
+            GameObject cameraObject = new GameObject("Camera");
+            cameraObject.transform.parent = uiRoot.transform;
+            Camera camera = cameraObject.AddComponent<Camera>();
+            UICamera uiCamera = cameraObject.AddComponent<UICamera>();
+            UICamera.currentCamera = camera;
+            UIManager uiManager = uiRoot.AddComponent<UIManager>();
+            uiManager.uiCamera = uiCamera;
+
+            new GameObject("LongExistManager").AddComponent<LongExistManager>();
+
+            GameManager gameManager = root.AddComponent<GameManager>();
+            gameManager.uiCamera = camera;
+            gameManager.isGM = false;
+            gameManager.SceneTest = false;
+            return root;
+        }
+
+        /// <summary>
+        /// Makes the objects of a scene that the code loads by name. The Login and Main scenes hold a
+        /// StatusSetting, which enters the game state that loaded them.
+        /// </summary>
+        public static void Load(string level)
+        {
+            switch (level)
+            {
+                case "Login":
+                case "Main":
+                    new GameObject("StatusSetting").AddComponent<StatusSetting>();
+                    break;
+            }
+        }
+    }
+}
