@@ -31,9 +31,17 @@ public class DebugTweenPath : MonoBehaviour
         // 默认：一段弧线，匀速前进
         return new Keyframe[][]
         {
-            new Keyframe[] { new Keyframe(0f, 0f), new Keyframe(0.5f, 0.5f), new Keyframe(1f, 0f) },
-            new Keyframe[] { new Keyframe(0f, 0f), new Keyframe(1f, 1f) }
+            new Keyframe[] { Key(0f, 0f), Key(0.5f, 0.5f), Key(1f, 0f) },
+            new Keyframe[] { Key(0f, 0f), Key(1f, 1f) }
         };
+    }
+
+    private static Keyframe Key(float time, float value)
+    {
+        Keyframe key = new Keyframe();
+        key.time = time;
+        key.value = value;
+        return key;
     }
 
     private static Keyframe[] CopyKeys(Keyframe[] keys)
