@@ -1,7 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Common.ClientStaticData;
 using game.module.battle;
+using Orc;
 
 public class StageMapPanel : BasePanelScript
 {
@@ -624,8 +626,8 @@ public class StageMapPanel : BasePanelScript
         _MapModel = CTable<int, MapModel, MapList>.Find(this._mapId);
         if (WorldCore.Instance.OpenNewChapter)
         {
-            Singleton<TimerInterval>.Instance.Clear("ShowUnclockEliteContent");
-            Singleton<TimerInterval>.Instance.Add("ShowUnclockEliteContent", ShowUnclockEliteContent, 0, 1, 1);
+            Bowhead.Framework.TimerInterval.Instance.Clear("ShowUnclockEliteContent");
+            Bowhead.Framework.TimerInterval.Instance.Add("ShowUnclockEliteContent", ShowUnclockEliteContent, 0, 1, 1);
         }
         // The unlock notice is shown only once, on the first tab selection after a new chapter
         // opens.
