@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using game.module.question;
 using game.module.battle;
-using game.module.action;
 
 /// <summary>
 /// Holds both teams for an arena fight and sends the start request.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using game.module.question;
 using game.module.battle;
-using game.module.action;
 
 /// <summary>
 /// Rebuilds a recorded arena fight; the replay manager fills the emptied lists.
