@@ -31,7 +31,10 @@ public class FxMediator : SkillTemplateMediator
         // Tagged with the caster so the big-skill show can pause and re-layer it.
         fx.avatarid = avatar.id;
         fx.SetLayer(avatar.mlayer);
-        SingletonUnity<PauseShow>.Instance.IsBigFx(fx);
+        if (SingletonUnity<PauseShow>.Instance != null)
+        {
+            SingletonUnity<PauseShow>.Instance.IsBigFx(fx);
+        }
         return true;
     }
 }
