@@ -36,6 +36,7 @@ namespace GameServer
 
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
+            server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));
             using (ManualResetEvent quit = new ManualResetEvent(false))

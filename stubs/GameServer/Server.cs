@@ -26,7 +26,9 @@ namespace GameServer
     /// </summary>
     public static class Ret
     {
+        public const int BAD_REQUEST_PROTO = 1;
         public const int METHOD_NOT_FOUND = 3;
+        public const int INVALID_REQUEST_PROTO = 6;
         public const int LOGIN_NAME_NOT_EXIST = 103;
         public const int LOGIN_VALIDATE_FAIL = 104;
         public const int NO_PLAYER_INFO = 105;
@@ -91,7 +93,7 @@ namespace GameServer
                 try { stream.Write(frame, 0, frame.Length); }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
             }
-            Console.WriteLine("GameServer: -> " + (ServerNetEvent)code + (retCode != 0 ? " ret_code " + retCode : ""));
+            Server.Write("-> " + (ServerNetEvent)code + (retCode != 0 ? " ret_code " + retCode : ""));
         }
 
         internal void Run()
@@ -151,6 +153,8 @@ namespace GameServer
         public int MinVersion;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
+        /// <summary>Where each request and reply is noted; null notes nothing.</summary>
+        public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
         public string ServerName = "127.0.0.1";
 
@@ -251,14 +255,23 @@ namespace GameServer
             Func<Connection, object, object> handler = null;
             if (type == null || !handlers.TryGetValue(type, out handler))
             {
-                Console.WriteLine("GameServer: no handler for " + (ClientNetEvent)code);
+                Write("no handler for " + (ClientNetEvent)code);
                 conn.Send(code + 1, Ret.METHOD_NOT_FOUND, null);
                 return;
             }
             object request;
-            using (MemoryStream ms = new MemoryStream(frame, offset, length))
-                request = Serializer.NonGeneric.Deserialize(type, ms);
-            Console.WriteLine("GameServer: <- " + (ClientNetEvent)code);
+            try
+            {
+                using (MemoryStream ms = new MemoryStream(frame, offset, length))
+                    request = Serializer.NonGeneric.Deserialize(type, ms);
+            }
+            catch (ProtoException)
+            {
+                Write("bad body for " + (ClientNetEvent)code);
+                conn.Send(code + 1, Ret.BAD_REQUEST_PROTO, null);
+                return;
+            }
+            Write("<- " + (ClientNetEvent)code);
 
             // Handlers run one at a time, so the account's state needs no locks of its own.
             lock (stateLock)
@@ -288,6 +301,13 @@ namespace GameServer
             foreach (object msg in pendingPushes)
                 conn.Push(msg);
             pendingPushes.Clear();
+        }
+
+        internal void Write(string line)
+        {
+            TextWriter log = Log;
+            if (log != null)
+                lock (log) log.WriteLine("GameServer: " + line);
         }
 
         public void Stop()

@@ -16,13 +16,16 @@ namespace GameServer.Handlers
 
             server.On<C2SAnnouncement>((c, req) => new S2CAnnouncement { content = server.Announcement });
 
-            // A guest keeps the account id the client stored from the last guest login; 0 asks for
-            // a new one. The stand-in holds one account, so any other id is refused.
+            // A guest keeps the account id the client stored from its last guest login; 0 asks for a
+            // new one. The stand-in holds one account: a guest id it does not hold yet (it keeps
+            // nothing across runs) becomes that account, empty; any other id is refused.
             server.On<C2SGuestLogin>((c, req) =>
             {
-                if (req.account_id == 0 && account.AccountId == 0)
-                    account.AccountId = account.NewId();
-                else if (req.account_id != 0 && req.account_id != account.AccountId || account.UserName != null)
+                if (account.UserName != null)
+                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                if (account.AccountId == 0)
+                    account.AccountId = req.account_id != 0 ? req.account_id : account.NewId();
+                else if (req.account_id != 0 && req.account_id != account.AccountId)
                     return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
                 account.SessionId = account.NewSession();
                 return new S2CGuestLogin { account_id = account.AccountId, session_id = account.SessionId };
@@ -93,7 +96,7 @@ namespace GameServer.Handlers
                     return new S2CCreateCharacter { ret = Ret.CREATE_CHARACTER_ONLY_ONE };
                 string name = (req.name ?? string.Empty).Trim();
                 if (name.Length == 0)
-                    return new S2CCreateCharacter { ret = Ret.NO_PLAYER_INFO };
+                    return new S2CCreateCharacter { ret = Ret.INVALID_REQUEST_PROTO };
                 Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race };
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
