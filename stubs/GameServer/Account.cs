@@ -17,6 +17,8 @@ namespace GameServer
         public int Coins;
         public int Diamond;
         public int Strength;
+        /// <summary>When the stamina last gained a point (or was last full), in Unix seconds.</summary>
+        public long StrengthTime;
         public int Icon;
         public int HeadFrameId;
         public int Vip;
@@ -32,6 +34,58 @@ namespace GameServer
         public int CourageCoin;
         public int JusticeCoin;
         public bool IsRecharge;
+    }
+
+    /// <summary>
+    /// Stamina comes back one point each StrengthSecondsPerPoint up to the limit that the Exp table
+    /// gives the character's level (the client's TiLiTips and NetData.mEnergy_Max count the same).
+    /// </summary>
+    public static class Stamina
+    {
+        public const int StrengthSecondsPerPoint = 360;
+
+        public static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        /// <summary>
+        /// Adds the points earned since StrengthTime; stamina above the limit (bought or given) stays.
+        /// </summary>
+        public static void Recover(Character ch, Tables tables, long now)
+        {
+            int limit = tables.Int("Exp", ch.Level, "limit");
+            if (ch.Strength >= limit)
+            {
+                ch.StrengthTime = now;
+                return;
+            }
+            long points = (now - ch.StrengthTime) / StrengthSecondsPerPoint;
+            if (points <= 0)
+                return;
+            if (ch.Strength + points >= limit)
+            {
+                ch.Strength = limit;
+                ch.StrengthTime = now;
+            }
+            else
+            {
+                ch.Strength += (int)points;
+                ch.StrengthTime += points * StrengthSecondsPerPoint;
+            }
+        }
+
+        /// <summary>
+        /// Seconds until the stamina reaches the limit; 0 when it has.
+        /// </summary>
+        public static int SecondsToFull(Character ch, Tables tables, long now)
+        {
+            Recover(ch, tables, now);
+            int limit = tables.Int("Exp", ch.Level, "limit");
+            if (ch.Strength >= limit)
+                return 0;
+            return (int)((limit - ch.Strength) * (long)StrengthSecondsPerPoint - (now - ch.StrengthTime));
+        }
     }
 
     /// <summary>

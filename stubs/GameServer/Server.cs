@@ -60,14 +60,19 @@ namespace GameServer
         /// </summary>
         public void Push(object msg)
         {
-            Send((int)Enum.Parse(typeof(ServerNetEvent), msg.GetType().Name), 0, msg);
+            Write(Frame(Server.PushCode(msg), 0, msg));
+        }
+
+        internal void Send(int code, int retCode, object msg)
+        {
+            Write(Frame(code, retCode, msg));
         }
 
         /// <summary>
         /// Frames as the client's NetWorkManager.ParseMessage reads: [size][code][ret_code][body],
         /// all three varints as CryptHandler writes them, size counting code, ret_code and body.
         /// </summary>
-        internal void Send(int code, int retCode, object msg)
+        internal byte[] Frame(int code, int retCode, object msg)
         {
             byte[] body = Array.Empty<byte>();
             if (msg != null)
@@ -88,12 +93,17 @@ namespace GameServer
             Varint.Write(code, frame, ref index);
             Varint.Write(retCode, frame, ref index);
             body.CopyTo(frame, index);
+            Server.Write("-> " + (ServerNetEvent)code + (retCode != 0 ? " ret_code " + retCode : ""));
+            return frame;
+        }
+
+        internal void Write(byte[] bytes)
+        {
             lock (sendLock)
             {
-                try { stream.Write(frame, 0, frame.Length); }
+                try { stream.Write(bytes, 0, bytes.Length); }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
             }
-            Server.Write("-> " + (ServerNetEvent)code + (retCode != 0 ? " ret_code " + retCode : ""));
         }
 
         internal void Run()
@@ -176,7 +186,7 @@ namespace GameServer
             Tables = new Tables(dataDir);
             Account = new Account();
             Handlers.Login.Register(this);
-            Handlers.Lists.Register(this);
+            Handlers.Town.Register(this);
         }
 
         /// <summary>
@@ -278,11 +288,20 @@ namespace GameServer
             {
                 object reply = handler(conn, request);
                 Failure failure = reply as Failure;
-                if (failure != null)
-                    conn.Send(code + 1, failure.RetCode, null);
-                else if (reply != null)
-                    conn.Send(code + 1, 0, reply);
-                FlushPushes(conn);
+                // The reply and the pushes that follow it go out in one write, so that the client
+                // reads them together: it closes its sockets on S2CEnterGame, before it would read a
+                // later packet.
+                using (MemoryStream frames = new MemoryStream())
+                {
+                    if (failure != null)
+                        frames.Write(conn.Frame(code + 1, failure.RetCode, null));
+                    else if (reply != null)
+                        frames.Write(conn.Frame(code + 1, 0, reply));
+                    foreach (object msg in pendingPushes)
+                        frames.Write(conn.Frame(PushCode(msg), 0, msg));
+                    pendingPushes.Clear();
+                    conn.Write(frames.ToArray());
+                }
             }
         }
 
@@ -296,11 +315,12 @@ namespace GameServer
             pendingPushes.Add(msg);
         }
 
-        void FlushPushes(Connection conn)
+        /// <summary>
+        /// A push's code: the ServerNetEvent member named as its class.
+        /// </summary>
+        internal static int PushCode(object msg)
         {
-            foreach (object msg in pendingPushes)
-                conn.Push(msg);
-            pendingPushes.Clear();
+            return (int)Enum.Parse(typeof(ServerNetEvent), msg.GetType().Name);
         }
 
         internal void Write(string line)

@@ -100,6 +100,7 @@ namespace GameServer.Handlers
                 Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race };
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
+                ch.StrengthTime = Stamina.Now();
                 account.Character = ch;
                 return new S2CCreateCharacter { character_id = ch.Id };
             });
@@ -112,6 +113,7 @@ namespace GameServer.Handlers
                 if (account.Character == null)
                     return new Failure(Ret.NO_PLAYER_INFO);
                 account.InGameSessionId = account.NewSession();
+                Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
                 return new S2CEnterGame
                 {

@@ -1,11 +1,11 @@
-// Stand-in for the game's server: the lists the main town asks for once the character's base info
-// has come (bag, heroes, head frames), each from the account's state.
+// Stand-in for the game's server: what the main town asks for once the character's base info has
+// come (bag, heroes, head frames, the notification timers), each from the account's state.
 using game.module.equip;
 using game.module.question;
 
 namespace GameServer.Handlers
 {
-    public static class Lists
+    public static class Town
     {
         public static void Register(Server server)
         {
@@ -46,6 +46,15 @@ namespace GameServer.Handlers
                 S2CListHeadFrame reply = new S2CListHeadFrame();
                 reply.head_frame_id.AddRange(account.HeadFrames);
                 return reply;
+            });
+
+            // The times after which the client's local notifications fire. The account runs no box
+            // or skill point timers yet, so only the stamina has one.
+            server.On<C2SNotificationCd>((c, req) =>
+            {
+                if (account.Character == null)
+                    return new Failure(Ret.NO_PLAYER_INFO);
+                return new S2CNotificationCd { strength_cd = Stamina.SecondsToFull(account.Character, server.Tables, Stamina.Now()) };
             });
         }
     }
