@@ -1,4 +1,4 @@
-using game.main;
+using UnityEngine;
 using game.module.battle;
 
 /// <summary>
