@@ -13,8 +13,9 @@ namespace Launcher
 
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
-        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher and the sound player, the
-        /// UI Root under it with UIManager and its UI camera, and the LongExistManager. GameManager is
+        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
+        /// login bridge (TALNORELLogin), the UI Root under it with UIManager and its UI camera, and
+        /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
         /// Awake sets. Later scene loads go to Load.
         /// </summary>
@@ -55,6 +56,10 @@ namespace Launcher
             UICamera.currentCamera = camera;
             UIManager uiManager = uiRoot.AddComponent<UIManager>();
             uiManager.uiCamera = uiCamera;
+
+            GameObject login = new GameObject("TALNORELLogin");
+            login.transform.parent = root.transform;
+            login.AddComponent<TALNORELLogin>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 
