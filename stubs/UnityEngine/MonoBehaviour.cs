@@ -284,6 +284,7 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in Scene.Behaviours())
                 if (mb.m_Started && mb.isActiveAndEnabled) Messages.Call(mb, "Update");
+            foreach (Object o in Object.FindObjectsOfType(typeof(NavMeshAgent))) ((NavMeshAgent)o).Tick();
             RunInvokes();
             Resume(c => (c.m_Wait == Coroutine.Wait.NextFrame && c.m_Frame < Time.frameCount)
                 || (c.m_Wait == Coroutine.Wait.Seconds && c.m_Until <= Time.time)
