@@ -113,7 +113,7 @@ namespace UnityEngine
         // For the stand-ins' own types the backing fields of public auto-properties count too (their settable state).
         static bool IsCopied(FieldInfo f, bool standIn)
         {
-            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             if (!IsSerializableType(f.FieldType)) return false;
             if (f.IsPublic || HasSerializeField(f)) return true;
             return standIn && f.Name.StartsWith("<") && f.Name.EndsWith(">k__BackingField");

@@ -67,6 +67,11 @@ namespace UnityEngine
         // Calls the method at once; if it hands back an IEnumerator, runs that as a coroutine.
         public Coroutine StartCoroutine(string methodName, object value)
         {
+            if (gameObject == null || !gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
             MethodInfo m = Messages.Find(GetType(), methodName, value != null ? 1 : 0) ?? Messages.Find(GetType(), methodName, 1);
             if (m == null)
             {
@@ -125,14 +130,17 @@ namespace UnityEngine
         /// <summary>Runs one frame; Time advances by the real time elapsed since the previous frame.</summary>
         public static void Frame()
         {
+            Time.s_RealClock = true;
             double now = RealTime;
             float dt = s_LastFrame < 0 ? 0.02f : (float)(now - s_LastFrame);
             s_LastFrame = now;
-            Step(Mathf.Min(dt, Time.maximumDeltaTime));
+            Scheduler.RunFrame(Mathf.Min(dt, Time.maximumDeltaTime));
         }
 
         /// <summary>Runs one frame with a fixed delta time (seconds of game time).</summary>
-        public static void Step(float deltaTime) { Scheduler.RunFrame(deltaTime); }
+        public static void Step(float deltaTime) { Time.s_RealClock = false; Scheduler.RunFrame(deltaTime); }
+
+        internal static void RunFrame(float deltaTime) { Scheduler.RunFrame(deltaTime); }
 
         /// <summary>Runs frames of the given delta until the given game time has passed.</summary>
         public static void Run(float seconds, float deltaTime = 0.05f)
@@ -288,8 +296,7 @@ namespace UnityEngine
             RunInvokes();
             Resume(c => (c.m_Wait == Coroutine.Wait.NextFrame && c.m_Frame < Time.frameCount)
                 || (c.m_Wait == Coroutine.Wait.Seconds && c.m_Until <= Time.time)
-                || (c.m_Wait == Coroutine.Wait.Async && c.m_Async.isDone)
-                || (c.m_Wait == Coroutine.Wait.FixedUpdate && c.m_Frame < Time.frameCount && Time.fixedDeltaTime > dt));
+                || (c.m_Wait == Coroutine.Wait.Async && c.m_Async.isDone));
             RunStarts();
             foreach (MonoBehaviour mb in Scene.Behaviours())
                 if (mb.m_Started && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate");
@@ -483,11 +490,11 @@ namespace UnityEngine
     // Calls script methods by name, as the engine's messages do.
     internal static class Messages
     {
-        static readonly Dictionary<string, MethodInfo> s_Cache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> s_Cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo Find(Type type, string name, int paramCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + paramCount;
+            var key = (type, name, paramCount);
             MethodInfo found;
             if (s_Cache.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -552,10 +559,11 @@ namespace UnityEngine
         internal static Type Find(string name, Type baseType)
         {
             if (string.IsNullOrEmpty(name)) return null;
-            string key = baseType.FullName + ":" + name;
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            string key = baseType.FullName + ":" + name + ":" + assemblies.Length;
             Type found;
             if (s_Cache.TryGetValue(key, out found)) return found;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in assemblies)
             {
                 Type[] types;
                 try { types = a.GetTypes(); }
@@ -564,7 +572,7 @@ namespace UnityEngine
                     if ((t.Name == name || t.FullName == name) && !t.IsAbstract && !t.IsGenericTypeDefinition && baseType.IsAssignableFrom(t)) { found = t; break; }
                 if (found != null) break;
             }
-            if (found != null) s_Cache[key] = found;
+            s_Cache[key] = found;
             return found;
         }
     }

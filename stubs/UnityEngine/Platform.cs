@@ -14,7 +14,8 @@ namespace UnityEngine
         static int s_FrameCount;
         internal static float fixedTimeInternal;
         internal static float s_LevelLoadTime;
-        static double s_StartReal = EngineHost.RealTime;
+        internal static bool s_RealClock;
+        static double s_FrameStartReal;
 
         public static float time { get { return s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
@@ -26,11 +27,17 @@ namespace UnityEngine
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get { return s_FrameCount; } }
-        public static float realtimeSinceStartup { get { return (float)(EngineHost.RealTime - s_StartReal); } }
+        // Frames driven by the real clock (EngineHost.Frame) read the clock; frames stepped with a fixed delta
+        // (EngineHost.Step) count the stepped time, so that timeouts pass as the steps do.
+        public static float realtimeSinceStartup
+        {
+            get { return s_UnscaledTime + (s_RealClock ? (float)(EngineHost.RealTime - s_FrameStartReal) : 0f); }
+        }
 
         internal static void BeginFrame(float dt)
         {
             s_FrameCount++;
+            s_FrameStartReal = EngineHost.RealTime;
             s_UnscaledDeltaTime = dt;
             s_UnscaledTime += dt;
             s_DeltaTime = dt * timeScale;
