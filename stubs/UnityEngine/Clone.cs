@@ -166,7 +166,17 @@ namespace UnityEngine
 
         // Placeholder prefabs: before Awake, null fields that the engine would serialize get the prefab's wiring with
         // blank art: a blank child for a GameObject or Component field, empty lists and arrays, "" for strings.
+        static int s_FillDepth;
+
         internal static void FillPrefabWiring(MonoBehaviour mb)
+        {
+            // Blank scripts made for the wiring get their own wiring in turn; a few levels are enough.
+            if (s_FillDepth >= 3) return;
+            s_FillDepth++;
+            try { Fill(mb); } finally { s_FillDepth--; }
+        }
+
+        static void Fill(MonoBehaviour mb)
         {
             for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
