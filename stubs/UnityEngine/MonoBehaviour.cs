@@ -78,7 +78,9 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+            object result;
+            try { result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, this); return null; }
             IEnumerator routine = result as IEnumerator;
             return routine == null ? null : Scheduler.Start(this, routine, methodName);
         }

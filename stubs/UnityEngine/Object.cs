@@ -127,12 +127,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
                 foreach (Component c in go.m_Components)
-                {
-                    if (!type.IsInstanceOfType(c)) continue;
-                    Behaviour b = c as Behaviour;
-                    if (b != null && !b.enabled) continue;
-                    found.Add(c);
-                }
+                    if (!c.m_Destroyed && type.IsInstanceOfType(c)) found.Add(c);
             }
             return found.ToArray();
         }
