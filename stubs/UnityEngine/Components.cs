@@ -579,14 +579,19 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object { }
 
-    // Keeps its parameters and the state last played; states advance in normalized time with the frames (1 per second).
+    // Keeps its parameters and the state each layer is in. Without the art's controller, a state is entered by
+    // Play/CrossFade, or by setting true the bool (or trigger) named as the state, which is how the game's
+    // controllers are wired (parameter and state share the action's name); setting it false again leaves it.
+    // A state's normalized time advances with game time times speed (each state one second long).
     public sealed class Animator : Behaviour
     {
-        readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
-        readonly Dictionary<int, int> m_LayerState = new Dictionary<int, int>();
-        readonly Dictionary<int, float> m_LayerStart = new Dictionary<int, float>();
+        class LayerState { public int state; public float norm; public float last; }
 
-        public float speed { get; set; } = 1f;
+        readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
+        readonly Dictionary<int, LayerState> m_Layers = new Dictionary<int, LayerState>();
+        float m_Speed = 1f;
+
+        public float speed { get { return m_Speed; } set { foreach (LayerState l in m_Layers.Values) Advance(l); m_Speed = value; } }
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public bool applyRootMotion { get; set; }
@@ -603,6 +608,28 @@ namespace UnityEngine
 
         T Get<T>(int id) { object v; return m_Params.TryGetValue(id, out v) && v is T t ? t : default(T); }
 
+        LayerState Layer(int layer)
+        {
+            LayerState l;
+            if (!m_Layers.TryGetValue(layer, out l)) { l = new LayerState { last = Time.time }; m_Layers[layer] = l; }
+            return l;
+        }
+
+        void Advance(LayerState l)
+        {
+            l.norm += (Time.time - l.last) * m_Speed;
+            l.last = Time.time;
+        }
+
+        void SetBoolParam(int id, bool value)
+        {
+            bool was = Get<bool>(id);
+            m_Params[id] = value;
+            LayerState l = Layer(0);
+            if (value && !was && l.state != id) Play(id, 0, 0f);
+            else if (!value && was && l.state == id) Play(0, 0, 0f);
+        }
+
         public void SetFloat(string name, float value) { m_Params[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { m_Params[id] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
@@ -612,12 +639,12 @@ namespace UnityEngine
         public void SetInteger(int id, int value) { m_Params[id] = value; }
         public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
         public int GetInteger(int id) { return Get<int>(id); }
-        public void SetBool(string name, bool value) { m_Params[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { m_Params[id] = value; }
+        public void SetBool(string name, bool value) { SetBoolParam(StringToHash(name), value); }
+        public void SetBool(int id, bool value) { SetBoolParam(id, value); }
         public bool GetBool(string name) { return Get<bool>(StringToHash(name)); }
         public bool GetBool(int id) { return Get<bool>(id); }
-        public void SetTrigger(string name) { m_Params[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { m_Params[id] = true; }
+        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
+        public void SetTrigger(int id) { m_Params[id] = false; Play(id, 0, 0f); }
         public void ResetTrigger(string name) { m_Params[StringToHash(name)] = false; }
         public void ResetTrigger(int id) { m_Params[id] = false; }
 
@@ -629,9 +656,10 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
-            int l = Math.Max(0, layer);
-            m_LayerState[l] = stateNameHash;
-            m_LayerStart[l] = Time.time - (float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            LayerState l = Layer(Math.Max(0, layer));
+            l.state = stateNameHash;
+            l.norm = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+            l.last = Time.time;
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
@@ -640,10 +668,9 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            int state; float start;
-            m_LayerState.TryGetValue(layerIndex, out state);
-            m_LayerStart.TryGetValue(layerIndex, out start);
-            return new AnimatorStateInfo { m_Name = state, m_NormalizedTime = (Time.time - start) * speed, m_Length = 1f };
+            LayerState l = Layer(layerIndex);
+            Advance(l);
+            return new AnimatorStateInfo { m_Name = l.state, m_NormalizedTime = l.norm, m_Length = 1f };
         }
 
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
@@ -653,7 +680,7 @@ namespace UnityEngine
         public string GetLayerName(int layerIndex) { return "Base Layer"; }
         public float GetLayerWeight(int layerIndex) { return 1f; }
         public void SetLayerWeight(int layerIndex, float weight) { }
-        public void Rebind() { m_LayerState.Clear(); m_LayerStart.Clear(); }
+        public void Rebind() { m_Layers.Clear(); }
         public void Update(float deltaTime) { }
     }
 
@@ -722,7 +749,14 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        bool m_Playing;
+        bool m_PlayFlag;
+        float m_PlayStart;
+        // Plays until stopped, or for its duration plus the particles' lifetime when not looping.
+        bool m_Playing
+        {
+            get { return m_PlayFlag && (loop || Time.time - m_PlayStart < duration + startLifetime); }
+            set { m_PlayFlag = value; if (value) m_PlayStart = Time.time; }
+        }
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
@@ -748,7 +782,7 @@ namespace UnityEngine
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) { m_Playing = false; isPaused = false; if (withChildren) ForChildren(p => p.Stop(false)); }
         public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { if (m_Playing) { m_Playing = false; isPaused = true; } if (withChildren) ForChildren(p => p.Pause(false)); }
+        public void Pause(bool withChildren) { if (m_Playing) { m_PlayFlag = false; isPaused = true; } if (withChildren) ForChildren(p => p.Pause(false)); }
         public void Clear() { }
         public void Clear(bool withChildren) { }
         public void Simulate(float t) { }
