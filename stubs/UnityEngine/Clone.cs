@@ -110,13 +110,18 @@ namespace UnityEngine
         static bool HasSerializeField(FieldInfo f) { return f.IsDefined(typeof(SerializeField), true); }
 
         // The fields the engine serializes: public or [SerializeField], not [NonSerialized], of a type it stores.
-        // For the stand-ins' own types the backing fields of public auto-properties count too (their settable state).
+        // The stand-ins (engine, NGUI, plug-ins) keep their settable state in private fields, as the real ones keep
+        // it in serialized fields: for their types, private fields holding plain data (strings, numbers, enums,
+        // the engine's structs, object references; not bools, which are mostly run-time flags) count too.
         static bool IsCopied(FieldInfo f, bool standIn)
         {
             if (f.IsStatic || f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-            if (!IsSerializableType(f.FieldType)) return false;
+            Type t = f.FieldType;
+            if (!IsSerializableType(t)) return false;
             if (f.IsPublic || HasSerializeField(f)) return true;
-            return standIn && f.Name.StartsWith("<") && f.Name.EndsWith(">k__BackingField");
+            if (!standIn) return false;
+            return t == typeof(string) || t.IsEnum || (t.IsPrimitive && t != typeof(bool)) || typeof(Object).IsAssignableFrom(t)
+                || (t.IsValueType && t.Assembly == typeof(Object).Assembly);
         }
 
         static bool IsSerializableType(Type t)
