@@ -144,11 +144,11 @@ namespace UnityEngine
 
         internal static void RunFrame(float deltaTime) { Scheduler.RunFrame(deltaTime); }
 
-        /// <summary>Runs frames of the given delta until the given game time has passed.</summary>
+        /// <summary>Runs frames of the given delta until the given time has passed (unscaled, so a paused game still returns).</summary>
         public static void Run(float seconds, float deltaTime = 0.05f)
         {
-            float end = Time.time + seconds;
-            while (Time.time < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.time));
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.unscaledTime));
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
@@ -165,6 +165,7 @@ namespace UnityEngine
             Time.Reset();
             Assets.Clear();
             Exceptions.Clear();
+            Application.s_LoadedLevelName = "";
             QuitRequested = false;
             s_LastFrame = -1;
         }

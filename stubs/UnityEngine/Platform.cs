@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public static void LogException(Exception exception, Object context)
         {
-            EngineHost.Exceptions.Add(exception);
+            if (EngineHost.Exceptions.Count < 10000) EngineHost.Exceptions.Add(exception);
             Console.Error.WriteLine("Exception: " + exception);
         }
 
