@@ -142,13 +142,13 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Scene.AllObjects())
-                    if (go.activeInHierarchy && go.tag == "MainCamera")
-                    {
-                        Camera c = go.GetComponentRaw(typeof(Camera)) as Camera;
-                        if (c != null && c.enabled) return c;
-                    }
-                return null;
+                // The first enabled camera on an active object tagged "MainCamera", as the engine answers.
+                return Scene.FirstOrNull(go =>
+                {
+                    if (go.tag != "MainCamera" || !go.activeInHierarchy) return null;
+                    Camera c = go.GetComponentRaw(typeof(Camera)) as Camera;
+                    return c != null && c.enabled ? c : null;
+                });
             }
         }
 

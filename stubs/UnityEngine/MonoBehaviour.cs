@@ -276,7 +276,9 @@ namespace UnityEngine
                 if (e.cancelled || e.at > Time.time) continue;
                 if (e.owner.m_Destroyed) { e.cancelled = true; continue; }
                 if (e.repeat > 0f) e.at += e.repeat; else e.cancelled = true;
-                Messages.Call(e.owner, e.method);
+                if (Messages.Find(e.owner.GetType(), e.method, 0) == null)
+                    Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
+                else Messages.Call(e.owner, e.method);
             }
             s_Invokes.RemoveAll(e => e.cancelled);
         }
@@ -335,6 +337,19 @@ namespace UnityEngine
         internal static void Register(GameObject go) { s_Objects.Add(go); }
 
         internal static List<GameObject> AllObjects() { return s_Objects.Where(g => !g.m_Destroyed).ToList(); }
+
+        // Walks the live objects without copying the list (the callback must not create or destroy objects).
+        internal static T FirstOrNull<T>(Func<GameObject, T> pick) where T : class
+        {
+            for (int i = 0; i < s_Objects.Count; i++)
+            {
+                GameObject g = s_Objects[i];
+                if (g.m_Destroyed) continue;
+                T found = pick(g);
+                if (found != null) return found;
+            }
+            return null;
+        }
 
         internal static List<MonoBehaviour> Behaviours() { return s_Behaviours.Where(b => !b.m_Destroyed).ToList(); }
 
