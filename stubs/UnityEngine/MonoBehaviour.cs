@@ -67,13 +67,20 @@ namespace UnityEngine
         // Calls the method at once; if it hands back an IEnumerator, runs that as a coroutine.
         public Coroutine StartCoroutine(string methodName, object value)
         {
+            if (gameObject == null || !gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
             MethodInfo m = Messages.Find(GetType(), methodName, value != null ? 1 : 0) ?? Messages.Find(GetType(), methodName, 1);
             if (m == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+            object result;
+            try { result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, this); return null; }
             IEnumerator routine = result as IEnumerator;
             return routine == null ? null : Scheduler.Start(this, routine, methodName);
         }
@@ -125,20 +132,23 @@ namespace UnityEngine
         /// <summary>Runs one frame; Time advances by the real time elapsed since the previous frame.</summary>
         public static void Frame()
         {
+            Time.s_RealClock = true;
             double now = RealTime;
             float dt = s_LastFrame < 0 ? 0.02f : (float)(now - s_LastFrame);
             s_LastFrame = now;
-            Step(Mathf.Min(dt, Time.maximumDeltaTime));
+            Scheduler.RunFrame(Mathf.Min(dt, Time.maximumDeltaTime));
         }
 
         /// <summary>Runs one frame with a fixed delta time (seconds of game time).</summary>
-        public static void Step(float deltaTime) { Scheduler.RunFrame(deltaTime); }
+        public static void Step(float deltaTime) { Time.s_RealClock = false; Scheduler.RunFrame(deltaTime); }
 
-        /// <summary>Runs frames of the given delta until the given game time has passed.</summary>
+        internal static void RunFrame(float deltaTime) { Scheduler.RunFrame(deltaTime); }
+
+        /// <summary>Runs frames of the given delta until the given time has passed (unscaled, so a paused game still returns).</summary>
         public static void Run(float seconds, float deltaTime = 0.05f)
         {
-            float end = Time.time + seconds;
-            while (Time.time < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.time));
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.unscaledTime));
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
@@ -155,6 +165,7 @@ namespace UnityEngine
             Time.Reset();
             Assets.Clear();
             Exceptions.Clear();
+            Application.s_LoadedLevelName = "";
             QuitRequested = false;
             s_LastFrame = -1;
         }
@@ -265,7 +276,9 @@ namespace UnityEngine
                 if (e.cancelled || e.at > Time.time) continue;
                 if (e.owner.m_Destroyed) { e.cancelled = true; continue; }
                 if (e.repeat > 0f) e.at += e.repeat; else e.cancelled = true;
-                Messages.Call(e.owner, e.method);
+                if (Messages.Find(e.owner.GetType(), e.method, 0) == null)
+                    Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
+                else Messages.Call(e.owner, e.method);
             }
             s_Invokes.RemoveAll(e => e.cancelled);
         }
@@ -284,11 +297,11 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in Scene.Behaviours())
                 if (mb.m_Started && mb.isActiveAndEnabled) Messages.Call(mb, "Update");
+            foreach (Object o in Object.FindObjectsOfType(typeof(NavMeshAgent))) ((NavMeshAgent)o).Tick();
             RunInvokes();
             Resume(c => (c.m_Wait == Coroutine.Wait.NextFrame && c.m_Frame < Time.frameCount)
                 || (c.m_Wait == Coroutine.Wait.Seconds && c.m_Until <= Time.time)
-                || (c.m_Wait == Coroutine.Wait.Async && c.m_Async.isDone)
-                || (c.m_Wait == Coroutine.Wait.FixedUpdate && c.m_Frame < Time.frameCount && Time.fixedDeltaTime > dt));
+                || (c.m_Wait == Coroutine.Wait.Async && c.m_Async.isDone));
             RunStarts();
             foreach (MonoBehaviour mb in Scene.Behaviours())
                 if (mb.m_Started && mb.isActiveAndEnabled) Messages.Call(mb, "LateUpdate");
@@ -324,6 +337,19 @@ namespace UnityEngine
         internal static void Register(GameObject go) { s_Objects.Add(go); }
 
         internal static List<GameObject> AllObjects() { return s_Objects.Where(g => !g.m_Destroyed).ToList(); }
+
+        // Walks the live objects without copying the list (the callback must not create or destroy objects).
+        internal static T FirstOrNull<T>(Func<GameObject, T> pick) where T : class
+        {
+            for (int i = 0; i < s_Objects.Count; i++)
+            {
+                GameObject g = s_Objects[i];
+                if (g.m_Destroyed) continue;
+                T found = pick(g);
+                if (found != null) return found;
+            }
+            return null;
+        }
 
         internal static List<MonoBehaviour> Behaviours() { return s_Behaviours.Where(b => !b.m_Destroyed).ToList(); }
 
@@ -482,11 +508,11 @@ namespace UnityEngine
     // Calls script methods by name, as the engine's messages do.
     internal static class Messages
     {
-        static readonly Dictionary<string, MethodInfo> s_Cache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> s_Cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo Find(Type type, string name, int paramCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + paramCount;
+            var key = (type, name, paramCount);
             MethodInfo found;
             if (s_Cache.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -551,10 +577,11 @@ namespace UnityEngine
         internal static Type Find(string name, Type baseType)
         {
             if (string.IsNullOrEmpty(name)) return null;
-            string key = baseType.FullName + ":" + name;
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            string key = baseType.FullName + ":" + name + ":" + assemblies.Length;
             Type found;
             if (s_Cache.TryGetValue(key, out found)) return found;
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in assemblies)
             {
                 Type[] types;
                 try { types = a.GetTypes(); }
@@ -563,7 +590,7 @@ namespace UnityEngine
                     if ((t.Name == name || t.FullName == name) && !t.IsAbstract && !t.IsGenericTypeDefinition && baseType.IsAssignableFrom(t)) { found = t; break; }
                 if (found != null) break;
             }
-            if (found != null) s_Cache[key] = found;
+            s_Cache[key] = found;
             return found;
         }
     }
