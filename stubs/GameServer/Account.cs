@@ -111,6 +111,28 @@ namespace GameServer
         public int Count;
     }
 
+    /// <summary>
+    /// A stage played: its id, best stars and today's attacks.
+    /// </summary>
+    public sealed class StageRecord
+    {
+        public int StageId;
+        public int Star;
+        public int AttackCount;
+        public int LastAttackTime;
+        public int ResetCount;
+    }
+
+    /// <summary>
+    /// A chapter reached, with its stages in order.
+    /// </summary>
+    public sealed class ChapterRecord
+    {
+        public int ChapterId;
+        public readonly List<StageRecord> Stages = new List<StageRecord>();
+        public readonly List<bool> BoxAward = new List<bool>();
+    }
+
     public sealed class Account
     {
         /// <summary>0 until a guest or account login names the account.</summary>
@@ -128,6 +150,14 @@ namespace GameServer
         public readonly List<Hero> Heroes = new List<Hero>();
         public readonly List<Item> Items = new List<Item>();
         public readonly List<int> HeadFrames = new List<int>();
+        /// <summary>The chapters reached, in order from the first, by stage type (normal, elite).</summary>
+        public readonly Dictionary<game.module.battle.StageType, List<ChapterRecord>> Chapters = new Dictionary<game.module.battle.StageType, List<ChapterRecord>>
+        {
+            { game.module.battle.StageType.STAGE_TYPE_NORMAL, new List<ChapterRecord>() },
+            { game.module.battle.StageType.STAGE_TYPE_ELITE, new List<ChapterRecord>() },
+        };
+        /// <summary>The heroes last sent into a stage.</summary>
+        public readonly List<int> SelectedHeroes = new List<int>();
 
         int nextId = 1;
         readonly Random random = new Random();

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the console entry. Usage:
-//   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N]
+//   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.IO;
@@ -13,7 +13,7 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
-            int loginPort = -1, gamePort = -1, minVersion = 0;
+            int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
             string dataDir = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -23,6 +23,7 @@ namespace GameServer
                     case "--game-port": gamePort = int.Parse(args[i + 1]); break;
                     case "--data": dataDir = args[i + 1]; break;
                     case "--min-version": minVersion = int.Parse(args[i + 1]); break;
+                    case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -36,6 +37,7 @@ namespace GameServer
 
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
+            server.NewGuideStep = guideStep;
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));

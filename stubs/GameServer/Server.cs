@@ -161,8 +161,16 @@ namespace GameServer
 
         /// <summary>Lowest client version code that C2SProtoVersion accepts.</summary>
         public int MinVersion;
+        /// <summary>
+        /// The guide step a new character starts at. 0 is the game's opening: on the map list the
+        /// client loads the opening battle scene instead of the main town. -1 is a guide finished
+        /// (the main town, no guide events).
+        /// </summary>
+        public int NewGuideStep;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
+        /// <summary>The operational activities the server runs, as C2SActivityList lists them.</summary>
+        public readonly List<game.module.activity.IOActivityItem> Activities = new List<game.module.activity.IOActivityItem>();
         /// <summary>Where each request and reply is noted; null notes nothing.</summary>
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>

@@ -97,7 +97,7 @@ namespace GameServer.Handlers
                 string name = (req.name ?? string.Empty).Trim();
                 if (name.Length == 0)
                     return new S2CCreateCharacter { ret = Ret.INVALID_REQUEST_PROTO };
-                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race };
+                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
                 ch.StrengthTime = Stamina.Now();

@@ -1,5 +1,8 @@
 // Stand-in for the game's server: what the main town asks for once the character's base info has
-// come (bag, heroes, head frames, the notification timers), each from the account's state.
+// come (bag, heroes, head frames, maps, activities, the notification timers), each from the
+// account's state.
+using game.module.activity;
+using game.module.battle;
 using game.module.equip;
 using game.module.question;
 
@@ -45,6 +48,51 @@ namespace GameServer.Handlers
                     return new Failure(Ret.NO_PLAYER_INFO);
                 S2CListHeadFrame reply = new S2CListHeadFrame();
                 reply.head_frame_id.AddRange(account.HeadFrames);
+                return reply;
+            });
+
+            // For each stage type: the chapters reached (in order from the first) and the stage to
+            // play next, which is the one after the last played in the last chapter reached.
+            server.On<C2SMapList>((c, req) =>
+            {
+                if (account.Character == null)
+                    return new Failure(Ret.NO_PLAYER_INFO);
+                S2CMapList reply = new S2CMapList();
+                foreach (var pair in account.Chapters)
+                {
+                    IOMapList map = new IOMapList
+                    {
+                        stage_type = pair.Key,
+                        chapter_index = pair.Value.Count == 0 ? 0 : pair.Value.Count - 1,
+                        stage_index = pair.Value.Count == 0 ? 0 : pair.Value[pair.Value.Count - 1].Stages.Count,
+                        current_chapter_open = true,
+                    };
+                    foreach (ChapterRecord chapter in pair.Value)
+                    {
+                        IOChapterRecord record = new IOChapterRecord { chapter_id = chapter.ChapterId };
+                        record.box_award.AddRange(chapter.BoxAward);
+                        foreach (StageRecord stage in chapter.Stages)
+                            record.stage_list.Add(new IOStageRecord
+                            {
+                                stage_id = stage.StageId,
+                                star = stage.Star,
+                                attack_count = stage.AttackCount,
+                                last_attack_time = stage.LastAttackTime,
+                                reset_count = stage.ResetCount,
+                            });
+                        map.chapter_record.Add(record);
+                    }
+                    map.selected_hero.AddRange(account.SelectedHeroes);
+                    reply.maps.Add(map);
+                }
+                return reply;
+            });
+
+            // The operational activities this server runs (none unless set on Server.Activities).
+            server.On<C2SActivityList>((c, req) =>
+            {
+                S2CActivityList reply = new S2CActivityList();
+                reply.activity_item.AddRange(server.Activities);
                 return reply;
             });
 
