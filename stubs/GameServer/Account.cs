@@ -133,6 +133,22 @@ namespace GameServer
         public readonly List<bool> BoxAward = new List<bool>();
     }
 
+    /// <summary>
+    /// A mail in the character's box, with the items attached to it.
+    /// </summary>
+    public sealed class Mail
+    {
+        public int Id;
+        public int TemplateId;
+        public int Type;
+        public string Title = string.Empty;
+        public string Content = string.Empty;
+        public string SendName = string.Empty;
+        public long CreateTime;
+        public bool IsRead;
+        public readonly List<Item> Attach = new List<Item>();
+    }
+
     public sealed class Account
     {
         /// <summary>0 until a guest or account login names the account.</summary>
@@ -150,6 +166,7 @@ namespace GameServer
         public readonly List<Hero> Heroes = new List<Hero>();
         public readonly List<Item> Items = new List<Item>();
         public readonly List<int> HeadFrames = new List<int>();
+        public readonly List<Mail> Mails = new List<Mail>();
         /// <summary>The chapters reached, in order from the first, by stage type (normal, elite).</summary>
         public readonly Dictionary<game.module.battle.StageType, List<ChapterRecord>> Chapters = new Dictionary<game.module.battle.StageType, List<ChapterRecord>>
         {

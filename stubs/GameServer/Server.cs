@@ -195,6 +195,7 @@ namespace GameServer
             Account = new Account();
             Handlers.Login.Register(this);
             Handlers.Town.Register(this);
+            Handlers.Mail.Register(this);
         }
 
         /// <summary>

@@ -64,6 +64,21 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The smallest id of a table's rows, or fallback when it has none.
+        /// </summary>
+        public int FirstId(string table, int fallback = 0)
+        {
+            int? first = null;
+            foreach (JToken row in Rows(table))
+            {
+                int? id = row.Type == JTokenType.Object ? (int?)row["id"] : null;
+                if (id != null && (first == null || id < first))
+                    first = id;
+            }
+            return first ?? fallback;
+        }
+
+        /// <summary>
         /// A field of a row as an int, or fallback when the row or the field is missing.
         /// </summary>
         public int Int(string table, int id, string field, int fallback = 0)

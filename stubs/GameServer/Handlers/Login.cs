@@ -101,6 +101,8 @@ namespace GameServer.Handlers
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
                 ch.StrengthTime = Stamina.Now();
+                // Icons under 1000 are the base head icons (BaseHeadCircle); a new one wears the first.
+                ch.Icon = server.Tables.FirstId("BaseHeadCircle");
                 account.Character = ch;
                 return new S2CCreateCharacter { character_id = ch.Id };
             });

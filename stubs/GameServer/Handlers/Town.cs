@@ -46,8 +46,17 @@ namespace GameServer.Handlers
             {
                 if (account.Character == null)
                     return new Failure(Ret.NO_PLAYER_INFO);
+                // The frames combined from their pieces, and those that the character's VIP level
+                // unlocks (PlayerHeadFrame rows that need no pieces).
                 S2CListHeadFrame reply = new S2CListHeadFrame();
                 reply.head_frame_id.AddRange(account.HeadFrames);
+                foreach (var row in server.Tables.Rows("PlayerHeadFrame"))
+                {
+                    int id = (int?)row["id"] ?? 0;
+                    if ((int?)row["debris"] > 0 || ((int?)row["vip"] ?? 0) > account.Character.Vip || reply.head_frame_id.Contains(id))
+                        continue;
+                    reply.head_frame_id.Add(id);
+                }
                 return reply;
             });
 
