@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using lion.netty4.proto;
 using ProtoBuf;
 
 namespace GameServer
@@ -17,23 +18,8 @@ namespace GameServer
     /// </summary>
     public sealed class Failure
     {
-        public readonly int RetCode;
-        public Failure(int retCode) { RetCode = retCode; }
-    }
-
-    /// <summary>
-    /// Return codes of lion.netty4.proto.RetCode that the handlers send, by value.
-    /// </summary>
-    public static class Ret
-    {
-        public const int BAD_REQUEST_PROTO = 1;
-        public const int METHOD_NOT_FOUND = 3;
-        public const int INVALID_REQUEST_PROTO = 6;
-        public const int LOGIN_NAME_NOT_EXIST = 103;
-        public const int LOGIN_VALIDATE_FAIL = 104;
-        public const int NO_PLAYER_INFO = 105;
-        public const int INVALID_SESSION_ID = 106;
-        public const int CREATE_CHARACTER_ONLY_ONE = 108;
+        public readonly RetCode RetCode;
+        public Failure(RetCode retCode) { RetCode = retCode; }
     }
 
     /// <summary>
@@ -43,6 +29,11 @@ namespace GameServer
     {
         public readonly Server Server;
         public readonly bool IsGame;
+        /// <summary>
+        /// Set when the character enters the game on this socket (C2SEnterGame, or
+        /// C2SDownlineReconnect naming its game session); the game's other requests need it.
+        /// </summary>
+        public bool InGame;
         readonly TcpClient client;
         readonly NetworkStream stream;
         readonly object sendLock = new object();
@@ -275,7 +266,7 @@ namespace GameServer
             if (type == null || !handlers.TryGetValue(type, out handler))
             {
                 Write("no handler for " + (ClientNetEvent)code);
-                conn.Send(code + 1, Ret.METHOD_NOT_FOUND, null);
+                conn.Send(code + 1, (int)RetCode.METHOD_NOT_FOUND, null);
                 return;
             }
             object request;
@@ -287,7 +278,7 @@ namespace GameServer
             catch (ProtoException)
             {
                 Write("bad body for " + (ClientNetEvent)code);
-                conn.Send(code + 1, Ret.BAD_REQUEST_PROTO, null);
+                conn.Send(code + 1, (int)RetCode.BAD_REQUEST_PROTO, null);
                 return;
             }
             Write("<- " + (ClientNetEvent)code);
@@ -303,7 +294,7 @@ namespace GameServer
                 using (MemoryStream frames = new MemoryStream())
                 {
                     if (failure != null)
-                        frames.Write(conn.Frame(code + 1, failure.RetCode, null));
+                        frames.Write(conn.Frame(code + 1, (int)failure.RetCode, null));
                     else if (reply != null)
                         frames.Write(conn.Frame(code + 1, 0, reply));
                     foreach (object msg in pendingPushes)

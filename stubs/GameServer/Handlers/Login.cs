@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the start's requests, from the login port's version check and
 // sign-in to the game port's character list, character creation, enter game and reconnect.
 using System;
+using lion.netty4.proto;
 using game.module.question;
 using game.module.user;
 
@@ -22,11 +23,11 @@ namespace GameServer.Handlers
             server.On<C2SGuestLogin>((c, req) =>
             {
                 if (account.UserName != null)
-                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
                 if (account.AccountId == 0)
                     account.AccountId = req.account_id != 0 ? req.account_id : account.NewId();
                 else if (req.account_id != 0 && req.account_id != account.AccountId)
-                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
                 account.SessionId = account.NewSession();
                 return new S2CGuestLogin { account_id = account.AccountId, session_id = account.SessionId };
             });
@@ -35,7 +36,7 @@ namespace GameServer.Handlers
             server.On<C2SLogin>((c, req) =>
             {
                 if (string.IsNullOrEmpty(req.user_name))
-                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
                 if (account.UserName == null && account.AccountId == 0)
                 {
                     account.UserName = req.user_name;
@@ -43,9 +44,9 @@ namespace GameServer.Handlers
                     account.AccountId = account.NewId();
                 }
                 else if (account.UserName != req.user_name)
-                    return new Failure(Ret.LOGIN_NAME_NOT_EXIST);
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
                 else if (account.Password != (req.pwd ?? string.Empty))
-                    return new Failure(Ret.LOGIN_VALIDATE_FAIL);
+                    return new Failure(RetCode.LOGIN_VALIDATE_FAIL);
                 account.SessionId = account.NewSession();
                 return new S2CLogin { session_id = account.SessionId, uid = account.AccountId };
             });
@@ -54,7 +55,7 @@ namespace GameServer.Handlers
             server.On<C2SServerList>((c, req) =>
             {
                 if (account.SessionId == 0)
-                    return new Failure(Ret.INVALID_SESSION_ID);
+                    return new Failure(RetCode.INVALID_SESSION_ID);
                 S2CServerList reply = new S2CServerList();
                 reply.server_info.Add(new S2CServerList.ServerInfoBean
                 {
@@ -70,9 +71,9 @@ namespace GameServer.Handlers
             server.On<C2SSelectServer>((c, req) =>
             {
                 if (account.SessionId == 0)
-                    return new Failure(Ret.INVALID_SESSION_ID);
+                    return new Failure(RetCode.INVALID_SESSION_ID);
                 if (req.server_id != Server.GameServerId)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                    return new Failure(RetCode.LOGIN_INVALID_SERVER_ID);
                 account.ServerId = req.server_id;
                 return new S2CSelectServer();
             });
@@ -80,7 +81,7 @@ namespace GameServer.Handlers
             server.On<C2SCharacterList>((c, req) =>
             {
                 if (req.session_id == 0 || req.session_id != account.SessionId)
-                    return new Failure(Ret.INVALID_SESSION_ID);
+                    return new Failure(RetCode.INVALID_SESSION_ID);
                 S2CCharacterList reply = new S2CCharacterList();
                 if (account.Character != null)
                     reply.character_list.Add(new CharacterInfo { id = account.Character.Id, name = account.Character.Name, race = account.Character.Race });
@@ -91,12 +92,12 @@ namespace GameServer.Handlers
             server.On<C2SCreateCharacter>((c, req) =>
             {
                 if (req.session_id == 0 || req.session_id != account.SessionId)
-                    return new S2CCreateCharacter { ret = Ret.INVALID_SESSION_ID };
+                    return new S2CCreateCharacter { ret = (int)RetCode.INVALID_SESSION_ID };
                 if (account.Character != null)
-                    return new S2CCreateCharacter { ret = Ret.CREATE_CHARACTER_ONLY_ONE };
+                    return new S2CCreateCharacter { ret = (int)RetCode.CREATE_CHARACTER_ONLY_ONE };
                 string name = (req.name ?? string.Empty).Trim();
                 if (name.Length == 0)
-                    return new S2CCreateCharacter { ret = Ret.INVALID_REQUEST_PROTO };
+                    return new S2CCreateCharacter { ret = (int)RetCode.NAME_INVALID };
                 Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
@@ -111,10 +112,11 @@ namespace GameServer.Handlers
             server.On<C2SEnterGame>((c, req) =>
             {
                 if (req.session_id == 0 || req.session_id != account.SessionId)
-                    return new Failure(Ret.INVALID_SESSION_ID);
+                    return new Failure(RetCode.INVALID_SESSION_ID);
                 if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 account.InGameSessionId = account.NewSession();
+                c.InGame = true;
                 Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
                 return new S2CEnterGame
@@ -127,7 +129,10 @@ namespace GameServer.Handlers
             // The client drops its sockets after S2CEnterGame and comes back on a new game socket
             // with this request before resending what it queued: 0 resumes the session, 1 refuses.
             server.On<C2SDownlineReconnect>((c, req) =>
-                new S2CDownlineReconnect { ret = req.in_game_session_id != 0 && req.in_game_session_id == account.InGameSessionId ? 0 : 1 });
+            {
+                c.InGame = req.in_game_session_id != 0 && req.in_game_session_id == account.InGameSessionId;
+                return new S2CDownlineReconnect { ret = c.InGame ? 0 : 1 };
+            });
         }
 
         public static ProtoCharacterBaseInfo BaseInfo(Character ch)

@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the mail box, as the main town lists it once the character's
 // base info has come.
 using System.Linq;
+using lion.netty4.proto;
 using game.module.mail;
 
 namespace GameServer.Handlers
@@ -14,8 +15,8 @@ namespace GameServer.Handlers
             // The client sends the ids it already holds; only the other mails are listed.
             server.On<C2SListMail>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CListMail reply = new S2CListMail();
                 foreach (GameServer.Mail mail in account.Mails.Where(m => !req.mail_id.Contains(m.Id)))
                 {

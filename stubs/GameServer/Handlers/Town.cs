@@ -1,6 +1,7 @@
 // Stand-in for the game's server: what the main town asks for once the character's base info has
 // come (bag, heroes, head frames, maps, activities, the notification timers), each from the
 // account's state.
+using lion.netty4.proto;
 using game.module.activity;
 using game.module.battle;
 using game.module.equip;
@@ -16,8 +17,8 @@ namespace GameServer.Handlers
 
             server.On<C2SListBagItems>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CListBagItems reply = new S2CListBagItems();
                 foreach (Item item in account.Items)
                     reply.item_list.Add(new ProtoItemInfo { id = item.Id, template_id = item.TemplateId, count = item.Count });
@@ -26,8 +27,8 @@ namespace GameServer.Handlers
 
             server.On<C2SListHero>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CListHero reply = new S2CListHero();
                 foreach (Hero hero in account.Heroes)
                     reply.hero_info.Add(new HeroInfo
@@ -44,8 +45,8 @@ namespace GameServer.Handlers
 
             server.On<C2SListHeadFrame>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 // The frames combined from their pieces, and those that the character's VIP level
                 // unlocks (PlayerHeadFrame rows that need no pieces).
                 S2CListHeadFrame reply = new S2CListHeadFrame();
@@ -64,8 +65,8 @@ namespace GameServer.Handlers
             // play next, which is the one after the last played in the last chapter reached.
             server.On<C2SMapList>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CMapList reply = new S2CMapList();
                 foreach (var pair in account.Chapters)
                 {
@@ -100,6 +101,8 @@ namespace GameServer.Handlers
             // The operational activities this server runs (none unless set on Server.Activities).
             server.On<C2SActivityList>((c, req) =>
             {
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CActivityList reply = new S2CActivityList();
                 reply.activity_item.AddRange(server.Activities);
                 return reply;
@@ -109,8 +112,8 @@ namespace GameServer.Handlers
             // or skill point timers yet, so only the stamina has one.
             server.On<C2SNotificationCd>((c, req) =>
             {
-                if (account.Character == null)
-                    return new Failure(Ret.NO_PLAYER_INFO);
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
                 return new S2CNotificationCd { strength_cd = Stamina.SecondsToFull(account.Character, server.Tables, Stamina.Now()) };
             });
         }
