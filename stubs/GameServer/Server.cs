@@ -160,6 +160,8 @@ namespace GameServer
         public int NewGuideStep;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
+        /// <summary>This week's free heroes of the craft (PVP) mode, as S2CEnterGame lists them.</summary>
+        public readonly List<int> CraftWeekFreeHeroes = new List<int>();
         /// <summary>The operational activities the server runs, as C2SActivityList lists them.</summary>
         public readonly List<game.module.activity.IOActivityItem> Activities = new List<game.module.activity.IOActivityItem>();
         /// <summary>Where each request and reply is noted; null notes nothing.</summary>
@@ -187,6 +189,7 @@ namespace GameServer
             Handlers.Login.Register(this);
             Handlers.Town.Register(this);
             Handlers.Mail.Register(this);
+            Handlers.Guide.Register(this);
         }
 
         /// <summary>

@@ -119,11 +119,13 @@ namespace GameServer.Handlers
                 c.InGame = true;
                 Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
-                return new S2CEnterGame
+                S2CEnterGame reply = new S2CEnterGame
                 {
-                    current_time_seconds = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                    current_time_seconds = (int)Stamina.Now(),
                     in_game_session_id = account.InGameSessionId,
                 };
+                reply.craft_week_free_heros.AddRange(server.CraftWeekFreeHeroes);
+                return reply;
             });
 
             // The client drops its sockets after S2CEnterGame and comes back on a new game socket
