@@ -122,6 +122,11 @@ namespace GameServer
             }
             catch (IOException) { }
             catch (ObjectDisposedException) { }
+            catch (Exception e)
+            {
+                // A frame that cannot be read ends this socket only.
+                Server.Write("socket closed: " + e.Message);
+            }
             finally
             {
                 Close();
@@ -278,7 +283,7 @@ namespace GameServer
                 using (MemoryStream ms = new MemoryStream(frame, offset, length))
                     request = Serializer.NonGeneric.Deserialize(type, ms);
             }
-            catch (ProtoException)
+            catch (Exception e) when (e is ProtoException || e is EndOfStreamException || e is InvalidOperationException)
             {
                 Write("bad body for " + (ClientNetEvent)code);
                 conn.Send(code + 1, (int)RetCode.BAD_REQUEST_PROTO, null);
@@ -289,7 +294,18 @@ namespace GameServer
             // Handlers run one at a time, so the account's state needs no locks of its own.
             lock (stateLock)
             {
-                object reply = handler(conn, request);
+                object reply;
+                try
+                {
+                    reply = handler(conn, request);
+                }
+                catch (Exception e)
+                {
+                    // A fault of a handler answers that request only; the server and the socket go on.
+                    Write("handler of " + (ClientNetEvent)code + " failed: " + e);
+                    pendingPushes.Clear();
+                    reply = new Failure(RetCode.RPC_ERROR);
+                }
                 Failure failure = reply as Failure;
                 // The reply and the pushes that follow it go out in one write, so that the client
                 // reads them together: it closes its sockets on S2CEnterGame, before it would read a

@@ -9,6 +9,8 @@ namespace GameServer.Handlers
 {
     public static class Login
     {
+        public const int MaxNameLength = 14;
+
         public static void Register(Server server)
         {
             Account account = server.Account;
@@ -96,7 +98,8 @@ namespace GameServer.Handlers
                 if (account.Character != null)
                     return new S2CCreateCharacter { ret = (int)RetCode.CREATE_CHARACTER_ONLY_ONE };
                 string name = (req.name ?? string.Empty).Trim();
-                if (name.Length == 0)
+                // The client's name field keeps at most 14 UTF-16 characters.
+                if (name.Length == 0 || name.Length > MaxNameLength)
                     return new S2CCreateCharacter { ret = (int)RetCode.NAME_INVALID };
                 Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
