@@ -240,8 +240,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A reply without a body, for a request whose reply code ServerNetEvent does not name: the
+        /// client then drops the request from its resend queue and stops its reconnect countdown.
+        /// </summary>
+        public static readonly object Ack = new object();
+
+        /// <summary>
         /// Registers the handler of a request class. Its return is the reply sent under the request's
-        /// code plus one (a Failure sends that code with its ret_code, null sends nothing).
+        /// code plus one (a Failure sends that code with its ret_code, Ack an empty body, null
+        /// sends nothing).
         /// </summary>
         public void On<TRequest>(Func<Connection, TRequest, object> handler)
         {
@@ -314,6 +321,8 @@ namespace GameServer
                 {
                     if (failure != null)
                         frames.Write(conn.Frame(code + 1, (int)failure.RetCode, null));
+                    else if (reply == Ack)
+                        frames.Write(conn.Frame(code + 1, 0, null));
                     else if (reply != null)
                         frames.Write(conn.Frame(code + 1, 0, reply));
                     foreach (object msg in pendingPushes)

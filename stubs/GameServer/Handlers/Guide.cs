@@ -41,13 +41,14 @@ namespace GameServer.Handlers
                 return reply;
             });
 
-            // The client waits for no answer (ServerNetEvent names none); the sub-step is kept for
-            // the next base info.
+            // ServerNetEvent names no reply, so it gets a bare one; the sub-step is kept for the next
+            // base info.
             server.On<C2SSaveGuideSubStep>((c, req) =>
             {
-                if (c.InGame)
-                    account.Character.NewGuideSubStep = req.step;
-                return null;
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
+                account.Character.NewGuideSubStep = req.step;
+                return Server.Ack;
             });
         }
     }
