@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using lion.netty4.proto;
 using ProtoBuf;
 
 namespace GameServer
@@ -17,23 +18,8 @@ namespace GameServer
     /// </summary>
     public sealed class Failure
     {
-        public readonly int RetCode;
-        public Failure(int retCode) { RetCode = retCode; }
-    }
-
-    /// <summary>
-    /// Return codes of lion.netty4.proto.RetCode that the handlers send, by value.
-    /// </summary>
-    public static class Ret
-    {
-        public const int BAD_REQUEST_PROTO = 1;
-        public const int METHOD_NOT_FOUND = 3;
-        public const int INVALID_REQUEST_PROTO = 6;
-        public const int LOGIN_NAME_NOT_EXIST = 103;
-        public const int LOGIN_VALIDATE_FAIL = 104;
-        public const int NO_PLAYER_INFO = 105;
-        public const int INVALID_SESSION_ID = 106;
-        public const int CREATE_CHARACTER_ONLY_ONE = 108;
+        public readonly RetCode RetCode;
+        public Failure(RetCode retCode) { RetCode = retCode; }
     }
 
     /// <summary>
@@ -43,6 +29,11 @@ namespace GameServer
     {
         public readonly Server Server;
         public readonly bool IsGame;
+        /// <summary>
+        /// Set when the character enters the game on this socket (C2SEnterGame, or
+        /// C2SDownlineReconnect naming its game session); the game's other requests need it.
+        /// </summary>
+        public bool InGame;
         readonly TcpClient client;
         readonly NetworkStream stream;
         readonly object sendLock = new object();
@@ -131,6 +122,11 @@ namespace GameServer
             }
             catch (IOException) { }
             catch (ObjectDisposedException) { }
+            catch (Exception e)
+            {
+                // A frame that cannot be read ends this socket only.
+                Server.Write("socket closed: " + e.Message);
+            }
             finally
             {
                 Close();
@@ -161,8 +157,18 @@ namespace GameServer
 
         /// <summary>Lowest client version code that C2SProtoVersion accepts.</summary>
         public int MinVersion;
+        /// <summary>
+        /// The guide step a new character starts at. 0 is the game's opening: on the map list the
+        /// client loads the opening battle scene instead of the main town. -1 is a guide finished
+        /// (the main town, no guide events).
+        /// </summary>
+        public int NewGuideStep;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
+        /// <summary>This week's free heroes of the craft (PVP) mode, as S2CEnterGame lists them.</summary>
+        public readonly List<int> CraftWeekFreeHeroes = new List<int>();
+        /// <summary>The operational activities the server runs, as C2SActivityList lists them.</summary>
+        public readonly List<game.module.activity.IOActivityItem> Activities = new List<game.module.activity.IOActivityItem>();
         /// <summary>Where each request and reply is noted; null notes nothing.</summary>
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
@@ -187,6 +193,8 @@ namespace GameServer
             Account = new Account();
             Handlers.Login.Register(this);
             Handlers.Town.Register(this);
+            Handlers.Mail.Register(this);
+            Handlers.Guide.Register(this);
         }
 
         /// <summary>
@@ -232,8 +240,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A reply without a body, for a request whose reply code ServerNetEvent does not name: the
+        /// client then drops the request from its resend queue and stops its reconnect countdown.
+        /// </summary>
+        public static readonly object Ack = new object();
+
+        /// <summary>
         /// Registers the handler of a request class. Its return is the reply sent under the request's
-        /// code plus one (a Failure sends that code with its ret_code, null sends nothing).
+        /// code plus one (a Failure sends that code with its ret_code, Ack an empty body, null
+        /// sends nothing).
         /// </summary>
         public void On<TRequest>(Func<Connection, TRequest, object> handler)
         {
@@ -266,7 +281,7 @@ namespace GameServer
             if (type == null || !handlers.TryGetValue(type, out handler))
             {
                 Write("no handler for " + (ClientNetEvent)code);
-                conn.Send(code + 1, Ret.METHOD_NOT_FOUND, null);
+                conn.Send(code + 1, (int)RetCode.METHOD_NOT_FOUND, null);
                 return;
             }
             object request;
@@ -275,10 +290,10 @@ namespace GameServer
                 using (MemoryStream ms = new MemoryStream(frame, offset, length))
                     request = Serializer.NonGeneric.Deserialize(type, ms);
             }
-            catch (ProtoException)
+            catch (Exception e) when (e is ProtoException || e is EndOfStreamException || e is InvalidOperationException)
             {
                 Write("bad body for " + (ClientNetEvent)code);
-                conn.Send(code + 1, Ret.BAD_REQUEST_PROTO, null);
+                conn.Send(code + 1, (int)RetCode.BAD_REQUEST_PROTO, null);
                 return;
             }
             Write("<- " + (ClientNetEvent)code);
@@ -286,7 +301,18 @@ namespace GameServer
             // Handlers run one at a time, so the account's state needs no locks of its own.
             lock (stateLock)
             {
-                object reply = handler(conn, request);
+                object reply;
+                try
+                {
+                    reply = handler(conn, request);
+                }
+                catch (Exception e)
+                {
+                    // A fault of a handler answers that request only; the server and the socket go on.
+                    Write("handler of " + (ClientNetEvent)code + " failed: " + e);
+                    pendingPushes.Clear();
+                    reply = new Failure(RetCode.RPC_ERROR);
+                }
                 Failure failure = reply as Failure;
                 // The reply and the pushes that follow it go out in one write, so that the client
                 // reads them together: it closes its sockets on S2CEnterGame, before it would read a
@@ -294,7 +320,9 @@ namespace GameServer
                 using (MemoryStream frames = new MemoryStream())
                 {
                     if (failure != null)
-                        frames.Write(conn.Frame(code + 1, failure.RetCode, null));
+                        frames.Write(conn.Frame(code + 1, (int)failure.RetCode, null));
+                    else if (reply == Ack)
+                        frames.Write(conn.Frame(code + 1, 0, null));
                     else if (reply != null)
                         frames.Write(conn.Frame(code + 1, 0, reply));
                     foreach (object msg in pendingPushes)
