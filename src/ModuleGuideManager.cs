@@ -589,7 +589,7 @@ public class ModuleGuideManager : Singleton<ModuleGuideManager>
                 Messenger.Invoke(GuideChannel.Get(GuideMsg.NextGuideStep));
                 return;
             }
-            if (currentEvent.stepType == GuideStepType.NEWERMSG)
+            if (currentEvent.stepType == GuideStepType.Button)
             {
                 GameObject btn = currentEvent.guideBtn;
                 if (btn == null)
@@ -693,7 +693,7 @@ public class ModuleGuideManager : Singleton<ModuleGuideManager>
                 return;
             }
 
-            if (currentEvent.stepType == GuideStepType.NEWERMSG)
+            if (currentEvent.stepType == GuideStepType.Button)
             {
                 GameObject btn = currentEvent.guideBtn;
                 if (btn == null)

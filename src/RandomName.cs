@@ -44,7 +44,7 @@ public class RandomName
 
         // For ZH both parts stay empty, so every attempt recurses until the budget runs out and
         // returns "Null".
-        if (language != LanguageType.ZH)
+        if (language != LanguageType.Chinese)
         {
             surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
             boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;
