@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class ResourceRequest : AsyncOperation
@@ -35,7 +34,6 @@ namespace UnityEngine
         internal byte[] m_Bytes = new byte[0];
         public TextAsset() { }
         public string text { get { return m_Text; } }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return m_Text; }
     }
 
@@ -67,7 +65,6 @@ namespace UnityEngine
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     public class AssetBundle : Object
@@ -78,11 +75,8 @@ namespace UnityEngine
 
         public Object Load(string name, Type type) { return Assets.Placeholder("bundle:" + this.name + ":" + name, Assets.LastPart(name), type); }
 
-        public T LoadAsset<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
 
-        public Object LoadAsset(string name) { return Load(name); }
 
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
 
         public Object[] LoadAll() { return new[] { mainAsset }; }
 
@@ -92,13 +86,9 @@ namespace UnityEngine
 
         public void Unload(bool unloadAllLoadedObjects) { }
 
-        public static AssetBundle LoadFromFile(string path) { return new AssetBundle { name = Assets.LastPart(path) }; }
 
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest { m_Bundle = new AssetBundle { name = "memory" } }; }
 
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle { name = "memory" }; }
 
-        public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
     }
 
     // No network: a WWW finishes at once; a local file's text is read, a bundle is a blank placeholder bundle.
@@ -132,7 +122,6 @@ namespace UnityEngine
 
         AssetBundle m_Bundle;
 
-        public Texture2D texture { get { return new Texture2D(2, 2) { name = Assets.LastPart(m_Url) }; } }
 
         public void Dispose() { }
     }

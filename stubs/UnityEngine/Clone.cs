@@ -63,7 +63,6 @@ namespace UnityEngine
             go.m_Placeholder = src.m_Placeholder;
             go.layer = src.layer;
             go.tag = src.tag;
-            go.isStatic = src.isStatic;
             go.hideFlags = src.hideFlags;
             map[src] = go;
             Transform st = src.m_Transform, dt = go.m_Transform;

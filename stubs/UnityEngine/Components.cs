@@ -11,12 +11,8 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 
@@ -27,14 +23,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[Math.Max(0, width * height)]; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
-        public Color GetPixel(int x, int y) { return m_Pixels == null || x < 0 || y < 0 || x >= width || y >= height ? Color.clear : m_Pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color color) { if (m_Pixels != null && x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = color; }
-        public Color[] GetPixels() { return m_Pixels == null ? new Color[0] : (Color[])m_Pixels.Clone(); }
-        public void SetPixels(Color[] colors) { if (colors != null) m_Pixels = (Color[])colors.Clone(); }
         public void Apply() { }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public byte[] EncodeToPNG() { return new byte[0]; }
     }
 
     public class RenderTexture : Texture
@@ -42,12 +31,6 @@ namespace UnityEngine
         internal RenderTexture() { }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
-        public static RenderTexture active { get; set; }
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
-        public bool Create() { return true; }
-        public void Release() { }
     }
 
     public sealed class Shader : Object
@@ -56,7 +39,6 @@ namespace UnityEngine
         public bool isSupported { get { return true; } }
         public int renderQueue { get; set; } = 2000;
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Material : Object
@@ -75,25 +57,16 @@ namespace UnityEngine
         public int renderQueue { get; set; } = 2000;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { object v; return m_Props.TryGetValue("_MainTex_ST", out v) ? (Vector2)v : Vector2.one; } set { m_Props["_MainTex_ST"] = value; } }
+        public Vector2 mainTextureOffset { get { return Get("_MainTex_Offset", Vector2.zero); } set { m_Props["_MainTex_Offset"] = value; } }
 
         T Get<T>(string name, T def) { object v; return m_Props.TryGetValue(name, out v) && v is T t ? t : def; }
 
-        public bool HasProperty(string propertyName) { return m_Props.ContainsKey(propertyName); }
         public void SetColor(string propertyName, Color color) { m_Props[propertyName] = color; }
         public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
         public void SetFloat(string propertyName, float value) { m_Props[propertyName] = value; }
         public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-        public void SetInt(string propertyName, int value) { m_Props[propertyName] = value; }
-        public int GetInt(string propertyName) { return Get(propertyName, 0); }
-        public void SetVector(string propertyName, Vector4 vector) { m_Props[propertyName] = vector; }
-        public Vector4 GetVector(string propertyName) { return Get(propertyName, Vector4.zero); }
         public void SetTexture(string propertyName, Texture texture) { m_Props[propertyName] = texture; }
         public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
-        public void SetTextureOffset(string propertyName, Vector2 offset) { m_Props[propertyName + "_Offset"] = offset; }
-        public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_Offset", Vector2.zero); }
-        public void SetTextureScale(string propertyName, Vector2 scale) { m_Props[propertyName + "_Scale"] = scale; }
         public void SetPass(int pass) { }
     }
 
@@ -102,29 +75,14 @@ namespace UnityEngine
         Material[] m_Materials = { new Material { name = "Default-Material" } };
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return false; } }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool castShadows { get; set; }
-        public bool receiveShadows { get; set; }
         public Material material { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
         public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
-        public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
     public class TrailRenderer : Renderer { public float time { get; set; } = 5f; public float startWidth { get; set; } = 1f; public float endWidth { get; set; } = 1f; }
-    public class LineRenderer : Renderer
-    {
-        public void SetVertexCount(int count) { }
-        public void SetPosition(int index, Vector3 position) { }
-        public void SetWidth(float start, float end) { }
-        public void SetColors(Color start, Color end) { }
-    }
-
     public struct Bounds
     {
         public Vector3 center, extents;
@@ -133,8 +91,6 @@ namespace UnityEngine
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
     }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -152,31 +108,15 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Array.ConvertAll(FindObjectsOfType(typeof(Camera)), o => (Camera)o); } }
 
         public float fieldOfView { get; set; } = 60f;
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public float aspect { get; set; } = (float)Screen.width / Screen.height;
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-        public RenderTexture targetTexture { get; set; }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
-        public Rect pixelRect { get { return new Rect(0f, 0f, Screen.width, Screen.height); } set { } }
-        public Matrix4x4 projectionMatrix { get; set; } = Matrix4x4.identity;
-        public Matrix4x4 worldToCameraMatrix { get { return transform.worldToLocalMatrix; } }
-        public Matrix4x4 cameraToWorldMatrix { get { return transform.localToWorldMatrix; } }
-        public bool useOcclusionCulling { get; set; }
 
-        public void Render() { }
-        public void ResetAspect() { aspect = (float)Screen.width / Screen.height; }
 
         // A plain perspective / orthographic projection along the camera's forward axis.
         public Vector3 WorldToScreenPoint(Vector3 position)
@@ -195,15 +135,7 @@ namespace UnityEngine
             return transform.TransformPoint(p);
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 s = WorldToScreenPoint(position);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
 
-        public Vector3 ViewportToWorldPoint(Vector3 position) { return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z)); }
-        public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
@@ -212,13 +144,10 @@ namespace UnityEngine
             return new Ray(orthographic ? far - transform.forward : origin, orthographic ? transform.forward : far - origin);
         }
 
-        public Ray ViewportPointToRay(Vector3 position) { return ScreenPointToRay(ViewportToScreenPoint(position)); }
     }
 
     public sealed class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
@@ -237,7 +166,6 @@ namespace UnityEngine
     public sealed class LightmapData
     {
         public Texture2D lightmapFar { get; set; }
-        public Texture2D lightmapNear { get; set; }
     }
 
     public static class LightmapSettings
@@ -257,8 +185,6 @@ namespace UnityEngine
     public static class GL
     {
         public const int LINES = 1;
-        public const int TRIANGLES = 4;
-        public const int QUADS = 7;
         public static void PushMatrix() { }
         public static void PopMatrix() { }
         public static void LoadOrtho() { }
@@ -266,7 +192,6 @@ namespace UnityEngine
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Vertex(Vector3 v) { }
-        public static void Vertex3(float x, float y, float z) { }
         public static void Color(Color c) { }
     }
 
@@ -275,7 +200,6 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawCube(Vector3 center, Vector3 size) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
@@ -288,7 +212,6 @@ namespace UnityEngine
         public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, Texture image) { return false; }
         public static void Box(Rect position, string text) { }
-        public static void Label(Rect position, string text) { }
     }
 
     public sealed class GUILayoutOption { }
@@ -296,7 +219,6 @@ namespace UnityEngine
     public static class GUILayout
     {
         public static void Label(string text, params GUILayoutOption[] options) { }
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
     }
 
     public sealed class GUIText : Behaviour
@@ -330,9 +252,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
@@ -345,20 +264,11 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
     }
 
     public class BoxCollider : Collider
@@ -381,53 +291,20 @@ namespace UnityEngine
         public int direction { get; set; } = 1;
     }
 
-    public class MeshCollider : Collider { }
-
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     public class CharacterController : Collider
     {
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public float slopeLimit { get; set; } = 45f;
-        public float stepOffset { get; set; } = 0.3f;
-        public bool isGrounded { get; set; } = true;
-        public Vector3 velocity { get; private set; }
 
         // No world to collide with: the body moves freely.
-        public CollisionFlags Move(Vector3 motion)
-        {
-            transform.position += motion;
-            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            return CollisionFlags.None;
-        }
 
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
     }
-
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void AddForce(Vector3 force) { }
-        public void AddForce(Vector3 force, ForceMode mode) { }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-        public void Sleep() { }
-        public void WakeUp() { }
     }
 
     // ---- audio ----
@@ -435,9 +312,6 @@ namespace UnityEngine
     {
         internal AudioClip() { }
         public float length { get { return 0f; } }
-        public int samples { get { return 0; } }
-        public int channels { get { return 1; } }
-        public int frequency { get { return 44100; } }
     }
 
     public sealed class AudioSource : Behaviour
@@ -445,22 +319,15 @@ namespace UnityEngine
         bool m_Playing;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
-        public int priority { get; set; } = 128;
         public bool isPlaying { get { return m_Playing && clip != null && enabled && gameObject.activeInHierarchy; } }
         public void Play() { m_Playing = true; }
         public void Play(ulong delay) { m_Playing = true; }
-        public void PlayDelayed(float delay) { m_Playing = true; }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { m_Playing = false; }
         public void Pause() { m_Playing = false; }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     // ---- animation ----
@@ -473,9 +340,7 @@ namespace UnityEngine
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
     }
 
     public class TrackedReference
@@ -487,14 +352,11 @@ namespace UnityEngine
     {
         public string name { get; set; }
         public bool enabled { get; set; }
-        public float weight { get; set; }
         public WrapMode wrapMode { get; set; }
         public float time { get; set; }
         public float normalizedTime { get; set; }
         public float speed { get; set; } = 1f;
-        public float normalizedSpeed { get; set; } = 1f;
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public int layer { get; set; }
         public AnimationClip clip { get; set; }
     }
 
@@ -505,7 +367,6 @@ namespace UnityEngine
         string m_Playing;
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return m_Playing != null; } }
 
@@ -526,17 +387,9 @@ namespace UnityEngine
         public void CrossFade(string animation) { Play(animation); }
         public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
-        public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return this[animation]; }
         public void Stop() { m_Playing = null; foreach (AnimationState s in m_States.Values) s.enabled = false; }
         public void Stop(string name) { if (m_Playing == name) m_Playing = null; this[name].enabled = false; }
-        public void Rewind() { }
-        public void Rewind(string name) { this[name].time = 0f; }
-        public void Sample() { }
         public bool IsPlaying(string name) { return m_Playing == name; }
-        public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
-        public void RemoveClip(string clipName) { m_States.Remove(clipName); }
-        public int GetClipCount() { return m_States.Count; }
         public IEnumerator GetEnumerator() { return m_States.Values.GetEnumerator(); }
     }
 
@@ -551,24 +404,11 @@ namespace UnityEngine
         internal float m_Length;
         internal bool m_Loop;
 
-        public int nameHash { get { return m_Name; } }
-        public int fullPathHash { get { return m_Name; } }
-        public int shortNameHash { get { return m_Name; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
-        public float speed { get { return 1f; } }
-        public bool loop { get { return m_Loop; } }
-        public int tagHash { get { return 0; } }
         public bool IsName(string name) { return Animator.StringToHash(name) == m_Name || name != null && name.EndsWith("." + s_Names.GetValueOrDefault(m_Name)); }
-        public bool IsTag(string tag) { return false; }
 
         internal static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
-    }
-
-    public struct AnimatorClipInfo
-    {
-        public AnimationClip clip { get; set; }
-        public float weight { get; set; }
     }
 
     public struct AnimationInfo
@@ -576,8 +416,6 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public float weight { get; set; }
     }
-
-    public class RuntimeAnimatorController : Object { }
 
     // Keeps its parameters and the state each layer is in. Without the art's controller, a state is entered by
     // Play/CrossFade, or by setting true the bool (or trigger) named as the state, which is how the game's
@@ -594,10 +432,6 @@ namespace UnityEngine
         public float speed { get { return m_Speed; } set { foreach (LayerState l in m_Layers.Values) Advance(l); m_Speed = value; } }
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
-        public bool applyRootMotion { get; set; }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public bool isInitialized { get { return true; } }
-        public int layerCount { get { return 1; } }
 
         public static int StringToHash(string name)
         {
@@ -637,16 +471,10 @@ namespace UnityEngine
         public float GetFloat(int id) { return Get<float>(id); }
         public void SetInteger(string name, int value) { m_Params[StringToHash(name)] = value; }
         public void SetInteger(int id, int value) { m_Params[id] = value; }
-        public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
-        public int GetInteger(int id) { return Get<int>(id); }
         public void SetBool(string name, bool value) { SetBoolParam(StringToHash(name), value); }
         public void SetBool(int id, bool value) { SetBoolParam(id, value); }
-        public bool GetBool(string name) { return Get<bool>(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { m_Params[id] = false; Play(id, 0, 0f); }
-        public void ResetTrigger(string name) { m_Params[StringToHash(name)] = false; }
-        public void ResetTrigger(int id) { m_Params[id] = false; }
 
         public void Play(string stateName) { Play(StringToHash(stateName), -1, 0f); }
         public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer, 0f); }
@@ -673,14 +501,7 @@ namespace UnityEngine
             return new AnimatorStateInfo { m_Name = l.state, m_NormalizedTime = l.norm, m_Length = 1f };
         }
 
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-        public bool IsInTransition(int layerIndex) { return false; }
         public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex) { return new AnimationInfo[0]; }
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
-        public string GetLayerName(int layerIndex) { return "Base Layer"; }
-        public float GetLayerWeight(int layerIndex) { return 1f; }
-        public void SetLayerWeight(int layerIndex, float weight) { }
-        public void Rebind() { m_Layers.Clear(); }
         public void Update(float deltaTime) { }
     }
 
@@ -690,8 +511,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
         public AnimationCurve() : this(new Keyframe[0]) { }
         public int length { get { return keys.Length; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
         public Keyframe this[int index] { get { return keys[index]; } }
 
         public int AddKey(Keyframe key)
@@ -726,12 +545,7 @@ namespace UnityEngine
             return keys[keys.Length - 1].value;
         }
 
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
 
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) { return Linear(timeStart, valueStart, timeEnd, valueEnd); }
     }
 
     public struct Keyframe
@@ -744,8 +558,6 @@ namespace UnityEngine
 
     // ---- particles ----
     public enum ParticleSystemSimulationSpace { Local = 0, World = 1 }
-
-    public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4 }
 
     public sealed class ParticleSystem : Component
     {
@@ -760,18 +572,10 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
-        public float playbackSpeed { get; set; } = 1f;
-        public float startDelay { get; set; }
         public float startLifetime { get; set; } = 5f;
         public float startSpeed { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public float startRotation { get; set; }
-        public float emissionRate { get; set; } = 10f;
-        public bool enableEmission { get; set; } = true;
         public float time { get; set; }
-        public int particleCount { get { return 0; } }
-        public int maxParticles { get; set; } = 1000;
         public ParticleSystemSimulationSpace simulationSpace { get; set; }
         public bool isPlaying { get { return m_Playing; } }
         public bool isPaused { get; private set; }
@@ -787,9 +591,6 @@ namespace UnityEngine
         public void Clear(bool withChildren) { }
         public void Simulate(float t) { }
         public void Simulate(float t, bool withChildren, bool restart) { }
-        public void Emit(int count) { }
-        public bool IsAlive() { return m_Playing; }
-        public bool IsAlive(bool withChildren) { return m_Playing; }
 
         void ForChildren(Action<ParticleSystem> act)
         {
@@ -800,10 +601,8 @@ namespace UnityEngine
 
     public sealed class ParticleSystemRenderer : Renderer
     {
-        public ParticleSystemRenderMode renderMode { get; set; }
         public float lengthScale { get; set; } = 2f;
         public float velocityScale { get; set; }
-        public float maxParticleSize { get; set; } = 0.5f;
     }
 
     // ---- navigation: agents walk straight to their destination at their speed, with the frames ----
@@ -811,40 +610,22 @@ namespace UnityEngine
 
     public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
 
-    public sealed class NavMeshPath
-    {
-        public NavMeshPathStatus status { get; internal set; }
-        public Vector3[] corners { get; internal set; } = new Vector3[0];
-        public void ClearCorners() { corners = new Vector3[0]; }
-    }
-
     public sealed class NavMeshAgent : Behaviour
     {
         Vector3 m_Destination;
         bool m_HasPath;
 
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120f;
         public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public float baseOffset { get; set; }
-        public bool autoBraking { get; set; } = true;
-        public bool autoRepath { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
-        public int avoidancePriority { get; set; } = 50;
-        public int walkableMask { get; set; } = -1;
         public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public bool isStopped { get; set; }
-        public bool pathPending { get { return false; } }
-        public bool hasPath { get { return m_HasPath; } }
-        public bool isOnNavMesh { get { return true; } }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
         public Vector3 velocity { get; set; }
-        public Vector3 nextPosition { get { return transform.position; } set { } }
-        public Vector3 steeringTarget { get { return m_Destination; } }
         public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
 
         public Vector3 destination { get { return m_Destination; } set { SetDestination(value); } }
@@ -859,17 +640,7 @@ namespace UnityEngine
 
         public void Stop() { isStopped = true; velocity = Vector3.zero; }
         public void Stop(bool stopUpdates) { Stop(); }
-        public void Resume() { isStopped = false; }
-        public void ResetPath() { m_HasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; m_HasPath = false; return true; }
-        public void Move(Vector3 offset) { transform.position += offset; }
 
-        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
-        {
-            path.corners = new[] { transform.position, targetPosition };
-            path.status = NavMeshPathStatus.PathComplete;
-            return true;
-        }
 
         // Moved by the frame loop: straight toward the destination.
         internal void Tick()
@@ -887,7 +658,6 @@ namespace UnityEngine
 
     public sealed class NavMeshObstacle : Behaviour
     {
-        public bool carving { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public Vector3 center { get; set; }
@@ -903,10 +673,6 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return default(T); }
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public T Get<T>(string fieldName) { return default(T); }
-        public void Set<T>(string fieldName, T val) { }
-        public T GetStatic<T>(string fieldName) { return default(T); }
-        public void SetStatic<T>(string fieldName, T val) { }
         public void Dispose() { }
     }
 
