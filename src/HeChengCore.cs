@@ -7,6 +7,11 @@ using System.Collections.Generic;
 /// </summary>
 public class HeChengCore : Singleton<HeChengCore>
 {
+    /// <summary>
+    /// The item table's type of equipment (装备).
+    /// </summary>
+    public const int EQUIP_ITEM_TYPE = 9;
+
     private Dictionary<int, HeChengData> _dataDic;
     // material id -> the ids of the items made from it, in table order
     private Dictionary<int, List<int>> _materialMap;
@@ -76,7 +81,7 @@ public class HeChengCore : Singleton<HeChengCore>
             if (data.HeChengType == HeChengType.HasNode)
             {
                 ItemsModel item = CTable<int, ItemsModel, ItemsList>.Find(rows[i].id);
-                if (item.id == rows[i].id && item.type == (int)ItemType.Equip) _equipData.Add(item);
+                if (item.id == rows[i].id && item.type == EQUIP_ITEM_TYPE) _equipData.Add(item);
             }
         }
         // A material with no row of its own is a NoNode item with no known source.
