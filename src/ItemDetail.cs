@@ -245,7 +245,7 @@ public class ItemDetail : MonoBehaviour
 				Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("co_153"),
 				                                            (AlertBtnType alertBtnType) =>
 				                                            {
-					if(alertBtnType != AlertBtnType.OK)
+					if(alertBtnType != AlertBtnType.Yes)
 					{
 						return;
 					}

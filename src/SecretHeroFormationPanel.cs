@@ -288,7 +288,7 @@ public class SecretHeroFormationPanel : BasePanelScript
 		{
 			Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_base21"), (alertBtnType) =>
 				{
-					if (alertBtnType == AlertBtnType.Confirm)
+					if (alertBtnType == AlertBtnType.Yes)
 					{
 						OnGoWear();
 					}
