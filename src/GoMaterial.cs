@@ -58,7 +58,7 @@ public class GoMaterial : MonoBehaviour
     {
         // Only a left-button press shows the tooltip. Releasing the button, or any other button,
         // clears it.
-        if (state && mouseAction == MouseAction.LeftMouseButton)
+        if (state && mouseAction == MouseAction.Click)
         {
             Singleton<ItemTipsManager>.Instance.Show(_itemInfo.template_id, transform, ItemTipsType.ItemTips, TipsPositionType.TopCenter);
         }

@@ -28,7 +28,7 @@ public class RuneBackItem : MonoBehaviour
 		}
 		// The tooltip shows only while the left button is down; a release or any other button
 		// clears it.
-		if (state && mouseAction == MouseAction.LeftMouse)
+		if (state && mouseAction == MouseAction.Click)
 		{
 			// A temple_id of 0 means the slot holds no rune, so no tooltip is shown.
 			if (temple_id != 0)
