@@ -273,7 +273,7 @@ public class SecretHeroFormationPanel : BasePanelScript
 	}
 	private void OnBtnBattleHandler(GameObject go)
 	{
-		SecretModel secretModel = SecretList.Find(Singleton<SecretFormationCore>.Instance.CurSecretId);
+		SecretModel secretModel = CTable<int, SecretModel, SecretList>.Find(Singleton<SecretFormationCore>.Instance.CurSecretId);
 		if (Singleton<SecretFormationCore>.Instance.OnFormaHeroNpcList.Count <= 0)
 		{
 			Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.Get("sy_base22"));
