@@ -1,0 +1,196 @@
+// Stand-in for the game's server: the one account it keeps, in memory only (no persistence).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A character of the account: what ProtoCharacterBaseInfo carries.
+    /// </summary>
+    public sealed class Character
+    {
+        public int Id;
+        public string Name;
+        public int Race;
+        public int Level = 1;
+        public int LevelExp;
+        public int Coins;
+        public int Diamond;
+        public int Strength;
+        /// <summary>When the stamina last gained a point (or was last full), in Unix seconds.</summary>
+        public long StrengthTime;
+        public int Icon;
+        public int HeadFrameId;
+        public int Vip;
+        public int VipExp;
+        public int GuildId;
+        public string GuildName = string.Empty;
+        public int NewGuideStep;
+        public int NewGuideSubStep;
+        public List<int> GuideNovice = new List<int>();
+        public int BuyStrengthCount;
+        public int BuyCoinCount;
+        public int SkyCoin;
+        public int CourageCoin;
+        public int JusticeCoin;
+        public bool IsRecharge;
+    }
+
+    /// <summary>
+    /// Stamina comes back one point each StrengthSecondsPerPoint up to the limit that the Exp table
+    /// gives the character's level (the client's TiLiTips and NetData.mEnergy_Max count the same).
+    /// </summary>
+    public static class Stamina
+    {
+        public const int StrengthSecondsPerPoint = 360;
+
+        public static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        /// <summary>
+        /// Adds the points earned since StrengthTime; stamina above the limit (bought or given) stays.
+        /// </summary>
+        public static void Recover(Character ch, Tables tables, long now)
+        {
+            int limit = tables.Int("Exp", ch.Level, "limit");
+            if (ch.Strength >= limit)
+            {
+                ch.StrengthTime = now;
+                return;
+            }
+            long points = (now - ch.StrengthTime) / StrengthSecondsPerPoint;
+            if (points <= 0)
+                return;
+            if (ch.Strength + points >= limit)
+            {
+                ch.Strength = limit;
+                ch.StrengthTime = now;
+            }
+            else
+            {
+                ch.Strength += (int)points;
+                ch.StrengthTime += points * StrengthSecondsPerPoint;
+            }
+        }
+
+        /// <summary>
+        /// Seconds until the stamina reaches the limit; 0 when it has.
+        /// </summary>
+        public static int SecondsToFull(Character ch, Tables tables, long now)
+        {
+            Recover(ch, tables, now);
+            int limit = tables.Int("Exp", ch.Level, "limit");
+            if (ch.Strength >= limit)
+                return 0;
+            return (int)((limit - ch.Strength) * (long)StrengthSecondsPerPoint - (now - ch.StrengthTime));
+        }
+    }
+
+    /// <summary>
+    /// A hero the character owns (template id from the Hero table).
+    /// </summary>
+    public sealed class Hero
+    {
+        public int Id;
+        public int TemplateId;
+        public int Level = 1;
+        public int LevelExp;
+        public int AdvanceGrade;
+        public int EvolutionGrade;
+    }
+
+    /// <summary>
+    /// A stack of one item template in the bag.
+    /// </summary>
+    public sealed class Item
+    {
+        public int Id;
+        public int TemplateId;
+        public int Count;
+    }
+
+    /// <summary>
+    /// A stage played: its id, best stars and today's attacks.
+    /// </summary>
+    public sealed class StageRecord
+    {
+        public int StageId;
+        public int Star;
+        public int AttackCount;
+        public int LastAttackTime;
+        public int ResetCount;
+    }
+
+    /// <summary>
+    /// A chapter reached, with its stages in order.
+    /// </summary>
+    public sealed class ChapterRecord
+    {
+        public int ChapterId;
+        public readonly List<StageRecord> Stages = new List<StageRecord>();
+        public readonly List<bool> BoxAward = new List<bool>();
+    }
+
+    /// <summary>
+    /// A mail in the character's box, with the items attached to it.
+    /// </summary>
+    public sealed class Mail
+    {
+        public int Id;
+        public int TemplateId;
+        public int Type;
+        public string Title = string.Empty;
+        public string Content = string.Empty;
+        public string SendName = string.Empty;
+        public long CreateTime;
+        public bool IsRead;
+        public readonly List<Item> Attach = new List<Item>();
+    }
+
+    public sealed class Account
+    {
+        /// <summary>0 until a guest or account login names the account.</summary>
+        public int AccountId;
+        public string UserName;
+        public string Password;
+        /// <summary>The login session (S2CLogin / S2CGuestLogin), sent back by the later requests.</summary>
+        public long SessionId;
+        /// <summary>The game session of S2CEnterGame, which a reconnect names.</summary>
+        public long InGameSessionId;
+        /// <summary>The server chosen with C2SSelectServer.</summary>
+        public int ServerId;
+
+        public Character Character;
+        public readonly List<Hero> Heroes = new List<Hero>();
+        public readonly List<Item> Items = new List<Item>();
+        public readonly List<int> HeadFrames = new List<int>();
+        public readonly List<Mail> Mails = new List<Mail>();
+        /// <summary>The chapters reached, in order from the first, by stage type (normal, elite).</summary>
+        public readonly Dictionary<game.module.battle.StageType, List<ChapterRecord>> Chapters = new Dictionary<game.module.battle.StageType, List<ChapterRecord>>
+        {
+            { game.module.battle.StageType.STAGE_TYPE_NORMAL, new List<ChapterRecord>() },
+            { game.module.battle.StageType.STAGE_TYPE_ELITE, new List<ChapterRecord>() },
+        };
+        /// <summary>The heroes last sent into a stage.</summary>
+        public readonly List<int> SelectedHeroes = new List<int>();
+
+        int nextId = 1;
+        readonly Random random = new Random();
+
+        /// <summary>A new id for a character, hero or item stack of this account.</summary>
+        public int NewId()
+        {
+            return nextId++;
+        }
+
+        /// <summary>A new nonzero session id.</summary>
+        public long NewSession()
+        {
+            long id;
+            do { id = random.NextInt64(1, long.MaxValue); } while (id == SessionId || id == InGameSessionId);
+            return id;
+        }
+    }
+}
