@@ -78,7 +78,9 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
+            object result;
+            try { result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e, this); return null; }
             IEnumerator routine = result as IEnumerator;
             return routine == null ? null : Scheduler.Start(this, routine, methodName);
         }
@@ -142,11 +144,11 @@ namespace UnityEngine
 
         internal static void RunFrame(float deltaTime) { Scheduler.RunFrame(deltaTime); }
 
-        /// <summary>Runs frames of the given delta until the given game time has passed.</summary>
+        /// <summary>Runs frames of the given delta until the given time has passed (unscaled, so a paused game still returns).</summary>
         public static void Run(float seconds, float deltaTime = 0.05f)
         {
-            float end = Time.time + seconds;
-            while (Time.time < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.time));
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.unscaledTime));
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
@@ -163,6 +165,7 @@ namespace UnityEngine
             Time.Reset();
             Assets.Clear();
             Exceptions.Clear();
+            Application.s_LoadedLevelName = "";
             QuitRequested = false;
             s_LastFrame = -1;
         }
@@ -273,7 +276,9 @@ namespace UnityEngine
                 if (e.cancelled || e.at > Time.time) continue;
                 if (e.owner.m_Destroyed) { e.cancelled = true; continue; }
                 if (e.repeat > 0f) e.at += e.repeat; else e.cancelled = true;
-                Messages.Call(e.owner, e.method);
+                if (Messages.Find(e.owner.GetType(), e.method, 0) == null)
+                    Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
+                else Messages.Call(e.owner, e.method);
             }
             s_Invokes.RemoveAll(e => e.cancelled);
         }
@@ -332,6 +337,19 @@ namespace UnityEngine
         internal static void Register(GameObject go) { s_Objects.Add(go); }
 
         internal static List<GameObject> AllObjects() { return s_Objects.Where(g => !g.m_Destroyed).ToList(); }
+
+        // Walks the live objects without copying the list (the callback must not create or destroy objects).
+        internal static T FirstOrNull<T>(Func<GameObject, T> pick) where T : class
+        {
+            for (int i = 0; i < s_Objects.Count; i++)
+            {
+                GameObject g = s_Objects[i];
+                if (g.m_Destroyed) continue;
+                T found = pick(g);
+                if (found != null) return found;
+            }
+            return null;
+        }
 
         internal static List<MonoBehaviour> Behaviours() { return s_Behaviours.Where(b => !b.m_Destroyed).ToList(); }
 
