@@ -1,20 +1,5 @@
 using UnityEngine;
 
-//0331  LayerMask
-public enum LayerMask
-{
-    Default = 0,
-    TransparentFX = 1,
-    IgnoreRayCast = 2,
-    Water = 4,
-    MyMonster = 8,
-    OtherMonster = 9,
-    MyPlayer = 10,
-    OtherPlayer = 11,
-    Role = 12,
-    MyObject = 13,
-}
-
 //+1012  用于初始化调用UIManagerProc.cs里的函数
 public enum UIOperation
 {

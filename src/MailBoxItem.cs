@@ -209,7 +209,7 @@ public class MailBoxItem : MonoBehaviour
             {
                 Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_mail04"), (AlertBtnType alertBtnType) =>
                 {
-                    if (alertBtnType != AlertBtnType.Confirm)
+                    if (alertBtnType != AlertBtnType.Yes)
                     {
                         return;
                     }
@@ -220,7 +220,7 @@ public class MailBoxItem : MonoBehaviour
             {
                 Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_mail10"), (AlertBtnType alertBtnType) =>
                 {
-                    if (alertBtnType != AlertBtnType.Confirm)
+                    if (alertBtnType != AlertBtnType.Yes)
                     {
                         return;
                     }

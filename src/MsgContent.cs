@@ -559,7 +559,7 @@ public class MsgContent : MonoBehaviour
                     needGold
                 }), delegate(AlertBtnType alertBtnType)
                 {
-                    if (alertBtnType != AlertBtnType.Agree)
+                    if (alertBtnType != AlertBtnType.Yes)
                     {
                         return;
                     }
@@ -680,7 +680,7 @@ public class MsgContent : MonoBehaviour
 
     private void OnAdvancedHandler(AlertBtnType alertBtnType)
     {
-        if (alertBtnType != AlertBtnType.Agree)
+        if (alertBtnType != AlertBtnType.Yes)
         {
             return;
         }

@@ -342,7 +342,7 @@ public class OperationalActivityAnswerPanel : BasePanelScript
         {
             Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("ac_703"), new Callback<AlertBtnType>((AlertBtnType alertBtnType) =>
                 {
-                    if (alertBtnType == AlertBtnType.OK)
+                    if (alertBtnType == AlertBtnType.Yes)
                     {
                         UIManager.mInstance.Close(HudType.Prefab_OperationalActivityAnswerPanel, PanelCloseType.Destroy);
                     }

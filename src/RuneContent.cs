@@ -343,7 +343,7 @@ public class RuneContent : MonoBehaviour {
                       new Callback<AlertBtnType>(
                            delegate(AlertBtnType alertbtntype)
                            {
-                               if (alertbtntype != AlertBtnType.Ok)
+                               if (alertbtntype != AlertBtnType.Yes)
                                {
                                    return;
                                }
@@ -377,7 +377,7 @@ public class RuneContent : MonoBehaviour {
                        new Callback<AlertBtnType>(
                            delegate(AlertBtnType alertbtntype)
                            {
-                               if (alertbtntype != AlertBtnType.Ok)
+                               if (alertbtntype != AlertBtnType.Yes)
                                {
                                    return;
                                }

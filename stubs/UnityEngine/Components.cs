@@ -328,6 +328,28 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
     }
 
+    // Layer numbers: the built-in names keep Unity's numbers; any other name takes the next free user layer
+    // (8 to 31) the first time it is asked for, as the project's layer settings would list it.
+    public struct LayerMask
+    {
+        static readonly Dictionary<string, int> s_Layers = new Dictionary<string, int> { { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 } };
+        public int value { get; set; }
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
+        public static int NameToLayer(string layerName)
+        {
+            int layer;
+            if (layerName == null) return -1;
+            if (!s_Layers.TryGetValue(layerName, out layer))
+            {
+                layer = s_Layers.Count + 3;
+                if (layer > 31) return -1;
+                s_Layers[layerName] = layer;
+            }
+            return layer;
+        }
+    }
+
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
