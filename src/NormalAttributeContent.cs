@@ -170,7 +170,7 @@ public class NormalAttributeContent : ItemFuncBase, IItemFunc
         if (attributeStr == string.Empty)
         {
             Lab_Attribute.text = "[BBC7D8]" + Locallanguage.Get(_itemsTableData.items.tips) + "[-]";
-            if (_itemsTableData.items.type == (int)ItemType.HeroPiece)
+            if (_itemsTableData.items.type == (int)ItemType.HeroFragment)
             {
                 // Hero piece function fields: index 0 is the hero id and index 2 the total piece
                 // count used in the text.
@@ -182,7 +182,7 @@ public class NormalAttributeContent : ItemFuncBase, IItemFunc
                 string heroName = Locallanguage.Get(hero.heroModel.name_id);
                 Lab_Attribute.text = "[BBC7D8]" + Locallanguage.GetFormat("it_11031001_03", heroName, totalNum, heroName) + "[-]";
             }
-            else if (_itemsTableData.items.type == (int)ItemType.PlayerHeadFrame)
+            else if (_itemsTableData.items.type == (int)ItemType.HeadFrameFragment)
             {
                 Lab_Attribute.text = "[BBC7D8]" + Locallanguage.GetFormat("item_" + _itemsTableData.items.id + "_1", PlayerHeadFrameCore.GetFragmentNumberByFragmentId(_itemsTableData.items.id)) + "[-]";
             }

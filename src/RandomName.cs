@@ -42,9 +42,9 @@ public class RandomName
         string surName = string.Empty;
         string boyName = string.Empty;
 
-        // For ZH both parts stay empty, so every attempt recurses until the budget runs out and
+        // For Chinese both parts stay empty, so every attempt recurses until the budget runs out and
         // returns "Null".
-        if (language != LanguageType.ZH)
+        if (language != LanguageType.Chinese)
         {
             surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
             boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;

@@ -26,9 +26,9 @@ public class RuneBackItem : MonoBehaviour
 		if (OnPressHandler != null) {
 			OnPressHandler (this, state, mouseAction);
 		}
-		// The tooltip shows only while the left button is down; a release or any other button
+		// The tooltip shows only while the item is held down; a release or any other event
 		// clears it.
-		if (state && mouseAction == MouseAction.LeftMouse)
+		if (state && mouseAction == MouseAction.Press)
 		{
 			// A temple_id of 0 means the slot holds no rune, so no tooltip is shown.
 			if (temple_id != 0)

@@ -75,7 +75,7 @@ public class ShieldIcon : MonoBehaviour
         {
             return "mofaMianyi_icon";
         }
-        else if (_detectType == DetectType.Both)
+        else if (_detectType == DetectType.None)
         {
             return "quanbuMianyi_icon";
         }

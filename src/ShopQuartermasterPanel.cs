@@ -172,7 +172,7 @@ public class ShopQuartermasterPanel : BasePanelScript
                 // its name and level.
                 Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.GetFormat("co_031", new object[] { Locallanguage.Get(systemModel.translation_name), systemModel.lv }));
             }
-            else if ((ShopTabType)tabMenuBase.Data == ShopTabType.Society)
+            else if ((ShopTabType)tabMenuBase.Data == ShopTabType.Sociaty)
             {
                 systemModel = Singleton<SystemModuleCore>.Instance.GetModuleModel(PartType.Society);
                 Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.GetFormat("co_031", new object[] { Locallanguage.Get(systemModel.translation_name), systemModel.lv }));
@@ -260,7 +260,7 @@ public class ShopQuartermasterPanel : BasePanelScript
             case (int)ShopTabType.Skytower:
                 Lab_Desc.text = GetTipStr(OtherRatioType.shop_Skytower);
                 break;
-            case (int)ShopTabType.Society:
+            case (int)ShopTabType.Sociaty:
                 Lab_Desc.text = GetTipStr(OtherRatioType.shop_Sociaty);
                 break;
             default:

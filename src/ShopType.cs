@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public enum ShopTabType{
     /// <summary>
-    /// All is -1, so it cannot clash with the real tabs 1 to 6. No member equals 0, which is the
-    /// default value of this enum.
+    /// All is -1, so it cannot clash with the real tabs 1 to 6. Null is 0, the default value of this
+    /// enum: no tab.
     /// </summary>
     All =-1,
     /// <summary>
@@ -33,7 +33,10 @@ public enum ShopTabType{
     /// 会社商店
     /// </summary>
     Sociaty = 6,
-    
+    /// <summary>
+    /// 无
+    /// </summary>
+    Null = 0,
 }
 /// <summary>
 /// 商店类型

@@ -87,7 +87,7 @@ public class TopTabItem : MonoBehaviour
     }
     private void OnGoPressedHandler(GameObject go, bool isPressed,MouseAction mouseAction)
     {
-        if (mouseAction == MouseAction.LongPress)
+        if (mouseAction == MouseAction.Press)
         {
             if (isPressed)
             {

@@ -77,7 +77,7 @@ public class UnclockShopContent : FunctionNoticeBase, IFunctionNotice
         {
             Lab_Desc.text = Locallanguage.Get("sy_store29");
         }
-        GameAssistManager.SetMainTipsCount(MainModuleType.Shop, PartType.Shop);
+        GameAssistManager.SetMainTipsCount(MainModuleType.Shop, PartType.Shop, 0);
     }
 
     private void OnBtnOkClickHandler(GameObject go)
