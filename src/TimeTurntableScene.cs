@@ -142,9 +142,9 @@ public class TimeTurntableScene : BasePanelScript
 		_oldTurntableType = turntableType;
 
 		float endAngle = 0;
-		// Default turns the shortest way to the chosen orb; ToLeft and ToRight always turn one
+		// Swing turns the shortest way to the chosen orb; ToLeft and ToRight always turn one
 		// step whatever was chosen.
-		if (turnType == TurnType.Default) {
+		if (turnType == TurnType.Swing) {
 			endAngle = _curAngle + GetOffsetAngleByPosition(_oldTurntableType);
 		}else if (turnType == TurnType.ToLeft) {
 			endAngle = _curAngle + _angleSpeed;

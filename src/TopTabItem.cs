@@ -138,13 +138,13 @@ public class TopTabItem : MonoBehaviour
 
                 GameAssistManager.DoEnergy();
                 break;
-            case TopTabType.Coin:
+            case TopTabType.GoldCoin:
                 // Opens the matching screen and resets the back stack to that screen.
                 Singleton<GameStatus>.Instance.Go(PartType.MoneyTree);
                 Singleton<BacktrackManager>.Instance.ClearStack(PartType.MoneyTree);
                 break;
                 
-            case TopTabType.RMB:
+            case TopTabType.Diamond:
                 Singleton<GameStatus>.Instance.Go(PartType.Recharge);
                 Singleton<BacktrackManager>.Instance.ClearStack(PartType.Recharge);
                 break;

@@ -27,5 +27,9 @@ public enum TopTabType{
     /// <summary>
     /// 正义勋章
     /// </summary>
-    JusticeCoin = 1004
+    JusticeCoin = 1004,
+    /// <summary>
+    /// 经验 (item 1005, the "it_1005" name)
+    /// </summary>
+    ExpCoin = 1005
 }

@@ -39,7 +39,7 @@ public class VTabMenu : TabMenuBase {
         else if (_tabMenuDepth == TabMenuDepth.AlwaysBottom) {
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }
-        else if (_tabMenuDepth == TabMenuDepth.Both) {
+        else if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }
         // _width is recorded here, but the shown code never reads it.
@@ -58,7 +58,7 @@ public class VTabMenu : TabMenuBase {
             _button.enabled = false;
             Lab_name.color = selectedLabelColor;
             Spr_Bg.spriteName = selectedSpName;
-            if (_tabMenuDepth == TabMenuDepth.Both) {
+            if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
                 Spr_Bg.depth = _panelBg.depth + _menuUpDepath;
             }
         }
@@ -66,7 +66,7 @@ public class VTabMenu : TabMenuBase {
             // SetEnabled sets the normal or disabled sprite and label color before the depth
             // change.
             SetEnabled();
-            if (_tabMenuDepth == TabMenuDepth.Both) {
+            if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
                 Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
             }
         }

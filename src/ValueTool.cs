@@ -285,10 +285,11 @@ public class ValueTool
     {
         foreach (KeyValuePair<int, int> rune in hd.mRuneAttributes)
         { 
-            // Damage bonuses against the three unit types are skipped here.
-            if (rune.Key!=(int)AttributeType.HandDown&&
-                rune.Key!=(int)AttributeType.AirDown&&
-                rune.Key!=(int)AttributeType.LandDown)//除地空单位伤害之外的属性加成
+            // Damage bonuses against the three unit types (keys 33 to 35) are skipped here, as in
+            // HeroCore.UpdateRuneData.
+            if (rune.Key!=(int)AttributeType.attack_speed&&
+                rune.Key!=(int)AttributeType.hurt_reduce&&
+                rune.Key!=(int)AttributeType.init_sp)//除地空单位伤害之外的属性加成
             {
                 if (attr.ContainsKey((AttributeType)rune.Key))
                 {
