@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 public class TAnimModel : TModelBase
 {
-    public AnimationModel data = null;
+    public AnimationModel data;
 	
 	
 	public override string GetInfo()

@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TScriptModel : TModelBase 
 {
-    public ScriptModel data = null;
+    public ScriptModel data;
     
    
     public override string GetInfo()

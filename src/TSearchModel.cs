@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 public class TSearchModel : TModelBase
 {
-    public SearchModel data = null;
+    public SearchModel data;
 
     public override string GetInfo()
     {

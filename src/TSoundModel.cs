@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TSoundModel : TModelBase 
 {
-    public SoundModel data = null;
+    public SoundModel data;
     
    
     public override string GetInfo()

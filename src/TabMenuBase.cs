@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 页签菜单
 /// </summary>
-public class TabMenuBase : MonoBehaviour, IGuide {
+public class TabMenuBase : MonoBehaviour {
     public UISprite Spr_TipCircle; //红点
     protected string _labelName;
     protected UIButton _button;

@@ -115,6 +115,8 @@ public class TaskTypeClass : MonoBehaviour
 
 
     //判断红点状态刷新
+    // The parameterless form is the Messenger listener; adding and removing it name the same method.
+    private void FreshRedPointState() { FreshRedPointState(null); }
     private void FreshRedPointState(game.module.task.S2CGetAward msg = null)
     {
         // The red point is hidden with alpha rather than deactivated, so the header keeps its

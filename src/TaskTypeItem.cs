@@ -85,6 +85,8 @@ public class TaskTypeItem : MonoBehaviour
     /// 判断红点状态刷新
     /// </summary>
     /// <param name="msg"></param>
+    // The parameterless form is the Messenger listener; adding and removing it name the same method.
+    private void FreshRedPointState() { FreshRedPointState(null); }
     private void FreshRedPointState(game.module.task.S2CGetAward msg = null)
     {
         for (int i = 0; i < Singleton<TaskCore>.Instance.task_typeList.Count; i++)
