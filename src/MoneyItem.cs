@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using game.module.proto;
 
 /// <summary>
 /// Reward coin and gem display. ChangeData shows the mask and DoTween hides it.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.module.battle;
-using game.module.drop;
 
 /// <summary>
 /// Confirm popup for paying to reset the arena cooldown.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using game.module.question;
 using game.module.store;
-using game.module.talkingdata;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using game.module.equip;
-using game.module.role;
 using game.module.question;
 using game.module.store;
 public class UnlockPanel : SystemTipsBase
