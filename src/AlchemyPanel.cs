@@ -146,15 +146,15 @@ public class AlchemyPanel : BasePanelScript
             case 0:
                 // Marks FuMoCore for a fresh setup before the enchanting view reloads its data.
                 Singleton<FuMoCore>.Instance.isInitial = true;
-                FuMo.ChangeData();
+                FuMo.ChangeData(0);
                 NGUITools.SetActive(FuMo.gameObject, true);
                 break;
             case 1:
-                Synthesis.ChangeData();
+                Synthesis.ChangeData(0);
                 NGUITools.SetActive(Synthesis.gameObject, true);
                 break;
             case 2:
-                TuJian.ChangeData();
+                TuJian.ChangeData(0);
                 NGUITools.SetActive(TuJian.gameObject, true);
                 break;
             case 3:

@@ -14,8 +14,8 @@ public class AndroidAndIOSEvent : MonoBehaviour {
         {
             AlertPanel panel = Singleton<SystemTipsManager>.Instance.Alert(("您的操作将退出冒险哦～"),
             delegate(AlertBtnType alertbtntype) {
-                // Only button One quits; any other choice just dismisses the prompt.
-                if (alertbtntype == AlertBtnType.One)
+                // Only Yes quits; any other choice just dismisses the prompt.
+                if (alertbtntype == AlertBtnType.Yes)
                 {
                     Application.Quit();
                 }
@@ -27,7 +27,7 @@ public class AndroidAndIOSEvent : MonoBehaviour {
             AlertPanel panel = Singleton<SystemTipsManager>.Instance.Alert(("点了没～"),
             delegate(AlertBtnType alertbtntype)
             {
-                if (alertbtntype == AlertBtnType.One)
+                if (alertbtntype == AlertBtnType.Yes)
                 {
                     Application.Quit();
                 }

@@ -136,8 +136,8 @@ public class AssistBox : MonoBehaviour
     {
         if (_isActivated)
         {
-            _heroBox.SetActived();
-            _assistHeroBox.SetActived();
+            _heroBox.SetActived(true);
+            _assistHeroBox.SetActived(true);
 
             Spr_BgBorder.color = new Color(77f / 255f, 107f / 255f, 182f / 255f);
             Spr_Bg.color = new Color(211f / 255f, 225f / 255f, 253f / 255f);

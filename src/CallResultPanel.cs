@@ -1,4 +1,3 @@
-using game.module.dagger.challenge;
 using System.Collections.Generic;
 using UnityEngine;
 using game.module.question;

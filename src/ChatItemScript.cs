@@ -1,8 +1,6 @@
 using UnityEngine;
 using game.module.question;
 using System;
-using game.module.feature;
-using game.module.feature.data;
 
 /// <summary>
 /// One chat row. Init fills it from a pushed message, and SetInfo finishes the portrait, level and

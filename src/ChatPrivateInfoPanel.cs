@@ -2,7 +2,6 @@ using UnityEngine;
 using game.module.question;
 using game.module.friend;
 using game.module.battle;
-using game.module.feature.data;
 
 /// <summary>
 /// Player card opened from a chat row. It offers private chat, add friend and a duel invite.

@@ -1,4 +1,3 @@
-using game.module.hero;
 using System.Net.Sockets;
 using ProtoBuf.Meta;
 using ProtoBuf;

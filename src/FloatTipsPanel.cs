@@ -5,6 +5,8 @@ public class FloatTipsPanel : SystemTipsBase,ISystemTips
 
 
     private string _color = "FFFFFF";
+    // A small-label tip uses the smaller font that long messages get.
+    public bool IsSmallLab;
 
     public override UnityEngine.GameObject Content
     {
@@ -86,6 +88,7 @@ public class FloatTipsPanel : SystemTipsBase,ISystemTips
 
         Lab_Msg.overflowMethod = UILabel.Overflow.ResizeFreely;
         Lab_Msg.alignment = NGUIText.Alignment.Left;
+        if (IsSmallLab) Lab_Msg.fontSize = 26;
         Lab_Msg.text = "["+_color+"]" + _Msg + "[-]";
         if (Lab_Msg.width > 600)
         {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using game.module.battle;
-using game.module.player;
 using System.Linq;
 
 /// <summary>

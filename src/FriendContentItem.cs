@@ -107,7 +107,7 @@ public class FriendContentItem : MonoBehaviour
         // the friend's own list.
         Singleton<SystemTipsManager>.Instance.Alert("是否在对方好友列表中移除自己", new Callback<AlertBtnType>(delegate(AlertBtnType alertBtnType)
         {
-            if (alertBtnType != AlertBtnType.OK)
+            if (alertBtnType != AlertBtnType.Yes)
             {
                 return;
             }
@@ -150,7 +150,7 @@ public class FriendContentItem : MonoBehaviour
         // This confirm sends the same C2SFriendRemove request as unfriending, with the same flags.
         Singleton<SystemTipsManager>.Instance.Alert("是否拉黑" + this.strName + ",拉黑之后您将无法收到他的消息？", new Callback<AlertBtnType>(delegate(AlertBtnType alertBtnType)
         {
-            if (alertBtnType != AlertBtnType.OK)
+            if (alertBtnType != AlertBtnType.Yes)
             {
                 return;
             }

@@ -1,5 +1,4 @@
 using game.module.equip;
-using game.module.fight;
 using game.module.question;
 using System;
 using System.Collections;

@@ -1,11 +1,8 @@
 using System;
-using game.module.element;
 using game.module.equip;
-using game.module.equip.element;
 using game.module.question;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using game.module.craft;
 
 //客户端GM处理
 public class GmPanel : BasePanelScript

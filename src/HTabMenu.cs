@@ -48,8 +48,8 @@ public class HTabMenu : TabMenuBase {
         else if (_tabMenuDepth == TabMenuDepth.AlwaysBottom) {
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }
-        else if (_tabMenuDepth == TabMenuDepth.Both) {
-            // Both starts below the panel. InternalSetSelected lifts only the selected tab above
+        else if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
+            // TopBottomSwitch starts below the panel. InternalSetSelected lifts only the selected tab above
             // it.
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }
@@ -80,13 +80,13 @@ public class HTabMenu : TabMenuBase {
             _button.enabled = false;
             Spr_Bg.spriteName = selectedSpName;
             Spr_Bg.color = bgSelectColor;
-            if (_tabMenuDepth == TabMenuDepth.Both) {
+            if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
                 Spr_Bg.depth = _panelBg.depth + _menuUpDepath;
             }
         }
         else {
             Spr_Bg.color = bgNormalColor;
-            if (_tabMenuDepth == TabMenuDepth.Both) {
+            if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
                 Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
             }
             // Runs after the color above, so on an unselected tab SetEnabled's color wins.

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
-using game.module.vip;
-using game.module.item;
 using game.module.mail;
 using game.module.task;
-using game.module.photo;
-using game.module.mission;
 using UnityEngine;
 using game.module.award;
 

@@ -3,6 +3,7 @@
 /// </summary>
 using UnityEngine;
 using System.Collections.Generic;
+using game.module.question;
 
 /// <summary>
 /// Detail view for one item: header, attribute or description text, and sell plus use-or-detail
@@ -245,7 +246,7 @@ public class ItemDetail : MonoBehaviour
 				Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("co_153"),
 				                                            (AlertBtnType alertBtnType) =>
 				                                            {
-					if(alertBtnType != AlertBtnType.OK)
+					if(alertBtnType != AlertBtnType.Yes)
 					{
 						return;
 					}

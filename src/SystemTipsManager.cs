@@ -39,7 +39,7 @@ public class SystemTipsManager : Singleton<SystemTipsManager>
         return alertTips;
     }
 
-    public FloatTipsPanel FloatTip(string msg,Vector2 offsetLocalPos = default(Vector2), Vector3 globalPos = default(Vector3),bool limitRepeat = true,float ExistTime = 1 ,bool posSort = true,int StartMoveDis = 0,int EndMoveDis = 100 , string color = "" , DirType dirType = DirType.Up)
+    public FloatTipsPanel FloatTip(string msg,Vector2 offsetLocalPos = default(Vector2), Vector3 globalPos = default(Vector3),bool limitRepeat = true,float ExistTime = 1 ,bool posSort = true,int StartMoveDis = 0,int EndMoveDis = 100 , string color = "" , DirType dirType = DirType.Up, bool isSmallLab = false)
     {
         if (limitRepeat && SystemTipsExist( msg, SystemTipsType.FloatTipsPanel))
         {
@@ -52,6 +52,7 @@ public class SystemTipsManager : Singleton<SystemTipsManager>
         systemTips.ExistTime = ExistTime;
         systemTips.StartMoveDis = StartMoveDis;
         systemTips.EndMoveDis = EndMoveDis;
+        systemTips.IsSmallLab = isSmallLab;
         systemTips.ChangeData(msg, color);
         systemTips.InitUI();
         AddSystemTips(systemTips, offsetLocalPos,dirType, posSort);
