@@ -50,7 +50,7 @@ public class DetailTabItem : MonoBehaviour
         _detailTabType                          = tabType;
         // Only one table row is loaded: equipment fills _EquipInformation and other items fill
         // _HeChengModel. Later code must read the one that matches the item type.
-        if (_itemsTableData.items.type == (int)ItemType.Equipment)
+        if (_itemsTableData.items.type == (int)ItemType.Equip)
         {
             _EquipInformation                   = CTable<int, EquipInformationModel, EquipInformationList>.Find(_itemsTableData.items.id);
         }
@@ -75,7 +75,7 @@ public class DetailTabItem : MonoBehaviour
                 break;
             default:
                 Lab_Title.text              = Locallanguage.Get("sy_bag_10");
-                if (_itemsTableData.items.type == (int)ItemType.Exp)       //直接加经验的消耗品不需要创建关于途径
+                if (_itemsTableData.items.type == (int)ItemType.LevelExp)       //直接加经验的消耗品不需要创建关于途径
                 {
                     if (null == _labDesc) _labDesc     = GetUILabel();
                     _labDesc.text           = Locallanguage.Get("co_029");
@@ -93,7 +93,7 @@ public class DetailTabItem : MonoBehaviour
                     _labDesc.text           = Locallanguage.Get("item_" + _itemsTableData.items.id + "_2");
                     ChangeBgHeight(160);
                 }
-                else if (_itemsTableData.items.type == (int)ItemType.Gift)
+                else if (_itemsTableData.items.type == (int)ItemType.GiftBag)
                 {
                     if (null == _labDesc) _labDesc     = GetUILabel();
                     // The gift text key is worked out from quality, e.g. quality 3 gives "co_160".
@@ -147,7 +147,7 @@ public class DetailTabItem : MonoBehaviour
     private void CreateAccessItemList()
     {
         List<int> stageIds;
-        if (_itemsTableData.items.type == (int)ItemType.Equipment)
+        if (_itemsTableData.items.type == (int)ItemType.Equip)
         {
             stageIds                        = CFTools.AddIntList(_EquipInformation.source);
         }
@@ -220,7 +220,7 @@ public class DetailTabItem : MonoBehaviour
     private void CreateItemBoxList()
     {
         List<int> equipList;
-        if (_itemsTableData.items.type == (int)ItemType.Equipment)
+        if (_itemsTableData.items.type == (int)ItemType.Equip)
         {
             equipList = CFTools.AddIntList(_EquipInformation.equip);
             // An equip value of "0" means the equipment has no materials, so the section is
@@ -246,7 +246,7 @@ public class DetailTabItem : MonoBehaviour
             // 220.
             ItemBox itemBox = Singleton<HudManager>.Instance.CreateItemBox(Obj_Items, new Vector3(110 * (i % 5)+50, -110 * (i / 5)-25, 0));
             _itemList.Add(itemBox.gameObject);
-            itemBox.ChangeData(equipList[i]);
+            itemBox.ChangeData(equipList[i], 0);
         }
         ChangeBgHeight(Mathf.Ceil(equipList.Count / 5f) * 110);
     }

@@ -362,7 +362,7 @@ public class EquipAttributeContent : ItemFuncBase, IItemFunc
             _EquipAttributeStatus = EquipAttributeStatus.HeCheng;
             CFTools.SetButtonGray(Btn_Custom0, !isExist);
         }
-        else if (_equipData.equipStatus == EquipStatus.Source)
+        else if (_equipData.equipStatus == EquipStatus.None)
         {
             Lbl_Custom0.text = Locallanguage.Get("sy_bag_10");
             _EquipAttributeStatus = EquipAttributeStatus.HeCheng;

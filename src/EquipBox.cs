@@ -103,7 +103,7 @@ public class EquipBox : MonoBehaviour
 
         // ChangeData must be called before any bag change arrives, because the refresh here reads
         // the equipment data and does not check it for null.
-        _ItemBox.ChangeData(_equipData.mID);
+        _ItemBox.ChangeData(_equipData.mID, 0);
         // Both hint objects are switched on here, and then the status and the show flags decide
         // which ones stay visible. CheckIconShow must run last so that flags set to false win.
         NGUITools.SetActive(Spr_AddEquip.gameObject, true);
@@ -238,7 +238,7 @@ public class EquipBox : MonoBehaviour
     {
         if (isHover)
         {
-            Singleton<ItemTipsManager>.Instance.ShowByDebug("id:" + _equipData.mID + ",\n position:" + _equipData.mPosition, transform); 
+            Singleton<ItemTipsManager>.Instance.ShowByDebug("id:" + _equipData.mID + ",\n position:" + _equipData.mPosition, transform, TipsPositionType.TopCenter); 
         }
         else
         {

@@ -56,9 +56,9 @@ public class GoMaterial : MonoBehaviour
     /// <param name="mouseAction"></param>
     private void OnItemPressHandler(GameObject item, bool state, MouseAction mouseAction)
     {
-        // Only a left-button press shows the tooltip. Releasing the button, or any other button,
+        // Only a press shows the tooltip. A release, or any other event,
         // clears it.
-        if (state && mouseAction == MouseAction.LeftMouseButton)
+        if (state && mouseAction == MouseAction.Press)
         {
             Singleton<ItemTipsManager>.Instance.Show(_itemInfo.template_id, transform, ItemTipsType.ItemTips, TipsPositionType.TopCenter);
         }

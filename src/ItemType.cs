@@ -78,4 +78,24 @@ public enum ItemType
     /// 符文精炼锤
     /// </summary>
     RUNE_HAMMER,
+    /// <summary>
+    /// 玩家经验
+    /// </summary>
+    PlayerExp,
+    /// <summary>
+    /// 钥匙
+    /// </summary>
+    Key,
+    /// <summary>
+    /// 产出
+    /// </summary>
+    Output,
+    /// <summary>
+    /// 称号
+    /// </summary>
+    TITLE,
+    /// <summary>
+    /// 钻石
+    /// </summary>
+    Diamond,
 }
