@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.award;
-using game.module.challenge;
-using game.module.items;
 
 public enum AwardMsgType
 {

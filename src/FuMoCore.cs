@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using game.module.fund; //FundModule;
-using game.module.proto;　//各类数据类型
 using game.module.equip; //EquipModule;
 using game.module.question; //PushItem;
-using game.module.quest; //HeroData;
-using game.module.prompt; //PopTip;
 
 /// <summary>
 /// Tracks enchanting progress, level and material counts for the equip panel, and broadcasts

@@ -18,6 +18,10 @@ public enum FurnaceType
     /// <summary>
     /// 符文
     /// </summary>
-    RuneFusion
+    RuneFusion,
+    /// <summary>
+    /// 未选
+    /// </summary>
+    None
     
 }

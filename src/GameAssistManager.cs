@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using game.module;
-using game.module.union.model;
 using game.module.question;
 using game.module.equip;
 

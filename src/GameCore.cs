@@ -1,10 +1,4 @@
 using System.Collections.Generic;
-using game.module.role; //RoleModule;
-using game.module.item; //ItemModule;
-using game.module.hero; //HeroModule;
-using game.module.prompt; //PopTip;
-using game.module.chat; //chat;
-using game.module.proto;
 using game.module.question;
 using UnityEngine;
 

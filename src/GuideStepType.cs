@@ -5,4 +5,5 @@ public enum GuideStepType
 {
     Button,
     Story,
+    NEWERMSG,
 }

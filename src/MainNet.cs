@@ -140,7 +140,7 @@ public class MainNet:Singleton<MainNet>,INet
 					partType = PartType.Award;
 					break;
 					}
-				case (int)MainModuleType.MainModuleType_OperationalActivityGrenaral :
+				case (int)MainModuleType.OperationalActivityGrenaral :
 					{
 					partType = PartType.OperationalActivityGrenaral;
 
@@ -152,7 +152,7 @@ public class MainNet:Singleton<MainNet>,INet
 
 					break;
 					}
-				case (int)MainModuleType.MainModuleType_OperationalActivityAnswer :
+				case (int)MainModuleType.OperationalActivityAnswer :
 					{
 					partType =PartType.OperationalActivityAnswer;
 					

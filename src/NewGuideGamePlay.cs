@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using game.module.struct1;
 using game.module.question;
 using System;
 using LitJson;

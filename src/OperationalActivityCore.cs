@@ -30,7 +30,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 			// the new list has no quiz activity.
 			pushActivityStartTime = new PushActivityStartTime();
 			for (int i = 0; i < _ioActivityItemList.Count; i++) {
-				if (_ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_WEN_DA) {
+				if (_ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_ANSWER) {
 					pushActivityStartTime.close_time = _ioActivityItemList[i].answer_close_time;
 					pushActivityStartTime.end_time = _ioActivityItemList[i].end_time;
 					pushActivityStartTime.open_time = _ioActivityItemList[i].answer_open_time;
@@ -107,7 +107,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 		for (int i = 0; i < ioActivityItemList.Count; i++) {
 			// Quiz activities only drive the quiz reminder. They never affect whether the general
 			// activity button is shown.
-			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_WEN_DA) {
+			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_ANSWER) {
 				DateTime[] answerDateTimes = GetTodayAnsswerDateTimes();
 					if (ioActivityItemList[i].total_award_getted == 1 || ioActivityItemList[i].has_tip) {
 						// The reminder is set only when now lies strictly between today's open and
@@ -123,7 +123,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 				if (operationalActivityStatus != OperationalActivityStatus.Finish) {
 					needShowActivityButtonGeneral = true;
 				}
-				if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_QIAN_DAO) {
+				if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_LOGIN) {
 					// For sign-in, progress is an index into awards, so it must be below
 					// awards.Count. A negative progress means there is nothing to claim.
 					if (ioActivityItemList[i].progress >= 0 && !ioActivityItemList[i].awards[ioActivityItemList[i].progress].is_awarded) {
@@ -164,7 +164,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 				// Growth-fund progress follows the player level, and cumulative-spend progress
 				// follows the current diamond count.
 				ioActivityItemList[i].progress = NetData.mPlayerData.mLevel;
-			} else if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_LEI_JI_XIAO_FEI) {
+			} else if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_CONSUME) {
 				ioActivityItemList[i].progress = NetData.mPlayerData.mDiamond;
 			}
 		}
@@ -183,7 +183,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 		for (int i = 0; i < ioActivityItemList.Count; i++) {
 			if (ioActivityItemList[i].template_id == (int)pushActivityProgressUpdate.module_type) {
 				ioActivityItemList[i].progress = pushActivityProgressUpdate.progress;
-			} else if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_LEI_JI_XIAO_FEI) {
+			} else if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_CONSUME) {
 				ioActivityItemList[i].progress = NetData.mPlayerData.mDiamond;
 			}
 		}
@@ -242,7 +242,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 		//遍历所有运营活动
 		for (int i = 0; i < ioActivityItemList.Count; i++) {
 			//匹配商店钻石购买折扣 活动模板
-			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_JIAO_YI_SHANG_DIAN) {
+			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_SALE) {
 				//判断此活动是否可用
 				OperationalActivityStatus operationalActivityStatus = GetOperationalActivityStatusByTime(ioActivityItemList[i].start_time, ioActivityItemList[i].end_time, ioActivityItemList[i].type);
 				// Only the first shop-discount activity is checked, and if it is not running the
@@ -271,7 +271,7 @@ public class OperationalActivityCore : Singleton<OperationalActivityCore>
 	{
 		int multiple = 1;
 		for (int i = 0; i < ioActivityItemList.Count; i++) {
-			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_SHUANG_BEI_DIAO_LUO) {
+			if (ioActivityItemList[i].template_id == (int)ACTIVITY_TYPE.ACTIVITY_TYPE_DOUBLE) {
 				OperationalActivityStatus operationalActivityStatus = GetOperationalActivityStatusByTime(ioActivityItemList[i].start_time, ioActivityItemList[i].end_time, ioActivityItemList[i].type);
 				if (operationalActivityStatus != OperationalActivityStatus.Continued) {
 					return multiple;

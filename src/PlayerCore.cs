@@ -28,7 +28,7 @@ public class PlayerCore : Singleton<PlayerCore> {
     public void InitHeroConfig() {
         // Clearing first lets this be called again without Add throwing on duplicate table ids.
         heroConfigDic.Clear();
-        foreach (var item in HeroList.list) {
+        foreach (var item in CTable<int, HeroModel, HeroList>.list) {
             HeroCore hero = new HeroCore(item.id);
             heroConfigDic.Add(item.id, hero);
         }
@@ -70,7 +70,7 @@ public class PlayerCore : Singleton<PlayerCore> {
         //boss：初始化boss血条
         if (avatarType == AvatarType.ENEMY &&
             heroCore.monsterType == MonsterType.Boss) {
-            InitBossBloodMsg msg = null;
+            InitBossBloodMsg msg;
             msg = new InitBossBloodMsg();
             // The boss bar is keyed by the battle id, not the table id, so listeners can match it
             // to the spawned unit.
@@ -125,7 +125,7 @@ public class PlayerCore : Singleton<PlayerCore> {
             HeroCore hero = heroDic[id];
             // Assumes the hero has a prefab entry in ModelList; a missing entry will fail when
             // model.name is read.
-            ModelModel model = ModelList.Find(hero.heroModel.prefab);
+            ModelModel model = CTable<int, ModelModel, ModelList>.Find(hero.heroModel.prefab);
             hero.avatar = Singleton<ModelManager>.Instance.Create<AvatarBase>(model.name, position, _direction);
             hero.avatar.avatarType = hero.avatarType;
             hero.avatar.fightDistance = hero.heroModel.minrange;
@@ -193,7 +193,7 @@ public class PlayerCore : Singleton<PlayerCore> {
         if (_monsterConfigDic.ContainsKey(key)) {
             return _monsterConfigDic[key];
         }
-        MonsterModel model = MonsterList.Find(monsterId);
+        MonsterModel model = CTable<int, MonsterModel, MonsterList>.Find(monsterId);
         // An id of 0 on the returned model is taken as "not found", so nothing is cached for
         // unknown ids.
         if (model.id == 0) {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.module.proto;
 
 
 /// <summary>

@@ -17,8 +17,8 @@ public class PlayerHeadFrameCore : Singleton<PlayerHeadFrameCore> {
             return;
         }
         _fragmentToTarget = new Dictionary<int, int>();
-        for (int i = 0; i < PlayerHeadFrameList.list.Count; i++) {
-            PlayerHeadFrameModel headFrameModel = PlayerHeadFrameList.list[i];
+        for (int i = 0; i < CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.list.Count; i++) {
+            PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.list[i];
             // A debris of 0 means the frame has no fragment and is left out of the map.
             if (headFrameModel.debris == 0) {
                 continue;
@@ -39,14 +39,14 @@ public class PlayerHeadFrameCore : Singleton<PlayerHeadFrameCore> {
             return default(PlayerHeadFrameModel);
         }
         int targetId = _fragmentToTarget[fragmentId];
-        PlayerHeadFrameModel headFrameModel = PlayerHeadFrameList.Find(targetId);
+        PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.Find(targetId);
         return headFrameModel;
     }
     /// <summary>
     /// 获取碎片名称
     /// </summary>
     public static string GetdDebrisName(int id) {
-        PlayerHeadFrameModel headFrameModel = PlayerHeadFrameList.Find(id);
+        PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.Find(id);
         if (headFrameModel.id == 0) {
             return string.Empty;
         }
@@ -57,7 +57,7 @@ public class PlayerHeadFrameCore : Singleton<PlayerHeadFrameCore> {
     /// 获取碎片所需数量
     /// </summary>
     public static int GetFragmentNumber(int id) {
-        PlayerHeadFrameModel headFrameModel = PlayerHeadFrameList.Find(id);
+        PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.Find(id);
         if (headFrameModel.id == 0) {
             return 0;
         }
@@ -79,7 +79,7 @@ public class PlayerHeadFrameCore : Singleton<PlayerHeadFrameCore> {
     /// 获取本体/碎片id
     /// </summary>
     public static int GetFragmentId(int id) {
-        PlayerHeadFrameModel headFrameModel = PlayerHeadFrameList.Find(id);
+        PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.Find(id);
         if (headFrameModel.id == 0) {
             return 0;
         }

@@ -29,7 +29,7 @@ public class PressManager : Singleton<PressManager>
      *  事件处理
      *   
      */
-    public PressItem Register(GameObject go, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.4f,float dealy = 0.3f, ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Click_Continuous)
+    public PressItem Register(GameObject go, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.4f,float dealy = 0.3f, ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Press)
     {
         // A null target or handler yields a detached PressItem with Uid -1 that is never stored or
         // hooked to any press event.
@@ -73,7 +73,7 @@ public class PressManager : Singleton<PressManager>
     /// <param name="go">需要添加事件的按扭对应的GameObject.</param>
     /// <param name="onPressed">其处理事情的方法</param>
     /// <param name="interval">执行方法间隔时间,如果按扭注册的执行类型为Click:则该参数无效 </param>
-    public int RegisterUid(GameObject go, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.3f,float dealy = 0.3f ,ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Click_Continuous)
+    public int RegisterUid(GameObject go, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.3f,float dealy = 0.3f ,ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Press)
     {
         if (go == null || onPressedHandler == null)
         {
@@ -333,7 +333,7 @@ public class PressItem
         get { return Target.name + "_" + _uid; }
     }
 
-    public void Init(GameObject target, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.3f, float dealy = 0.5f, ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Click_Continuous)
+    public void Init(GameObject target, Callback<GameObject, bool, MouseAction> onPressedHandler, float interval = 0.3f, float dealy = 0.5f, ActionParamer paramer = null, ExecuteType executeType = ExecuteType.Press)
     {
         Target = target;
         OnPressedHandler = onPressedHandler;
@@ -364,7 +364,7 @@ public class PressItem
                 _MouseAction = MouseAction.Click;
                 ExecuteHandler();
             }
-            else if (this.ExecuteType == ExecuteType.Click_Continuous)
+            else if (this.ExecuteType == ExecuteType.Press)
             {
                 _MouseAction = MouseAction.Press;
 
@@ -373,7 +373,7 @@ public class PressItem
                 if (_count == 0)
                 {
                     // Repeats every Interval seconds after Dealy seconds; the trailing 0 is passed
-                    // for Click_Continuous, while All passes 1.
+                    // for Press, while All passes 1.
                     Singleton<TimerInterval>.Instance.Add(TimerKey, ExecuteHandler, Interval, Dealy, 0);
                 }
             }
@@ -414,7 +414,7 @@ public class PressItem
         {
             OnPressedHandler(go, false, MouseAction.Click);
         }
-        else if (this.ExecuteType == ExecuteType.Click_Continuous)
+        else if (this.ExecuteType == ExecuteType.Press)
         {
             // The flag is true only when the timer never fired, letting the handler treat a short
             // tap as one press.

@@ -39,7 +39,7 @@ public class SystemTipsManager : Singleton<SystemTipsManager>
         return alertTips;
     }
 
-    public FloatTipsPanel FloatTip(string msg,Vector2 offsetLocalPos = default(Vector2), Vector3 globalPos = default(Vector3),bool limitRepeat = true,float ExistTime = 1 ,bool posSort = true,int StartMoveDis = 0,int EndMoveDis = 100 , string color = "" , DirType dirType = DirType.Up)
+    public FloatTipsPanel FloatTip(string msg,Vector2 offsetLocalPos = default(Vector2), Vector3 globalPos = default(Vector3),bool limitRepeat = true,float ExistTime = 1 ,bool posSort = true,int StartMoveDis = 0,int EndMoveDis = 100 , string color = "" , DirType dirType = DirType.Up, int order = 0)
     {
         if (limitRepeat && SystemTipsExist( msg, SystemTipsType.FloatTipsPanel))
         {
@@ -54,6 +54,7 @@ public class SystemTipsManager : Singleton<SystemTipsManager>
         systemTips.EndMoveDis = EndMoveDis;
         systemTips.ChangeData(msg, color);
         systemTips.InitUI();
+        if (order != 0) systemTips.GetComponent<UIPanel>().depth = order;
         AddSystemTips(systemTips, offsetLocalPos,dirType, posSort);
         return systemTips;
     }

@@ -298,7 +298,7 @@ public class TaskCore : Singleton<TaskCore>
             {
                 Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("co_074"), delegate(AlertBtnType alertBtnType)
                 {
-                    if (alertBtnType != AlertBtnType.OK) return;
+                    if (alertBtnType != AlertBtnType.Yes) return;
                     GetTiliHandler();
                 }, string.Empty);
             }
