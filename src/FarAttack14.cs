@@ -78,7 +78,7 @@ public class FarAttack14 : FarAttackFlow
 			
 			case AttackFlowStatus.BULLET_FLY:
 				// The move effect spawns at the target's position, not at the attacker's.
-				_moveFxGo = Instantiate(Resources.Load(_skillModel.move_fx),mAttackee.transform.position,Quaternion.identity)as GameObject;
+				_moveFxGo = GameObject.Instantiate(Resources.Load(_skillModel.move_fx),mAttackee.transform.position,Quaternion.identity)as GameObject;
                 _elapseTime = 0;
 				break;
 			

@@ -56,11 +56,11 @@ public class FarAttack15 : FarAttackFlow
                 Vector3 pos = mAttacker.transform.position+ dir1 + dir2;
                 // Here extra_param is a resource path, unlike the "name|rate" format FarAttack14
                 // uses.
-                gunGo = Instantiate(Resources.Load(_skillModel.extra_param), pos , Quaternion.identity) as GameObject;
+                gunGo = GameObject.Instantiate(Resources.Load(_skillModel.extra_param), pos , Quaternion.identity) as GameObject;
                 // The gun is aimed at the target only once, at spawn.
                 gunGo.transform.forward = mAttackee.transform.position - gunGo.transform.position;
                 _elapseTime = 0;
-                startFxGo = Instantiate(Resources.Load(_skillModel.start_fx), pos, Quaternion.identity) as GameObject;
+                startFxGo = GameObject.Instantiate(Resources.Load(_skillModel.start_fx), pos, Quaternion.identity) as GameObject;
                 
                 VoStatusControll att15 = mAttacker.GetComponent<VoStatusControll>();
                 // This class never destroys gunGo. The gun is passed on to the slave flow.

@@ -235,7 +235,7 @@ public class FarAttackFlowSlaveBullet : FarAttackFlow {
 			break;
 		case AttackFlowStatus.BULLET_FLY:
 			
-			_moveFxGo = (GameObject)Instantiate (Resources.Load (moveFxStr), 
+			_moveFxGo = (GameObject)GameObject.Instantiate (Resources.Load (moveFxStr), 
 			                                     gunGo.transform.position,
 			                                     Quaternion.identity);
 			// The gun is turned to face the target before the effects and bullet copy its forward
@@ -260,10 +260,10 @@ public class FarAttackFlowSlaveBullet : FarAttackFlow {
 				gg.transform.parent = node;
 				gg.transform.localPosition = new Vector3 (float.Parse(leftOffset),float.Parse(rightOffset),float.Parse(forwardOffset));
 				bulletInitPos =gg.transform.position;
-				Destroy (gg);
+				GameObject.Destroy (gg);
 			}
 
-			bulletGo = Instantiate (Resources.Load (this._skillModel.extra_fx),
+			bulletGo = GameObject.Instantiate (Resources.Load (this._skillModel.extra_fx),
 			                                       bulletInitPos,
 			                                       Quaternion.identity) as GameObject;
 			bulletGo.transform.forward = gunGo.transform.forward;
@@ -487,7 +487,7 @@ public class FarAttackFlowSpiderMine : FarAttackFlow {
 			Vector3 offset2 = Quaternion.Euler(new Vector3(0,90,0)) * mAttacker.transform.forward.normalized * (UnityEngine.Random.Range (1.2f, 2.1f));
 			Vector3 initPos = mAttacker.transform.position + offset + offset2;
 			
-			bulletGo = (GameObject)Instantiate (Resources.Load (this._skillModel.move_fx), initPos, Quaternion.identity);
+			bulletGo = (GameObject)GameObject.Instantiate (Resources.Load (this._skillModel.move_fx), initPos, Quaternion.identity);
 			this.bulletTransform = bulletGo.transform;
 		
 			break;
@@ -499,7 +499,7 @@ public class FarAttackFlowSpiderMine : FarAttackFlow {
 				GameObject.Destroy(this.bulletTransform.gameObject);
 			}
 			
-			this._hitFxGo = Instantiate (Resources.Load (this._skillModel.hit_fx), 
+			this._hitFxGo = GameObject.Instantiate (Resources.Load (this._skillModel.hit_fx), 
 			                                       mAttackee.transform.position, 
 			                                       Quaternion.identity) as GameObject;
 			

@@ -200,12 +200,12 @@ public class Skill31 : HeroSkillBase
         }
         if (startFxGo != null)
         {
-            Destroy(startFxGo);
+            GameObject.Destroy(startFxGo);
         }
 
         if (lightObj != null)
         {
-            Destroy(lightObj);
+            GameObject.Destroy(lightObj);
         }
         
         //恢复动作

@@ -243,13 +243,13 @@ public class Skill33: HeroSkillBase
 		{
 			foreach (GameObject go in _hitFxGos)
 			{
-				Destroy(go);
+				GameObject.Destroy(go);
 			}
 		}
 
 		if (_moveFxGo != null)
 		{
-			Destroy(_moveFxGo);
+			GameObject.Destroy(_moveFxGo);
 		}
     }
 

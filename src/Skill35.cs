@@ -230,12 +230,12 @@ public class Skill35 : HeroSkillBase
 
         if (startFxGo != null)
         {
-            Destroy(startFxGo);
+            GameObject.Destroy(startFxGo);
         }
 
         if (lightObj != null)
         {
-            Destroy(lightObj);
+            GameObject.Destroy(lightObj);
         }
         
         //恢复动作

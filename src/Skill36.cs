@@ -176,12 +176,12 @@ public class Skill36 : HeroSkillBase
 		
 		if (startFxGo != null)
 		{
-			Destroy(startFxGo);
+			GameObject.Destroy(startFxGo);
 		}
 		
 		if (lightObj != null)
 		{
-			Destroy(lightObj);
+			GameObject.Destroy(lightObj);
 		}
 		
 		//恢复动作

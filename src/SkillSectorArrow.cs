@@ -54,11 +54,11 @@ public class SkillSectorArrow : HeroSkillBase{
                 
         // Arrows spawn one unit up; the hit test subtracts the same offset to compare at ground
         // level.
-        GameObject go = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f,1f,0f), Quaternion.identity);
+        GameObject go = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f,1f,0f), Quaternion.identity);
         go.transform.forward = _targetGo.transform.position - _startPosition;
         arrowList.Add(go);
 
-        GameObject go1 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go1 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go1.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, -ag, 0);
         // Rotation is applied after aiming, so the yaw offset is relative to the line toward the
@@ -66,31 +66,31 @@ public class SkillSectorArrow : HeroSkillBase{
         go1.transform.rotation = go1.transform.rotation * q;
         arrowList.Add(go1);
 
-        GameObject go2 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go2 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go2.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, -ag * 2, 0);
         go2.transform.rotation = go2.transform.rotation * q;
         arrowList.Add(go2);
 
-        GameObject go3 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go3 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go3.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, -ag * 3, 0);
         go3.transform.rotation = go3.transform.rotation * q;
         arrowList.Add(go3);
 
-        GameObject go4 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go4 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go4.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, ag, 0);
         go4.transform.rotation = go4.transform.rotation * q;
         arrowList.Add(go4);
 
-        GameObject go5 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go5 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go5.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, ag * 2, 0);
         go5.transform.rotation = go5.transform.rotation * q;
         arrowList.Add(go5);
 
-        GameObject go6 = (GameObject)Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
+        GameObject go6 = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.move_fx), _startPosition + new Vector3(0f, 1f, 0f), Quaternion.identity);
         go6.transform.forward = _targetGo.transform.position - _startPosition;
         q.eulerAngles = new Vector3(0, ag * 3, 0);
         go6.transform.rotation = go6.transform.rotation * q;
@@ -181,7 +181,7 @@ public class SkillSectorArrow : HeroSkillBase{
                 if (distance < 0.6f)
                 {
                     arrowList.RemoveAt(i);
-                    Destroy(arrow);
+                    GameObject.Destroy(arrow);
 
                     VoStatusControll myStatus = _myObj.GetComponent<VoStatusControll>();
 
@@ -228,7 +228,7 @@ public class SkillSectorArrow : HeroSkillBase{
         for (int i = 0; i <= arrowList.Count - 1; i++)
         {
             GameObject arrowGo = arrowList[i];
-            Destroy(arrowGo);
+            GameObject.Destroy(arrowGo);
         }
         arrowList.Clear();
 

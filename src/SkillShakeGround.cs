@@ -103,7 +103,7 @@ public class SkillShakeGround : HeroSkillBase{
                 go.GetComponent<NPCControl>().voState.transferState(new LiveStateYun(go,_myObj,1.6f));
             }
 
-            groundEffect = (GameObject)Instantiate(AssetsBundleManager.mInstance.getShakeGroundEffect(), _myObj.transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
+            groundEffect = (GameObject)GameObject.Instantiate(AssetsBundleManager.mInstance.getShakeGroundEffect(), _myObj.transform.position + new Vector3(0f, 0.5f, 0f), Quaternion.identity);
             // The effect is only created here and is not destroyed by this class.
             groundEffect.transform.localScale = new Vector3(3f, 3f, 3f);
         }

@@ -89,7 +89,7 @@ public class SkillStealAttack : HeroSkillBase{
                 {
                     if (startFxGo == null)
                     {
-                        startFxGo = (GameObject)Instantiate(Resources.Load(_skillModel.start_fx), _myObj.transform.position, Quaternion.identity);
+                        startFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.start_fx), _myObj.transform.position, Quaternion.identity);
                         // skeleton_path format is bone|x|y|z; the effect is parented to that bone
                         // at the given local offset. Fewer than four parts throws.
                         if (_skillModel.skeleton_path.Length > 0 && _skillModel.start_fx.Length > 0)
@@ -127,7 +127,7 @@ public class SkillStealAttack : HeroSkillBase{
                 if (!findChangePropertyBuff)
                 {
                     // Only the last created hit effect is kept, so exit destroys just that one.
-                    hitFxGo = (GameObject)Instantiate(Resources.Load(_skillModel.hit_fx), obj.transform.position, Quaternion.identity);
+                    hitFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.hit_fx), obj.transform.position, Quaternion.identity);
                     obj.GetComponent<VoStatusControll>().buffList.Add(new ChangePropertyBuff(obj, _myObj, _skillModel, _skillLevel));
                 }
             }
@@ -159,12 +159,12 @@ public class SkillStealAttack : HeroSkillBase{
 	public override void exit(){
         if (startFxGo != null)
         {
-            Destroy(startFxGo);
+            GameObject.Destroy(startFxGo);
         }
 
         if (hitFxGo != null)
         {
-            Destroy(hitFxGo);
+            GameObject.Destroy(hitFxGo);
         }
 
 		Animator animator = _myObj.GetComponent<Animator>();

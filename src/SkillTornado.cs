@@ -84,7 +84,7 @@ public class SkillTornado : HeroSkillBase
                 {
                     if (bulletGo == null)
                     {
-                        bulletGo = (GameObject)Instantiate(Resources.Load(skillModel.start_fx), _myObj.transform.position, Quaternion.identity);
+                        bulletGo = (GameObject)GameObject.Instantiate(Resources.Load(skillModel.start_fx), _myObj.transform.position, Quaternion.identity);
                         bulletGo.transform.forward = _myObj.transform.forward;
                         // The three tornado parts are found by path inside the effect; a missing
                         // path gives a null entry that breaks the hit loop.
@@ -155,7 +155,7 @@ public class SkillTornado : HeroSkillBase
         
         if (bulletGo != null)
         {
-            Destroy(bulletGo);
+            GameObject.Destroy(bulletGo);
         }
 
         bulletElements = null;

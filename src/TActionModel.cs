@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TActionModel :TModelBase
 {
-    public ACTModel data = null;
+    public ACTModel data;
     
     public override string GetInfo()
     {

@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TBuffSearchDetectModel : TModelBase 
 {
-    public BuffSearchDetectModel data = null;
+    public BuffSearchDetectModel data;
     
     public override string GetInfo()
     {

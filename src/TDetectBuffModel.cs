@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TDetectBuffModel : TModelBase 
 {
-    public DetectBuffModel data = null;
+    public DetectBuffModel data;
     
     
     public override string GetInfo()

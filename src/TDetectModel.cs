@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TDetectModel : TModelBase
 {
-    public DetectModel data = null;
+    public DetectModel data;
     public override string GetInfo()
     {
         info = data.GetString();

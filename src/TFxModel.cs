@@ -6,7 +6,7 @@ using System.Text;
 /// </summary>
 public class TFxModel : TModelBase
 {
-    public FxModel data = null;
+    public FxModel data;
   
     public override string GetInfo()
     {

@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TIfDetectModel : TModelBase
 {
-    public IfDetectModel data = null;
+    public IfDetectModel data;
 
     public override string GetInfo()
     {

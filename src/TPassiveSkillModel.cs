@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 public class TPassiveSkillModel : TModelBase 
 {
-    public PassiveSkillModel data = null;
+    public PassiveSkillModel data;
     
    
     public override string GetInfo()

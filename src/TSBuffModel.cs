@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TSBuffModel :TModelBase
 {
-    public SBuffModel data = null;
+    public SBuffModel data;
 	
 	public override string GetInfo()
     {

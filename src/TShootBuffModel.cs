@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TShootBuffModel : TModelBase
 {
-    public ShootBuffModel data = null;
+    public ShootBuffModel data;
 
     public override string GetInfo()
     {

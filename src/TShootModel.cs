@@ -7,7 +7,7 @@ using System.Text;
 /// </summary>
 public class TShootModel :TModelBase
 {
-    public ShootModel data = null;
+    public ShootModel data;
 
    
     public override string GetInfo()
