@@ -313,7 +313,7 @@ public class AddHeroExpItem : MonoBehaviour
 			return;
 		}
 		Debug.Log(ispress + "=================");
-		if (ispress && mouseAction == MouseAction.LongPress)
+		if (ispress && mouseAction == MouseAction.Press)
 		{
 			// The batch may not exceed the owned count; the counter is local and the bag count is
 			// not reduced until the server updates it.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using game.module.rank;
 
 public class BattleBaseStatus : PartBase<WayType>
 {	

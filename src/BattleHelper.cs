@@ -74,7 +74,7 @@ public class BattleHelper : SingletonUnity<BattleHelper>
                                         temp.quality,
                                         1000,
                                         1000,
-                                        null
+                                        null, null
                                         );
 
                                     hero.mFavorLevel = temp.mFavorLevel;

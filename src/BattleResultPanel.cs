@@ -231,7 +231,7 @@ public class BattleResultPanel : BasePanelScript
     {
         bool isWin = false;
 
-        if (_BattleResultType == BattleResultType.Victory)
+        if (_BattleResultType == BattleResultType.Win)
         {
             SoundManager.Instance.Play(604);
             isWin = true;

@@ -578,7 +578,7 @@ public class BattleSummaryPanel : BasePanelScript
 	/// </summary>
 	private void OnResetStageClickHandler(AlertBtnType alertBtnType)
 	{
-		if (alertBtnType != AlertBtnType.B_YES)
+		if (alertBtnType != AlertBtnType.Yes)
 			return;
 
 		// The listener is removed before it is added, so repeated confirmations never register the

@@ -5,6 +5,8 @@ public enum BATTLE_SUMMARY_TYPE
 	/// </summary>
 	NORMAL = 0,
 	ENEMY_INVADE = 1,
+	HERO_RESCUE = 2,
+	GOALS = 3,
 }
 
 public enum BattleType

@@ -1,6 +1,6 @@
 /// <summary>
 /// Values are explicit and not in declaration order: Frozen, AttackSpeed and MoveSpeed (30 to 32)
-/// come after the 70s. Compare members by value, never by position. Numbers 11 to 29, 33 to 49 and
+/// come after the 70s. Compare members by value, never by position. Numbers 17 to 29, 33 to 49 and
 /// 54 to 69 are unused, so a new member needs a number not already taken. None is 0, the value an
 /// unset field holds.
 /// </summary>
@@ -120,4 +120,34 @@ public enum BuffType
 	/// 移速
 	/// </summary>
 	MoveSpeed = 32,
+
+	/// <summary>
+	/// 定身
+	/// </summary>
+	Fixed = 11,
+
+	/// <summary>
+	/// 恐惧
+	/// </summary>
+	Fear = 12,
+
+	/// <summary>
+	/// 魅惑
+	/// </summary>
+	Charmed = 13,
+
+	/// <summary>
+	/// 致盲
+	/// </summary>
+	Blind = 14,
+
+	/// <summary>
+	/// 睡眠
+	/// </summary>
+	Sleep = 15,
+
+	/// <summary>
+	/// 击溃
+	/// </summary>
+	Resolve = 16,
 }

@@ -2,10 +2,7 @@ using UnityEngine;
 using game.module.question;
 using System.Collections.Generic;
 using game.module.equip;
-using game.module.drama;
-using game.module.drama.campaign;
 using game.module;
-using game.module.backtrack;
 
 public class HeroAssistPanel : BasePanelScript
 {

@@ -9,19 +9,19 @@ public class ImmunityManager : Singleton<ImmunityManager>
     string immunityStr = string.Empty;
 
     /// <summary>
-    /// Buff types covered by a control immunity (buff == TYPE_CONTROL); a unit holding one blocks
+    /// Buff types covered by a control immunity (buff == ControlBuff); a unit holding one blocks
     /// every entry here without spending a count or rolling a chance.
     /// </summary>
     List<int> controlList = new List<int>() {
-        (int)BuffType.TYPE_STUN, 
-        (int)BuffType.TYPE_FIXED, 
-        (int)BuffType.TYPE_TAUNT,
+        (int)BuffType.Stun, 
+        (int)BuffType.Fixed, 
+        (int)BuffType.Taunt,
         5,
-        (int)BuffType.TYPE_FEAR,            
-        (int)BuffType.TYPE_CHARMED,            
-        (int)BuffType.TYPE_BLIND, 
-        (int)BuffType.TYPE_SLEEP,      
-        (int)BuffType.TYPE_RESOLVE};
+        (int)BuffType.Fear,            
+        (int)BuffType.Charmed,            
+        (int)BuffType.Blind, 
+        (int)BuffType.Sleep,      
+        (int)BuffType.Resolve};
 
     public ImmunityManager()
     {
@@ -182,7 +182,7 @@ public class ImmunityManager : Singleton<ImmunityManager>
         for (int i = 0; i < heroCore.ImmunityList.Count; i++)
         {
             ImmunityModel immunity = heroCore.ImmunityList[i];
-            if (immunity.buff == (int)BuffType.TYPE_CONTROL && controlList.Contains((int)buffType))   //免疫控制类型，免疫硬直
+            if (immunity.buff == (int)BuffType.ControlBuff && controlList.Contains((int)buffType))   //免疫控制类型，免疫硬直
             {
                 textname = Locallanguage.Get("at_005");
                 TipManagerFont.Instance.Dequeue(heroCore.avatar.HeaderPos(), textname, ColorDefault.c_immunity_purple);

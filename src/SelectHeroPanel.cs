@@ -579,7 +579,7 @@ public class SelectHeroPanel : BasePanelScript {
 			{
 				switch (alertBtnType)
 				{
-					case AlertBtnType.No:
+					case AlertBtnType.Cancel:
 						return;
 					case AlertBtnType.Yes:
 						// After the player confirms a short lineup, any pending match must still

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.module.herolist;
 
 /// <summary>
 /// Holds the skill type chosen in the preview so it can be shown again after a send succeeds.

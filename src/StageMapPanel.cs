@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Common.ClientStaticData;
 using game.module.battle;
-using Orc;
 
 public class StageMapPanel : BasePanelScript
 {
