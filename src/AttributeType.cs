@@ -177,9 +177,14 @@ public enum AttributeType : int
 	anti_debuff = 36,
 	
 	reduce_debuff = 37,
+
+	/// <summary>
+	/// 火焰额外伤害; the last of the 1 to 38 block, which DamageTools caps reductions for.
+	/// </summary>
+	FireAdditionalHurt = 38,
 	
 	/// <summary>
-	/// A second block starts at 200, well apart from the 1 to 37 range above.
+	/// A second block starts at 200, well apart from the 1 to 38 range above.
 	/// </summary>
 	Speed = 200,
 	

@@ -114,7 +114,7 @@ public class AudioMgr : MonoBehaviour {
 	/// </summary>
 	/// <param name="Id"></param>
 	/// <param name="host"></param>
-	public static void Play(AudioID Id, Transform host, float vol, bool loop)
+	public static void Play(AudioID Id, Transform host = null, float vol = 1f, bool loop = false)
 	{
 		// An id with no registered child is silently ignored. Nothing plays and no error is
 		// raised.

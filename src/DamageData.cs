@@ -83,7 +83,7 @@ public class DamageData
         }
         // The attributes are copied, so later changes to the hero's attributes do not affect this
         // snapshot.
-        this.attribute = DictionaryHelper.Copy<AttributeType, float>(_hero.attribute);
+        this.attribute = DictionaryHelper.Copy(_hero.attribute);
         this.detectModel = _detect;
         this.enemyCount = _enemyCount;
         if (_hero.avatar.squence.Current != null)
@@ -145,7 +145,7 @@ public class DamageData
     {
         this.heroID = _hero.id;
         this.level = _hero.mLevel;
-        this.attribute = DictionaryHelper.Copy<AttributeType, float>(_hero.attribute);
+        this.attribute = DictionaryHelper.Copy(_hero.attribute);
         this.detectModel = _detect;
         this.enemyCount = _enemyCount;
         this.detectModel.skillLevel = skillLevel;

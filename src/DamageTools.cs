@@ -479,9 +479,9 @@ public class DamageTools
 		{
 			return false;
 		}
-		// Base buffs always land once the receiving hero and its avatar exist. The other trigger
+		// Buffs with no trigger type (None) always land once the receiving hero and its avatar exist. The other trigger
 		// types roll against Random.value in [0,1).
-		if (buffTriggerType == BuffTriggerType.Base)
+		if (buffTriggerType == BuffTriggerType.None)
 		{
 			return true;
 		}

@@ -413,7 +413,7 @@ public class HeroBox : BoxBase
     {
         if (isHover)
         {
-            Singleton<ItemTipsManager>.Instance.ShowByDebug("id:"+HeroId, transform);
+            Singleton<ItemTipsManager>.Instance.ShowByDebug("id:"+HeroId, transform, TipsPositionType.TopCenter);
         }
         else
         {

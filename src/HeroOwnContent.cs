@@ -302,7 +302,7 @@ public class HeroOwnContent : HeroContentBase
         {
             barSprite.transform.localScale = new Vector3(0, 1, 1);
         }
-        SingletonUnity<TimerAction>.Instance.DoAction(0.1f, UpdateExpBar);
+        SingletonUnity<TimerAction>.Instance.DoAction(0.1f, () => UpdateExpBar());
     }
 
     void UpdateExpBar(bool hasTween = true)
@@ -639,7 +639,7 @@ public class HeroEquipItem : MonoBehaviour
             _ItemBox = HudManager.Instance.CreateItemBox(transform,default(Vector3));
             _ItemBox.transform.localScale = new Vector3(0.4f, 0.4f, 1);
         }
-        _ItemBox.ChangeData(_equipData.mID);
+        _ItemBox.ChangeData(_equipData);
         _ItemBox.SetCanShowItemTip = false;
         // The box is hidden by default and shown only for equipped items. For the other statuses
         // the add icon is shown, green when the item can be equipped now and yellow when it is

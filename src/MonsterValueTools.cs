@@ -77,7 +77,7 @@ public class MonsterValueTools : Singleton<MonsterValueTools>
 		MonsterValueTools.AddAttr(dictionary, AttributeType.Speed, 5.7f);
 		heroCore.attribute = dictionary;
 		// The copy keeps the starting values apart from later changes to attribute during battle.
-		heroCore.original_attrribute = DictionaryHelper.Copy<AttributeType, float>(dictionary);
+		heroCore.original_attrribute = DictionaryHelper.Copy(dictionary);
 	}
 	public void MonsterAtrribute(HeroCore heroCore, int monsterid)
 	{

@@ -22,6 +22,7 @@ public class MouseFollow_ForRPG_CSharp : MonoBehaviour
 
     private float currentDistance = -1f;
     private float currentAngle;
+    private int shakeLeft;
 
     void LateUpdate()
     {
@@ -48,6 +49,20 @@ public class MouseFollow_ForRPG_CSharp : MonoBehaviour
         Vector3 wanted = target.transform.position + rotation * new Vector3(0, 0, -currentDistance);
         transform.position = Vector3.Lerp(transform.position, wanted, Mathf.Clamp01(dt * MovingSpeed));
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Mathf.Clamp01(dt * RotateSpeed));
+        if (shakeLeft > 0)
+        {
+            shakeLeft--;
+            transform.position += Random.insideUnitSphere * shakeIntensity;
+        }
+    }
+
+    /// <summary>
+    /// Shakes the camera for the next times frames, each frame moved off its pose by up to
+    /// shakeIntensity.
+    /// </summary>
+    public void doShakeCamera(int times)
+    {
+        shakeLeft = times;
     }
 
     void OnEnable()

@@ -374,7 +374,7 @@ public class OrcGamePlay
         int bgmId = Random.Range(400, 402);
         OrcAudioManager.Instance.PlayMusic(bgmId);
         //开始战斗
-        if(_battleManager.battleStatus == BattleStatus.READY )
+        if(_battleManager.battleStatus == BattleStatus.NOTSTART )
         {
             _battleManager.battleStatus = BattleStatus.PROGRESS;
         }
