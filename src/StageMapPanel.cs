@@ -328,7 +328,7 @@ public class StageMapPanel : BasePanelScript
         
         if(currentMapInfo.limitRewardGet)
         {
-            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_162"), delegate { }, string.Empty);
+            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_162"), delegate() { }, string.Empty);
             return;
         }
         
@@ -336,14 +336,14 @@ public class StageMapPanel : BasePanelScript
         if (stageList == null || stageList.Count == 0 || stageList[0].Stars == 0)
         {
             //此时关卡都还未点开过，处于锁定状态
-            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_163"), delegate { }, string.Empty);
+            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_163"), delegate() { }, string.Empty);
             return;
         }
 
         StageInfo lastBtn = stageList[stageList.Count - 1];
         if (lastBtn.Stars <= 0)
         {
-            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_163"), delegate { }, string.Empty);
+            SystemTipsManager.Instance.Alert(Locallanguage.Get("co_163"), delegate() { }, string.Empty);
             return;
         }
 
