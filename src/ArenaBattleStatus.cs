@@ -114,7 +114,7 @@ public class ArenaBattleStatus : BattleBaseStatus
 	
 	private void ArenaEndBattleHandler(ArenaEndBattleMsg _arenaEndBattleMsg)
 	{				
-		BattleResultType satis = _battleWin?BattleResultType.WIN:BattleResultType.FAIL;
+		BattleResultType satis = _battleWin?BattleResultType.Win:BattleResultType.Fail;
 		BattleResultPanel.Instance.Show(BattleType.Arena,satis,ArenaBattleCore.Instance.playerlist,BattleRewardList,OnExit,-1);
 		Messenger<ArenaEndBattleMsg>.RemoveListener(ArenaChannel.Get(ArenaMsg.EndBattle), ArenaEndBattleHandler);				
 	}

@@ -232,8 +232,8 @@ public class ArenaGamePlay : OrcGamePlay {
 
         OrcAudioManager.Instance.PlayMusic(400);
 
-        // Moves to PROGRESS only from READY, so any other state set earlier is left alone.
-        if (_battleManager.battleStatus == BattleStatus.READY) {
+        // Moves to PROGRESS only from NOTSTART, so any other state set earlier is left alone.
+        if (_battleManager.battleStatus == BattleStatus.NOTSTART) {
             _battleManager.battleStatus = BattleStatus.PROGRESS;
         }
     }

@@ -202,7 +202,7 @@ public class BossGamePlay : OrcGamePlay {
 
         OrcAudioManager.Instance.PlayMusic(204);
 
-        if (_battleManager.battleStatus == BattleStatus.READY) {
+        if (_battleManager.battleStatus == BattleStatus.NOTSTART) {
             _battleManager.battleStatus = BattleStatus.PROGRESS;
         }
 

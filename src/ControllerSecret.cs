@@ -45,7 +45,7 @@ public class ControllerSecret : ControllerBase
         base.OnTouch(screenPos);
         Ray ray = mainCamera.ScreenPointToRay(screenPos);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 1000, clayer))
+        if (Physics.Raycast(ray, out hit, 1000, (int)clayer))
         {            
             // The grab offset keeps the touched ground point under the finger. With tranMove at
             // (0,0,5) and a hit at (2,0,3), StartPos becomes (-2,0,-8). A later hit at (3,0,3)
@@ -59,7 +59,7 @@ public class ControllerSecret : ControllerBase
         base.OnTouching(screenPos);
         Ray ray = mainCamera.ScreenPointToRay(screenPos);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 1000, clayer))
+        if (Physics.Raycast(ray, out hit, 1000, (int)clayer))
         {            
             CurrentPos = -hit.point - StartPos;
         }

@@ -271,7 +271,7 @@ public class CraftStatus:PartBase<CraftSceneType>
         core.mRuneAttributes.Clear();
         if (heroNetInfo.rune_info.Count > 0)
         {
-            ItemsModel model = null;
+            ItemsModel model;
             int attributeType = 0;
             int attributeValue = 0;
             for (int i = 0; i < heroNetInfo.rune_info.Count; i++)

@@ -248,7 +248,7 @@ public class GodsWarRecordItem : MonoBehaviour
         if(m_pCraftRecordItem.can_battle)
         {
             AlertPanel alert = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_godswar_028",enemyside.name),delegate(AlertBtnType alertbtntype){
-                if (AlertBtnType.BtnYes != alertbtntype) 
+                if (AlertBtnType.Yes != alertbtntype) 
                 {
                     return;
                 }

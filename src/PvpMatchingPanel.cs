@@ -325,7 +325,7 @@ public class PvpMatchingPanel :SystemTipsBase
 		m_pMyList[m_nMyPosition].m_pStateShow.gameObject.SetActive(false);
 		m_pMyList[m_nMyPosition].m_pIconShow.gameObject.SetActive(true);
 
-		m_pMyList[m_nMyPosition].m_pSelectHero.Init(m_pSelectHeroInfo.heroCore.mTemplate_id);
+		m_pMyList[m_nMyPosition].m_pSelectHero.Init(m_pSelectHeroInfo.heroCore.mTemplate_id, false);
 	}
 
 	private void ReceivePushChatPvp(PushChatPvp msg)
@@ -720,7 +720,7 @@ public class PvpMatchingPanel :SystemTipsBase
 			
 			m_pHerolist.Add(item);
 
-			item.Init(ownedhero.template_id);
+			item.Init(ownedhero.template_id, false);
 			
 			item.Spr_selected.gameObject.SetActive(false);
 			
@@ -760,7 +760,7 @@ public class PvpMatchingPanel :SystemTipsBase
 				{
 					m_pHerolist[i].gameObject.SetActive(true);
 				}
-				m_pHerolist[i].Init(ownedherotemp[i].template_id);
+				m_pHerolist[i].Init(ownedherotemp[i].template_id, false);
 				
 				m_pHerolist[i].Spr_selected.gameObject.SetActive(false);
 				

@@ -38,7 +38,7 @@ public class PvpMatchingTimePanel : BasePanelScript
                 (type) => {
                     // Only the left alert button confirms the cancel; any other button leaves
                     // matching running.
-                    if(AlertBtnType.Left != type)
+                    if(AlertBtnType.Yes != type)
                         return;
                     if(MatchType.Godswar == Singleton<SecretCore>.Instance.m_pMatchType)
                     {

@@ -108,7 +108,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
             // When a match request is refused, the remaining penalty in seconds is kept here so
             // Update can count it down in the open alert.
             m_fPunishTime = msg.left_punish_time;
-            m_pAlert = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_pvp_046", CFTools.GetFormatTime(msg.left_punish_time)), delegate
+            m_pAlert = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_pvp_046", CFTools.GetFormatTime((int)msg.left_punish_time)), delegate
             {
                 m_pAlert = null;
             });
@@ -431,7 +431,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
             // not matching, the leader's close disbands the team instead.
             AlertPanel holdpanel = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_pvp_010"), delegate(AlertBtnType alertbtntype)
             {
-                if (alertbtntype == AlertBtnType.Ok)
+                if (alertbtntype == AlertBtnType.Yes)
                 {
                     C2SLeavePvpTeam cs = new C2SLeavePvpTeam();
                     Messenger<C2SLeavePvpTeam>.Invoke(ClientNetEvent.C2SLeavePvpTeam.ToString(), cs);
@@ -445,7 +445,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
             {
                 AlertPanel holdpanel = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_pvp_030"), delegate(AlertBtnType alertbtntype)
                 {
-                    if (alertbtntype == AlertBtnType.Ok)
+                    if (alertbtntype == AlertBtnType.Yes)
                     {
                         C2SDismissPvpTeam cs = new C2SDismissPvpTeam();
                         Messenger<C2SDismissPvpTeam>.Invoke(ClientNetEvent.C2SDismissPvpTeam.ToString(), cs);
@@ -456,7 +456,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
             {
                 AlertPanel holdpanel = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_pvp_029"), delegate(AlertBtnType alertbtntype)
                 {
-                    if (alertbtntype == AlertBtnType.Ok)
+                    if (alertbtntype == AlertBtnType.Yes)
                     {
                         C2SLeavePvpTeam cs = new C2SLeavePvpTeam();
                         Messenger<C2SLeavePvpTeam>.Invoke(ClientNetEvent.C2SLeavePvpTeam.ToString(), cs);

@@ -41,7 +41,7 @@ public class PvpTeamMatchinfo : MonoBehaviour
         // it.
         Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_pvp_031"), delegate(AlertBtnType alertbtntype)
         {
-            if (alertbtntype != AlertBtnType.e_btn_confirm)
+            if (alertbtntype != AlertBtnType.Yes)
             {
                 return;
             }

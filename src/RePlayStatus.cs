@@ -103,7 +103,7 @@ public class RePlayStatus : BattleBaseStatus
 	{
 		Singleton<ArenaBuffCore>.Instance.Clear();
 		
-		BattleResultType result = _battleWin ? BattleResultType.WIN : BattleResultType.FAIL;
+		BattleResultType result = _battleWin ? BattleResultType.Win : BattleResultType.Fail;
         // OnExit is the result panel's callback, so closing the panel leaves the state.
         BattleResultPanel.Instance.Show(BattleType.Arena, result, Singleton<ArenaReplayCore>.Instance.playerlist, null, OnExit);
 	}

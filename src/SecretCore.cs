@@ -43,7 +43,7 @@ public class SecretCore : Singleton<SecretCore>
     public int ChallengesNumber = 0;
 	public PushCraftMatchStatus craftMatchInfo { get; set; }
 
-	public MatchType m_pMatchType = MatchType.SIGN_NONE;
+	public MatchType m_pMatchType = MatchType.None;
 
     public SecretCore()
     {

@@ -34,7 +34,7 @@ public class SecretDifficultyPanel : BasePanelScript
 	void InitUI()
 	{
 		if (NetData.mPlayerData == null) { return; }
-		_secretMapModelList = SecretMapList.list;
+		_secretMapModelList = SecretMapCTable.list;
 		InitDataSwitch();
 		scrollView.transform.localPosition = new Vector3(-195,-30,0);
 		scrollView.GetComponent<UIPanel>().clipOffset = Vector2.zero;

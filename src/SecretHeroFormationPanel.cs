@@ -273,7 +273,7 @@ public class SecretHeroFormationPanel : BasePanelScript
 	}
 	private void OnBtnBattleHandler(GameObject go)
 	{
-		SecretModel secretModel = SecretList.Find(Singleton<SecretFormationCore>.Instance.CurSecretId);
+		SecretModel secretModel = SecretCTable.Find(Singleton<SecretFormationCore>.Instance.CurSecretId);
 		if (Singleton<SecretFormationCore>.Instance.OnFormaHeroNpcList.Count <= 0)
 		{
 			Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.Get("sy_base22"));
@@ -288,7 +288,7 @@ public class SecretHeroFormationPanel : BasePanelScript
 		{
 			Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.Get("sy_base21"), (alertBtnType) =>
 				{
-					if (alertBtnType == AlertBtnType.Confirm)
+					if (alertBtnType == AlertBtnType.Yes)
 					{
 						OnGoWear();
 					}

@@ -44,7 +44,7 @@ public class SecretMainPanel : BasePanelScript
 
 	private void Init()
 	{
-        OthersModel model2 = OthersList.Find(1715);
+        OthersModel model2 = OthersCTable.Find(1715);
         int doorValue2 = int.Parse(model2.value);
 
         if (NetData.mPlayerData.mLevel < doorValue2)
@@ -64,7 +64,7 @@ public class SecretMainPanel : BasePanelScript
         }
 
 
-        OthersModel model3 = OthersList.Find(1717);
+        OthersModel model3 = OthersCTable.Find(1717);
         int doorValue3 = int.Parse(model3.value);
 
         if (NetData.mPlayerData.mLevel < doorValue3)
@@ -110,7 +110,7 @@ public class SecretMainPanel : BasePanelScript
 	}
     private void OnStartEveryPvpHandler(GameObject target)
 	{
-        OthersModel model2 = OthersList.Find(1717);
+        OthersModel model2 = OthersCTable.Find(1717);
         int doorValue2 = int.Parse(model2.value);
 
         if (NetData.mPlayerData.mLevel < doorValue2)
@@ -145,7 +145,7 @@ public class SecretMainPanel : BasePanelScript
 	{
 		if( null == target )
 			return;
-        OthersModel model2 = OthersList.Find(1715);
+        OthersModel model2 = OthersCTable.Find(1715);
         int doorValue2 = int.Parse(model2.value);
 
         if (NetData.mPlayerData.mLevel < doorValue2)

@@ -29,7 +29,7 @@ public class SecretMapController : ControllerBase {
 	private void Rayhit(Vector2 screenPos) {
 		Ray ray = _mainCamera.ScreenPointToRay(screenPos);
 		RaycastHit hitInfo;
-		if (Physics.Raycast(ray, out hitInfo, 1000, clayer)) {
+		if (Physics.Raycast(ray, out hitInfo, 1000, (int)clayer)) {
 			currentButton = hitInfo.collider.GetComponent<CButtonBase>();
 		}
 	}

@@ -22,16 +22,16 @@ public class SecretRulesPanel : SystemTipsBase
 		{
 			return;
 		}
-		PvpRewardModel pPvpRewardModel = PvpRewardList.Find(1);
+		PvpRewardModel pPvpRewardModel = PvpRewardCTable.Find(1);
 		for (int i = 0; i < m_pDiamondList.Count; i++)
 		{
             if (i < 4)
             {
-			    pPvpRewardModel = PvpRewardList.Find(i+1);
+			    pPvpRewardModel = PvpRewardCTable.Find(i+1);
             }
             else
             {
-                pPvpRewardModel = PvpRewardList.Find(7);
+                pPvpRewardModel = PvpRewardCTable.Find(7);
             }
 
 			string pAward = pPvpRewardModel.award;
@@ -53,10 +53,10 @@ public class SecretRulesPanel : SystemTipsBase
 		{
 			return;
 		}
-		PvpScoreModel pScoreModel = PvpScoreList.Find(0);
+		PvpScoreModel pScoreModel = PvpScoreCTable.Find(0);
 		for (int i = 0; i < m_pHanmerList.Count;i++ )
 		{
-			pScoreModel = PvpScoreList.Find(i);
+			pScoreModel = PvpScoreCTable.Find(i);
 			m_pHanmerList[i].text = pScoreModel.reward_hammer.ToString();
 		}
 

@@ -30,7 +30,7 @@ public class TowerGamePlay : OrcGamePlay {
 				UnityEngine.Object mapObj = Resources.Load(oneStageData.map_name);
 				// The map prefab is instantiated before anything reads the camera or the path,
 				// because the follow_camera child has to exist in the scene.
-				GameObject scene = Instantiate(mapObj) as GameObject;	
+				GameObject scene = UnityEngine.Object.Instantiate(mapObj) as GameObject;	
 				//如果场景有自定义的跟随摄像机，则启用	
 				Transform follow_camera =  scene.transform.Find("follow_camera");
 				if(follow_camera!=null){
@@ -42,7 +42,7 @@ public class TowerGamePlay : OrcGamePlay {
 				}
 				//load way
 				UnityEngine.Object wayObj = Resources.Load(oneStageData.way_path);
-				GameObject waypath = (GameObject)Instantiate(wayObj,Vector3.zero,Quaternion.identity);
+				GameObject waypath = (GameObject)UnityEngine.Object.Instantiate(wayObj,Vector3.zero,Quaternion.identity);
 				// The battle manager takes the path nodes by reference; pathVec3[0] and
 				// pathVec3[1] are read below to get the facing direction, so the path needs at
 				// least two nodes.
@@ -71,7 +71,7 @@ public class TowerGamePlay : OrcGamePlay {
 						int heroId = heroIds [i];
 						OrcHeroModel oneHeroModel = CTable<int,OrcHeroModel,OrcHeroList>.Find (heroId);
 						UnityEngine.Object hero = Resources.Load (oneHeroModel.model);
-						GameObject one = Instantiate (hero, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+						GameObject one = UnityEngine.Object.Instantiate (hero, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 						one.tag = "race_my";
 						VoStatusControll vo = one.AddComponent<VoStatusControll> ();
 						vo.OwnPlayerId = NetData.mPlayerData.mID;
@@ -177,7 +177,7 @@ public class TowerGamePlay : OrcGamePlay {
 								monsterModel = CTable<int,MonsterModel,MonsterList>.Find(heroCore.monsterModel.id);
 						}
 						UnityEngine.Object myObj = Resources.Load (oneHeroModel.model);
-						GameObject enemy = Instantiate (myObj, new Vector3 (enemyx, 0, enemyy), Quaternion.identity) as GameObject;
+						GameObject enemy = UnityEngine.Object.Instantiate (myObj, new Vector3 (enemyx, 0, enemyy), Quaternion.identity) as GameObject;
 						enemy.tag = "race_enemy";
 						VoStatusControll voAi = enemy.AddComponent<VoStatusControll> ();
 						voAi.heroModel = oneHeroModel;
@@ -210,7 +210,7 @@ public class TowerGamePlay : OrcGamePlay {
 						//播放背景音乐
 						OrcAudioManager.Instance.PlayMusic (400);
 	            // --initialize data --            
-	            if (_battleManager.battleStatus == BattleStatus.INIT) {
+	            if (_battleManager.battleStatus == BattleStatus.NOTSTART) {
 	                _battleManager.battleStatus = BattleStatus.PROGRESS;
 	            }
 		}

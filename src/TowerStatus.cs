@@ -39,7 +39,7 @@ public class TowerStatus : BattleBaseStatus
         EnterInit();
 
         // TowerScene is set up after TowerCore.Init in EnterInit.
-        SingletonUnity<TowerScene>.Instance.Init();
+        SingletonUnity<TowerScene>.Instance.Init(Singleton<TowerCore>.Instance.CurrentStageModel.id);
 
         wayInfo = Singleton<BattleCore>.Instance.GetWay();
 

@@ -149,10 +149,10 @@ public class WheelGamePlay : OrcGamePlay
 		//--加载场景--
 		//load map
 		UnityEngine.Object mapObj = Resources.Load(enemyInvadeModel.scene);
-		GameObject scene = Instantiate(mapObj) as GameObject;		
+		GameObject scene = UnityEngine.Object.Instantiate(mapObj) as GameObject;		
 		//load way
 		UnityEngine.Object wayObj = Resources.Load(enemyInvadeModel.way_path);
-		GameObject waypath = (GameObject)Instantiate(wayObj,Vector3.zero,Quaternion.identity);
+		GameObject waypath = (GameObject)UnityEngine.Object.Instantiate(wayObj,Vector3.zero,Quaternion.identity);
 		//override
 		_battleManager.pathVec3 = waypath.GetComponent<iTweenPath>().nodes;
 		_battleManager.wayPath = "path";
@@ -198,7 +198,7 @@ public class WheelGamePlay : OrcGamePlay
 				UnityEngine.Object hero = Resources.Load (oneHeroModel.model);
 				// Heroes are spawned at height 100, out of view, and dropped to y=0 one by one in
 				// delayShowOneHero.
-				GameObject one = Instantiate (hero, new Vector3 (x1, 100, y1), Quaternion.identity) as GameObject;
+				GameObject one = UnityEngine.Object.Instantiate (hero, new Vector3 (x1, 100, y1), Quaternion.identity) as GameObject;
 				//set attributes
 				one.tag = "race_my";
 				VoStatusControll vo = one.AddComponent<VoStatusControll> ();
@@ -366,7 +366,7 @@ public class WheelGamePlay : OrcGamePlay
 		string[] waveStrs=enemyInvadeModel.monster_wave.Split(new char[]{'-'});
 		int generateWaveId = int.Parse(waveStrs[wave_index]);
 		this.generateEnemy (generateWaveId);
-		if (_battleManager.battleStatus == BattleStatus.INIT) {
+		if (_battleManager.battleStatus == BattleStatus.NOTSTART) {
 			_battleManager.battleStatus = BattleStatus.PROGRESS;
 		}
 		UiHelper.showTips(Locallanguage.Get("battle_invade_1"),Color.yellow);
@@ -450,12 +450,12 @@ public class WheelGamePlay : OrcGamePlay
 						MonsterModel monsterModel = CTable<int,MonsterModel,MonsterList>.Find(monsterId);
 						OrcHeroModel oneHeroModel = CTable<int,OrcHeroModel,OrcHeroList>.Find(monsterModel.hero);
 						UnityEngine.Object myObj = Resources.Load(oneHeroModel.model);
-						GameObject enemy = Instantiate(myObj,new Vector3(x,0,y),Quaternion.identity) as GameObject;
+						GameObject enemy = UnityEngine.Object.Instantiate(myObj,new Vector3(x,0,y),Quaternion.identity) as GameObject;
 						//精英添加特效
 						if(monsterModel.halo==1)
 						{
 							UnityEngine.Object haloObj = Resources.Load("Fx/Common_EliteRing");
-							GameObject haloGo = (GameObject)Instantiate(haloObj,Vector3.zero,Quaternion.identity);
+							GameObject haloGo = (GameObject)UnityEngine.Object.Instantiate(haloObj,Vector3.zero,Quaternion.identity);
 							haloGo.transform.parent = enemy.transform;
 							haloGo.transform.localPosition = Vector3.zero;
 						}

@@ -8,7 +8,7 @@ namespace game.module.battle
     {
         private int _attackee_id;
         private int _attacker_id;
-        private int _buff_type;
+        private PVP_BUFF_TYPE _buff_type;
         private int _hurt_val;
         private int _skill_id;
         private int _skill_level;
@@ -25,7 +25,7 @@ namespace game.module.battle
             set { _attacker_id = value; }
         }
         [ProtoMember(3, IsRequired = true, Name = @"buff_type", DataFormat = DataFormat.TwosComplement)]
-        public int buff_type
+        public PVP_BUFF_TYPE buff_type
         {
             get { return _buff_type; }
             set { _buff_type = value; }
