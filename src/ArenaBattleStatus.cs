@@ -2,18 +2,11 @@ using UnityEngine ;
 using System.Collections.Generic;
 using game.module.battle;
 using game.module.question;
-using game.module.vip;
 using game.module.boss;
 using game.module.friend;
-using game.module.chat;
 using game.module.award;
-using game.module.stars;
 using game.module.mail;
 using game.module.task;
-using game.module.shop;
-using game.module.backpack;
-using game.module.pvp;
-using game.module.arena;
 /// <summary>
 /// Arena battle: a single fight whose result is sent to the server, with the result panel shown
 /// once the server replies.

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using game.module.question;
-using game.module.hero;
 using game.module.battle;
-using game.module.timer;
 
 /// <summary>
 /// Stores arena server replies and forwards them as UI messages.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using game.module.arena;
 
 public class ArenaStatus : PartBase<ArenaType>
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using game.module.boss;
-using game.module.proto.resp;
 
 
 /// <summary>

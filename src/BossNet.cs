@@ -1,4 +1,3 @@
-using game.module.player;
 using game.module.boss;
 
 /// <summary>

@@ -108,7 +108,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
             // When a match request is refused, the remaining penalty in seconds is kept here so
             // Update can count it down in the open alert.
             m_fPunishTime = msg.left_punish_time;
-            m_pAlert = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_pvp_046", CFTools.GetFormatTime((int)msg.left_punish_time)), delegate
+            m_pAlert = Singleton<SystemTipsManager>.Instance.Alert(Locallanguage.GetFormat("sy_pvp_046", CFTools.GetFormatTime((int)msg.left_punish_time)), delegate()
             {
                 m_pAlert = null;
             });

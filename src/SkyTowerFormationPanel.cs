@@ -2,7 +2,6 @@ using game.module.battle;
 using game.module.equip;
 using UnityEngine;
 using System.Collections.Generic;
-using game.module.hero;
 
 /// <summary>
 /// Formation screen for one tower floor. It lists the player's heroes by stance tab, fills up to

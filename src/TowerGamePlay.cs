@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using game.module.battle;
-using game.module.gameData;
 
 /// <summary>
 /// 爬塔GamePlay相关处理

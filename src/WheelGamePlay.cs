@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using game.module.gameData;
 using UnityEngine;
 /// <summary>
 /// Invasion mode with several waves in order. The camera sweeps forward and back, an optional
