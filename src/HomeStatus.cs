@@ -1,4 +1,3 @@
-using game.module.alter;
 
 /// <summary>
 /// Opens the character panel on top without loading a scene.

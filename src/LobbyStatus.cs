@@ -1,5 +1,4 @@
 using game.module.battle;
-using game.module.guide;
 using game.module.question;
 using UnityEngine;
 

@@ -2,12 +2,10 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using game.module.question;
-using game.module.proto;
 
 using System.Linq;
 using game.module.battle;
 
-using game.module.socket;
 
 /// <summary>
 /// Main town screen. Listeners added in OnBaseEnable are removed in OnBaseDisable, so each enable

@@ -3,16 +3,13 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using game.module.user;
-using game.module.role;
 using game.module.question;
 using game.module.user;
-using game.module.formula;
 using game.module.battle;
 using game.module.equip;
 using game.module.task;
 using game.module.gm;
 using game.module.friend;
-using game.module.chat;
 
 //请注意，严格要求一个方法对应一个netevent事件
 public class NetLogicCenter : Singleton<NetLogicCenter>

@@ -15,6 +15,7 @@ namespace game.module.question
         private string _sender_name = string.Empty;
         private int _sender_uid;
         private int _timestamp;
+        private string _content = string.Empty;
         [ProtoMember(1, IsRequired = true, Name = @"guild_name", DataFormat = DataFormat.Default)]
         public string guild_name
         {
@@ -68,6 +69,12 @@ namespace game.module.question
         {
             get { return _timestamp; }
             set { _timestamp = value; }
+        }
+        [ProtoMember(10, IsRequired = true, Name = @"content", DataFormat = DataFormat.Default)]
+        public string content
+        {
+            get { return _content; }
+            set { _content = value; }
         }
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
