@@ -14,7 +14,7 @@ public class AndroidAndIOSEvent : MonoBehaviour {
         {
             AlertPanel panel = Singleton<SystemTipsManager>.Instance.Alert(("您的操作将退出冒险哦～"),
             delegate(AlertBtnType alertbtntype) {
-                // Only button One quits; any other choice just dismisses the prompt.
+                // Only Yes quits; any other choice just dismisses the prompt.
                 if (alertbtntype == AlertBtnType.Yes)
                 {
                     Application.Quit();

@@ -2,18 +2,11 @@ using UnityEngine ;
 using System.Collections.Generic;
 using game.module.battle;
 using game.module.question;
-using game.module.vip;
 using game.module.boss;
 using game.module.friend;
-using game.module.chat;
 using game.module.award;
-using game.module.stars;
 using game.module.mail;
 using game.module.task;
-using game.module.shop;
-using game.module.backpack;
-using game.module.pvp;
-using game.module.arena;
 /// <summary>
 /// Arena battle: a single fight whose result is sent to the server, with the result panel shown
 /// once the server replies.
@@ -114,7 +107,7 @@ public class ArenaBattleStatus : BattleBaseStatus
 	
 	private void ArenaEndBattleHandler(ArenaEndBattleMsg _arenaEndBattleMsg)
 	{				
-		BattleResultType satis = _battleWin?BattleResultType.WIN:BattleResultType.FAIL;
+		BattleResultType satis = _battleWin?BattleResultType.Win:BattleResultType.Fail;
 		BattleResultPanel.Instance.Show(BattleType.Arena,satis,ArenaBattleCore.Instance.playerlist,BattleRewardList,OnExit,-1);
 		Messenger<ArenaEndBattleMsg>.RemoveListener(ArenaChannel.Get(ArenaMsg.EndBattle), ArenaEndBattleHandler);				
 	}

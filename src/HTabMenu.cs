@@ -49,7 +49,7 @@ public class HTabMenu : TabMenuBase {
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }
         else if (_tabMenuDepth == TabMenuDepth.TopBottomSwitch) {
-            // Both starts below the panel. InternalSetSelected lifts only the selected tab above
+            // TopBottomSwitch starts below the panel. InternalSetSelected lifts only the selected tab above
             // it.
             Spr_Bg.depth = _panelBg.depth - _menuDownDepath;
         }

@@ -3,6 +3,7 @@
 /// </summary>
 using UnityEngine;
 using System.Collections.Generic;
+using game.module.question;
 
 /// <summary>
 /// Detail view for one item: header, attribute or description text, and sell plus use-or-detail

@@ -17,7 +17,7 @@ public class PlayerHeadFrameCore : Singleton<PlayerHeadFrameCore> {
             return;
         }
         _fragmentToTarget = new Dictionary<int, int>();
-        for (int i = 0; i < PlayerHeadFrameList.list.Count; i++) {
+        for (int i = 0; i < CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.list.Count; i++) {
             PlayerHeadFrameModel headFrameModel = CTable<int, PlayerHeadFrameModel, PlayerHeadFrameList>.list[i];
             // A debris of 0 means the frame has no fragment and is left out of the map.
             if (headFrameModel.debris == 0) {

@@ -373,7 +373,7 @@ public class PressItem
                 if (_count == 0)
                 {
                     // Repeats every Interval seconds after Dealy seconds; the trailing 0 is passed
-                    // for Click_Continuous, while All passes 1.
+                    // for Press, while All passes 1.
                     Singleton<TimerInterval>.Instance.Add(TimerKey, ExecuteHandler, Interval, Dealy, 0);
                 }
             }

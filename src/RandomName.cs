@@ -42,7 +42,7 @@ public class RandomName
         string surName = string.Empty;
         string boyName = string.Empty;
 
-        // For ZH both parts stay empty, so every attempt recurses until the budget runs out and
+        // For Chinese both parts stay empty, so every attempt recurses until the budget runs out and
         // returns "Null".
         if (language != LanguageType.Chinese)
         {
