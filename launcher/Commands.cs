@@ -77,7 +77,7 @@ namespace Launcher
             string error;
             GameObject go = Find(path, out error);
             if (go == null) return Fail(error);
-            UIInput input = go.GetComponent<UIInput>();
+            UIInput input = go.GetComponents<UIInput>().FirstOrDefault();
             if (input == null) return Fail("type: " + PathOf(go.transform) + " has no UIInput");
             input.value = text;
             output.WriteLine("typed into " + PathOf(go.transform));
@@ -131,10 +131,11 @@ namespace Launcher
         static void Write(StringBuilder text, Transform t, int depth)
         {
             text.Append(' ', depth * 2).Append(t.name);
-            UILabel label = t.GetComponent<UILabel>();
-            if (label != null) text.Append(" [label \"").Append(label.text).Append("\"]");
-            UISprite sprite = t.GetComponent<UISprite>();
-            if (sprite != null) text.Append(" [sprite ").Append(sprite.spriteName).Append("]");
+            // GetComponents makes nothing: under a placeholder GetComponent would add a blank one.
+            foreach (UILabel label in t.GetComponents<UILabel>())
+                text.Append(" [label \"").Append(label.text).Append("\"]");
+            foreach (UISprite sprite in t.GetComponents<UISprite>())
+                text.Append(" [sprite ").Append(sprite.spriteName).Append("]");
             text.AppendLine();
             foreach (Transform child in t)
                 if (child.gameObject.activeInHierarchy) Write(text, child, depth + 1);
