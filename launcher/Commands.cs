@@ -1,4 +1,5 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
+// `click` on an object that takes no NGUI click but has a collider is a tap on it (EngineHost.Tap).
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
 // name; an object made from a prefab answers to its name with or without "(Clone)".
 using System;
@@ -64,8 +65,15 @@ namespace Launcher
             string error;
             GameObject go = Find(path, out error);
             if (go == null) return Fail(error);
-            if (!UICamera.Click(go)) return Fail("click: " + PathOf(go.transform) + " takes no clicks");
-            output.WriteLine("clicked " + PathOf(go.transform));
+            if (UICamera.Click(go))
+            {
+                output.WriteLine("clicked " + PathOf(go.transform));
+                return true;
+            }
+            // Not a widget: a finger's tap on the object's collider over the next two frames.
+            if (go.GetComponents<UIWidget>().Length > 0 || !EngineHost.Tap(go))
+                return Fail("click: " + PathOf(go.transform) + " takes no clicks");
+            output.WriteLine("tapped " + PathOf(go.transform));
             return true;
         }
 

@@ -72,7 +72,7 @@ namespace Launcher
 
         /// <summary>
         /// Makes the objects of a scene that the code loads by name. The Login and Main scenes hold a
-        /// StatusSetting, which enters the game state that loaded them.
+        /// StatusSetting, which enters the game state that loaded them; dynamicLoad is the battle scene.
         /// </summary>
         public static void Load(string level)
         {
@@ -82,7 +82,126 @@ namespace Launcher
                 case "Main":
                     new GameObject("StatusSetting").AddComponent<StatusSetting>();
                     break;
+                case "dynamicLoad":
+                    BuildBattle();
+                    break;
             }
+        }
+
+        static GameObject Child(GameObject parent, string path)
+        {
+            GameObject at = parent;
+            foreach (string name in path.Split('/'))
+            {
+                Transform found = at.transform.Find(name);
+                if (found == null)
+                {
+                    GameObject go = new GameObject(name);
+                    go.transform.parent = at.transform;
+                    found = go.transform;
+                }
+                at = found.gameObject;
+            }
+            return at;
+        }
+
+        /// <summary>A button: a sprite with a collider, as NGUI's buttons are made.</summary>
+        static GameObject Button(GameObject parent, string path)
+        {
+            GameObject go = Child(parent, path);
+            go.AddComponent<UISprite>();
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<UIButton>();
+            return go;
+        }
+
+        static UILabel Label(GameObject parent, string path)
+        {
+            return Child(parent, path).AddComponent<UILabel>();
+        }
+
+        /// <summary>
+        /// The battle scene (dynamicLoad): the main camera that the battle's follow script drives,
+        /// the battle music player, and DonotDestroyOrc with its UI Root (the UI camera, the start,
+        /// battle, result and pause panels that OrcUiManager finds by path), OrcUiManager, and
+        /// OrcBattleManager, whose Awake needs the rest and whose Start starts the scene's game play.
+        /// The battle panel holds the character name box that the opening shows.
+        /// </summary>
+        static void BuildBattle()
+        {
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+            mainCamera.AddComponent<AudioListener>();
+            mainCamera.AddComponent<SceneGray>().enabled = false;
+
+            GameObject audio = new GameObject("OrcAudioManager");
+            OrcAudioManager audioManager = audio.AddComponent<OrcAudioManager>();
+            audioManager.MusicAudio = audio.AddComponent<AudioSource>();
+            audioManager.SoundFxAudio = audio.AddComponent<AudioSource>();
+
+            // Built inactive and shown whole, so that each script wakes with the scene's wiring in
+            // place, as a scene file loads.
+            GameObject orc = new GameObject("DonotDestroyOrc");
+            orc.SetActive(false);
+            GameObject uiRoot = Child(orc, "UI Root");
+            uiRoot.AddComponent<UIRoot>();
+            GameObject cameraObject = Child(uiRoot, "Camera");
+            Camera uiCamera = cameraObject.AddComponent<Camera>();
+            uiCamera.orthographic = true;
+            cameraObject.AddComponent<UICamera>();
+
+            GameObject startPanel = Child(uiRoot, "StartPanel");
+            GameObject startButton = Button(startPanel, "ButtonStart");
+
+            GameObject panelBattle = Child(uiRoot, "PanelBattle");
+            PanelBattleScript battle = panelBattle.AddComponent<PanelBattleScript>();
+            battle.mBtnPause = Button(panelBattle, "AnchorTopLeft/TopLeft/ButtonPause").GetComponent<UIButton>();
+            battle.mLabelTime = Label(panelBattle, "AnchorTopLeft/TopLeft/LabelTime");
+            battle.mLabelCoin = Label(panelBattle, "AnchorTopLeft/TopLeft/LabelCoin");
+            battle.mLabelBox = Label(panelBattle, "AnchorTopLeft/TopLeft/LabelBox");
+            battle.anchorTopRight = Child(panelBattle, "AnchorTopRight").AddComponent<UIWidget>();
+            battle.mCurrentTurn = Child(panelBattle, "AnchorTopRight/CurrentTurn").AddComponent<UISprite>();
+            battle.mMaxTurn = Child(panelBattle, "AnchorTopRight/MaxTurn").AddComponent<UISprite>();
+            battle.miniMapWidget = Child(panelBattle, "AnchorTopRight/MiniMap");
+            battle.miniMapWidget.AddComponent<UIWidget>();
+            battle.miniMapBg = Child(panelBattle, "AnchorTopRight/MiniMap/MiniMapBg").AddComponent<UISprite>();
+            battle.mHeroButtonGroup = Child(panelBattle, "AnchorBottomLeft/HeroButtonGroup").AddComponent<UIGrid>();
+            battle.mButtonAutoSkill = Button(panelBattle, "AnchorBottomRight/ButtonAutoSkill");
+            Label(battle.mButtonAutoSkill, "UI_LABEL");
+            battle.mButtonSpeedUp = Button(panelBattle, "AnchorBottomRight/ButtonSpeedUp");
+            Label(battle.mButtonSpeedUp, "UI_LABEL");
+            GameObject enemyTip = Child(panelBattle, "AnchorCenterTop/enemy_tip");
+            enemyTip.AddComponent<UILabel>();
+            enemyTip.AddComponent<TweenScale>().enabled = false;
+            enemyTip.AddComponent<TweenAlpha>().enabled = false;
+            enemyTip.SetActive(false);
+            Child(panelBattle, "HeroHpBarGroup");
+
+            battle.module_inputName = Child(panelBattle, "module_inputName");
+            UIInput input = Child(battle.module_inputName, "input_CharacterName").AddComponent<UIInput>();
+            input.gameObject.AddComponent<BoxCollider>();
+            input.label = Label(input.gameObject, "Label");
+            input.value = Locallanguage.Get("Guild_020");
+            battle.input_CharacterName = input;
+            battle.go_CharacterRandomNameButton = Button(battle.module_inputName, "go_CharacterRandomNameButton");
+            battle.go_CharacterConfirmButton = Button(battle.module_inputName, "go_CharacterConfirmButton");
+            battle.module_inputName.SetActive(false);
+
+            Button(Child(uiRoot, "PanelWinLoose"), "confirmBtn");
+            Child(uiRoot, "PanelPause");
+
+            OrcUiManager orcUiManager = orc.AddComponent<OrcUiManager>();
+            orcUiManager.uiCamera = uiCamera;
+            orc.SetActive(true);
+            orc.SetActive(true);
+
+            GameObject manager = new GameObject("OrcBattleManager");
+            manager.SetActive(false);
+            OrcBattleManager battleManager = manager.AddComponent<OrcBattleManager>();
+            battleManager.mBtnStart = startButton.GetComponent<UIButton>();
+            battleManager.bigSkillCamera = mainCamera.GetComponent<Camera>();
+            manager.SetActive(true);
         }
     }
 }

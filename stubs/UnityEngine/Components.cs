@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): rendering, physics, audio, animation, particles and navigation.
-// They draw, simulate and play nothing; they keep the state the code sets and reads back. A raycast hits nothing.
+// They draw, simulate and play nothing; they keep the state the code sets and reads back. A raycast hits nothing
+// but the collider of a tap the host feeds (EngineHost.Tap), during that tap: the smallest that lets a player
+// tap a 3D object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -272,20 +274,33 @@ namespace UnityEngine
         }
     }
 
+    // A raycast hits nothing, except during a tap the host feeds (EngineHost.Tap): then a ray hits the tapped
+    // object's collider when it is enabled on an active object, within the distance and in the layer mask.
     public static class Physics
     {
+        static bool Hit(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = default(RaycastHit);
+            Collider c = Input.s_TapCollider;
+            if (Input.TapStage == 0 || c == null || c.m_Destroyed || !c.enabled || !c.gameObject.activeInHierarchy) return false;
+            if ((layerMask & (1 << c.gameObject.layer)) == 0) return false;
+            float distance = Vector3.Distance(ray.origin, c.transform.position);
+            if (distance > maxDistance) return false;
+            hitInfo = new RaycastHit { collider = c, point = c.transform.position, distance = distance, normal = -ray.direction };
+            return true;
+        }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, float maxDistance) { return false; }
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Hit(ray, out hitInfo, float.PositiveInfinity, -5); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Hit(ray, out hitInfo, maxDistance, -5); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Hit(ray, out hitInfo, maxDistance, layerMask); }
+        public static bool Raycast(Ray ray, float maxDistance) { RaycastHit h; return Hit(ray, out h, maxDistance, -5); }
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { RaycastHit h; return Hit(ray, out h, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Hit(new Ray(origin, direction), out h, float.PositiveInfinity, -5); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Hit(new Ray(origin, direction), out h, maxDistance, -5); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Hit(new Ray(origin, direction), out h, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Hit(new Ray(origin, direction), out hitInfo, float.PositiveInfinity, -5); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Hit(new Ray(origin, direction), out hitInfo, maxDistance, -5); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Hit(new Ray(origin, direction), out hitInfo, maxDistance, layerMask); }
     }
 
     public class Collider : Component

@@ -149,6 +149,22 @@ namespace UnityEngine
             while (Time.unscaledTime < end - 1e-6f) Step(Mathf.Min(deltaTime, end - Time.unscaledTime));
         }
 
+        /// <summary>
+        /// A tap on a 3D object, as a finger gives it: the object's collider (a placeholder's is made on ask) is
+        /// pressed at its screen point on the next frame and released on the one after, and a raycast during
+        /// those two frames hits it. False when the object has no collider.
+        /// </summary>
+        public static bool Tap(GameObject go)
+        {
+            Collider c = go == null ? null : go.collider;
+            if (c == null) return false;
+            Camera cam = Camera.main;
+            Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Input.s_TapCollider = c;
+            Input.s_TapFrame = Time.frameCount + 1;
+            return true;
+        }
+
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
         public static void Quit()
         {
@@ -166,6 +182,8 @@ namespace UnityEngine
             Application.s_LoadedLevelName = "";
             QuitRequested = false;
             s_LastFrame = -1;
+            Input.s_TapFrame = 0;
+            Input.s_TapCollider = null;
         }
     }
 

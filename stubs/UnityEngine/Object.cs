@@ -236,7 +236,7 @@ namespace UnityEngine
         {
             Component c = GetComponentRaw(type);
             if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
-                c = AddComponent(type);
+                c = AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type); // a prefab's collider is a concrete kind
             return c;
         }
 

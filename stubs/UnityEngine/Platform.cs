@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs, Application, Screen, Input, SystemInfo.
 // Debug writes to the console; PlayerPrefs keeps values in memory and in a file on Save; Application's paths
-// are folders under the working directory; there is no input device.
+// are folders under the working directory; there is no input device, only the taps the host feeds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -251,16 +251,38 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    // No input device: nothing is pressed and no finger touches.
+    // No input device: nothing is pressed and no finger touches, except a tap the host feeds (EngineHost.Tap):
+    // one finger (and mouse button 0) pressed at the tapped point for one frame and released the next.
     public static class Input
     {
         public static Vector3 mousePosition { get; internal set; }
-        public static int touchCount { get { return 0; } }
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        // The frame of a fed tap's press (its release is the frame after); 0 when none is fed.
+        internal static int s_TapFrame;
+        internal static Collider s_TapCollider;
+
+        // 1 on the tap's press frame, 2 on its release frame, else 0.
+        internal static int TapStage
+        {
+            get
+            {
+                if (s_TapFrame == 0) return 0;
+                if (Time.frameCount == s_TapFrame) return 1;
+                if (Time.frameCount == s_TapFrame + 1) return 2;
+                return 0;
+            }
+        }
+
+        public static int touchCount { get { return TapStage == 0 ? 0 : 1; } }
+
+        public static Touch GetTouch(int index)
+        {
+            if (index != 0 || TapStage == 0) throw new ArgumentException("Index out of bounds.");
+            return new Touch { position = new Vector2(mousePosition.x, mousePosition.y), phase = TapStage == 1 ? TouchPhase.Began : TouchPhase.Ended };
+        }
+        public static bool GetMouseButton(int button) { return button == 0 && TapStage == 1; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && TapStage == 1; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && TapStage == 2; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
