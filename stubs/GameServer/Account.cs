@@ -34,6 +34,10 @@ namespace GameServer
         public int CourageCoin;
         public int JusticeCoin;
         public bool IsRecharge;
+        /// <summary>Skill points, and when the last one came back (Unix seconds).</summary>
+        public int SkillPoint = -1;
+        public long SkillPointTime;
+        public int BuySkillPointCount;
     }
 
     /// <summary>
@@ -99,6 +103,24 @@ namespace GameServer
         public int LevelExp;
         public int AdvanceGrade;
         public int EvolutionGrade;
+        /// <summary>The equipment worn, by slot (1 to 6), with its enchanting.</summary>
+        public readonly List<HeroEquip> Equips = new List<HeroEquip>();
+        /// <summary>The levels of the skills after the first, in the Hero row's skilllist order.</summary>
+        public readonly List<int> SkillLevels = new List<int>();
+        /// <summary>The rune slots opened with hammers.</summary>
+        public readonly List<int> RuneOpen = new List<int>();
+        /// <summary>The rune set in each slot: slot to rune template.</summary>
+        public readonly SortedDictionary<int, int> Runes = new SortedDictionary<int, int>();
+    }
+
+    /// <summary>
+    /// A piece of equipment a hero wears in one slot, with its enchanting grade and progress.
+    /// </summary>
+    public sealed class HeroEquip
+    {
+        public int Position;
+        public int FumoGrade;
+        public int FumoProgress;
     }
 
     /// <summary>

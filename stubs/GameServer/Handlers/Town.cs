@@ -31,15 +31,7 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CListHero reply = new S2CListHero();
                 foreach (Hero hero in account.Heroes)
-                    reply.hero_info.Add(new HeroInfo
-                    {
-                        id = hero.Id,
-                        template_id = hero.TemplateId,
-                        level = hero.Level,
-                        level_exp = hero.LevelExp,
-                        advance_grade = hero.AdvanceGrade,
-                        evolution_grade = hero.EvolutionGrade,
-                    });
+                    reply.hero_info.Add(Heroes.Info(hero));
                 return reply;
             });
 
