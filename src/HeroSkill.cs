@@ -5,17 +5,20 @@ using game.module.equip;
 /// <summary>
 /// Skill tab of HeroMsgPanel: one row per skill of the hero with its name and level, and the
 /// player's skill points against their cap. Rows and points are refreshed when the server
-/// reports an upgrade or a change of skill points while the tab is shown.
+/// reports an upgrade or a change of skill points while the tab is shown. A click on a row after
+/// the first (whose skill has no level) asks to upgrade that skill; the buy button asks for points.
 /// </summary>
 public class HeroSkill : MonoBehaviour
 {
 	public UILabel Lab_SkillPoint;
 	public UIGrid Grid_Skills;
+	public UIButton Btn_BuySkillPoint;
 	private List<UILabel> _skillLabelList = new List<UILabel>();
 	private HeroCore _heroCore;
 
 	void OnEnable()
 	{
+		UIEventListener.Get(Btn_BuySkillPoint.gameObject).onClick = OnBuySkillPointHandler;
 		// Removed before adding so a second enable never registers the handlers twice.
 		Messenger.RemoveListener(HeroChannel.Get("UpdateSkillPoint"), UpdateSkillPoint);
 		Messenger.AddListener(HeroChannel.Get("UpdateSkillPoint"), UpdateSkillPoint);
@@ -42,6 +45,25 @@ public class HeroSkill : MonoBehaviour
 		UpdateSkillList();
 	}
 
+	private void OnSkillClickHandler(GameObject row)
+	{
+		// skill_level holds the skills after the first, so row i is its index i - 1.
+		int index = _skillLabelList.FindIndex(label => label.gameObject == row) - 1;
+		if (_heroCore == null || index < 0)
+		{
+			return;
+		}
+		C2SUpgradeHeroSkill msg = new C2SUpgradeHeroSkill();
+		msg.hero_template_id = _heroCore.mHeroInfo.template_id;
+		msg.skill_index = index;
+		Messenger<C2SUpgradeHeroSkill>.Invoke(ClientNetEvent.C2SUpgradeHeroSkill.ToString(), msg);
+	}
+
+	private void OnBuySkillPointHandler(GameObject button)
+	{
+		Singleton<HeroMsgCore>.Instance.SendC2SBuySkillPoint();
+	}
+
 	private void UpdateSkillPoint()
 	{
 		Lab_SkillPoint.text = Singleton<HeroMsgCore>.Instance.Skill_point + "/" + Singleton<HeroMsgCore>.Instance.FullSkillPoint;
@@ -63,6 +85,7 @@ public class HeroSkill : MonoBehaviour
 			if (i >= _skillLabelList.Count)
 			{
 				_skillLabelList.Add(NGUITools.AddChild(Grid_Skills.gameObject).AddComponent<UILabel>());
+				UIEventListener.Get(_skillLabelList[i].gameObject).onClick = OnSkillClickHandler;
 			}
 			_skillLabelList[i].gameObject.SetActive(true);
 			_skillLabelList[i].text = _heroCore.skillList[i].skillData.name + " Lv." + _heroCore.GetSkillLvByIndex(i);
