@@ -175,7 +175,7 @@ namespace UnityEngine
         internal static void FillPrefabWiring(MonoBehaviour mb)
         {
             // Blank scripts made for the wiring get their own wiring in turn; a few levels are enough.
-            if (s_FillDepth >= 3) return;
+            if (s_FillDepth >= 4) return;
             s_FillDepth++;
             try { Fill(mb); } finally { s_FillDepth--; }
         }

@@ -102,7 +102,6 @@ namespace GameServer.Handlers
             int full = server.Tables.Int("Exp", hero.Level, "hero_exp");
             if (hero.Level >= cap && hero.LevelExp >= full)
                 return new Failure(RetCode.ITEM_COUNT_NOT_ENOUGH);
-            Take(server, req.item_id, req.item_count);
             hero.LevelExp += Int(item, "value") * req.item_count;
             while (hero.Level < cap && hero.LevelExp >= server.Tables.Int("Exp", hero.Level, "hero_exp"))
             {
@@ -112,7 +111,9 @@ namespace GameServer.Handlers
             full = server.Tables.Int("Exp", hero.Level, "hero_exp");
             if (hero.Level >= cap && hero.LevelExp > full)
                 hero.LevelExp = full;
+            // The hero's change goes before the bag's, whose listeners redraw the hero's bar.
             server.PushAfterReply(new PushHeroPropChange { template_id = hero.TemplateId, prop_type = HeroPropertyType.EXP, level = hero.Level, level_exp = hero.LevelExp });
+            Take(server, req.item_id, req.item_count);
             return new S2CUseItem { hero_template_id = hero.TemplateId };
         }
 
