@@ -34,13 +34,13 @@ namespace Game.Tests
         [Fact]
         public void ExpPotionsLevelTheHeroUpToTheCharacterLevel()
         {
-            Give(11050002, 5);
+            Give(11050012, 5);
             // 3 x 500: level 1 takes 200 and level 2 400; level 3 is the character's, its bar stops full (600).
-            Assert.IsType<S2CUseItem>(Heroes.UseItem(server, new C2SUseItem { item_id = 11050002, item_count = 3, target_id = 1004 }));
+            Assert.IsType<S2CUseItem>(Heroes.UseItem(server, new C2SUseItem { item_id = 11050012, item_count = 3, target_id = 1004 }));
             Assert.Equal((3, 600), (hero.Level, hero.LevelExp));
-            Assert.Equal(2, Heroes.Count(account, 11050002));
-            Assert.Equal(RetCode.ITEM_COUNT_NOT_ENOUGH, Refused(Heroes.UseItem(server, new C2SUseItem { item_id = 11050002, item_count = 1, target_id = 1004 })));
-            Assert.Equal(RetCode.ITEM_COUNT_NOT_ENOUGH, Refused(Heroes.UseItem(server, new C2SUseItem { item_id = 11050001, item_count = 1, target_id = 1004 })));
+            Assert.Equal(2, Heroes.Count(account, 11050012));
+            Assert.Equal(RetCode.ITEM_COUNT_NOT_ENOUGH, Refused(Heroes.UseItem(server, new C2SUseItem { item_id = 11050012, item_count = 1, target_id = 1004 })));
+            Assert.Equal(RetCode.ITEM_COUNT_NOT_ENOUGH, Refused(Heroes.UseItem(server, new C2SUseItem { item_id = 11050011, item_count = 1, target_id = 1004 })));
         }
 
         [Fact]
@@ -52,7 +52,7 @@ namespace Game.Tests
             S2CPutUpEquip worn = Assert.IsType<S2CPutUpEquip>(Heroes.PutUpEquip(server, new C2SPutUpEquip { hero_template_id = 1004, position = { 1, 2, 3, 4, 5, 6 } }));
             Assert.Equal(6, worn.hero_info.equip_info.Count);
             S2CHeroAdvance advanced = Assert.IsType<S2CHeroAdvance>(Heroes.Advance(server, new C2SHeroAdvance { hero_template_id = 1004 }));
-            // AdvancedGold "2000,5000": grade 0 pays 2000; the new grade starts with empty slots.
+            // AdvancedGold "2000-5000": grade 0 pays 2000; the new grade starts with empty slots.
             Assert.Equal((1, 0, 8000), (advanced.hero_info.advance_grade, advanced.hero_info.equip_info.Count, account.Character.Coins));
             // Grade 1's pieces need hero level 5.
             Give(10900101, 1);
@@ -93,7 +93,7 @@ namespace Game.Tests
             Assert.Equal(RetCode.HERO_SKILL_UPGRADE_SKILL_INDEX_ERROR, Refused(Heroes.UpgradeSkill(server, new C2SUpgradeHeroSkill { hero_template_id = 1004, skill_index = 2 })));
             account.Character.SkillPoint = 0;
             S2CBuySkillPoint bought = Assert.IsType<S2CBuySkillPoint>(Heroes.BuySkillPoint(server));
-            // VIP 0: sk_points 10 for the first cost of skill_d "50|1,100|2".
+            // VIP 0: sk_points 10 for the first cost of skill_d "50|1-100|2".
             Assert.Equal((10, 1, 50), (bought.skill_point, bought.today_buy_count, account.Character.Diamond));
         }
 

@@ -230,7 +230,7 @@ namespace GameServer.Handlers
         }
 
         /// <summary>
-        /// Synthesis by a HeCheng row (its id is the item made): items_id "id|count" materials
+        /// Synthesis by a HeCheng row (its id is the item made): items_id "id|count" materials ('-' between)
         /// and gold, each time; count times.
         /// </summary>
         public static object HechengEquip(Server server, C2SHechengEquip req)
@@ -239,7 +239,7 @@ namespace GameServer.Handlers
             JObject row = server.Tables.Row("HeCheng", req.target_template_id);
             int times = Math.Max(1, req.count);
             Dictionary<int, int> materials = new Dictionary<int, int>();
-            foreach (string entry in Str(row, "items_id").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            foreach (string entry in Str(row, "items_id").Split('-', StringSplitOptions.RemoveEmptyEntries))
             {
                 List<int> pair = Ints(entry, '|');
                 for (int i = 0; i + 1 < pair.Count; i += 2)
@@ -388,7 +388,7 @@ namespace GameServer.Handlers
 
         /// <summary>
         /// Points are bought only when none are left: the VIP row's sk_points for the diamonds of
-        /// today's next purchase in its skill_d ("cost|times" entries).
+        /// today's next purchase in its skill_d ("cost|times" entries, '-' between).
         /// </summary>
         public static object BuySkillPoint(Server server)
         {
@@ -399,7 +399,7 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.HERO_SKILL_NOT_ZERO);
             JObject vip = server.Tables.Row("VIP", ch.Vip);
             List<int> costs = new List<int>();
-            foreach (string entry in Str(vip, "skill_d").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            foreach (string entry in Str(vip, "skill_d").Split('-', StringSplitOptions.RemoveEmptyEntries))
             {
                 List<int> pair = Ints(entry, '|');
                 for (int i = 0; pair.Count > 1 && i < pair[1]; i++)
@@ -655,7 +655,7 @@ namespace GameServer.Handlers
             return value == null || value.Type == JTokenType.Null ? 0 : (float)value;
         }
 
-        static List<int> Ints(string text, char separator = ',')
+        static List<int> Ints(string text, char separator = '-')
         {
             List<int> list = new List<int>();
             foreach (string part in (text ?? string.Empty).Split(separator))
