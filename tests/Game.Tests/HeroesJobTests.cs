@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using GameServer;
+using GameServer.Handlers;
+using game.module.equip;
+using game.module.question;
+using ProtoBuf;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The heroes job in the launcher's loop against the server stand-in: hero 1004 of the tavern is
+    // fed a potion, wears its six pieces, advances and evolves, and its attributes follow the Hero
+    // row each time. The start does not reach the main town yet, so the town's part is played
+    // here: the base info, bag and hero list come from the server, and each request that the hero
+    // screens send goes to the server on a game socket, its reply and pushes handed to the client
+    // as its dispatcher would.
+    public class HeroesJobTests : IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly TcpClient socket = new TcpClient();
+        readonly StringWriter output = new StringWriter();
+        readonly Launcher.Commands commands;
+
+        public HeroesJobTests()
+        {
+            EngineHost.Reset();
+            Account account = server.Account;
+            account.SessionId = 7;
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Coins = 20000, Strength = 60 };
+            account.Heroes.Add(Heroes.NewHero(server, 1004));
+            account.Heroes.Add(Heroes.NewHero(server, 2006));
+            foreach (int template in new[] { 10900001, 10900002, 10900003, 10900004, 10900005, 10900006 })
+                account.Items.Add(new Item { Id = account.NewId(), TemplateId = template, Count = 1 });
+            account.Items.Add(new Item { Id = account.NewId(), TemplateId = 11050012, Count = 3 });
+            account.Items.Add(new Item { Id = account.NewId(), TemplateId = 11030001, Count = 12 });
+            socket.Connect(Server.Address, server.GamePort);
+            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
+
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            Launcher.Scene.Build();
+            commands.Run("wait 1");
+            Messenger<C2SUseItem>.AddListener(ClientNetEvent.C2SUseItem.ToString(), m => Ask(ClientNetEvent.C2SUseItem, m));
+            Messenger<C2SPutUpEquip>.AddListener(ClientNetEvent.C2SPutUpEquip.ToString(), m => Ask(ClientNetEvent.C2SPutUpEquip, m));
+            Messenger<C2SListHero>.AddListener(ClientNetEvent.C2SListHero.ToString(), m => Ask(ClientNetEvent.C2SListHero, m));
+            Messenger<int>.AddListener(ClientNetEvent.C2SHeroAdvance.ToString(), id => Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
+            Messenger<int>.AddListener(ClientNetEvent.C2SHeroEvolution.ToString(), id => Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
+        }
+
+        public void Dispose()
+        {
+            socket.Close();
+            server.Stop();
+        }
+
+        /// <summary>
+        /// Sends a request as NetWorkManager frames it; the reply and the pushes written with it go
+        /// to the client's listeners, as MessageDispatcher hands them on.
+        /// </summary>
+        void Ask(ClientNetEvent code, object request, bool deliver = true)
+        {
+            MemoryStream body = new MemoryStream();
+            Serializer.NonGeneric.Serialize(body, request);
+            byte[] frame = new byte[body.Length + 10];
+            int index = 0;
+            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
+            CryptHandler.Write((int)code, frame, ref index);
+            body.ToArray().CopyTo(frame, index);
+            NetworkStream stream = socket.GetStream();
+            stream.Write(frame, 0, index + (int)body.Length);
+            bool replied = false;
+            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
+            {
+                byte[] message = new byte[ReadVarint(stream)];
+                for (int got = 0; got < message.Length;)
+                    got += stream.Read(message, got, message.Length - got);
+                int at = 0;
+                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
+                int ret = CryptHandler.Read(message, ref at);
+                replied |= (int)replyCode == (int)code + 1;
+                Type type = typeof(S2CListHero).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
+                if (!deliver || ret != 0 || type == null)
+                    continue;
+                // Each message runs apart, as the dispatcher's coroutines do: a listener's fault
+                // stops that message only.
+                try { Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
+                catch (Exception e) { EngineHost.Exceptions.Add(e); }
+            }
+        }
+
+        static int ReadVarint(NetworkStream stream)
+        {
+            int value = 0;
+            for (int shift = 0; ; shift += 7)
+            {
+                int b = stream.ReadByte();
+                value |= (b & 0x7F) << shift;
+                if (b < 0x80) return value;
+            }
+        }
+
+        string Label(string path)
+        {
+            return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
+        }
+
+        static float Power() => Singleton<PlayerCore>.Instance.FindHeroCore(1004).GetAttibute(AttributeType.Power);
+
+        [Fact]
+        public void FeedingEquippingAdvancingAndEvolvingRaiseTheHerosAttributesByTheHeroRow()
+        {
+            Messenger<object>.Invoke(nameof(ProtoCharacterBaseInfo), GameServer.Handlers.Login.BaseInfo(server.Account.Character));
+            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+            // The main town's hero button.
+            Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click HeroOwnContent_1004/hero1004Content"));
+            commands.Run("wait 0.5");
+            // The prefab's six wear effects, one a slot, which a blank prefab lacks.
+            MsgContent content = Launcher.Commands.Find("msgContent", out _).GetComponent<MsgContent>();
+            for (int i = 0; i < 6; i++)
+                content.Effect_UI_Hero_Equip.Add(new GameObject("Effect_UI_Hero_Equip" + i));
+            Assert.Equal(13.5f, Power()); // power 12 + s_power 1.5 x level 1
+
+            // Advancing before the six pieces are worn: the button is grey and takes no click.
+            Assert.False(commands.Run("click advanced_btn"));
+
+            Assert.True(commands.Run("click msgContent/m_pAddExp"));
+            commands.Run("wait 0.3");
+            GameObject potion = UnityEngine.Object.FindObjectsOfType<UISprite>().First(s => s.name == "Spr_Icon" && s.spriteName == "11050012").transform.parent.gameObject;
+            Assert.True(UICamera.Click(potion));
+            commands.Run("wait 0.3");
+            Assert.Equal("2", Label("msgContent/lvLabel"));
+            Assert.Equal("300/400", Label("msgContent/expLabel"));
+            Assert.Equal(15f, Power());
+
+            commands.Run("click heroexpitem/m_pClose");
+            Assert.True(commands.Run("click AllEquipItem"));
+            commands.Run("wait 0.3");
+            Assert.Equal(33f, Power()); // six pieces of power 3
+            string fightWorn = Label("msgContent/fightLabel");
+
+            Assert.True(commands.Run("click advanced_btn"));
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click AlertPanel/Btn_Ok"));
+            commands.Run("wait 0.5");
+            Assert.Equal(21f, Power()); // q_power 6 at grade 1, its slots empty again
+            Assert.Equal(18000, NetData.mPlayerData.mGold); // AdvancedGold 2000
+            Assert.NotEqual(fightWorn, Label("msgContent/fightLabel"));
+
+            Assert.True(commands.Run("click evolution_btn"));
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click AlertPanel/Btn_Ok"));
+            commands.Run("wait 0.5");
+            Assert.Equal(21.6f, Power(), 3); // s_power 1.8 at two stars
+            Assert.Equal(2, Heroes.Count(server.Account, 11030001)); // Others 1300: ten shards
+        }
+    }
+}
