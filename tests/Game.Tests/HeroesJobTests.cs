@@ -45,15 +45,26 @@ namespace Game.Tests
             commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             Launcher.Scene.Build();
             commands.Run("wait 1");
-            Messenger<C2SUseItem>.AddListener(ClientNetEvent.C2SUseItem.ToString(), m => Ask(ClientNetEvent.C2SUseItem, m));
-            Messenger<C2SPutUpEquip>.AddListener(ClientNetEvent.C2SPutUpEquip.ToString(), m => Ask(ClientNetEvent.C2SPutUpEquip, m));
-            Messenger<C2SListHero>.AddListener(ClientNetEvent.C2SListHero.ToString(), m => Ask(ClientNetEvent.C2SListHero, m));
-            Messenger<int>.AddListener(ClientNetEvent.C2SHeroAdvance.ToString(), id => Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
-            Messenger<int>.AddListener(ClientNetEvent.C2SHeroEvolution.ToString(), id => Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
+            Listen<C2SUseItem>(ClientNetEvent.C2SUseItem, m => Ask(ClientNetEvent.C2SUseItem, m));
+            Listen<C2SPutUpEquip>(ClientNetEvent.C2SPutUpEquip, m => Ask(ClientNetEvent.C2SPutUpEquip, m));
+            Listen<C2SListHero>(ClientNetEvent.C2SListHero, m => Ask(ClientNetEvent.C2SListHero, m));
+            Listen<C2SFumoAuto>(ClientNetEvent.C2SFumoAuto, m => Ask(ClientNetEvent.C2SFumoAuto, m));
+            Listen<int>(ClientNetEvent.C2SHeroAdvance, id => Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
+            Listen<int>(ClientNetEvent.C2SHeroEvolution, id => Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
+        }
+
+        readonly System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
+
+        /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
+        void Listen<T>(ClientNetEvent code, Callback<T> send)
+        {
+            Messenger<T>.AddListener(code.ToString(), send);
+            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
         }
 
         public void Dispose()
         {
+            unlisten.ForEach(remove => remove());
             socket.Close();
             server.Stop();
         }
@@ -104,6 +115,18 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// What the town keeps of the base info (as NetLogicCenter reads ProtoCharacterBaseInfo,
+        /// whose login bridge lives once a process), then the bag and the heroes from the server.
+        /// </summary>
+        void EnterTown()
+        {
+            Character ch = server.Account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGold = ch.Coins, mDiamond = ch.Diamond, mVipLevel = ch.Vip, mGuildID = -1 };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+        }
+
         string Label(string path)
         {
             return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
@@ -114,8 +137,7 @@ namespace Game.Tests
         [Fact]
         public void FeedingEquippingAdvancingAndEvolvingRaiseTheHerosAttributesByTheHeroRow()
         {
-            Messenger<object>.Invoke(nameof(ProtoCharacterBaseInfo), GameServer.Handlers.Login.BaseInfo(server.Account.Character));
-            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+            EnterTown();
             // The main town's hero button.
             Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
             commands.Run("wait 0.5");
@@ -159,6 +181,38 @@ namespace Game.Tests
             commands.Run("wait 0.5");
             Assert.Equal(21.6f, Power(), 3); // s_power 1.8 at two stars
             Assert.Equal(2, Heroes.Count(server.Account, 11030001)); // Others 1300: ten shards
+        }
+
+        [Fact]
+        public void EnchantingAWornPieceAutomaticallyAddsItsEnchantRow()
+        {
+            Account account = server.Account;
+            account.Character.Diamond = 50;
+            for (int slot = 1; slot <= 6; slot++)
+                account.Heroes[0].Equips.Add(new HeroEquip { Position = slot });
+            EnterTown();
+            // The main town's workshop button.
+            Singleton<GameStatus>.Instance.Go(PartType.Enhance);
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click alchemWpon0"));
+            // The prefab's five attribute rows of the enchanting panel, which a blank prefab lacks.
+            FuMoFunctions functions = Launcher.Commands.Find("FuMo/Functions", out _).GetComponent<FuMoFunctions>();
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject row = new GameObject("attribute" + i);
+                row.transform.parent = functions.transform;
+                functions.objAtrributeList.Add(row);
+                functions.AttributeList.Add(row.AddComponent<FuMoAttribute>());
+            }
+            commands.Run("wait 0.5");
+            Assert.Equal(31.5f, Power()); // 12 + 1.5 + six pieces of power 3
+            Assert.Equal("10", Label("FuMo/Functions/DiamondCount")); // 20 points at 0.5 diamond
+
+            Assert.True(commands.Run("click FuMo/ZiDongBtn"));
+            commands.Run("wait 1");
+            Assert.Equal(33.5f, Power()); // the piece's Enchant row: power 2 a grade
+            Assert.Equal(40, NetData.mPlayerData.mDiamond);
+            Assert.Equal(1, account.Heroes[0].Equips[0].FumoGrade);
         }
     }
 }
