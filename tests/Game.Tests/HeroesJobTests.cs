@@ -49,6 +49,7 @@ namespace Game.Tests
             Listen<C2SPutUpEquip>(ClientNetEvent.C2SPutUpEquip, m => Ask(ClientNetEvent.C2SPutUpEquip, m));
             Listen<C2SListHero>(ClientNetEvent.C2SListHero, m => Ask(ClientNetEvent.C2SListHero, m));
             Listen<C2SFumoAuto>(ClientNetEvent.C2SFumoAuto, m => Ask(ClientNetEvent.C2SFumoAuto, m));
+            Listen<C2SUpgradeHeroSkill>(ClientNetEvent.C2SUpgradeHeroSkill, m => Ask(ClientNetEvent.C2SUpgradeHeroSkill, m));
             Listen<int>(ClientNetEvent.C2SHeroAdvance, id => Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
             Listen<int>(ClientNetEvent.C2SHeroEvolution, id => Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
         }
@@ -213,6 +214,28 @@ namespace Game.Tests
             Assert.Equal(33.5f, Power()); // the piece's Enchant row: power 2 a grade
             Assert.Equal(40, NetData.mPlayerData.mDiamond);
             Assert.Equal(1, account.Heroes[0].Equips[0].FumoGrade);
+        }
+
+        [Fact]
+        public void UpgradingASkillSpendsAPointAndGold()
+        {
+            server.Account.Heroes[0].Level = 3;
+            EnterTown();
+            Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click HeroOwnContent_1004/hero1004Content"));
+            commands.Run("wait 0.5");
+            // The skill tab (a blank prefab's tab takes no click, so it is picked as the panel does).
+            Launcher.Commands.Find("HeroMsgPanel", out _).GetComponent<HeroMsgPanel>().tabMenuManager.SelectByIndex(1);
+            commands.Run("wait 0.3");
+            Transform rows = Launcher.Commands.Find("heroSkill/Grid_Skills", out _).transform;
+            Assert.EndsWith(" Lv.1", rows.GetChild(1).GetComponent<UILabel>().text);
+            Assert.True(UICamera.Click(rows.GetChild(1).gameObject));
+            commands.Run("wait 0.3");
+            Assert.EndsWith(" Lv.2", rows.GetChild(1).GetComponent<UILabel>().text);
+            // Exp row 1's skill_money, one of the ten points.
+            Assert.Equal((19900, 9), (server.Account.Character.Coins, server.Account.Character.SkillPoint));
+            Assert.Equal(2, Singleton<PlayerCore>.Instance.FindHeroCore(1004).mHeroInfo.skill_level[0]);
         }
     }
 }
