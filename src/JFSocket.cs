@@ -83,6 +83,7 @@ public class JFSocket
         while (true) {
             // Each loop checks Connected first. After a zero-byte read closes the socket, the next
             // pass finds it disconnected and leaves the loop.
+            if (clientSocket == null) break; // Closed() has dropped it from the main thread
             if (!clientSocket.Connected) {
                 Debug.Log("Failed to clientSocket server.");
                 clientSocket.Close();
