@@ -1,0 +1,140 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The start as a player plays it, through the launcher's commands and frame loop against the
+    // server stand-in on free ports: guest login, the server, the opening battle's talk and its
+    // walk prompt, then the character name box; a refused empty name, and a new character that
+    // enters the game and reaches the main town.
+    public class StartTests : IDisposable
+    {
+        const float Delta = 0.05f;
+
+        readonly Server server = Server.Start(0, 0);
+        readonly StringWriter output = new StringWriter();
+        readonly Launcher.Commands commands;
+
+        public StartTests()
+        {
+            EngineHost.Reset();
+            SingletionManager.ClearAll();
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            commands = new Launcher.Commands(output) { FixedDelta = Delta };
+            Launcher.Scene.Build();
+        }
+
+        public void Dispose()
+        {
+            NetWorkManager.CloseSocket();
+            server.Stop();
+            Time.timeScale = 1f;
+            EngineHost.Reset();
+            SingletionManager.ClearAll();
+        }
+
+        /// <summary>
+        /// Steps frames until the condition holds; the server answers in real time, so each frame
+        /// also lets a little real time pass.
+        /// </summary>
+        void Until(Func<bool> condition, string what, float realSeconds = 30f)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < realSeconds, "timed out waiting for " + what + "\n" + Tail());
+                EngineHost.Step(Delta);
+                Thread.Sleep(2);
+            }
+        }
+
+        string Tail()
+        {
+            string text = output.ToString() + "\nstate: timeScale " + Time.timeScale + ", player " + (NetData.mPlayerData != null)
+                + ", battle " + (SingletonUnity<OrcBattleManager>.Instance != null ? SingletonUnity<OrcBattleManager>.Instance.battleStatus.ToString() : "none");
+            return text.Length > 4000 ? text.Substring(text.Length - 4000) : text;
+        }
+
+        static bool Active(string path)
+        {
+            string error;
+            return Launcher.Commands.Find(path, out error) != null;
+        }
+
+        void Run(string line)
+        {
+            Assert.True(commands.Run(line), line + "\n" + Tail());
+        }
+
+        /// <summary>Login, the server, and the opening up to the character name box.</summary>
+        void PlayToTheNameBox()
+        {
+            Until(() => Active("m_pTouristLogin"), "the login panel");
+            Run("click m_pTouristLogin");
+            Until(() => Active("LoginPanel/ServerItem_0/serverItemButton"), "the server list");
+            Run("wait 1");
+            Run("click LoginPanel/ServerItem_0/serverItemButton");
+            Run("click go_DefalutLogin_EnterButton");
+            // The opening's talk, a click on each line, until the prompt to move on.
+            for (int line = 0; !Active("Spr_mask_bg"); line++)
+            {
+                Assert.True(line < 10, "the opening's talk did not end\n" + Tail());
+                Until(() => Active("script_ChatArea") || Active("Spr_mask_bg"), "the opening's talk");
+                // A player sees a box a frame after it is made, when its scripts have started.
+                Run("wait 0.1");
+                if (Active("script_ChatArea")) Run("click script_ChatArea");
+            }
+            Run("wait 0.1");
+            Run("click Spr_mask_bg");
+            Until(() => Active("module_inputName/go_CharacterConfirmButton"), "the character name box");
+            Run("wait 0.1");
+        }
+
+        static string[] TipTexts()
+        {
+            return UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.name == "Lab_Msg").Select(l => l.text).ToArray();
+        }
+
+        [Fact]
+        public void AnEmptyNameIsRefusedWithTheNameTip()
+        {
+            PlayToTheNameBox();
+            Run("type input_CharacterName");
+            Run("click go_CharacterConfirmButton");
+            EngineHost.Step(Delta);
+
+            Assert.Contains(Locallanguage.Get("Guild_020"), TipTexts());
+            Assert.Null(server.Account.Character);
+            Assert.True(Active("module_inputName/input_CharacterName"));
+        }
+
+        [Fact]
+        public void ANewCharacterReachesTheMainTownWithItsName()
+        {
+            // The server marks the opening battle finished for a new character, so the main town
+            // opens once it enters the game.
+            server.NewGuideStep = -1;
+            PlayToTheNameBox();
+            Run("type input_CharacterName Aldric");
+            Run("click go_CharacterConfirmButton");
+
+            Until(() => Active("MainPanel/playerHeadContent/Lab_Name"), "the main town");
+            string error;
+            GameObject name = Launcher.Commands.Find("MainPanel/playerHeadContent/Lab_Name", out error);
+            Until(() => name.GetComponent<UILabel>().text == "Aldric", "the character's name in the main town");
+            Assert.Equal("Aldric", server.Account.Character.Name);
+            GameObject level = Launcher.Commands.Find("MainPanel/playerHeadContent/Lab_Lv", out error);
+            Assert.Equal(server.Account.Character.Level.ToString(), level.GetComponent<UILabel>().text);
+            // The stamina the server gave the new character, out of its level's limit.
+            GameObject town = Launcher.Commands.Find("MainPanel", out error);
+            Assert.Contains(town.GetComponentsInChildren<UILabel>(), l => l.text.StartsWith(server.Account.Character.Strength + "/"));
+        }
+    }
+}
