@@ -1,5 +1,5 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
-// `click` on an object that takes no NGUI click but has a collider is a tap on it (EngineHost.Tap).
+// `click` on an object outside the UI (no UIRoot above it) that has a collider is a tap on it (EngineHost.Tap).
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
 // name; an object made from a prefab answers to its name with or without "(Clone)".
 using System;
@@ -70,11 +70,19 @@ namespace Launcher
                 output.WriteLine("clicked " + PathOf(go.transform));
                 return true;
             }
-            // Not a widget: a finger's tap on the object's collider over the next two frames.
-            if (go.GetComponents<UIWidget>().Length > 0 || !EngineHost.Tap(go))
+            // Not in the UI: a finger's tap on the object's collider over the next two frames.
+            if (InUI(go.transform) || !EngineHost.Tap(go))
                 return Fail("click: " + PathOf(go.transform) + " takes no clicks");
             output.WriteLine("tapped " + PathOf(go.transform));
             return true;
+        }
+
+        /// <summary>Under a UIRoot: NGUI's, which a tap does not reach.</summary>
+        static bool InUI(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t.GetComponents<UIRoot>().Length > 0) return true;
+            return false;
         }
 
         bool Type(string rest)

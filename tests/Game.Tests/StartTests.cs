@@ -25,6 +25,8 @@ namespace Game.Tests
         {
             EngineHost.Reset();
             SingletionManager.ClearAll();
+            // A new start has no player yet (the opening asks for a name only then).
+            NetData.mPlayerData = null;
             NetData.LoginPort = server.LoginPort;
             NetData.GamePort = server.GamePort;
             commands = new Launcher.Commands(output) { FixedDelta = Delta };
