@@ -175,6 +175,8 @@ namespace GameServer
         };
         /// <summary>The heroes last sent into a stage.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
+        /// <summary>The tower's floors, box, resets and the health carried from floor to floor.</summary>
+        public readonly TowerState Tower = new TowerState();
 
         int nextId = 1;
         readonly Random random = new Random();
