@@ -11,7 +11,10 @@ public class TowerMapStatus : PartBase<TowerStatusType>
     public override void OnWait()
     {
         base.OnWait();
-        OnEnter();
+        // The floors are asked for here; their arrival enters the state.
+        Messenger.RemoveListener(TowerChannel.Get("UpdateTowerData"), OnEnter);
+        Messenger.AddListener(TowerChannel.Get("UpdateTowerData"), OnEnter);
+        Singleton<TowerMapCore>.Instance.SendC2SOpenTowerMsg();
     }
 
     public override void OnEnter()
