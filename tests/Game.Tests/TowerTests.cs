@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
+using UnityEngine;
 using Xunit;
 using TowerRules = GameServer.Handlers.Tower;
 
@@ -15,13 +18,121 @@ namespace Game.Tests
         public TowerTests()
         {
             server.Account.Character = new Character { Id = 1, Name = "Tester" };
-            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1201 });
-            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1202 });
+            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1201, EvolutionGrade = 1 });
+            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1202, EvolutionGrade = 1 });
         }
 
         public void Dispose()
         {
+            foreach (Action remove in loopbacks)
+                remove();
             server.Dispose();
+        }
+
+        readonly List<Action> loopbacks = new List<Action>();
+        readonly StringWriter output = new StringWriter();
+
+        /// <summary>
+        /// Hands the tower requests that TowerNet sends to the server stand-in's rules and its replies
+        /// (or refusals) to the client's MessageDispatcher, as the game socket would.
+        /// </summary>
+        void Loopback<TReq>(ClientNetEvent code, Func<TReq, object> rule)
+        {
+            Callback<TReq> send = req =>
+            {
+                object reply = rule(req);
+                Failure failure = reply as Failure;
+                byte[] body = new byte[0];
+                if (failure == null)
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
+                        body = ms.ToArray();
+                    }
+                MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
+                {
+                    msg_code = (int)code + 1,
+                    ret_code = failure == null ? 0 : (int)failure.RetCode,
+                    dataPack = body,
+                    msgLength = body.Length,
+                });
+            };
+            Messenger<TReq>.AddListener(code.ToString(), send);
+            loopbacks.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), send));
+        }
+
+        Launcher.Commands Town()
+        {
+            EngineHost.Reset();
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            Console.SetOut(output);
+            Launcher.Scene.Build();
+            Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            commands.Run("wait 1");
+            // The character as the start leaves it: level 1, and two heroes of one star listed.
+            NetData.mPlayerData = new PlayerData { mLevel = 1, mIcon = "1201" };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();
+            foreach (GameServer.Hero hero in server.Account.Heroes)
+            {
+                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = 1, evolution_grade = 1 };
+                Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
+                NetData.mHeroInfoList.Add(info);
+            }
+            Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower, req => TowerRules.Open(server));
+            Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower, req => TowerRules.StartBattle(server, req));
+            Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower, req => TowerRules.EndBattle(server, req));
+            Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox, req => TowerRules.OpenBox(server));
+            Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower, req => TowerRules.Reset(server));
+            TownButton();
+            return commands;
+        }
+
+        /// <summary>The main town's tower: its 3D ModuleButton (named by NameManager.SetLobbyName).</summary>
+        static void TownButton()
+        {
+            new GameObject("Lobby" + (int)PartType.TowerMap).AddComponent<ModuleButton>().partype = PartType.TowerMap;
+        }
+
+        static string Label(string path)
+        {
+            string error;
+            GameObject go = Launcher.Commands.Find(path, out error);
+            Assert.True(go != null, error);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        void Run(Launcher.Commands commands, params string[] lines)
+        {
+            foreach (string line in lines)
+                Assert.True(commands.Run(line), line + ": " + output);
+        }
+
+        [Fact]
+        public void AWonBattleMovesTheFloorReachedOn()
+        {
+            Launcher.Commands commands = Town();
+            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            Assert.EndsWith(" 1/1", Label("TowerMapPanel/Lab_Btn_Reset"));
+            Assert.Contains("370", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));   // floor 1: Tower Imp 150 + Tower Archer 220
+
+            // A hero goes up (as its grid's click does), the battle starts, and the battle scene reports a win.
+            Singleton<TowerMapCore>.Instance.UpdateFormation(Singleton<PlayerCore>.Instance.FindHeroCore(1201), true);
+            Run(commands, "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
+            Assert.Equal(105, SingletonUnity<LongExistManager>.Instance.getSceneId());
+            new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
+            Run(commands, "wait 0.5");
+            Assert.Equal(1, server.Account.Tower.Floor);
+            Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // floor 1's box, asked for after the win
+
+            // Back in the tower, the next floor's enemies stand: Imp Captain 450.
+            Run(commands, "click BattleResultPanel/bat0ver_btn", "wait 0.5");
+            TownButton();
+            Run(commands, "click Lobby12", "wait 0.5");
+            Run(commands, "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);
+            Assert.Contains("450", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));
         }
 
         static RetCode Refused(object reply)
