@@ -26,11 +26,13 @@ namespace Game.Tests
         {
             foreach (Action remove in loopbacks)
                 remove();
+            Console.SetOut(console);
             server.Dispose();
         }
 
         readonly List<Action> loopbacks = new List<Action>();
         readonly StringWriter output = new StringWriter();
+        readonly TextWriter console = Console.Out;
 
         /// <summary>
         /// Hands the tower requests that TowerNet sends to the server stand-in's rules and its replies
@@ -133,6 +135,18 @@ namespace Game.Tests
             Run(commands, "click TowerMapPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);
             Assert.Contains("450", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));
+        }
+
+        [Fact]
+        public void AResetWithNoneLeftIsRefusedBeforeItIsAskedFor()
+        {
+            Launcher.Commands commands = Town();
+            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Reset", "wait 0.2", "click AlertPanel/Btn_Ok", "wait 1");
+            Assert.Equal(1, server.Account.Tower.ResetsUsed);
+            Assert.EndsWith(" 0/1", Label("TowerMapPanel/Lab_Btn_Reset"));
+            Run(commands, "click TowerMapPanel/Btn_Reset", "wait 0.2");
+            Assert.Equal(1, server.Account.Tower.ResetsUsed);
+            Assert.Contains(Locallanguage.Get("1502"), Label("FloatTipsPanel/Lab_Msg"));   // the tip of TOWER_COULD_NOT_RESET
         }
 
         static RetCode Refused(object reply)
