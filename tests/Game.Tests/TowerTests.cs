@@ -146,7 +146,9 @@ namespace Game.Tests
             Assert.EndsWith(" 0/1", Label("TowerMapPanel/Lab_Btn_Reset"));
             Run(commands, "click TowerMapPanel/Btn_Reset", "wait 0.2");
             Assert.Equal(1, server.Account.Tower.ResetsUsed);
-            Assert.Contains(Locallanguage.Get("1502"), Label("FloatTipsPanel/Lab_Msg"));   // the tip of TOWER_COULD_NOT_RESET
+            // The tip of TOWER_COULD_NOT_RESET floats up (beside any tip the start's own replies raise).
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.name == "Lab_Msg" && l.transform.parent.name.StartsWith("FloatTipsPanel")
+                && l.text.Contains(Locallanguage.Get("1502")));
         }
 
         static RetCode Refused(object reply)
