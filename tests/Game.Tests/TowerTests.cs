@@ -226,7 +226,7 @@ namespace Game.Tests
             Assert.Empty(open.hero_cost);
             Assert.Equal(RetCode.TOWER_COULD_NOT_RESET, Refused(TowerRules.Reset(server)));
 
-            server.Account.Character.Vip = 1;
+            server.Account.Character.Vip = 5;   // the VIP row of level 5 gives one tower reset more
             Assert.IsType<S2CResetTower>(TowerRules.Reset(server));
         }
     }

@@ -236,12 +236,12 @@ namespace GameServer.Handlers
         }
 
         /// <summary>
-        /// A table's item list: "template|count" entries joined by commas.
+        /// A table's item list: "template|count" entries joined by '-' (the tables' list separator).
         /// </summary>
         static List<ProtoItemInfoRaw> Items(string text)
         {
             List<ProtoItemInfoRaw> items = new List<ProtoItemInfoRaw>();
-            foreach (string entry in (text ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            foreach (string entry in (text ?? string.Empty).Split('-', StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = entry.Split('|');
                 int id, count;
