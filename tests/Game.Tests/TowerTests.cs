@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
@@ -27,6 +28,7 @@ namespace Game.Tests
             foreach (Action remove in loopbacks)
                 remove();
             Console.SetOut(console);
+            socket.Close();
             server.Dispose();
         }
 
@@ -34,33 +36,48 @@ namespace Game.Tests
         readonly StringWriter output = new StringWriter();
         readonly TextWriter console = Console.Out;
 
+        readonly TcpClient socket = new TcpClient();
+
         /// <summary>
-        /// Hands the tower requests that TowerNet sends to the server stand-in's rules and its replies
-        /// (or refusals) to the client's MessageDispatcher, as the game socket would.
+        /// Hands what TowerNet sends under code to the server stand-in on a game socket of its own,
+        /// framed as NetWorkManager frames it, and what comes back (the reply or its refusal, and the
+        /// pushes after it) to the client's MessageDispatcher, as the game socket would.
         /// </summary>
-        void Loopback<TReq>(ClientNetEvent code, Func<TReq, object> rule)
+        void Loopback<TReq>(ClientNetEvent code)
         {
-            Callback<TReq> send = req =>
-            {
-                object reply = rule(req);
-                Failure failure = reply as Failure;
-                byte[] body = new byte[0];
-                if (failure == null)
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
-                        body = ms.ToArray();
-                    }
-                MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
-                {
-                    msg_code = (int)code + 1,
-                    ret_code = failure == null ? 0 : (int)failure.RetCode,
-                    dataPack = body,
-                    msgLength = body.Length,
-                });
-            };
+            Callback<TReq> send = req => Ask(code, req, true);
             Messenger<TReq>.AddListener(code.ToString(), send);
             loopbacks.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), send));
+        }
+
+        void Ask(ClientNetEvent code, object request, bool deliver)
+        {
+            MemoryStream body = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
+            byte[] frame = new byte[body.Length + 10];
+            int index = 0;
+            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
+            CryptHandler.Write((int)code, frame, ref index);
+            body.ToArray().CopyTo(frame, index);
+            NetworkStream stream = socket.GetStream();
+            stream.Write(frame, 0, index + (int)body.Length);
+            bool replied = false;
+            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
+            {
+                byte[] size = new byte[5];
+                int n = 0;
+                do { size[n] = (byte)stream.ReadByte(); } while (size[n++] >= 0x80);
+                int at = 0;
+                byte[] message = new byte[CryptHandler.Read(size, ref at)];
+                for (int got = 0; got < message.Length;)
+                    got += stream.Read(message, got, message.Length - got);
+                at = 0;
+                int replyCode = CryptHandler.Read(message, ref at);
+                int ret = CryptHandler.Read(message, ref at);
+                replied |= replyCode == (int)code + 1;
+                if (deliver)
+                    MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle { msg_code = replyCode, ret_code = ret, dataPack = message, startIndex = at, msgLength = message.Length - at });
+            }
         }
 
         Launcher.Commands Town()
@@ -82,11 +99,14 @@ namespace Game.Tests
                 Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
                 NetData.mHeroInfoList.Add(info);
             }
-            Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower, req => TowerRules.Open(server));
-            Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower, req => TowerRules.StartBattle(server, req));
-            Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower, req => TowerRules.EndBattle(server, req));
-            Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox, req => TowerRules.OpenBox(server));
-            Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower, req => TowerRules.Reset(server));
+            server.Account.SessionId = 7;
+            socket.Connect(Server.Address, server.GamePort);
+            Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
+            Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower);
+            Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower);
+            Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);
+            Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox);
+            Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower);
             TownButton();
             return commands;
         }
