@@ -19,8 +19,7 @@ namespace Game.Tests
         public TowerTests()
         {
             server.Account.Character = new Character { Id = 1, Name = "Tester" };
-            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1201, EvolutionGrade = 1 });
-            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1202, EvolutionGrade = 1 });
+            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1201, Level = 20, EvolutionGrade = 1 });
         }
 
         public void Dispose()
@@ -89,13 +88,13 @@ namespace Game.Tests
             Launcher.Scene.Build();
             Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             commands.Run("wait 1");
-            // The character as the start leaves it: level 1, and two heroes of one star listed.
+            // The character as the start leaves it (level 1) and its heroes as C2SListHero lists them.
             NetData.mPlayerData = new PlayerData { mLevel = 1, mIcon = "1201" };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
             NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();
             foreach (GameServer.Hero hero in server.Account.Heroes)
             {
-                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = 1, evolution_grade = 1 };
+                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = hero.Level, evolution_grade = hero.EvolutionGrade };
                 Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
                 NetData.mHeroInfoList.Add(info);
             }
@@ -139,9 +138,8 @@ namespace Game.Tests
             Assert.EndsWith(" 1/1", Label("TowerMapPanel/Lab_Btn_Reset"));
             Assert.Contains("370", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));   // floor 1: Tower Imp 150 + Tower Archer 220
 
-            // A hero goes up (as its grid's click does), the battle starts, and the battle scene reports a win.
-            Singleton<TowerMapCore>.Instance.UpdateFormation(Singleton<PlayerCore>.Instance.FindHeroCore(1201), true);
-            Run(commands, "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
+            // The hero goes up, the battle starts, and the battle scene reports a win.
+            Run(commands, "click TowerHeroGrid/HeroBox", "wait 0.1", "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(105, SingletonUnity<LongExistManager>.Instance.getSceneId());
             new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
             Run(commands, "wait 0.5");
@@ -199,7 +197,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 1201, 1202 }, open.enemy_info.robot_lineup.ConvertAll(r => r.monster_id));
             Assert.Equal(RetCode.TOWER_ALREADY_GET_BOX, Refused(TowerRules.OpenBox(server)));   // no floor cleared: no box yet
 
-            Assert.IsType<S2CStartBattleTower>(Start(1201, 1202));
+            Assert.IsType<S2CStartBattleTower>(Start(1201));
             Assert.Equal(RetCode.TOWER_PLAYER_ALREADY_IN, Refused(Start(1201)));
             S2CEndBattleTower end = Assert.IsType<S2CEndBattleTower>(End(true));
             Assert.Equal(2, end.next_floor);
@@ -229,6 +227,9 @@ namespace Game.Tests
             Assert.Equal(250, open.enemy_info.robot_lineup.Find(r => r.monster_id == 1202).left_hp);
             Assert.Equal(RetCode.TOWER_HERO_NOT_EXIST, Refused(Start(1201)));
             Assert.Equal(RetCode.TOWER_HERO_NOT_EXIST, Refused(Start(9999)));
+            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1202, Level = 19, EvolutionGrade = 1 });
+            Assert.Equal(RetCode.TOWER_HERO_LEVEL_LOW, Refused(Start(1202)));
+            server.Account.Heroes[1].Level = 20;
             Assert.IsType<S2CStartBattleTower>(Start(1202));
         }
 

@@ -42,6 +42,8 @@ namespace GameServer.Handlers
         public const int FullHp = 1000;
         /// <summary>The most enemies a floor puts up (the client's line-ups hold five).</summary>
         public const int MaxEnemies = 5;
+        /// <summary>The lowest level of a hero sent in (TowerHeroGrid locks the heroes under it).</summary>
+        public const int MinHeroLevel = 20;
 
         public static void Register(Server server)
         {
@@ -79,7 +81,8 @@ namespace GameServer.Handlers
         }
 
         /// <summary>
-        /// Begins the next floor's battle with heroes the character owns that are still standing;
+        /// Begins the next floor's battle with heroes the character owns, of level 20 or more, that are
+        /// still standing;
         /// refused while a battle is on, while the last floor's box waits, or past the top floor.
         /// </summary>
         public static object StartBattle(Server server, C2SStartBattleTower req)
@@ -96,6 +99,8 @@ namespace GameServer.Handlers
             if (req.selected_hero.Count == 0 || req.selected_hero.Any(id => !account.Heroes.Any(h => h.TemplateId == id)
                     || (tower.HeroCost.TryGetValue(id, out cost) && cost.left_hp <= 0)))
                 return new Failure(RetCode.TOWER_HERO_NOT_EXIST);
+            if (account.Heroes.Any(h => req.selected_hero.Contains(h.TemplateId) && h.Level < MinHeroLevel))
+                return new Failure(RetCode.TOWER_HERO_LEVEL_LOW);
             tower.SelectedHeroes.Clear();
             tower.SelectedHeroes.AddRange(req.selected_hero);
             tower.Battle = Math.Max(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), tower.Battle + 1);
