@@ -12,6 +12,9 @@ using TowerRules = GameServer.Handlers.Tower;
 namespace Game.Tests
 {
     // The tower (issue 12): floors cleared one battle at a time, a box on each cleared floor, resets.
+    // The job's tests run the launcher's loop from the main town (the start's login is not theirs:
+    // the character and its heroes are set as the start leaves them), with TowerNet's requests on a
+    // game socket to the server stand-in; the rule tests ask the server stand-in's tower rules directly.
     public class TowerTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
@@ -110,7 +113,10 @@ namespace Game.Tests
             return commands;
         }
 
-        /// <summary>The main town's tower: its 3D ModuleButton (named by NameManager.SetLobbyName).</summary>
+        /// <summary>
+        /// The main town's tower: the 3D ModuleButton that the lobby scene holds (named by
+        /// NameManager.SetLobbyName); the launcher makes no objects of the lobby scene yet.
+        /// </summary>
         static void TownButton()
         {
             new GameObject("Lobby" + (int)PartType.TowerMap).AddComponent<ModuleButton>().partype = PartType.TowerMap;
