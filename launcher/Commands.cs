@@ -1,5 +1,6 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
-// `click` on an object outside the UI (no UIRoot above it) that has a collider is a tap on it (EngineHost.Tap).
+// `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
+// (EngineHost.Tap); any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
 // name; an object made from a prefab answers to its name with or without "(Clone)".
 using System;
@@ -65,15 +66,14 @@ namespace Launcher
             string error;
             GameObject go = Find(path, out error);
             if (go == null) return Fail(error);
-            if (UICamera.Click(go))
+            // Outside the UI, an object with a collider takes a finger's tap over the next two frames.
+            if (!InUI(go.transform) && EngineHost.Tap(go))
             {
-                output.WriteLine("clicked " + PathOf(go.transform));
+                output.WriteLine("tapped " + PathOf(go.transform));
                 return true;
             }
-            // Not in the UI: a finger's tap on the object's collider over the next two frames.
-            if (InUI(go.transform) || !EngineHost.Tap(go))
-                return Fail("click: " + PathOf(go.transform) + " takes no clicks");
-            output.WriteLine("tapped " + PathOf(go.transform));
+            if (!UICamera.Click(go)) return Fail("click: " + PathOf(go.transform) + " takes no clicks");
+            output.WriteLine("clicked " + PathOf(go.transform));
             return true;
         }
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -25,12 +27,34 @@ namespace Game.Tests
         {
             EngineHost.Reset();
             SingletionManager.ClearAll();
+            ClearListeners();
             // A new start has no player yet (the opening asks for a name only then).
             NetData.mPlayerData = null;
             NetData.LoginPort = server.LoginPort;
             NetData.GamePort = server.GamePort;
             commands = new Launcher.Commands(output) { FixedDelta = Delta };
             Launcher.Scene.Build();
+        }
+
+        /// <summary>
+        /// The message tables are static: the handlers of earlier tests' game objects would answer
+        /// this test's messages too (a character created twice, the game entered twice).
+        /// </summary>
+        static void ClearListeners()
+        {
+            Assembly game = typeof(Messenger).Assembly;
+            var arguments = new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
+                .Concat(game.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition
+                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))));
+            Clear(typeof(Messenger));
+            foreach (Type argument in arguments)
+                Clear(typeof(Messenger<>).MakeGenericType(argument));
+        }
+
+        static void Clear(Type messenger)
+        {
+            IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            lock (table) table.Clear();
         }
 
         public void Dispose()
@@ -137,6 +161,49 @@ namespace Game.Tests
             // The stamina the server gave the new character, out of its level's limit.
             GameObject town = Launcher.Commands.Find("MainPanel", out error);
             Assert.Contains(town.GetComponentsInChildren<UILabel>(), l => l.text.StartsWith(server.Account.Character.Strength + "/"));
+        }
+    }
+
+    // The opening's guide waits for taps on 3D objects (Input, Camera.ScreenPointToRay,
+    // Physics.Raycast): a tap the launcher feeds is a press and a release, one frame each, and a
+    // ray from the camera hits the tapped collider during them only.
+    public class TapTests
+    {
+        [Fact]
+        public void ATapPressesAndReleasesAndItsRayHitsTheTappedColliderOnly()
+        {
+            EngineHost.Reset();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            camera.transform.position = new Vector3(0f, 0f, -10f);
+            GameObject target = new GameObject("target");
+            target.AddComponent<BoxCollider>();
+            GameObject other = new GameObject("other");
+            other.AddComponent<BoxCollider>();
+            other.transform.position = new Vector3(3f, 0f, 0f);
+
+            Assert.False(new Launcher.Commands(new StringWriter()).Run("click other/missing"));
+            Assert.True(new Launcher.Commands(new StringWriter()).Run("click target"));
+            Assert.Equal(0, Input.touchCount);
+
+            EngineHost.Step(0.05f);
+            Assert.Equal(1, Input.touchCount);
+            Assert.Equal(TouchPhase.Began, Input.GetTouch(0).phase);
+            Assert.True(Input.GetMouseButtonDown(0));
+            RaycastHit hit;
+            Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100));
+            Assert.Same(target, hit.collider.gameObject);
+            Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 5));
+
+            EngineHost.Step(0.05f);
+            Assert.Equal(TouchPhase.Ended, Input.GetTouch(0).phase);
+            Assert.True(Input.GetMouseButtonUp(0));
+
+            EngineHost.Step(0.05f);
+            Assert.Equal(0, Input.touchCount);
+            Assert.False(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100));
+            EngineHost.Reset();
         }
     }
 }
