@@ -175,6 +175,7 @@ namespace GameServer
         };
         /// <summary>The heroes last sent into a stage.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
+        public readonly ArenaState Arena = new ArenaState();
 
         int nextId = 1;
         readonly Random random = new Random();
