@@ -104,6 +104,40 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Begins a fight with one of the offered contestants, named by its place among them, its
+        /// rank and its robot id; RET_OK or the refusal.
+        /// </summary>
+        public RetCode Start(Account account, C2SArenaStartBattle req, long now)
+        {
+            if (LeftAttackCount <= 0)
+                return RetCode.ARENA_ATTACK_COUNT_USEUP;
+            if (Cd(now) > 0)
+                return RetCode.ARENA_ATTACK_IN_CD;
+            if (!Owned(account, req.selected_hero))
+                return RetCode.ARENA_HERO_ID_INVALID;
+            // Robots take no revenge and are the only others on the ladder, so a revenge names no
+            // one.
+            if (req.is_revenge || req.enemy_index < 0 || req.enemy_index >= Enemies.Count)
+                return RetCode.ARENA_PARAM_ERROR;
+            ArenaContestant target = Enemies[req.enemy_index];
+            if (RankOf(target) != req.target_rank || target.RobotId != req.robot_id)
+                return RetCode.ARENA_PARAM_ERROR;
+            Fighting = target;
+            FightingHeroes.Clear();
+            FightingHeroes.AddRange(req.selected_hero);
+            SelectedHeroes.Clear();
+            SelectedHeroes.AddRange(req.selected_hero);
+            return RetCode.RET_OK;
+        }
+
+        /// <summary>One to five of the character's heroes (template ids), each once.</summary>
+        public static bool Owned(Account account, List<int> heroes)
+        {
+            return heroes.Count > 0 && heroes.Count <= 5 && heroes.Distinct().Count() == heroes.Count
+                && heroes.All(id => account.Heroes.Any(h => h.TemplateId == id));
+        }
+
+        /// <summary>
         /// Ends the fight begun: a win over a contestant placed above swaps the two places.
         /// Returns the character's change of rank (positive: up).
         /// </summary>
@@ -172,7 +206,7 @@ namespace GameServer.Handlers
                 Failure no = refuse(c);
                 if (no != null)
                     return no;
-                if (!Owned(account, req.hero_template_id))
+                if (!ArenaState.Owned(account, req.hero_template_id))
                     return new Failure(RetCode.ARENA_HERO_ID_INVALID);
                 arena.DefenceTeam.Clear();
                 arena.DefenceTeam.AddRange(req.hero_template_id);
@@ -225,24 +259,9 @@ namespace GameServer.Handlers
                 Failure no = refuse(c);
                 if (no != null)
                     return no;
-                if (arena.LeftAttackCount <= 0)
-                    return new Failure(RetCode.ARENA_ATTACK_COUNT_USEUP);
-                if (arena.Cd(Stamina.Now()) > 0)
-                    return new Failure(RetCode.ARENA_ATTACK_IN_CD);
-                if (!Owned(account, req.selected_hero))
-                    return new Failure(RetCode.ARENA_HERO_ID_INVALID);
-                // Robots take no revenge and are the only others on the ladder, so a revenge names
-                // no one; a challenge names one of the offered contestants by its place and rank.
-                if (req.is_revenge || req.enemy_index < 0 || req.enemy_index >= arena.Enemies.Count)
-                    return new Failure(RetCode.ARENA_PARAM_ERROR);
-                ArenaContestant target = arena.Enemies[req.enemy_index];
-                if (arena.RankOf(target) != req.target_rank || target.RobotId != req.robot_id)
-                    return new Failure(RetCode.ARENA_PARAM_ERROR);
-                arena.Fighting = target;
-                arena.FightingHeroes.Clear();
-                arena.FightingHeroes.AddRange(req.selected_hero);
-                arena.SelectedHeroes.Clear();
-                arena.SelectedHeroes.AddRange(req.selected_hero);
+                RetCode ret = arena.Start(account, req, Stamina.Now());
+                if (ret != RetCode.RET_OK)
+                    return new Failure(ret);
                 return new S2CArenaStartBattle { t = Stamina.Now() };
             });
 
@@ -317,12 +336,6 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.ARENA_PARAM_ERROR);
                 return new S2CArenaBattleReport { content_data = Encoding.ASCII.GetBytes(record.Report) };
             });
-        }
-
-        static bool Owned(Account account, List<int> heroes)
-        {
-            return heroes.Count > 0 && heroes.Count <= 5 && heroes.Distinct().Count() == heroes.Count
-                && heroes.All(id => account.Heroes.Any(h => h.TemplateId == id));
         }
 
         static int OthersInt(Tables tables, int id)
