@@ -103,6 +103,32 @@ namespace GameServer
             Enemies.Sort((a, b) => RankOf(a).CompareTo(RankOf(b)));
         }
 
+        /// <summary>Skips the cooldown for the given diamonds; RET_OK or the refusal.</summary>
+        public RetCode ResetCd(Character ch, int diamonds, long now)
+        {
+            if (Cd(now) == 0)
+                return RetCode.ARENA_NOT_NEED_RESET_CD;
+            if (ch.Diamond < diamonds)
+                return RetCode.DIAMOND_NOT_ENOUGH;
+            ch.Diamond -= diamonds;
+            CdEnd = 0;
+            return RetCode.RET_OK;
+        }
+
+        /// <summary>
+        /// Buys AttackCount attacks for the given diamonds once none are left; RET_OK or the refusal.
+        /// </summary>
+        public RetCode BuyAttackCount(Character ch, int diamonds)
+        {
+            if (LeftAttackCount > 0)
+                return RetCode.ARENA_NOT_NEED_RESET_ATTACK_COUNT;
+            if (ch.Diamond < diamonds)
+                return RetCode.DIAMOND_NOT_ENOUGH;
+            ch.Diamond -= diamonds;
+            LeftAttackCount = AttackCount;
+            return RetCode.RET_OK;
+        }
+
         /// <summary>
         /// Begins a fight with one of the offered contestants, named by its place among them, its
         /// rank and its robot id; RET_OK or the refusal.
@@ -143,15 +169,15 @@ namespace GameServer
         /// </summary>
         public int End(bool win, long now)
         {
-            ArenaContestant target = Fighting;
+            ArenaContestant target = Fighting, self = Self;
             Fighting = null;
             LeftAttackCount--;
             CdEnd = now + CdSeconds;
-            int own = RankOf(Self), theirs = RankOf(target);
+            int own = RankOf(self), theirs = RankOf(target);
             if (!win || theirs > own)
                 return 0;
             Ladder[own - 1] = target;
-            Ladder[theirs - 1] = Self;
+            Ladder[theirs - 1] = self;
             BestRank = Math.Min(BestRank, theirs);
             return own - theirs;
         }
@@ -231,26 +257,23 @@ namespace GameServer.Handlers
                 Failure no = refuse(c);
                 if (no != null)
                     return no;
-                if (arena.Cd(Stamina.Now()) == 0)
-                    return new Failure(RetCode.ARENA_NOT_NEED_RESET_CD);
-                if (!Pay(server, OthersInt(tables, 1280)))
-                    return new Failure(RetCode.DIAMOND_NOT_ENOUGH);
-                arena.CdEnd = 0;
+                RetCode ret = arena.ResetCd(account.Character, OthersInt(tables, 1280), Stamina.Now());
+                if (ret != RetCode.RET_OK)
+                    return new Failure(ret);
+                PushDiamonds(server);
                 return new S2CArenaResetCd();
             });
 
-            // Attacks are bought back (ArenaState.AttackCount of them) for Others 1281 diamonds
-            // once none are left.
+            // Attacks are bought back for Others 1281 diamonds once none are left.
             server.On<C2SArenaBuyAttackCount>((c, req) =>
             {
                 Failure no = refuse(c);
                 if (no != null)
                     return no;
-                if (arena.LeftAttackCount > 0)
-                    return new Failure(RetCode.ARENA_NOT_NEED_RESET_ATTACK_COUNT);
-                if (!Pay(server, OthersInt(tables, 1281)))
-                    return new Failure(RetCode.DIAMOND_NOT_ENOUGH);
-                arena.LeftAttackCount = ArenaState.AttackCount;
+                RetCode ret = arena.BuyAttackCount(account.Character, OthersInt(tables, 1281));
+                if (ret != RetCode.RET_OK)
+                    return new Failure(ret);
+                PushDiamonds(server);
                 return new S2CArenaBuyAttackCount();
             });
 
@@ -344,15 +367,10 @@ namespace GameServer.Handlers
             return row == null ? 0 : int.Parse((string)row["value"]);
         }
 
-        /// <summary>Takes diamonds and tells the client the new balance; false when short.</summary>
-        static bool Pay(Server server, int diamonds)
+        /// <summary>Tells the client the character's diamonds after a payment.</summary>
+        static void PushDiamonds(Server server)
         {
-            Character ch = server.Account.Character;
-            if (ch.Diamond < diamonds)
-                return false;
-            ch.Diamond -= diamonds;
-            server.PushAfterReply(new PushPropertyChange { module_id = Handlers.Arena.ModuleId, type = PropertyType.DIAMONDS, value = ch.Diamond });
-            return true;
+            server.PushAfterReply(new PushPropertyChange { module_id = ModuleId, type = PropertyType.DIAMONDS, value = server.Account.Character.Diamond });
         }
 
         static string Name(ArenaContestant c)
