@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
+using ProtoBuf;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
@@ -84,6 +88,88 @@ namespace Game.Tests
             Assert.Equal(ArenaState.AttackCount, arena.LeftAttackCount);
         }
 
+        static int ReadVarint(Stream s)
+        {
+            int value = 0;
+            for (int shift = 0; ; shift += 7)
+            {
+                int b = s.ReadByte();
+                value |= (b & 0x7F) << shift;
+                if (b < 0x80) return value;
+            }
+        }
+
+        /// <summary>Sends a request on the game socket and reads frames up to its reply: [size][code][ret_code][body].</summary>
+        static T Ask<T>(NetworkStream s, object req, out RetCode ret) where T : class
+        {
+            MemoryStream body = new MemoryStream();
+            Serializer.NonGeneric.Serialize(body, req);
+            int code = (int)Enum.Parse(typeof(ClientNetEvent), req.GetType().Name);
+            byte[] frame = new byte[10 + body.Length];
+            int n = CryptHandler.ComputeSize(code) + (int)body.Length, at = 0;
+            CryptHandler.Write(n, frame, ref at);
+            CryptHandler.Write(code, frame, ref at);
+            body.ToArray().CopyTo(frame, at);
+            s.Write(frame, 0, at + (int)body.Length);
+            while (true)
+            {
+                int size = ReadVarint(s);
+                byte[] bytes = new byte[size];
+                for (int got = 0; got < size; ) got += s.Read(bytes, got, size - got);
+                int index = 0;
+                int replyCode = CryptHandler.Read(bytes, ref index);
+                ret = (RetCode)CryptHandler.Read(bytes, ref index);
+                if (replyCode != code + 1) continue;
+                return ret != RetCode.RET_OK ? null : Serializer.Deserialize<T>(new MemoryStream(bytes, index, size - index));
+            }
+        }
+
+        [Fact]
+        public void OverTheGameSocketAWinSwapsTheRanksAndItsReplayReadsBack()
+        {
+            using (Server server = Server.Start(0, 0))
+            {
+                Account account = server.Account;
+                account.Character = new Character { Id = 7, Level = 10, Diamond = 30 };
+                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 101, Level = 10 });
+                account.InGameSessionId = 42;
+                using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
+                {
+                    NetworkStream s = client.GetStream();
+                    RetCode ret;
+                    Ask<game.module.question.S2CDownlineReconnect>(s, new game.module.question.C2SDownlineReconnect { in_game_session_id = 42 }, out ret);
+                    S2CViewArenaPanel panel = Ask<S2CViewArenaPanel>(s, new C2SViewArenaPanel(), out ret);
+                    Assert.Equal(6, panel.current_rank);
+                    IOArenaToAttackPlayer enemy = panel.to_attack_player[0];
+
+                    C2SArenaChangeTeam team = new C2SArenaChangeTeam();
+                    team.hero_template_id.Add(102);
+                    Ask<S2CArenaChangeTeam>(s, team, out ret);
+                    Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, ret);
+
+                    C2SArenaStartBattle start = new C2SArenaStartBattle { target_rank = enemy.rank, robot_id = enemy.robot_id, enemy_index = 0 };
+                    start.selected_hero.Add(101);
+                    Assert.NotNull(Ask<S2CArenaStartBattle>(s, start, out ret));
+                    S2CArenaEndBattle end = Ask<S2CArenaEndBattle>(s, new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() }, out ret);
+                    Assert.Equal(ArenaState.AttackCount - 1, end.left_attack_count);
+                    Assert.True(end.attatck_cd_time > 0);
+                    Assert.Equal(enemy.rank, Ask<S2CViewArenaPanel>(s, new C2SViewArenaPanel(), out ret).current_rank);
+
+                    // 30 diamonds are short of the 50 that skipping the cooldown costs.
+                    Ask<S2CArenaResetCd>(s, new C2SArenaResetCd(), out ret);
+                    Assert.Equal(RetCode.DIAMOND_NOT_ENOUGH, ret);
+
+                    IOArenaRecordItem record = Ask<S2CArenaRecord>(s, new C2SArenaRecord(), out ret).record_item.Single();
+                    Assert.Equal(6 - enemy.rank, record.rank_change);
+                    S2CArenaBattleReport report = Ask<S2CArenaBattleReport>(s, new C2SArenaBattleReport { battle_report_id = record.battle_report_id }, out ret);
+                    ReplayModel replay = new ReplayModel(report.content_data);
+                    Assert.True(replay.isWin);
+                    Assert.Equal(101, replay.LeftHeroList.Single().id);
+                    Assert.Equal(2, replay.RightHeroList.Count);
+                }
+            }
+        }
+
         [Fact]
         public void WithNoAttacksLeftAChallengeOnlyShowsATip()
         {
@@ -98,12 +184,12 @@ namespace Game.Tests
                 Singleton<ArenaCore>.Instance.left_attack_times = 0;
 
                 // A challenger card as ArenaMainPanel makes it from its ChallengerInfo prefab.
-                GameObject card = (GameObject)Object.Instantiate(Resources.Load("Arena/ChallengerInfo"));
+                GameObject card = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Arena/ChallengerInfo"));
                 ChallengerGridInfo info = card.GetComponent<ChallengerGridInfo>();
                 Assert.True(UICamera.Click(info.Btn_Challenge));
                 EngineHost.Run(0.1f);
 
-                UILabel tip = Object.FindObjectsOfType<UILabel>().FirstOrDefault(l => l.text.Contains("No arena attacks left today"));
+                UILabel tip = UnityEngine.Object.FindObjectsOfType<UILabel>().FirstOrDefault(l => l.text.Contains("No arena attacks left today"));
                 Assert.NotNull(tip);
                 Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
             }
