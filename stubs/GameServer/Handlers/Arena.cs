@@ -53,7 +53,6 @@ namespace GameServer
         /// <summary>Unix seconds when the cooldown ends.</summary>
         public long CdEnd;
         public readonly List<int> DefenceTeam = new List<int>();
-        public int DefenceForce;
         /// <summary>The attack team last sent into a fight.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
         /// <summary>The three contestants offered to attack.</summary>
@@ -61,7 +60,6 @@ namespace GameServer
         public readonly List<ArenaRecord> Records = new List<ArenaRecord>();
         /// <summary>The fight begun by C2SArenaStartBattle and not yet ended; null if none.</summary>
         public ArenaContestant Fighting;
-        public readonly List<int> FightingHeroes = new List<int>();
         readonly Random random = new Random();
 
         public int RankOf(ArenaContestant c) { return Ladder.IndexOf(c) + 1; }
@@ -149,8 +147,6 @@ namespace GameServer
             if (RankOf(target) != req.target_rank || target.RobotId != req.robot_id)
                 return RetCode.ARENA_PARAM_ERROR;
             Fighting = target;
-            FightingHeroes.Clear();
-            FightingHeroes.AddRange(req.selected_hero);
             SelectedHeroes.Clear();
             SelectedHeroes.AddRange(req.selected_hero);
             return RetCode.RET_OK;
@@ -236,7 +232,6 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.ARENA_HERO_ID_INVALID);
                 arena.DefenceTeam.Clear();
                 arena.DefenceTeam.AddRange(req.hero_template_id);
-                arena.DefenceForce = req.battle_force;
                 return new S2CArenaChangeTeam();
             });
 
@@ -306,7 +301,7 @@ namespace GameServer.Handlers
                     RankChange = change,
                     RobotId = target.RobotId,
                     TargetName = Name(target),
-                    Report = Report(account, tables, req.is_win, arena.FightingHeroes, target),
+                    Report = Report(account, tables, req.is_win, arena.SelectedHeroes, target),
                 });
                 arena.PickEnemies();
                 return new S2CArenaEndBattle
