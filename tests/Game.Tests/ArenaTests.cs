@@ -17,7 +17,7 @@ namespace Game.Tests
         static ArenaState NewArena(out Account account, int diamonds = 0)
         {
             account = new Account { Character = new Character { Level = 10, Diamond = diamonds } };
-            foreach (int template in new[] { 101, 102 })
+            foreach (int template in new[] { 1004, 1005 })
                 account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = template, Level = 10 });
             account.Arena.Join(new Tables(null));
             return account.Arena;
@@ -47,7 +47,7 @@ namespace Game.Tests
 
             ArenaContestant loser = arena.Enemies[0];
             int theirRank = arena.RankOf(loser);
-            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 101, 102), 1000));
+            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 1004, 1005), 1000));
             Assert.Equal(6 - theirRank, arena.End(true, 1000));
             Assert.Equal(theirRank, arena.RankOf(arena.Self));
             Assert.Equal(6, arena.RankOf(loser));
@@ -55,7 +55,7 @@ namespace Game.Tests
             Assert.Equal(ArenaState.AttackCount - 1, arena.LeftAttackCount);
 
             arena.CdEnd = 0;
-            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 101), 2000));
+            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 1004), 2000));
             Assert.Equal(0, arena.End(false, 2000));
             Assert.Equal(theirRank, arena.RankOf(arena.Self));
         }
@@ -65,14 +65,14 @@ namespace Game.Tests
         {
             Account account;
             ArenaState arena = NewArena(out account, diamonds: 120);
-            Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, arena.Start(account, Challenge(arena, 0, 101, 999), 1000));
-            C2SArenaStartBattle wrongRank = Challenge(arena, 0, 101);
+            Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, arena.Start(account, Challenge(arena, 0, 1004, 999), 1000));
+            C2SArenaStartBattle wrongRank = Challenge(arena, 0, 1004);
             wrongRank.target_rank++;
             Assert.Equal(RetCode.ARENA_PARAM_ERROR, arena.Start(account, wrongRank, 1000));
 
-            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 1, 101), 1000));
+            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 1, 1004), 1000));
             arena.End(false, 1000);
-            Assert.Equal(RetCode.ARENA_ATTACK_IN_CD, arena.Start(account, Challenge(arena, 0, 101), 1001));
+            Assert.Equal(RetCode.ARENA_ATTACK_IN_CD, arena.Start(account, Challenge(arena, 0, 1004), 1001));
             // Skipping the cooldown costs 50 diamonds (Others 1280), and only while it runs.
             Assert.Equal(RetCode.RET_OK, arena.ResetCd(account.Character, 50, 1001));
             Assert.Equal(70, account.Character.Diamond);
@@ -81,7 +81,7 @@ namespace Game.Tests
             // Attacks are bought back (100 diamonds, Others 1281) only when none are left.
             Assert.Equal(RetCode.ARENA_NOT_NEED_RESET_ATTACK_COUNT, arena.BuyAttackCount(account.Character, 100));
             arena.LeftAttackCount = 0;
-            Assert.Equal(RetCode.ARENA_ATTACK_COUNT_USEUP, arena.Start(account, Challenge(arena, 0, 101), 1001));
+            Assert.Equal(RetCode.ARENA_ATTACK_COUNT_USEUP, arena.Start(account, Challenge(arena, 0, 1004), 1001));
             Assert.Equal(RetCode.DIAMOND_NOT_ENOUGH, arena.BuyAttackCount(account.Character, 100));
             account.Character.Diamond = 100;
             Assert.Equal(RetCode.RET_OK, arena.BuyAttackCount(account.Character, 100));
@@ -131,7 +131,7 @@ namespace Game.Tests
             {
                 Account account = server.Account;
                 account.Character = new Character { Id = 7, Level = 10, Diamond = 30 };
-                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 101, Level = 10 });
+                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1004, Level = 10 });
                 account.InGameSessionId = 42;
                 using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
                 {
@@ -143,12 +143,12 @@ namespace Game.Tests
                     IOArenaToAttackPlayer enemy = panel.to_attack_player[0];
 
                     C2SArenaChangeTeam team = new C2SArenaChangeTeam();
-                    team.hero_template_id.Add(102);
+                    team.hero_template_id.Add(1005);
                     Ask<S2CArenaChangeTeam>(s, team, out ret);
                     Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, ret);
 
                     C2SArenaStartBattle start = new C2SArenaStartBattle { target_rank = enemy.rank, robot_id = enemy.robot_id, enemy_index = 0 };
-                    start.selected_hero.Add(101);
+                    start.selected_hero.Add(1004);
                     Assert.NotNull(Ask<S2CArenaStartBattle>(s, start, out ret));
                     S2CArenaEndBattle end = Ask<S2CArenaEndBattle>(s, new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() }, out ret);
                     Assert.Equal(ArenaState.AttackCount - 1, end.left_attack_count);
@@ -164,7 +164,7 @@ namespace Game.Tests
                     S2CArenaBattleReport report = Ask<S2CArenaBattleReport>(s, new C2SArenaBattleReport { battle_report_id = record.battle_report_id }, out ret);
                     ReplayModel replay = new ReplayModel(report.content_data);
                     Assert.True(replay.isWin);
-                    Assert.Equal(101, replay.LeftHeroList.Single().id);
+                    Assert.Equal(1004, replay.LeftHeroList.Single().id);
                     Assert.Equal(2, replay.RightHeroList.Count);
                 }
             }
