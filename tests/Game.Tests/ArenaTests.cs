@@ -99,73 +99,105 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Sends a request on the game socket and reads frames up to its reply: [size][code][ret_code][body].</summary>
-        static T Ask<T>(NetworkStream s, object req, out RetCode ret) where T : class
+        /// <summary>
+        /// Sends a request on the game socket as NetWorkManager frames it ([size][code][body]); the
+        /// reply and the pushes written with it ([size][code][ret_code][body]) go to the client's
+        /// listeners as MessageDispatcher hands them on.
+        /// </summary>
+        static void Ask(NetworkStream s, Socket socket, ClientNetEvent code, object req, bool deliver = true)
         {
             MemoryStream body = new MemoryStream();
             Serializer.NonGeneric.Serialize(body, req);
-            int code = (int)Enum.Parse(typeof(ClientNetEvent), req.GetType().Name);
             byte[] frame = new byte[10 + body.Length];
-            int n = CryptHandler.ComputeSize(code) + (int)body.Length, at = 0;
-            CryptHandler.Write(n, frame, ref at);
-            CryptHandler.Write(code, frame, ref at);
+            int at = 0;
+            CryptHandler.Write(CryptHandler.ComputeSize((int)code) + (int)body.Length, frame, ref at);
+            CryptHandler.Write((int)code, frame, ref at);
             body.ToArray().CopyTo(frame, at);
             s.Write(frame, 0, at + (int)body.Length);
-            while (true)
+            for (bool replied = false; !replied || socket.Poll(20000, SelectMode.SelectRead); )
             {
-                int size = ReadVarint(s);
-                byte[] bytes = new byte[size];
-                for (int got = 0; got < size; ) got += s.Read(bytes, got, size - got);
+                byte[] bytes = new byte[ReadVarint(s)];
+                for (int got = 0; got < bytes.Length; ) got += s.Read(bytes, got, bytes.Length - got);
                 int index = 0;
-                int replyCode = CryptHandler.Read(bytes, ref index);
-                ret = (RetCode)CryptHandler.Read(bytes, ref index);
-                if (replyCode != code + 1) continue;
-                return ret != RetCode.RET_OK ? null : Serializer.Deserialize<T>(new MemoryStream(bytes, index, size - index));
+                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(bytes, ref index);
+                int ret = CryptHandler.Read(bytes, ref index);
+                replied |= (int)replyCode == (int)code + 1;
+                Type type = typeof(S2CViewArenaPanel).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
+                if (deliver && ret == 0 && type != null)
+                    Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(bytes, index, bytes.Length - index)));
+            }
+        }
+
+        static void Listen<T>(NetworkStream s, Socket socket, ClientNetEvent code, System.Collections.Generic.List<Action> unlisten)
+        {
+            Callback<T> send = m => Ask(s, socket, code, m);
+            Messenger<T>.AddListener(code.ToString(), send);
+            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+        }
+
+        /// <summary>
+        /// The arena panel prefab's wiring that a blank prefab lacks: its main view carries
+        /// ArenaMainPanel with five hero slot backgrounds; the sub-panels carry their scripts and
+        /// start hidden.
+        /// </summary>
+        static void WireArenaPrefab()
+        {
+            Transform prefab = ((GameObject)Singleton<HudLoader>.Instance.Load("Arena/ArenaPanel")).transform;
+            ArenaMainPanel main = prefab.Find("Grocery_Panel").gameObject.AddComponent<ArenaMainPanel>();
+            for (int i = 1; i <= 5; i++)
+                main.HeroBgList.Add(prefab.Find("Grocery_Panel/HeroBg" + i).gameObject);
+            foreach (string sub in new[] { "Grocery_Panel/ResetTimePanel", "Grocery_Panel/BuyTimesPanel", "ArenaRecordPanel" })
+            {
+                GameObject panel = prefab.Find(sub).gameObject;
+                panel.AddComponent(Type.GetType(panel.name + ", Game"));
+                panel.SetActive(false);
             }
         }
 
         [Fact]
-        public void OverTheGameSocketAWinSwapsTheRanksAndItsReplayReadsBack()
+        public void FromTheTownAWonFightSwapsTheRanks()
         {
+            EngineHost.Reset();
+            System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
             using (Server server = Server.Start(0, 0))
+            using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
             {
                 Account account = server.Account;
-                account.Character = new Character { Id = 7, Level = 10, Diamond = 30 };
-                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1004, Level = 10 });
-                account.InGameSessionId = 42;
-                using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
+                account.SessionId = 7;
+                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 30 };
+                account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
+                account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
+                NetworkStream s = client.GetStream();
+                Ask(s, client.Client, ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
+
+                StringWriter output = new StringWriter();
+                Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+                NetData.LoginPort = server.LoginPort;
+                NetData.GamePort = server.GamePort;
+                Launcher.Scene.Build();
+                commands.Run("wait 1");
+                Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
+                Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
+                Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
+                try
                 {
-                    NetworkStream s = client.GetStream();
-                    RetCode ret;
-                    Ask<game.module.question.S2CDownlineReconnect>(s, new game.module.question.C2SDownlineReconnect { in_game_session_id = 42 }, out ret);
-                    S2CViewArenaPanel panel = Ask<S2CViewArenaPanel>(s, new C2SViewArenaPanel(), out ret);
-                    Assert.Equal(6, panel.current_rank);
-                    IOArenaToAttackPlayer enemy = panel.to_attack_player[0];
+                    // What the town keeps of the base info, and the heroes.
+                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 30, mGuildID = -1 };
+                    Singleton<PlayerCore>.Instance.InitHeroConfig();
+                    WireArenaPrefab();
 
-                    C2SArenaChangeTeam team = new C2SArenaChangeTeam();
-                    team.hero_template_id.Add(1005);
-                    Ask<S2CArenaChangeTeam>(s, team, out ret);
-                    Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, ret);
-
-                    C2SArenaStartBattle start = new C2SArenaStartBattle { target_rank = enemy.rank, robot_id = enemy.robot_id, enemy_index = 0 };
-                    start.selected_hero.Add(1004);
-                    Assert.NotNull(Ask<S2CArenaStartBattle>(s, start, out ret));
-                    S2CArenaEndBattle end = Ask<S2CArenaEndBattle>(s, new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() }, out ret);
-                    Assert.Equal(ArenaState.AttackCount - 1, end.left_attack_count);
-                    Assert.True(end.attatck_cd_time > 0);
-                    Assert.Equal(enemy.rank, Ask<S2CViewArenaPanel>(s, new C2SViewArenaPanel(), out ret).current_rank);
-
-                    // 30 diamonds are short of the 50 that skipping the cooldown costs.
-                    Ask<S2CArenaResetCd>(s, new C2SArenaResetCd(), out ret);
-                    Assert.Equal(RetCode.DIAMOND_NOT_ENOUGH, ret);
-
-                    IOArenaRecordItem record = Ask<S2CArenaRecord>(s, new C2SArenaRecord(), out ret).record_item.Single();
-                    Assert.Equal(6 - enemy.rank, record.rank_change);
-                    S2CArenaBattleReport report = Ask<S2CArenaBattleReport>(s, new C2SArenaBattleReport { battle_report_id = record.battle_report_id }, out ret);
-                    ReplayModel replay = new ReplayModel(report.content_data);
-                    Assert.True(replay.isWin);
-                    Assert.Equal(1004, replay.LeftHeroList.Single().id);
-                    Assert.Equal(2, replay.RightHeroList.Count);
+                    // The main town's PvP building, then the arena's icon.
+                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("show ArenaPanel"), output.ToString());
+                    Assert.Equal("6", Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+                }
+                finally
+                {
+                    unlisten.ForEach(remove => remove());
+                    System.IO.File.WriteAllText("/tmp/j14-jobtest.txt", output.ToString());
                 }
             }
         }

@@ -396,7 +396,7 @@ namespace GameServer.Handlers
             IEnumerable<string> left = heroes.Select(id => account.Heroes.First(h => h.TemplateId == id))
                 .Select(h => h.TemplateId + "," + h.Level + "," + h.EvolutionGrade + "," + h.AdvanceGrade + ",,");
             string monsters = (string)tables.Row("BattleMonster", (int?)target.Robot["formation"] ?? 0)?["monster"] ?? string.Empty;
-            IEnumerable<string> right = monsters.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+            IEnumerable<string> right = monsters.Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(m => m.Trim() + "," + tables.Int("Monster", int.Parse(m), "lv", 1) + "," + tables.Int("Monster", int.Parse(m), "star") + "," + tables.Int("Monster", int.Parse(m), "quality") + ",,");
             return (win ? 1 : 0) + "#" + string.Join("+", left) + "#" + string.Join("+", right) + "#0";
         }
