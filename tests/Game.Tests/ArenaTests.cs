@@ -184,6 +184,7 @@ namespace Game.Tests
                     // What the town keeps of the base info, and the heroes.
                     NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 30, mGuildID = -1 };
                     Singleton<PlayerCore>.Instance.InitHeroConfig();
+                    Ask(s, client.Client, ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
                     WireArenaPrefab();
 
                     // The main town's PvP building, then the arena's icon.
@@ -191,8 +192,38 @@ namespace Game.Tests
                     commands.Run("wait 0.5");
                     Assert.True(commands.Run("click Btn_Arena"), output.ToString());
                     commands.Run("wait 0.5");
-                    Assert.True(commands.Run("show ArenaPanel"), output.ToString());
                     Assert.Equal("6", Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+
+                    // Challenge the first robot offered.
+                    Transform card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
+                    Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
+                    commands.Run("wait 0.2");
+                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
+                    commands.Run("wait 0.3");
+                    // One hero of the two: the lineup is short, and the player goes on.
+                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.5");
+                    ArenaContestant robot = account.Arena.Fighting;
+                    int robotRank = account.Arena.RankOf(robot);
+                    Assert.Equal(104, SingletonUnity<LongExistManager>.Instance.getSceneId());
+
+                    // The launcher makes no battle scene, so the battle's end is played here as
+                    // OrcUiManager.sendEndBattle sends it for scene 104, and its way back to the town.
+                    Messenger<C2SArenaEndBattle>.Invoke(ClientNetEvent.C2SArenaEndBattle.ToString(), new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() });
+                    Assert.True(Singleton<ArenaCore>.Instance.s2cArenaEndBattle.is_win);
+                    Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+                    commands.Run("wait 1");
+
+                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.Equal(robotRank.ToString(), Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+                    Assert.Equal(6, account.Arena.RankOf(robot));
+                    Assert.Equal("4", Launcher.Commands.Find("Grocery_Panel/Lbl_RemainingTimes", out _).GetComponent<UILabel>().text);
+                    commands.Run("show Grocery_Panel");
                 }
                 finally
                 {
