@@ -179,6 +179,8 @@ namespace Game.Tests
                 Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
                 Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
                 Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
+                Listen<C2SArenaRecord>(s, client.Client, ClientNetEvent.C2SArenaRecord, unlisten);
+                Listen<C2SArenaBattleReport>(s, client.Client, ClientNetEvent.C2SArenaBattleReport, unlisten);
                 try
                 {
                     // What the town keeps of the base info, and the heroes.
@@ -223,7 +225,24 @@ namespace Game.Tests
                     Assert.Equal(robotRank.ToString(), Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
                     Assert.Equal(6, account.Arena.RankOf(robot));
                     Assert.Equal("4", Launcher.Commands.Find("Grocery_Panel/Lbl_RemainingTimes", out _).GetComponent<UILabel>().text);
-                    commands.Run("show Grocery_Panel");
+
+                    // A challenge in the cooldown that follows a fight: the client only shows a tip.
+                    card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
+                    Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
+                    commands.Run("wait 0.1");
+                    Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("Still cooling down"));
+                    Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
+
+                    // The records list the fight; its replay button (wired in the prefab) asks for the replay.
+                    Assert.True(commands.Run("click Btn_Record"), output.ToString());
+                    commands.Run("wait 0.3");
+                    ArenaRecordInfo row = Launcher.Commands.Find("ArenaRecordPanel/grid", out _).GetComponentInChildren<ArenaRecordInfo>();
+                    Assert.Equal("Robot " + robot.RobotId, row.Lbl_Name.text);
+                    Assert.Equal((6 - robotRank).ToString(), row.Lbl_PositionChangeUp.text);
+                    row.Replay_OnClickHandler(row.Btn_Replay.gameObject);
+                    commands.Run("wait 0.3");
+                    Assert.Equal(PartType.ArenaReplayBattle, Singleton<GameStatus>.Instance.Status);
+                    Assert.Equal(1004, Singleton<CRepalyManager>.Instance.replayData.LeftHeroList.Single().id);
                 }
                 finally
                 {
