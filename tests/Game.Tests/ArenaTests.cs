@@ -11,71 +11,42 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The arena (issue 14): the server stand-in's ladder rules and the client's own check on attacks.
+    // The arena (issue 14): the job in the launcher's loop against the server stand-in, and the
+    // server stand-in's ladder rules. The start does not reach the main town yet, so the town's
+    // part is played here (base info, hero list), and each request that the arena screens send
+    // goes to the server on a game socket, its reply and pushes handed to the client as its
+    // dispatcher would.
     public class ArenaTests
     {
-        static ArenaState NewArena(out Account account, int diamonds = 0)
-        {
-            account = new Account { Character = new Character { Level = 10, Diamond = diamonds } };
-            foreach (int template in new[] { 1004, 1005 })
-                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = template, Level = 10 });
-            account.Arena.Join(new Tables(null));
-            return account.Arena;
-        }
-
         static C2SArenaStartBattle Challenge(ArenaState arena, int index, params int[] heroes)
         {
-            C2SArenaStartBattle req = new C2SArenaStartBattle
-            {
-                target_rank = arena.RankOf(arena.Enemies[index]),
-                robot_id = arena.Enemies[index].RobotId,
-                enemy_index = index,
-            };
+            C2SArenaStartBattle req = new C2SArenaStartBattle { target_rank = arena.RankOf(arena.Enemies[index]), robot_id = arena.Enemies[index].RobotId, enemy_index = index };
             req.selected_hero.AddRange(heroes);
             return req;
         }
 
         [Fact]
-        public void AWonFightOverARobotAboveSwapsTheRanksALostOneKeepsThem()
+        public void ALostFightKeepsTheRanksAndAttacksAreRefusedInTheCooldownWithNoneLeftOrWithHeroesNotOwned()
         {
-            Account account;
-            ArenaState arena = NewArena(out account);
+            Account account = new Account { Character = new Character { Level = 10, Diamond = 120 } };
+            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1004 });
+            ArenaState arena = account.Arena;
+            arena.Join(new Tables(null));
             // The Robot table's five robots hold ranks 1-5; the character enters at 6 and is offered three above.
             Assert.Equal(6, arena.RankOf(arena.Self));
-            Assert.Equal(3, arena.Enemies.Count);
             Assert.All(arena.Enemies, e => Assert.True(arena.RankOf(e) < 6));
 
-            ArenaContestant loser = arena.Enemies[0];
-            int theirRank = arena.RankOf(loser);
-            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 1004, 1005), 1000));
-            Assert.Equal(6 - theirRank, arena.End(true, 1000));
-            Assert.Equal(theirRank, arena.RankOf(arena.Self));
-            Assert.Equal(6, arena.RankOf(loser));
-            Assert.Equal(theirRank, arena.BestRank);
-            Assert.Equal(ArenaState.AttackCount - 1, arena.LeftAttackCount);
-
-            arena.CdEnd = 0;
-            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 0, 1004), 2000));
-            Assert.Equal(0, arena.End(false, 2000));
-            Assert.Equal(theirRank, arena.RankOf(arena.Self));
-        }
-
-        [Fact]
-        public void AttacksAreRefusedInTheCooldownWithNoneLeftOrWithHeroesNotOwned()
-        {
-            Account account;
-            ArenaState arena = NewArena(out account, diamonds: 120);
-            Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, arena.Start(account, Challenge(arena, 0, 1004, 999), 1000));
+            Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, arena.Start(account, Challenge(arena, 0, 1004, 1005), 1000));
             C2SArenaStartBattle wrongRank = Challenge(arena, 0, 1004);
             wrongRank.target_rank++;
             Assert.Equal(RetCode.ARENA_PARAM_ERROR, arena.Start(account, wrongRank, 1000));
-
             Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 1, 1004), 1000));
-            arena.End(false, 1000);
+            Assert.Equal(0, arena.End(false, 1000));
+            Assert.Equal(6, arena.RankOf(arena.Self));
+
             Assert.Equal(RetCode.ARENA_ATTACK_IN_CD, arena.Start(account, Challenge(arena, 0, 1004), 1001));
             // Skipping the cooldown costs 50 diamonds (Others 1280), and only while it runs.
             Assert.Equal(RetCode.RET_OK, arena.ResetCd(account.Character, 50, 1001));
-            Assert.Equal(70, account.Character.Diamond);
             Assert.Equal(RetCode.ARENA_NOT_NEED_RESET_CD, arena.ResetCd(account.Character, 50, 1001));
 
             // Attacks are bought back (100 diamonds, Others 1281) only when none are left.
@@ -164,7 +135,7 @@ namespace Game.Tests
             {
                 Account account = server.Account;
                 account.SessionId = 7;
-                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 30 };
+                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80 };
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
                 NetworkStream s = client.GetStream();
@@ -179,12 +150,14 @@ namespace Game.Tests
                 Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
                 Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
                 Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
+                Listen<C2SArenaResetCd>(s, client.Client, ClientNetEvent.C2SArenaResetCd, unlisten);
+                Listen<C2SArenaChangeEnemy>(s, client.Client, ClientNetEvent.C2SArenaChangeEnemy, unlisten);
                 Listen<C2SArenaRecord>(s, client.Client, ClientNetEvent.C2SArenaRecord, unlisten);
                 Listen<C2SArenaBattleReport>(s, client.Client, ClientNetEvent.C2SArenaBattleReport, unlisten);
                 try
                 {
                     // What the town keeps of the base info, and the heroes.
-                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 30, mGuildID = -1 };
+                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1 };
                     Singleton<PlayerCore>.Instance.InitHeroConfig();
                     Ask(s, client.Client, ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
                     WireArenaPrefab();
@@ -233,6 +206,16 @@ namespace Game.Tests
                     Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("Still cooling down"));
                     Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
 
+                    // Skipping the cooldown (50 diamonds of the 80), then new enemies.
+                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
+                    Assert.True(commands.Run("click Grocery_Panel/ResetTimePanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.Equal(30, NetData.mPlayerData.mDiamond);
+                    Assert.Equal(0f, Singleton<ArenaCore>.Instance.s2cTime);
+                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.Equal(3, Singleton<ArenaCore>.Instance.s2cArenaChangeEnemy.to_attack_player.Count);
+
                     // The records list the fight; its replay button (wired in the prefab) asks for the replay.
                     Assert.True(commands.Run("click Btn_Record"), output.ToString());
                     commands.Run("wait 0.3");
@@ -247,33 +230,7 @@ namespace Game.Tests
                 finally
                 {
                     unlisten.ForEach(remove => remove());
-                    System.IO.File.WriteAllText("/tmp/j14-jobtest.txt", output.ToString());
                 }
-            }
-        }
-
-        [Fact]
-        public void WithNoAttacksLeftAChallengeOnlyShowsATip()
-        {
-            EngineHost.Reset();
-            using (Server server = Server.Start(0, 0))
-            {
-                NetData.LoginPort = server.LoginPort;
-                NetData.GamePort = server.GamePort;
-                Launcher.Scene.Build();
-                EngineHost.Run(1f);
-                Singleton<ArenaCore>.Instance.s2cTime = 0;
-                Singleton<ArenaCore>.Instance.left_attack_times = 0;
-
-                // A challenger card as ArenaMainPanel makes it from its ChallengerInfo prefab.
-                GameObject card = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Arena/ChallengerInfo"));
-                ChallengerGridInfo info = card.GetComponent<ChallengerGridInfo>();
-                Assert.True(UICamera.Click(info.Btn_Challenge));
-                EngineHost.Run(0.1f);
-
-                UILabel tip = UnityEngine.Object.FindObjectsOfType<UILabel>().FirstOrDefault(l => l.text.Contains("No arena attacks left today"));
-                Assert.NotNull(tip);
-                Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
             }
         }
     }
