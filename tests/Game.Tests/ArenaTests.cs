@@ -148,6 +148,7 @@ namespace Game.Tests
                 Launcher.Scene.Build();
                 commands.Run("wait 1");
                 Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
+                Listen<C2SArenaChangeTeam>(s, client.Client, ClientNetEvent.C2SArenaChangeTeam, unlisten);
                 Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
                 Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
                 Listen<C2SArenaResetCd>(s, client.Client, ClientNetEvent.C2SArenaResetCd, unlisten);
@@ -168,6 +169,19 @@ namespace Game.Tests
                     Assert.True(commands.Run("click Btn_Arena"), output.ToString());
                     commands.Run("wait 0.5");
                     Assert.Equal("6", Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+
+                    // The defence team: hero 1004 alone (the short lineup's alert goes on).
+                    Assert.True(commands.Run("click Btn_Adjust"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
+                    commands.Run("wait 0.2");
+                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.Equal(new[] { 1004 }, account.Arena.DefenceTeam);
+                    Assert.Equal(1004, Launcher.Commands.Find("PlayerHeroItemGrid", out _).GetComponentInChildren<HeroBox>().HeroId);
+                    Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
 
                     // Challenge the first robot offered.
                     Transform card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
