@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using game.module.battle;
+using GameServer;
+using lion.netty4.proto;
+using UnityEngine;
+using Xunit;
+using TowerRules = GameServer.Handlers.Tower;
+
+namespace Game.Tests
+{
+    // The tower (issue 12): floors cleared one battle at a time, a box on each cleared floor, resets.
+    // The job's tests run the launcher's loop from the main town (the start's login is not theirs:
+    // the character and its heroes are set as the start leaves them), with TowerNet's requests on a
+    // game socket to the server stand-in; the rule tests ask the server stand-in's tower rules directly.
+    public class TowerTests : IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+
+        public TowerTests()
+        {
+            server.Account.Character = new Character { Id = 1, Name = "Tester" };
+            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1201, Level = 20, EvolutionGrade = 1 });
+        }
+
+        public void Dispose()
+        {
+            foreach (Action remove in loopbacks)
+                remove();
+            Console.SetOut(console);
+            socket.Close();
+            server.Dispose();
+        }
+
+        readonly List<Action> loopbacks = new List<Action>();
+        readonly StringWriter output = new StringWriter();
+        readonly TextWriter console = Console.Out;
+
+        readonly TcpClient socket = new TcpClient();
+
+        /// <summary>
+        /// Hands what TowerNet sends under code to the server stand-in on a game socket of its own,
+        /// framed as NetWorkManager frames it, and what comes back (the reply or its refusal, and the
+        /// pushes after it) to the client's MessageDispatcher, as the game socket would.
+        /// </summary>
+        void Loopback<TReq>(ClientNetEvent code)
+        {
+            Callback<TReq> send = req => Ask(code, req, true);
+            Messenger<TReq>.AddListener(code.ToString(), send);
+            loopbacks.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), send));
+        }
+
+        void Ask(ClientNetEvent code, object request, bool deliver)
+        {
+            MemoryStream body = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
+            byte[] frame = new byte[body.Length + 10];
+            int index = 0;
+            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
+            CryptHandler.Write((int)code, frame, ref index);
+            body.ToArray().CopyTo(frame, index);
+            NetworkStream stream = socket.GetStream();
+            stream.Write(frame, 0, index + (int)body.Length);
+            bool replied = false;
+            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
+            {
+                byte[] size = new byte[5];
+                int n = 0;
+                do { size[n] = (byte)stream.ReadByte(); } while (size[n++] >= 0x80);
+                int at = 0;
+                byte[] message = new byte[CryptHandler.Read(size, ref at)];
+                for (int got = 0; got < message.Length;)
+                    got += stream.Read(message, got, message.Length - got);
+                at = 0;
+                int replyCode = CryptHandler.Read(message, ref at);
+                int ret = CryptHandler.Read(message, ref at);
+                replied |= replyCode == (int)code + 1;
+                if (deliver)
+                    MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle { msg_code = replyCode, ret_code = ret, dataPack = message, startIndex = at, msgLength = message.Length - at });
+            }
+        }
+
+        Launcher.Commands Town()
+        {
+            EngineHost.Reset();
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            Console.SetOut(output);
+            Launcher.Scene.Build();
+            Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            commands.Run("wait 1");
+            // The character as the start leaves it (level 1) and its heroes as C2SListHero lists them.
+            NetData.mPlayerData = new PlayerData { mLevel = 1, mIcon = "1201" };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();
+            foreach (GameServer.Hero hero in server.Account.Heroes)
+            {
+                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = hero.Level, evolution_grade = hero.EvolutionGrade };
+                Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
+                NetData.mHeroInfoList.Add(info);
+            }
+            server.Account.SessionId = 7;
+            socket.Connect(Server.Address, server.GamePort);
+            Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
+            Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower);
+            Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower);
+            Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);
+            Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox);
+            Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower);
+            TownButton();
+            return commands;
+        }
+
+        /// <summary>
+        /// The main town's tower: the 3D ModuleButton that the lobby scene holds (named by
+        /// NameManager.SetLobbyName); the launcher makes no objects of the lobby scene yet.
+        /// </summary>
+        static void TownButton()
+        {
+            new GameObject("Lobby" + (int)PartType.TowerMap).AddComponent<ModuleButton>().partype = PartType.TowerMap;
+        }
+
+        static string Label(string path)
+        {
+            string error;
+            GameObject go = Launcher.Commands.Find(path, out error);
+            Assert.True(go != null, error);
+            return go.GetComponent<UILabel>().text;
+        }
+
+        void Run(Launcher.Commands commands, params string[] lines)
+        {
+            foreach (string line in lines)
+                Assert.True(commands.Run(line), line + ": " + output);
+        }
+
+        [Fact]
+        public void AWonBattleMovesTheFloorReachedOn()
+        {
+            Launcher.Commands commands = Town();
+            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            Assert.EndsWith(" 1/1", Label("TowerMapPanel/Lab_Btn_Reset"));
+            Assert.Contains("370", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));   // floor 1: Tower Imp 150 + Tower Archer 220
+
+            // The hero goes up, the battle starts, and the battle scene reports a win.
+            Run(commands, "click TowerHeroGrid/HeroBox", "wait 0.1", "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
+            Assert.Equal(105, SingletonUnity<LongExistManager>.Instance.getSceneId());
+            new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
+            Run(commands, "wait 0.5");
+            Assert.Equal(1, server.Account.Tower.Floor);
+            Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // floor 1's box, asked for after the win
+
+            // Back in the tower, the next floor's enemies stand: Imp Captain 450.
+            Run(commands, "click BattleResultPanel/bat0ver_btn", "wait 0.5");
+            TownButton();
+            Run(commands, "click Lobby12", "wait 0.5");
+            Run(commands, "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);
+            Assert.Contains("450", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));
+        }
+
+        [Fact]
+        public void AResetWithNoneLeftIsRefusedBeforeItIsAskedFor()
+        {
+            Launcher.Commands commands = Town();
+            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Reset", "wait 0.2", "click AlertPanel/Btn_Ok", "wait 1");
+            Assert.Equal(1, server.Account.Tower.ResetsUsed);
+            Assert.EndsWith(" 0/1", Label("TowerMapPanel/Lab_Btn_Reset"));
+            Run(commands, "click TowerMapPanel/Btn_Reset", "wait 0.2");
+            Assert.Equal(1, server.Account.Tower.ResetsUsed);
+            // The tip of TOWER_COULD_NOT_RESET floats up (beside any tip the start's own replies raise).
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.name == "Lab_Msg" && l.transform.parent.name.StartsWith("FloatTipsPanel")
+                && l.text.Contains(Locallanguage.Get("1502")));
+        }
+
+        static RetCode Refused(object reply)
+        {
+            return Assert.IsType<Failure>(reply).RetCode;
+        }
+
+        object Start(params int[] heroes)
+        {
+            C2SStartBattleTower req = new C2SStartBattleTower { battle_force = 300 };
+            req.selected_hero.AddRange(heroes);
+            return TowerRules.StartBattle(server, req);
+        }
+
+        object End(bool win, int hp = 600)
+        {
+            C2SEndBattleTower req = new C2SEndBattleTower { is_win = win, bean_attack = new BeanAttack1() };
+            req.hero_cost.Add(new IOHeroCost { hero_tpl_id = 1201, left_hp = hp, left_energy = 30 });
+            req.enemy_cost.Add(new IOHeroCost { hero_tpl_id = 1202, left_hp = 250 });
+            return TowerRules.EndBattle(server, req);
+        }
+
+        [Fact]
+        public void AWonFloorMovesOnAndItsBoxIsGivenOnce()
+        {
+            S2COpenTower open = Assert.IsType<S2COpenTower>(TowerRules.Open(server));
+            Assert.Equal(0, open.floor);
+            Assert.Equal(new[] { 1201, 1202 }, open.enemy_info.robot_lineup.ConvertAll(r => r.monster_id));
+            Assert.Equal(RetCode.TOWER_ALREADY_GET_BOX, Refused(TowerRules.OpenBox(server)));   // no floor cleared: no box yet
+
+            Assert.IsType<S2CStartBattleTower>(Start(1201));
+            Assert.Equal(RetCode.TOWER_PLAYER_ALREADY_IN, Refused(Start(1201)));
+            S2CEndBattleTower end = Assert.IsType<S2CEndBattleTower>(End(true));
+            Assert.Equal(2, end.next_floor);
+            Assert.Equal(RetCode.TOWER_PLAYER_NOT_IN, Refused(End(true)));
+
+            open = (S2COpenTower)TowerRules.Open(server);
+            Assert.Equal(1, open.floor);
+            Assert.False(open.is_get_box);
+            Assert.Equal(600, open.hero_cost.Find(c => c.hero_tpl_id == 1201).left_hp);
+            Assert.Equal(RetCode.TOWER_NOT_GET_BOX, Refused(Start(1201)));
+
+            S2COpenTowerBox box = Assert.IsType<S2COpenTowerBox>(TowerRules.OpenBox(server));
+            Assert.Equal(12001, box.reward_item[0].template_id);
+            Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);
+            Assert.Equal(1203, box.enemy_info.robot_lineup[0].monster_id);
+            Assert.Equal(RetCode.TOWER_ALREADY_GET_BOX, Refused(TowerRules.OpenBox(server)));
+        }
+
+        [Fact]
+        public void ALostFloorKeepsTheEnemysWoundsAndTheFallenHeroesStayOut()
+        {
+            Start(1201);
+            S2CEndBattleTower end = Assert.IsType<S2CEndBattleTower>(End(false));
+            Assert.False(end.is_win);
+            S2COpenTower open = (S2COpenTower)TowerRules.Open(server);
+            Assert.Equal(0, open.floor);
+            Assert.Equal(250, open.enemy_info.robot_lineup.Find(r => r.monster_id == 1202).left_hp);
+            Assert.Equal(RetCode.TOWER_HERO_NOT_EXIST, Refused(Start(1201)));
+            Assert.Equal(RetCode.TOWER_HERO_NOT_EXIST, Refused(Start(9999)));
+            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1202, Level = 19, EvolutionGrade = 1 });
+            Assert.Equal(RetCode.TOWER_HERO_LEVEL_LOW, Refused(Start(1202)));
+            server.Account.Heroes[1].Level = 20;
+            Assert.IsType<S2CStartBattleTower>(Start(1202));
+        }
+
+        [Fact]
+        public void ResetsAreOneADayPlusTheVipRows()
+        {
+            Start(1201);
+            End(true);
+            TowerRules.OpenBox(server);
+            Assert.IsType<S2CResetTower>(TowerRules.Reset(server));
+            Assert.Equal(3, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // chest 2 + floor 1's reset award 1
+            S2COpenTower open = (S2COpenTower)TowerRules.Open(server);
+            Assert.Equal(0, open.floor);
+            Assert.Equal(0, open.reset_count);
+            Assert.Empty(open.hero_cost);
+            Assert.Equal(RetCode.TOWER_COULD_NOT_RESET, Refused(TowerRules.Reset(server)));
+
+            server.Account.Character.Vip = 5;   // the VIP row of level 5 gives one tower reset more
+            Assert.IsType<S2CResetTower>(TowerRules.Reset(server));
+        }
+    }
+}
