@@ -149,6 +149,24 @@ namespace GameServer
         public readonly List<Item> Attach = new List<Item>();
     }
 
+    /// <summary>
+    /// A world boss room (laboratoryTotal row): today's challenges, the best grade reached on each
+    /// of its stages, the heroes last sent in and the battle under way.
+    /// </summary>
+    public sealed class BossRoom
+    {
+        public int BossId;
+        /// <summary>The day (local date) that ChallengeCount counts.</summary>
+        public DateTime CountDay;
+        public int ChallengeCount;
+        public readonly Dictionary<int, int> Advance = new Dictionary<int, int>();
+        public readonly List<int> SelHeroes = new List<int>();
+        /// <summary>The stage of the battle started and not yet ended; 0 when none.</summary>
+        public int BattlePoint;
+        /// <summary>What the battle under way gives when it is won.</summary>
+        public readonly List<Item> BattleAward = new List<Item>();
+    }
+
     public sealed class Account
     {
         /// <summary>0 until a guest or account login names the account.</summary>
@@ -175,6 +193,8 @@ namespace GameServer
         };
         /// <summary>The heroes last sent into a stage.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
+        /// <summary>The world boss rooms by boss id.</summary>
+        public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
 
         int nextId = 1;
         readonly Random random = new Random();
