@@ -37,12 +37,12 @@ namespace Game.Tests
         {
             C2SBossPointChoose req = new C2SBossPointChoose { boss_id = boss, point_id = point, sweepCnt = sweepCnt };
             req.sel_heros.AddRange(heroes);
-            return GameServer.Handlers.Boss.Choose(server, req);
+            return GameServer.Handlers.Boss.Choose(server, msg => { }, req);
         }
 
         object End(int boss, int point, bool win, int advance, int interrupt = 0)
         {
-            return GameServer.Handlers.Boss.WarEnd(server, new C2SBossWarEnd { boss_id = boss, point_id = point, result = win, advance = advance, is_interrupt = interrupt });
+            return GameServer.Handlers.Boss.WarEnd(server, msg => { }, new C2SBossWarEnd { boss_id = boss, point_id = point, result = win, advance = advance, is_interrupt = interrupt });
         }
 
         [Fact]

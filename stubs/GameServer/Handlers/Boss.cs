@@ -23,8 +23,10 @@ namespace GameServer.Handlers
         public static void Register(Server server)
         {
             server.On<C2SListBossLog>((c, req) => c.InGame ? ListLog(server) : new Failure(RetCode.NO_PLAYER_INFO));
-            server.On<C2SBossPointChoose>((c, req) => c.InGame ? Choose(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
-            server.On<C2SBossWarEnd>((c, req) => c.InGame ? WarEnd(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            // The bag and stamina changes go out before the reply: the map reads the tickets left
+            // when the sweep's reply comes.
+            server.On<C2SBossPointChoose>((c, req) => c.InGame ? Choose(server, c.Push, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            server.On<C2SBossWarEnd>((c, req) => c.InGame ? WarEnd(server, c.Push, req) : new Failure(RetCode.NO_PLAYER_INFO));
         }
 
         /// <summary>Week day as the table counts it: 1 Monday ... 7 Sunday.</summary>
@@ -82,7 +84,7 @@ namespace GameServer.Handlers
         /// sweepCnt 0 starts a battle on the stage (its award is fixed now and given when it is
         /// won); more sweeps the stage that many times at once, each run paid and awarded as a win.
         /// </summary>
-        public static object Choose(Server server, C2SBossPointChoose req)
+        public static object Choose(Server server, Action<object> push, C2SBossPointChoose req)
         {
             Account account = server.Account;
             Character ch = account.Character;
@@ -127,21 +129,21 @@ namespace GameServer.Handlers
             if ((tickets == null ? 0 : tickets.Count) < ticketCost)
                 return new Failure(RetCode.BOSS_SWEEP_COUPON_LACK);
 
-            Give(server, SweepTicket, -ticketCost);
+            Give(server, push, SweepTicket, -ticketCost);
             ch.Strength -= (int)stage["winenergy"] * runs;
-            server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
+            push(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
             room.ChallengeCount += runs;
             for (int i = 0; i < runs; i++)
             {
                 List<Item> award = Award(stage);
                 foreach (Item item in award)
-                    Give(server, item.TemplateId, item.Count);
+                    Give(server, push, item.TemplateId, item.Count);
                 reply.warAward.Add(WarAward(award));
             }
             int other = (int?)stage["award2"] ?? 0;
             if (other > 0)
             {
-                Give(server, other, runs);
+                Give(server, push, other, runs);
                 reply.sweepAward.Add(new SweepAward { award_id = other, award_cnt = runs });
             }
             return reply;
@@ -152,7 +154,7 @@ namespace GameServer.Handlers
         /// the best grade (advance 1 to 3) and gives the award fixed at the start; a loss costs
         /// its loseenergy; a battle left (is_interrupt -1) costs nothing.
         /// </summary>
-        public static object WarEnd(Server server, C2SBossWarEnd req)
+        public static object WarEnd(Server server, Action<object> push, C2SBossWarEnd req)
         {
             Account account = server.Account;
             Character ch = account.Character;
@@ -169,7 +171,7 @@ namespace GameServer.Handlers
 
             Stamina.Recover(ch, server.Tables, Stamina.Now());
             ch.Strength = Math.Max(0, ch.Strength - (int)stage[reply.result ? "winenergy" : "loseenergy"]);
-            server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
+            push(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
             if (reply.result)
             {
                 room.ChallengeCount++;
@@ -177,7 +179,7 @@ namespace GameServer.Handlers
                 room.Advance.TryGetValue(req.point_id, out best);
                 room.Advance[req.point_id] = Math.Max(best, req.advance);
                 foreach (Item item in room.BattleAward)
-                    Give(server, item.TemplateId, item.Count);
+                    Give(server, push, item.TemplateId, item.Count);
                 reply.warAward.Add(WarAward(room.BattleAward));
             }
             return reply;
@@ -204,13 +206,13 @@ namespace GameServer.Handlers
         }
 
         /// <summary>Adds (or takes, when negative) coins or a bag item and pushes the new amount.</summary>
-        static void Give(Server server, int templateId, int count)
+        static void Give(Server server, Action<object> push, int templateId, int count)
         {
             Account account = server.Account;
             if (templateId == Coins)
             {
                 account.Character.Coins += count;
-                server.PushAfterReply(new PushPropertyChange { type = PropertyType.COINS, value = account.Character.Coins });
+                push(new PushPropertyChange { type = PropertyType.COINS, value = account.Character.Coins });
                 return;
             }
             Item item = account.Items.FirstOrDefault(i => i.TemplateId == templateId);
@@ -219,7 +221,7 @@ namespace GameServer.Handlers
             item.Count += count;
             if (item.Count <= 0)
                 account.Items.Remove(item);
-            server.PushAfterReply(new PushItemChange { id = item.Id, template_id = templateId, count = Math.Max(0, item.Count) });
+            push(new PushItemChange { id = item.Id, template_id = templateId, count = Math.Max(0, item.Count) });
         }
     }
 }
