@@ -1,6 +1,11 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using GameServer;
+using Launcher;
+using UnityEngine;
 using game.module.boss;
 using lion.netty4.proto;
 using Xunit;
@@ -43,6 +48,54 @@ namespace Game.Tests
         object End(int boss, int point, bool win, int advance, int interrupt = 0)
         {
             return GameServer.Handlers.Boss.WarEnd(server, msg => { }, new C2SBossWarEnd { boss_id = boss, point_id = point, result = win, advance = advance, is_interrupt = interrupt });
+        }
+
+        // The job through the launcher's loop: from the town's boss map button, a sweep of the stage
+        // won with three stars shows its award and the challenges left; then two runs with the one
+        // ticket left are a mistake the map itself refuses (its sweep button is turned off).
+        [Fact(Skip = "Needs the start to reach the main town (issue 10) and the Main scene's boss map button (a ModuleButton of PartType.MoneyExp)")]
+        public void ASweepFromTheTownLandsInTheBossMap()
+        {
+            server.NewGuideStep = -1;
+            server.Account.Items.Add(new Item { Id = 900, TemplateId = GameServer.Handlers.Boss.SweepTicket, Count = 1 });
+            BossRoom room = new BossRoom { BossId = 1, CountDay = Monday.Date };
+            room.Advance[1101] = 3;
+            server.Account.BossRooms[1] = room;
+            StringWriter output = new StringWriter();
+            Commands commands = new Commands(output) { FixedDelta = 0.05f };
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            EngineHost.Reset();
+            Scene.Build();
+            Until(() => UnityEngine.Object.FindObjectsOfType<ModuleButton>().Any(b => b.partype == PartType.MoneyExp));
+
+            ModuleButton map = UnityEngine.Object.FindObjectsOfType<ModuleButton>().First(b => b.partype == PartType.MoneyExp);
+            Assert.True(commands.Run("click " + Commands.PathOf(map.transform)));
+            Until(() => Commands.Find("BossMapPanel/sweep", out _) != null);
+            Assert.True(commands.Run("click BossMapPanel/sweep"));
+            Until(() => Commands.Find("SweepAwardPanel", out _) != null);
+            commands.Run("wait 1");
+            commands.Run("show SweepAwardPanel");
+            commands.Run("show BossMapPanel/jiaAndJian");
+            Assert.Contains("lb_money [label \"500\"]", output.ToString());
+            Assert.Contains("num [label \"1/4\"]", output.ToString());
+            Assert.Equal(1, server.Account.BossRooms[1].ChallengeCount);
+
+            Assert.True(commands.Run("click BossMapPanel/jiaAndJian/btnR"));
+            Assert.False(commands.Run("click BossMapPanel/sweep"));
+            Assert.Equal(1, server.Account.BossRooms[1].ChallengeCount);
+        }
+
+        /// <summary>Runs frames (0.05 s of game time each) until the condition holds, giving the sockets real time.</summary>
+        static void Until(Func<bool> condition, int seconds = 20)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
+                EngineHost.Step(0.05f);
+                Thread.Sleep(2);
+            }
         }
 
         [Fact]
