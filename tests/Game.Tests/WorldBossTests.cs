@@ -23,8 +23,8 @@ namespace Game.Tests
         {
             GameServer.Handlers.Boss.Now = () => Monday;
             server.Account.Character = new Character { Level = 1, Strength = 60 };
-            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1501 });
-            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1502 });
+            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1501, EvolutionGrade = 1 });
+            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1502, EvolutionGrade = 1 });
         }
 
         public void Dispose()
