@@ -22,9 +22,9 @@ namespace Game.Tests
         public WorldBossTests()
         {
             GameServer.Handlers.Boss.Now = () => Monday;
-            server.Account.Character = new Character { Level = 1, Strength = 60 };
-            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1501, EvolutionGrade = 1 });
-            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 1502, EvolutionGrade = 1 });
+            server.Account.Character = new Character { Level = 1, Strength = 60, StrengthTime = Stamina.Now() };
+            server.Account.Heroes.Add(new Hero { Id = 1, TemplateId = 1004, EvolutionGrade = 1 });
+            server.Account.Heroes.Add(new Hero { Id = 2, TemplateId = 2006, EvolutionGrade = 1 });
         }
 
         public void Dispose()
@@ -113,9 +113,9 @@ namespace Game.Tests
         [Fact]
         public void AWonBattleCostsItsStaminaCountsAndGivesItsAward()
         {
-            S2CBossPointChoose start = (S2CBossPointChoose)Choose(1, 1101, 0, 1501, 1502);
+            S2CBossPointChoose start = (S2CBossPointChoose)Choose(1, 1101, 0, 1004, 2006);
             Assert.Equal(new[] { 1000, 11080001, 11090001 }, start.warAward[0].awardInfo.Select(a => a.award_id));
-            Assert.Equal(RetCode.BOSS_IN_BATTLE, Refusal(Choose(1, 1101, 0, 1501)));
+            Assert.Equal(RetCode.BOSS_IN_BATTLE, Refusal(Choose(1, 1101, 0, 1004)));
 
             S2CBossWarEnd end = (S2CBossWarEnd)End(1, 1101, true, 3);
             Assert.True(end.result);
@@ -125,11 +125,11 @@ namespace Game.Tests
             BossLogMsg room = ((S2CListBossLog)GameServer.Handlers.Boss.ListLog(server)).bossLogMsg[0];
             Assert.Equal(1, room.channel_cnt);
             Assert.Equal(3, room.pointMsg[0].advance);
-            Assert.Equal(new[] { 1501, 1502 }, room.sel_heros);
+            Assert.Equal(new[] { 1004, 2006 }, room.sel_heros);
             Assert.Equal(RetCode.BOSS_NOT_IN_BATTLE, Refusal(End(1, 1101, true, 3)));
 
             // A lost battle costs the smaller loseenergy and no challenge.
-            Choose(1, 1101, 0, 1501);
+            Choose(1, 1101, 0, 1004);
             Assert.False(((S2CBossWarEnd)End(1, 1101, false, 1)).result);
             Assert.Equal(52, server.Account.Character.Strength);
             Assert.Equal(1, ((S2CListBossLog)GameServer.Handlers.Boss.ListLog(server)).bossLogMsg[0].channel_cnt);
@@ -139,7 +139,7 @@ namespace Game.Tests
         public void ASweepNeedsThreeStarsATicketARunAndChallengesLeft()
         {
             Assert.Equal(RetCode.BOSS_CANOT_USE_SWEEP, Refusal(Choose(1, 1101, 1)));
-            Choose(1, 1101, 0, 1501);
+            Choose(1, 1101, 0, 1004);
             End(1, 1101, true, 3);
             // The win gave one ticket: two runs need two.
             Assert.Equal(RetCode.BOSS_SWEEP_COUPON_LACK, Refusal(Choose(1, 1101, 2)));
@@ -155,12 +155,12 @@ namespace Game.Tests
         [Fact]
         public void AChoiceIsRefusedByTheRoomsRules()
         {
-            Assert.Equal(RetCode.BOSS_NOT_OPEN, Refusal(Choose(2, 1201, 0, 1501)));
-            Assert.Equal(RetCode.BOSS_PARAM_ERROR, Refusal(Choose(1, 1201, 0, 1501)));
+            Assert.Equal(RetCode.BOSS_NOT_OPEN, Refusal(Choose(2, 1201, 0, 1004)));
+            Assert.Equal(RetCode.BOSS_PARAM_ERROR, Refusal(Choose(1, 1201, 0, 1004)));
             Assert.Equal(RetCode.BOSS_PARAM_ERROR, Refusal(Choose(1, 1101, 0, 9999)));
-            Assert.Equal(RetCode.BOSS_POINT_LOCK, Refusal(Choose(1, 1102, 0, 1501)));
+            Assert.Equal(RetCode.BOSS_POINT_LOCK, Refusal(Choose(1, 1102, 0, 1004)));
             server.Account.Character.Strength = 5;
-            Assert.Equal(RetCode.BOSS_STRENGTH_LACK, Refusal(Choose(1, 1101, 0, 1501)));
+            Assert.Equal(RetCode.BOSS_STRENGTH_LACK, Refusal(Choose(1, 1101, 0, 1004)));
         }
     }
 }
