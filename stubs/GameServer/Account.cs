@@ -215,6 +215,8 @@ namespace GameServer
         };
         /// <summary>The heroes last sent into a stage.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
+        /// <summary>The tower's floors, box, resets and the health carried from floor to floor.</summary>
+        public readonly TowerState Tower = new TowerState();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
 
