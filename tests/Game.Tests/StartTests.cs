@@ -38,23 +38,39 @@ namespace Game.Tests
 
         /// <summary>
         /// The message tables are static: the handlers of earlier tests' game objects would answer
-        /// this test's messages too (a character created twice, the game entered twice).
+        /// this test's messages too (a character created twice, the game entered twice). They are
+        /// emptied for this test and given back after it.
         /// </summary>
-        static void ClearListeners()
+        readonly System.Collections.Generic.List<(IDictionary table, Hashtable saved)> listeners = new System.Collections.Generic.List<(IDictionary, Hashtable)>();
+
+        void ClearListeners()
         {
             Assembly game = typeof(Messenger).Assembly;
-            var arguments = new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
+            var messengers = new[] { typeof(Messenger) }.Concat(new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
                 .Concat(game.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition
-                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))));
-            Clear(typeof(Messenger));
-            foreach (Type argument in arguments)
-                Clear(typeof(Messenger<>).MakeGenericType(argument));
+                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))))
+                .Select(argument => typeof(Messenger<>).MakeGenericType(argument)));
+            foreach (Type messenger in messengers)
+            {
+                IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                lock (table)
+                {
+                    listeners.Add((table, new Hashtable(table)));
+                    table.Clear();
+                }
+            }
         }
 
-        static void Clear(Type messenger)
+        void RestoreListeners()
         {
-            IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            lock (table) table.Clear();
+            foreach (var (table, saved) in listeners)
+            {
+                lock (table)
+                {
+                    table.Clear();
+                    foreach (DictionaryEntry entry in saved) table[entry.Key] = entry.Value;
+                }
+            }
         }
 
         public void Dispose()
@@ -63,7 +79,7 @@ namespace Game.Tests
             server.Stop();
             Time.timeScale = 1f;
             EngineHost.Reset();
-            SingletionManager.ClearAll();
+            RestoreListeners();
         }
 
         /// <summary>
