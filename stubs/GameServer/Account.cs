@@ -103,6 +103,9 @@ namespace GameServer
         public int LevelExp;
         public int AdvanceGrade;
         public int EvolutionGrade;
+        /// <summary>The favour level (a Liking row, from 1) and the favour gathered in it.</summary>
+        public int FavorLevel = 1;
+        public int FavorLevelExp;
         /// <summary>The equipment worn, by slot (1 to 6), with its enchanting.</summary>
         public readonly List<HeroEquip> Equips = new List<HeroEquip>();
         /// <summary>The levels of the skills after the first, in the Hero row's skilllist order.</summary>

@@ -196,6 +196,7 @@ namespace GameServer
             Handlers.Mail.Register(this);
             Handlers.Guide.Register(this);
             Handlers.Heroes.Register(this);
+            Handlers.Assist.Register(this);
         }
 
         /// <summary>

@@ -55,6 +55,8 @@ namespace GameServer.Handlers
                 level_exp = hero.LevelExp,
                 advance_grade = hero.AdvanceGrade,
                 evolution_grade = hero.EvolutionGrade,
+                favor_level = hero.FavorLevel,
+                favor_level_exp = hero.FavorLevelExp,
             };
             foreach (HeroEquip e in hero.Equips.OrderBy(e => e.Position))
                 info.equip_info.Add(new HeroEquipInfo { position = e.Position, fumo_grade = e.FumoGrade, fumo_progress = e.FumoProgress });
