@@ -147,11 +147,24 @@ namespace Game.Tests
             Assert.Equal(2, Singleton<PlayerCore>.Instance.FindHeroCore(1901).mHeroInfo.favor_level);
             Assert.Equal(0, Heroes.Count(server.Account, 11060001));
 
-            // The gifts are gone: a fourth press sends nothing.
+            // The gifts are gone: a fourth press is refused on the screen and sends nothing.
             Assert.True(UICamera.Click(knight.Spr_ClickMask.gameObject));
             commands.Run("wait 0.3");
+            Assert.Contains("[ffff00]Not enough items[-]", Tips());
             Assert.Equal("20/200", knight.Lab_Progress.text);
             Assert.Empty(Refused);
+
+            // The town's assist button opens the screen without a gift; the knight's box opens his
+            // page, where holding his assisting hero shows the assist tips.
+            Assert.True(commands.Run("click HeroAssistPanel/Btn_Close"));
+            Singleton<GameStatus>.Instance.Go(PartType.HeroAssist);
+            commands.Run("wait 0.5");
+            Assert.True(UICamera.Click(Box(1901).HeroBox.gameObject));
+            commands.Run("wait 0.5");
+            UICamera.Notify(Launcher.Commands.Find("Obj_Assist/HeroBox", out _), "OnPress", true);
+            commands.Run("wait 0.5");
+            AssistTips tips = UnityEngine.Object.FindObjectsOfType<AssistTips>().Single();
+            Assert.Equal(("2", "50%"), (tips.Lab_FavorLv.text, tips.Lab_Active.text)); // Liking 2's probability
             Assert.DoesNotContain(EngineHost.Exceptions, e => e.StackTrace.Contains("Assist"));
         }
 
