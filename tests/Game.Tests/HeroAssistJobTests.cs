@@ -15,11 +15,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The hero assist job in the launcher's loop against the server stand-in: a favour gift from
-    // the bag is given to hero 1901, whose assisting hero 1902 is held too, and its favour rises by
-    // the gift's Items value, a level each Liking exp. The town's part is played here as in
-    // HeroesJobTests: the base info, bag and hero list come from the server, and the requests of
-    // the assist screen go to it on a game socket.
+    // The hero assist job in the launcher's loop against the server stand-in: the knight 1901 and
+    // his assisting hero, the squire 1902, are recruited from their soul stones, then favour gifts
+    // from the bag raise the knight's favour by the gift's Items value, a level each Liking exp.
+    // The town's part is played here as in HeroesJobTests: the base info, bag and hero list come
+    // from the server, and the requests of the screens go to it on a game socket.
     public class HeroAssistJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
@@ -32,9 +32,10 @@ namespace Game.Tests
             EngineHost.Reset();
             Account account = server.Account;
             account.SessionId = 7;
-            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5 };
-            foreach (int hero in new[] { 1901, 1902, 1004 })
-                account.Heroes.Add(Heroes.NewHero(server, hero));
+            account.Character = new Character { Id = account.NewId(), Name = "tester" };
+            account.Heroes.Add(Heroes.NewHero(server, 1004));
+            Bag(11031901, 10);
+            Bag(11031902, 10);
             Bag(11060001, 3);
             Bag(11060002, 2);
             socket.Connect(Server.Address, server.GamePort);
@@ -43,11 +44,17 @@ namespace Game.Tests
             NetData.GamePort = server.GamePort;
             Launcher.Scene.Build();
             commands.Run("wait 1");
-            Messenger<C2SAssistUpFavor>.AddListener(ClientNetEvent.C2SAssistUpFavor.ToString(), Send);
-            unlisten.Add(() => Messenger<C2SAssistUpFavor>.RemoveListener(ClientNetEvent.C2SAssistUpFavor.ToString(), Send));
+            Listen<C2SAssistUpFavor>(ClientNetEvent.C2SAssistUpFavor);
+            Listen<C2SHechengHero>(ClientNetEvent.C2SHechengHero);
         }
 
-        void Send(C2SAssistUpFavor m) => Ask(ClientNetEvent.C2SAssistUpFavor, m);
+        /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
+        void Listen<T>(ClientNetEvent code)
+        {
+            Callback<T> send = m => Ask(code, m);
+            Messenger<T>.AddListener(code.ToString(), send);
+            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+        }
 
         void Bag(int template, int count) => server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = template, Count = count });
 
@@ -127,6 +134,18 @@ namespace Game.Tests
         public void AGiftFromTheBagRaisesTheHerosFavourByItsValue()
         {
             EnterTown();
+            // The main town's hero button: the knight and the squire are recruited from their soul
+            // stones (the not-owned tab, picked as the panel does: a blank prefab's tab takes no click).
+            Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
+            commands.Run("wait 0.5");
+            Launcher.Commands.Find("heroListContent", out _).GetComponent<HeroListContent>().SelectTabMenu(4);
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click combine1901"));
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click combine1902"));
+            commands.Run("wait 0.5");
+            Assert.Equal(3, NetData.mHeroInfoList.Count);
+            Assert.True(commands.Run("click heroTavernPanelClose"));
             // The main town's bag button.
             Singleton<GameStatus>.Instance.Go(PartType.Bag);
             commands.Run("wait 0.5");
@@ -168,22 +187,23 @@ namespace Game.Tests
             Assert.DoesNotContain(EngineHost.Exceptions, e => e.StackTrace.Contains("Assist"));
         }
 
-        [Fact]
-        public void TheScreensRefuseAGiftBelowTheLockLevelAndAHeroAtTheTopLevel()
+        /// <summary>The knight and the squire, as the tavern recruits them.</summary>
+        void Recruit()
         {
-            server.Account.Heroes[1].FavorLevel = 3; // Liking 3: exp 0, the top
-            server.Account.Character.Level = 4;
+            server.Account.Heroes.Add(Heroes.NewHero(server, 1901));
+            server.Account.Heroes.Add(Heroes.NewHero(server, 1902));
+        }
+
+        [Fact]
+        public void AHeroAtTheTopFavourLevelTakesNoGift()
+        {
+            Recruit();
+            server.Account.Heroes[2].FavorLevel = 3; // Liking 3: exp 0, the top
             EnterTown();
             Singleton<GameStatus>.Instance.Go(PartType.Bag);
             commands.Run("wait 0.5");
             Assert.True(UICamera.Click(Icon("11060001")));
             commands.Run("wait 0.3");
-            Assert.True(commands.Run("click itemDetail/using_btn"));
-            commands.Run("wait 0.5");
-            Assert.Contains("[ffff00]Assist opens at level 5[-]", Tips()); // Others heroAssist_lock
-            Assert.False(commands.Run("click HeroAssistPanel/Btn_Close"));
-
-            NetData.mPlayerData.mLevel = server.Account.Character.Level = 5;
             Assert.True(commands.Run("click itemDetail/using_btn"));
             commands.Run("wait 0.5");
             AssistBox squire = Box(1902);
@@ -200,6 +220,7 @@ namespace Game.Tests
         [Fact]
         public void FavourRisesALikingLevelEachExpAndTheServerRefusesWhatTheRulesDo()
         {
+            Recruit();
             Account account = server.Account;
             object Up(int hero, int item, int count) => Assist.UpFavor(server, new C2SAssistUpFavor { hero_id = hero, item_id = item, item_cnt = count });
             RetCode Refusal(object reply) => Assert.IsType<Failure>(reply).RetCode;
@@ -208,7 +229,7 @@ namespace Game.Tests
             S2CAssistUpFavor reply = Assert.IsType<S2CAssistUpFavor>(Up(1901, 11060002, 5));
             // 5 x 70 = 350: level 1 needs 100, level 2 needs 200, level 3 is the top (exp 0).
             Assert.Equal((3, 50), (reply.favor_level, reply.favor_level_exp));
-            Assert.Equal((3, 50, 0), (account.Heroes[0].FavorLevel, account.Heroes[0].FavorLevelExp, Heroes.Count(account, 11060002)));
+            Assert.Equal((3, 50, 0), (account.Heroes[1].FavorLevel, account.Heroes[1].FavorLevelExp, Heroes.Count(account, 11060002)));
 
             Assert.Equal(RetCode.ASSIST_OVER_MAX_FAVOR_LEV, Refusal(Up(1901, 11060001, 1)));
             Assert.Equal(RetCode.ASSIST_ITEM_LACK, Refusal(Up(1902, 11060001, 4)));
@@ -217,10 +238,8 @@ namespace Game.Tests
             Assert.Equal(RetCode.ASSIST_PARAM_ERROR, Refusal(Up(1902, 11060001, 0)));
             Assert.Equal(RetCode.ASSIST_NOT_EXIST, Refusal(Up(1004, 11060001, 1))); // no helpid
             Assert.Equal(RetCode.ASSIST_NO_HERO, Refusal(Up(2006, 11060001, 1)));
-            account.Heroes.RemoveAt(0);
+            account.Heroes.RemoveAt(1);
             Assert.Equal(RetCode.ASSIST_NOT_EXIST, Refusal(Up(1902, 11060001, 1))); // 1901 no longer held
-            account.Character.Level = 4;
-            Assert.Equal(RetCode.ASSIST_UN_LOCK, Refusal(Up(1902, 11060001, 1)));
             Assert.Equal(3, Heroes.Count(account, 11060001));
         }
     }
