@@ -163,7 +163,7 @@ namespace Game.Tests
             Assert.True(UICamera.Click(knight.Spr_ClickMask.gameObject));
             commands.Run("wait 0.3");
             Assert.Equal(("2", "20/200"), (knight.Lab_FavorLv.text, knight.Lab_Progress.text)); // Liking 1: 100 a level
-            Assert.Equal(2, Singleton<PlayerCore>.Instance.FindHeroCore(1901).mHeroInfo.favor_level);
+            Assert.Equal(2, Singleton<PlayerCore>.Instance.FindHeroCore(1901).mFavorLevel); // what the battles read
             Assert.Equal(0, Heroes.Count(server.Account, 11060001));
 
             // The gifts are gone: a fourth press is refused on the screen and sends nothing.

@@ -5,6 +5,7 @@
 // held as well.
 using lion.netty4.proto;
 using game.module.assist;
+using game.module.question;
 
 namespace GameServer.Handlers
 {
@@ -47,6 +48,13 @@ namespace GameServer.Handlers
                 hero.FavorLevelExp -= need;
                 hero.FavorLevel++;
             }
+            // The reply redraws the assist screen; the push (HeroNet's FAVOR) renews the hero's
+            // core, whose favour level the battles read, and the hero screens.
+            server.PushAfterReply(new PushHeroPropChange
+            {
+                template_id = hero.TemplateId, prop_type = HeroPropertyType.FAVOR, favor_level = hero.FavorLevel, favor_level_exp = hero.FavorLevelExp,
+                level = hero.Level, level_exp = hero.LevelExp, quality = hero.AdvanceGrade, star = hero.EvolutionGrade,
+            });
             Heroes.Take(server, req.item_id, req.item_cnt);
             return new S2CAssistUpFavor
             {
