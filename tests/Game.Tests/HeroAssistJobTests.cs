@@ -110,11 +110,15 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>What the town keeps of the base info, then the bag and the heroes from the server.</summary>
+        /// <summary>
+        /// What the town keeps of the login (the server chosen) and the base info, then the bag and
+        /// the heroes from the server.
+        /// </summary>
         void EnterTown()
         {
             Character ch = server.Account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
+            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
             Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
             Ask(ClientNetEvent.C2SListHero, new C2SListHero());
@@ -134,9 +138,11 @@ namespace Game.Tests
         public void AGiftFromTheBagRaisesTheHerosFavourByItsValue()
         {
             EnterTown();
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+            commands.Run("wait 0.5");
             // The main town's hero button: the knight and the squire are recruited from their soul
             // stones (the not-owned tab, picked as the panel does: a blank prefab's tab takes no click).
-            Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
+            Assert.True(commands.Run("click hero_btn"));
             commands.Run("wait 0.5");
             Launcher.Commands.Find("heroListContent", out _).GetComponent<HeroListContent>().SelectTabMenu(4);
             commands.Run("wait 0.5");
@@ -146,8 +152,8 @@ namespace Game.Tests
             commands.Run("wait 0.5");
             Assert.Equal(3, NetData.mHeroInfoList.Count);
             Assert.True(commands.Run("click heroTavernPanelClose"));
-            // The main town's bag button.
-            Singleton<GameStatus>.Instance.Go(PartType.Bag);
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click bag_btn"));
             commands.Run("wait 0.5");
             Assert.True(UICamera.Click(Icon("11060001")));
             commands.Run("wait 0.3");
@@ -173,12 +179,12 @@ namespace Game.Tests
             Assert.Equal("20/200", knight.Lab_Progress.text);
             Assert.Empty(Refused);
 
-            // The town's assist button opens the screen without a gift; the knight's box opens his
-            // page, where holding his assisting hero shows the assist tips.
+            // The knight's page from the tavern: holding his assisting hero shows the assist tips.
             Assert.True(commands.Run("click HeroAssistPanel/Btn_Close"));
-            Singleton<GameStatus>.Instance.Go(PartType.HeroAssist);
             commands.Run("wait 0.5");
-            Assert.True(UICamera.Click(Box(1901).HeroBox.gameObject));
+            Assert.True(commands.Run("click hero_btn"));
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click HeroOwnContent_1901/HeroBox"));
             commands.Run("wait 0.5");
             UICamera.Notify(Launcher.Commands.Find("Obj_Assist/HeroBox", out _), "OnPress", true);
             commands.Run("wait 0.5");
