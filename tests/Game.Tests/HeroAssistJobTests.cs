@@ -138,7 +138,7 @@ namespace Game.Tests
         public void AGiftFromTheBagRaisesTheHerosFavourByItsValue()
         {
             EnterTown();
-            Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
             commands.Run("wait 0.5");
             // The main town's hero button: the knight and the squire are recruited from their soul
             // stones (the not-owned tab, picked as the panel does: a blank prefab's tab takes no click).
