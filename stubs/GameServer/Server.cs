@@ -197,6 +197,8 @@ namespace GameServer
             Handlers.Guide.Register(this);
             Handlers.Tower.Register(this);
             Handlers.Heroes.Register(this);
+            Handlers.Arena.Register(this);
+            Handlers.Boss.Register(this);
             Handlers.Assist.Register(this);
         }
 
