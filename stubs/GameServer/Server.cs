@@ -199,6 +199,7 @@ namespace GameServer
             Handlers.Heroes.Register(this);
             Handlers.Arena.Register(this);
             Handlers.Boss.Register(this);
+            Handlers.Assist.Register(this);
         }
 
         /// <summary>
