@@ -2,6 +2,9 @@
 // does when it loads a scene file. The game ships no scene files; each object here is one that the
 // code finds in its scene and that nothing in the code adds (FindObjectOfType, SingletonUnity<T>,
 // static instances set in Awake), with the values an inspector would set.
+using System;
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 
 namespace Launcher
@@ -21,6 +24,7 @@ namespace Launcher
         /// </summary>
         public static GameObject Build(string serverAddress = ServerAddress)
         {
+            Clear();
             EngineHost.SceneLoader = Load;
 
             GameObject root = new GameObject("GameManager");
@@ -68,6 +72,45 @@ namespace Launcher
             gameManager.isGM = false;
             gameManager.SceneTest = false;
             return root;
+        }
+
+        /// <summary>
+        /// Empties what a new process starts without and a scene built earlier in this one left in
+        /// statics: the engine's objects, the sockets and their resend table, every singleton, the
+        /// data tables (each CTable's rows, read again by the next start) and every Messenger's
+        /// listeners (the net classes add theirs at each start, and two starts would answer twice).
+        /// </summary>
+        public static void Clear()
+        {
+            EngineHost.Reset();
+            NetWorkManager.CloseSocket(-1);
+            NetWorkManager.needResendGameMessageDictionary.Clear();
+            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+            foreach (object singleton in SingletionManager.singletonList)
+                typeof(Singleton<>).MakeGenericType(singleton.GetType()).GetField("instance", statics).SetValue(null, null);
+            SingletionManager.singletonList.Clear();
+            foreach (Type type in typeof(Singleton<>).Assembly.GetTypes())
+            {
+                if (type.BaseType != null && type.BaseType.IsGenericType && !type.ContainsGenericParameters
+                    && type.BaseType.GetGenericTypeDefinition() == typeof(CTable<,,>))
+                {
+                    ((IDictionary)type.GetField("table", statics).GetValue(null)).Clear();
+                    type.GetField("list", statics).SetValue(null, null);
+                }
+            }
+            ((IDictionary)typeof(Messenger).GetField("eventTable", statics).GetValue(null)).Clear();
+            // The generic Messengers are those that the game's code names (its member references).
+            Module module = typeof(Messenger).Module;
+            for (int row = 1; ; row++)
+            {
+                MemberInfo member;
+                try { member = module.ResolveMember(0x0A000000 | row); }
+                catch (ArgumentOutOfRangeException) { break; }
+                catch (Exception) { continue; }
+                Type owner = member.DeclaringType;
+                if (owner != null && owner.IsGenericType && owner.Namespace == null && owner.Name.StartsWith("Messenger`"))
+                    ((IDictionary)owner.GetField("eventTable", statics).GetValue(null)).Clear();
+            }
         }
 
         /// <summary>
