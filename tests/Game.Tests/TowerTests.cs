@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net.Sockets;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.JobTown;
 using TowerRules = GameServer.Handlers.Tower;
 
 namespace Game.Tests
@@ -27,136 +25,47 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            foreach (Action remove in loopbacks)
-                remove();
-            Console.SetOut(console);
-            socket.Close();
+            town?.Dispose();
             server.Dispose();
         }
 
-        readonly List<Action> loopbacks = new List<Action>();
-        readonly StringWriter output = new StringWriter();
-        readonly TextWriter console = Console.Out;
+        JobTown town;
 
-        readonly TcpClient socket = new TcpClient();
-
-        /// <summary>
-        /// Hands what TowerNet sends under code to the server stand-in on a game socket of its own,
-        /// framed as NetWorkManager frames it, and what comes back (the reply or its refusal, and the
-        /// pushes after it) to the client's MessageDispatcher, as the game socket would.
-        /// </summary>
-        void Loopback<TReq>(ClientNetEvent code)
+        void Town()
         {
-            Callback<TReq> send = req => Ask(code, req, true);
-            Messenger<TReq>.AddListener(code.ToString(), send);
-            loopbacks.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), send));
-        }
-
-        void Ask(ClientNetEvent code, object request, bool deliver)
-        {
-            MemoryStream body = new MemoryStream();
-            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] size = new byte[5];
-                int n = 0;
-                do { size[n] = (byte)stream.ReadByte(); } while (size[n++] >= 0x80);
-                int at = 0;
-                byte[] message = new byte[CryptHandler.Read(size, ref at)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                at = 0;
-                int replyCode = CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= replyCode == (int)code + 1;
-                if (deliver)
-                    MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle { msg_code = replyCode, ret_code = ret, dataPack = message, startIndex = at, msgLength = message.Length - at });
-            }
-        }
-
-        Launcher.Commands Town()
-        {
-            EngineHost.Reset();
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            Console.SetOut(output);
-            Launcher.Scene.Build();
-            Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            commands.Run("wait 1");
+            town = new JobTown(server, true);
             // The character as the start leaves it (level 1) and its heroes as C2SListHero lists them.
             NetData.mPlayerData = new PlayerData { mLevel = 1, mIcon = "1201" };
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
-            NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();
-            foreach (GameServer.Hero hero in server.Account.Heroes)
-            {
-                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = hero.Level, evolution_grade = hero.EvolutionGrade };
-                Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
-                NetData.mHeroInfoList.Add(info);
-            }
-            server.Account.SessionId = 7;
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
-            Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower);
-            Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower);
-            Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);
-            Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox);
-            Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower);
-            TownButton();
-            return commands;
-        }
-
-        /// <summary>
-        /// The main town's tower: the 3D ModuleButton that the lobby scene holds (named by
-        /// NameManager.SetLobbyName); the launcher makes no objects of the lobby scene yet.
-        /// </summary>
-        static void TownButton()
-        {
-            new GameObject("Lobby" + (int)PartType.TowerMap).AddComponent<ModuleButton>().partype = PartType.TowerMap;
-        }
-
-        static string Label(string path)
-        {
-            string error;
-            GameObject go = Launcher.Commands.Find(path, out error);
-            Assert.True(go != null, error);
-            return go.GetComponent<UILabel>().text;
-        }
-
-        void Run(Launcher.Commands commands, params string[] lines)
-        {
-            foreach (string line in lines)
-                Assert.True(commands.Run(line), line + ": " + output);
+            town.Heroes();
+            town.Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower);
+            town.Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower);
+            town.Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);
+            town.Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox);
+            town.Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower);
+            TownButton(PartType.TowerMap);
         }
 
         [Fact]
         public void AWonBattleMovesTheFloorReachedOn()
         {
-            Launcher.Commands commands = Town();
-            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            Town();
+            town.Run("click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Battle", "wait 0.3");
             Assert.EndsWith(" 1/1", Label("TowerMapPanel/Lab_Btn_Reset"));
             Assert.Contains("370", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));   // floor 1: Tower Imp 150 + Tower Archer 220
 
             // The hero goes up, the battle starts, and the battle scene reports a win.
-            Run(commands, "click TowerHeroGrid/HeroBox", "wait 0.1", "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
+            town.Run("click TowerHeroGrid/HeroBox", "wait 0.1", "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(105, SingletonUnity<LongExistManager>.Instance.getSceneId());
             new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
-            Run(commands, "wait 0.5");
+            town.Run("wait 0.5");
             Assert.Equal(1, server.Account.Tower.Floor);
             Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // floor 1's box, asked for after the win
 
             // Back in the tower, the next floor's enemies stand: Imp Captain 450.
-            Run(commands, "click BattleResultPanel/bat0ver_btn", "wait 0.5");
-            TownButton();
-            Run(commands, "click Lobby12", "wait 0.5");
-            Run(commands, "click TowerMapPanel/Btn_Battle", "wait 0.3");
+            town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
+            TownButton(PartType.TowerMap);
+            town.Run("click Lobby12", "wait 0.5");
+            town.Run("click TowerMapPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);
             Assert.Contains("450", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));
         }
@@ -164,11 +73,11 @@ namespace Game.Tests
         [Fact]
         public void AResetWithNoneLeftIsRefusedBeforeItIsAskedFor()
         {
-            Launcher.Commands commands = Town();
-            Run(commands, "click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Reset", "wait 0.2", "click AlertPanel/Btn_Ok", "wait 1");
+            Town();
+            town.Run("click Lobby12", "wait 0.5", "click TowerMapPanel/Btn_Reset", "wait 0.2", "click AlertPanel/Btn_Ok", "wait 1");
             Assert.Equal(1, server.Account.Tower.ResetsUsed);
             Assert.EndsWith(" 0/1", Label("TowerMapPanel/Lab_Btn_Reset"));
-            Run(commands, "click TowerMapPanel/Btn_Reset", "wait 0.2");
+            town.Run("click TowerMapPanel/Btn_Reset", "wait 0.2");
             Assert.Equal(1, server.Account.Tower.ResetsUsed);
             // The tip of TOWER_COULD_NOT_RESET floats up (beside any tip the start's own replies raise).
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.name == "Lab_Msg" && l.transform.parent.name.StartsWith("FloatTipsPanel")

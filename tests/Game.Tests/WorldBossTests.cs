@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using GameServer;
 using Launcher;
 using UnityEngine;
 using game.module.boss;
 using lion.netty4.proto;
 using Xunit;
+using static Game.Tests.JobTown;
 
 namespace Game.Tests
 {
@@ -29,10 +28,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            foreach (Action remove in loopbacks)
-                remove();
-            Console.SetOut(console);
-            socket.Close();
+            town?.Dispose();
             server.Dispose();
             GameServer.Handlers.Boss.Now = () => DateTime.Now;
         }
@@ -67,96 +63,45 @@ namespace Game.Tests
             BossRoom won = new BossRoom { BossId = 1, CountDay = Monday.Date };
             won.Advance[1101] = 3;
             server.Account.BossRooms[1] = won;
-            Commands commands = Town();
+            Town();
 
-            Run(commands, "click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
+            town.Run("click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
             Assert.Equal("Time:[FFFFFF]5[-]/5", Label("activeGridModul(Clone)/time", 0));
             Assert.Equal("6", Label("BossMapPanel/tlNum"));
-            Run(commands, "click BossMapPanel/sweep", "wait 1");
+            town.Run("click BossMapPanel/sweep", "wait 1");
             Assert.Equal("500", Label("SweepAwardPanel/scrollView/InfoList/lb_money"));
             Assert.Equal("1/4", Label("BossMapPanel/jiaAndJian/num"));
             Assert.Equal(54, server.Account.Character.Strength);
 
-            Run(commands, "click BossMapPanel/jiaAndJian/btnR");
+            town.Run("click BossMapPanel/jiaAndJian/btnR");
             Assert.Equal("2/4", Label("BossMapPanel/jiaAndJian/num"));
-            Assert.False(commands.Run("click BossMapPanel/sweep"));
+            Assert.False(town.Commands.Run("click BossMapPanel/sweep"));
             Assert.Equal(1, server.Account.BossRooms[1].ChallengeCount);
 
-            Run(commands, "click SweepAwardPanel/obj_Close", "click BossMapPanel/battle", "wait 0.3",
+            town.Run("click SweepAwardPanel/obj_Close", "click BossMapPanel/battle", "wait 0.3",
                 "click hero_1004", "click hero_2006", "wait 0.1", "click sel_hero_ok_btn", "wait 0.5");
             Assert.Equal(101, SingletonUnity<LongExistManager>.Instance.getSceneId());
             Assert.Equal(new[] { 1004, 2006 }, SingletonUnity<LongExistManager>.Instance.getHeroIds().OrderBy(id => id));
             Assert.Equal(1101, server.Account.BossRooms[1].BattlePoint);
             // The battle scene reports its win, as OrcUiManager does at the end of the fight.
             new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
-            Run(commands, "wait 0.5");
+            town.Run("wait 0.5");
             Assert.Equal(2, server.Account.BossRooms[1].ChallengeCount);
             Assert.Equal(1000, server.Account.Character.Coins);
-            Assert.True(Commands.Find("BattleResultPanel/Spr_Win", out _) != null, output.ToString());
+            Assert.True(Commands.Find("BattleResultPanel/Spr_Win", out _) != null, town.Output.ToString());
 
-            Run(commands, "click BattleResultPanel/bat0ver_btn", "wait 0.5");
-            TownButton();
-            Run(commands, "click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
+            town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
+            TownButton(PartType.MoneyExp);
+            town.Run("click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
             Assert.Equal(2, Singleton<LaboratoryCore>.Instance.getMsgByBossId(1).channel_cnt);
             Assert.Equal(3, Singleton<LaboratoryCore>.Instance.getAdvanceById(1101));
         }
 
-        readonly List<Action> loopbacks = new List<Action>();
-        readonly StringWriter output = new StringWriter();
-        readonly TextWriter console = Console.Out;
-        readonly TcpClient socket = new TcpClient();
+        JobTown town;
 
-        /// <summary>
-        /// Hands what BossNet sends under code to the server stand-in on a game socket of its own,
-        /// framed as NetWorkManager frames it, and what comes back (the reply or its refusal, and the
-        /// pushes with it) to the client's MessageDispatcher, as the game socket would.
-        /// </summary>
-        void Loopback<TReq>(ClientNetEvent code)
+        void Town()
         {
-            Callback<TReq> send = req => Ask(code, req, true);
-            Messenger<TReq>.AddListener(code.ToString(), send);
-            loopbacks.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), send));
-        }
-
-        void Ask(ClientNetEvent code, object request, bool deliver)
-        {
-            MemoryStream body = new MemoryStream();
-            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] size = new byte[5];
-                int n = 0;
-                do { size[n] = (byte)stream.ReadByte(); } while (size[n++] >= 0x80);
-                int at = 0;
-                byte[] message = new byte[CryptHandler.Read(size, ref at)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                at = 0;
-                int replyCode = CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= replyCode == (int)code + 1;
-                if (deliver)
-                    MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle { msg_code = replyCode, ret_code = ret, dataPack = message, startIndex = at, msgLength = message.Length - at });
-            }
-        }
-
-        Commands Town()
-        {
-            EngineHost.Reset();
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            Console.SetOut(output);
-            Scene.Build();
-            Commands commands = new Commands(output) { FixedDelta = 0.05f };
-            commands.Run("wait 1");
+            town = new JobTown(server, true);
             // The character as the start leaves it, its heroes as C2SListHero lists them and its bag
             // as C2SListBagItems does.
             Character ch = server.Account.Character;
@@ -167,52 +112,23 @@ namespace Game.Tests
                 NetData.mPlayerData.list_Bags.Add(info);
                 NetData.mPlayerData.itemMap[item.TemplateId] = info;
             }
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
-            NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();
-            foreach (GameServer.Hero hero in server.Account.Heroes)
-            {
-                game.module.equip.HeroInfo info = new game.module.equip.HeroInfo { id = hero.Id, template_id = hero.TemplateId, level = hero.Level, evolution_grade = hero.EvolutionGrade };
-                Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
-                NetData.mHeroInfoList.Add(info);
-            }
-            server.Account.SessionId = 7;
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
-            Loopback<C2SListBossLog>(ClientNetEvent.C2SListBossLog);
-            Loopback<C2SBossPointChoose>(ClientNetEvent.C2SBossPointChoose);
-            Loopback<C2SBossWarEnd>(ClientNetEvent.C2SBossWarEnd);
-            TownButton();
-            return commands;
-        }
-
-        /// <summary>
-        /// The main town's boss map: the 3D ModuleButton that the lobby scene holds (named by
-        /// NameManager.SetLobbyName); the launcher makes no objects of the lobby scene yet.
-        /// </summary>
-        static void TownButton()
-        {
-            new GameObject("Lobby" + (int)PartType.MoneyExp).AddComponent<ModuleButton>().partype = PartType.MoneyExp;
+            town.Heroes();
+            town.Loopback<C2SListBossLog>(ClientNetEvent.C2SListBossLog);
+            town.Loopback<C2SBossPointChoose>(ClientNetEvent.C2SBossPointChoose);
+            town.Loopback<C2SBossWarEnd>(ClientNetEvent.C2SBossWarEnd);
+            TownButton(PartType.MoneyExp);
         }
 
         /// <summary>The label's text; index picks one of several objects that the path names.</summary>
         static string Label(string path, int index = -1)
         {
-            string error;
-            GameObject go = index < 0 ? Commands.Find(path, out error) : Many(path)[index];
-            Assert.True(go != null, path);
-            return go.GetComponent<UILabel>().text;
+            return index < 0 ? JobTown.Label(path) : Many(path)[index].GetComponent<UILabel>().text;
         }
 
         static List<GameObject> Many(string path)
         {
             return UnityEngine.Object.FindObjectsOfType<UILabel>().Select(l => l.gameObject)
                 .Where(g => g.activeInHierarchy && Commands.PathOf(g.transform).EndsWith("/" + path)).ToList();
-        }
-
-        void Run(Commands commands, params string[] lines)
-        {
-            foreach (string line in lines)
-                Assert.True(commands.Run(line), line + ": " + output);
         }
 
         [Fact]
