@@ -1,14 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using GameServer;
 using GameServer.Handlers;
 using game.module.equip;
 using game.module.question;
-using ProtoBuf;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.JobTown;
 
 namespace Game.Tests
 {
@@ -21,15 +19,12 @@ namespace Game.Tests
     public class HeroesJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly TcpClient socket = new TcpClient();
-        readonly StringWriter output = new StringWriter();
+        readonly JobTown town;
         readonly Launcher.Commands commands;
 
         public HeroesJobTests()
         {
-            EngineHost.Reset();
             Account account = server.Account;
-            account.SessionId = 7;
             account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Coins = 20000, Strength = 60 };
             account.Heroes.Add(Heroes.NewHero(server, 1004));
             account.Heroes.Add(Heroes.NewHero(server, 2006));
@@ -37,83 +32,21 @@ namespace Game.Tests
                 account.Items.Add(new Item { Id = account.NewId(), TemplateId = template, Count = 1 });
             account.Items.Add(new Item { Id = account.NewId(), TemplateId = 11050012, Count = 3 });
             account.Items.Add(new Item { Id = account.NewId(), TemplateId = 11030001, Count = 12 });
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
-
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            Listen<C2SUseItem>(ClientNetEvent.C2SUseItem, m => Ask(ClientNetEvent.C2SUseItem, m));
-            Listen<C2SPutUpEquip>(ClientNetEvent.C2SPutUpEquip, m => Ask(ClientNetEvent.C2SPutUpEquip, m));
-            Listen<C2SListHero>(ClientNetEvent.C2SListHero, m => Ask(ClientNetEvent.C2SListHero, m));
-            Listen<C2SFumoAuto>(ClientNetEvent.C2SFumoAuto, m => Ask(ClientNetEvent.C2SFumoAuto, m));
-            Listen<C2SUpgradeHeroSkill>(ClientNetEvent.C2SUpgradeHeroSkill, m => Ask(ClientNetEvent.C2SUpgradeHeroSkill, m));
-            Listen<int>(ClientNetEvent.C2SHeroAdvance, id => Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
-            Listen<int>(ClientNetEvent.C2SHeroEvolution, id => Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
-        }
-
-        readonly System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
-
-        /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
-        void Listen<T>(ClientNetEvent code, Callback<T> send)
-        {
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+            town = new JobTown(server, false);
+            commands = town.Commands;
+            town.Loopback<C2SUseItem>(ClientNetEvent.C2SUseItem);
+            town.Loopback<C2SPutUpEquip>(ClientNetEvent.C2SPutUpEquip);
+            town.Loopback<C2SListHero>(ClientNetEvent.C2SListHero);
+            town.Loopback<C2SFumoAuto>(ClientNetEvent.C2SFumoAuto);
+            town.Loopback<C2SUpgradeHeroSkill>(ClientNetEvent.C2SUpgradeHeroSkill);
+            town.Listen<int>(ClientNetEvent.C2SHeroAdvance, id => town.Ask(ClientNetEvent.C2SHeroAdvance, new C2SHeroAdvance { hero_template_id = id }));
+            town.Listen<int>(ClientNetEvent.C2SHeroEvolution, id => town.Ask(ClientNetEvent.C2SHeroEvolution, new C2SHeroEvolution { hero_template_id = id }));
         }
 
         public void Dispose()
         {
-            unlisten.ForEach(remove => remove());
-            socket.Close();
+            town.Dispose();
             server.Stop();
-        }
-
-        /// <summary>
-        /// Sends a request as NetWorkManager frames it; the reply and the pushes written with it go
-        /// to the client's listeners, as MessageDispatcher hands them on.
-        /// </summary>
-        void Ask(ClientNetEvent code, object request, bool deliver = true)
-        {
-            MemoryStream body = new MemoryStream();
-            Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] message = new byte[ReadVarint(stream)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                int at = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= (int)replyCode == (int)code + 1;
-                Type type = typeof(S2CListHero).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (!deliver || ret != 0 || type == null)
-                    continue;
-                // Each message runs apart, as the dispatcher's coroutines do: a listener's fault
-                // stops that message only.
-                try { Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
-                catch (Exception e) { EngineHost.Exceptions.Add(e); }
-            }
-        }
-
-        static int ReadVarint(NetworkStream stream)
-        {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = stream.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
         }
 
         /// <summary>
@@ -125,12 +58,7 @@ namespace Game.Tests
             Character ch = server.Account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGold = ch.Coins, mDiamond = ch.Diamond, mVipLevel = ch.Vip, mGuildID = -1 };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
-        }
-
-        string Label(string path)
-        {
-            return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
+            town.Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
         }
 
         static float Power() => Singleton<PlayerCore>.Instance.FindHeroCore(1004).GetAttibute(AttributeType.Power);

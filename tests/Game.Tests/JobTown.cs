@@ -109,7 +109,7 @@ namespace Game.Tests
         /// <summary>
         /// The heroes as C2SListHero lists them (the town's own list, without asking the server).
         /// </summary>
-        public void Heroes()
+        public void ListHeroes()
         {
             Singleton<PlayerCore>.Instance.InitHeroConfig();
             NetData.mHeroInfoList = new List<game.module.equip.HeroInfo>();

@@ -36,7 +36,7 @@ namespace Game.Tests
             town = new JobTown(server, true);
             // The character as the start leaves it (level 1) and its heroes as C2SListHero lists them.
             NetData.mPlayerData = new PlayerData { mLevel = 1, mIcon = "1201" };
-            town.Heroes();
+            town.ListHeroes();
             town.Loopback<C2SOpenTower>(ClientNetEvent.C2SOpenTower);
             town.Loopback<C2SStartBattleTower>(ClientNetEvent.C2SStartBattleTower);
             town.Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);

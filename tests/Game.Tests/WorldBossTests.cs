@@ -112,7 +112,7 @@ namespace Game.Tests
                 NetData.mPlayerData.list_Bags.Add(info);
                 NetData.mPlayerData.itemMap[item.TemplateId] = info;
             }
-            town.Heroes();
+            town.ListHeroes();
             town.Loopback<C2SListBossLog>(ClientNetEvent.C2SListBossLog);
             town.Loopback<C2SBossPointChoose>(ClientNetEvent.C2SBossPointChoose);
             town.Loopback<C2SBossWarEnd>(ClientNetEvent.C2SBossWarEnd);
