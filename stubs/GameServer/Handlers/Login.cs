@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the start's requests, from the login port's version check and
 // sign-in to the game port's character list, character creation, enter game and reconnect.
 using System;
+using System.Linq;
 using lion.netty4.proto;
 using game.module.question;
 using game.module.user;
@@ -108,6 +109,9 @@ namespace GameServer.Handlers
                 // Icons under 1000 are the base head icons (BaseHeadCircle); a new one wears the first.
                 ch.Icon = server.Tables.FirstId("BaseHeadCircle");
                 account.Character = ch;
+                // The Mail table's mails wait in a new character's box.
+                foreach (Newtonsoft.Json.Linq.JObject row in server.Tables.Rows("Mail"))
+                    account.Mails.Add(Mail.FromTable(account, row, ch.StrengthTime));
                 return new S2CCreateCharacter { character_id = ch.Id };
             });
 
@@ -122,6 +126,10 @@ namespace GameServer.Handlers
                 c.InGame = true;
                 Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
+                // The mail notice (module 1, the unread count), on which the town asks for the mail list.
+                int unread = account.Mails.Count(m => !m.IsRead);
+                if (unread > 0)
+                    server.PushAfterReply(new S2CMainNewMsg { mainNewMsg = { new MainNewMsg { module_type = 1, result = unread } } });
                 S2CEnterGame reply = new S2CEnterGame
                 {
                     current_time_seconds = (int)Stamina.Now(),
