@@ -51,10 +51,13 @@ namespace Game.Tests
         {
             Town();
             town.Run("click Lobby" + (int)PartType.Mailbox, "wait 0.5");
-            // The rows share one name: the first (unread, newest) is the gift.
-            UnityEngine.GameObject row = Commands.Find("Grid_ListContent", out _).transform.GetChild(0).gameObject;
-            Assert.Equal("A welcome gift", row.transform.Find("Lab_Title").GetComponent<UILabel>().text);
-            UICamera.Click(row);
+            // The rows share one name: the gift's is the one of its title.
+            UnityEngine.Transform grid = Commands.Find("Grid_ListContent", out _).transform;
+            UnityEngine.GameObject row = null;
+            for (int i = 0; i < grid.childCount; i++)
+                if (grid.GetChild(i).Find("Lab_Title").GetComponent<UILabel>().text == "A welcome gift")
+                    row = grid.GetChild(i).gameObject;
+            Assert.True(UICamera.Click(row));
             town.Run("wait 0.5");
             Assert.Equal("Welcome. Take these items for the road.", Label("mailInfoContent/Lab_Content"));
             Assert.True(gift.IsRead);
@@ -72,6 +75,26 @@ namespace Game.Tests
             town.Run("click mailListContent/Btn_DeleteAll", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
             Assert.Empty(server.Account.Mails);
             Assert.Empty(Singleton<MailBoxCore>.Instance.mailInfoList);
+        }
+
+        // The server's rules: an attachment gives its items once; a mail the box lacks is neither
+        // read, taken nor deleted (and one such id keeps the others of its request).
+        [Fact]
+        public void AnAttachmentIsTakenOnceAndUnknownMailsAreRefused()
+        {
+            Town();
+            town.Ask(ClientNetEvent.C2SGetAttach, new C2SGetAttach { mail_id = gift.Id });
+            town.Ask(ClientNetEvent.C2SGetAttach, new C2SGetAttach { mail_id = gift.Id });
+            Assert.Equal(5, server.Account.Items.Find(i => i.TemplateId == 11050011).Count);
+            Assert.Equal(2, server.Account.Items.Count);
+
+            town.Ask(ClientNetEvent.C2SReadNewMailMsg, new C2SReadNewMailMsg { mail_id = 999 });
+            C2SDelMail del = new C2SDelMail();
+            del.mail_id.AddRange(new[] { guide.Id, 999 });
+            town.Ask(ClientNetEvent.C2SDelMail, del);
+            town.Run("wait 0.1");   // the replies reach the client (none is left queued for a later test)
+            Assert.Equal(2, server.Account.Mails.Count);
+            Assert.False(guide.IsRead);
         }
     }
 }
