@@ -1,7 +1,10 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
+//              [--item TEMPLATE:COUNT]...
+// --item puts items of an Items row into the account's bag (repeat it for more).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -15,6 +18,7 @@ namespace GameServer
         {
             int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
             string dataDir = null;
+            List<string> items = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -24,6 +28,7 @@ namespace GameServer
                     case "--data": dataDir = args[i + 1]; break;
                     case "--min-version": minVersion = int.Parse(args[i + 1]); break;
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
+                    case "--item": items.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -38,6 +43,11 @@ namespace GameServer
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
+            foreach (string item in items)
+            {
+                string[] parts = item.Split(':');
+                Handlers.Bag.Give(server.Account, int.Parse(parts[0]), int.Parse(parts[1]));
+            }
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));
