@@ -56,7 +56,7 @@ public class ItemBox : BoxBase
     /// </summary>
     void OnEnable()
     {
-        Singleton<PressManager>.Instance.Register(gameObject, OnItemPressHandler);
+        Singleton<PressManager>.Instance.Register(gameObject, OnItemPressHandler, 0.4f, 0.3f, null, ExecuteType.All);
         Messenger.AddListener(MainChannel.Get("BagItemsChanged"), OnRefreshHandler);
     }
 
