@@ -46,7 +46,7 @@ namespace GameServer
             foreach (string item in items)
             {
                 string[] parts = item.Split(':');
-                Handlers.Bag.Give(server.Account, int.Parse(parts[0]), int.Parse(parts[1]));
+                server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = int.Parse(parts[0]), Count = int.Parse(parts[1]) });
             }
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address

@@ -1,6 +1,5 @@
 // Stand-in for the game's server: the bag's selling and using of items, by the Items table (the
 // row's price per item sold, its value per stamina potion used). The bag's list is in Town.cs.
-using System.Linq;
 using Newtonsoft.Json.Linq;
 using lion.netty4.proto;
 using game.module.question;
@@ -12,84 +11,51 @@ namespace GameServer.Handlers
         /// <summary>The Items table's type of a stamina potion (ItemDetail's 体力卷).</summary>
         public const int StaminaPotionType = 12;
 
+        /// <summary>Registered after Heroes: a use of any other item goes on to Heroes.UseItem.</summary>
         public static void Register(Server server)
         {
-            Account account = server.Account;
-
-            // The sale pays the row's price for each item; the client reads the new count and
-            // coins from the pushes (ServerNetEvent's S2CSellItem has no class, so the reply is bare).
-            server.On<C2SSellItem>((c, req) =>
-            {
-                if (!c.InGame)
-                    return new Failure(RetCode.NO_PLAYER_INFO);
-                Item item = Held(account, req.item_template_id);
-                JObject row = server.Tables.Row("Items", req.item_template_id);
-                if (item == null || row == null)
-                    return new Failure(RetCode.ITEM_NOT_EXIST);
-                if (req.item_count <= 0 || req.item_count > item.Count)
-                    return new Failure(RetCode.ITEM_COUNT_NOT_ENOUGH);
-                Character ch = account.Character;
-                ch.Coins += ((int?)row["price"] ?? 0) * req.item_count;
-                Take(server, item, req.item_count);
-                server.PushAfterReply(new PushPropertyChange { module_id = (int)ClientNetEvent.C2SSellItem, type = PropertyType.COINS, value = ch.Coins });
-                return Server.Ack;
-            });
-
-            // The bag uses a stamina potion's whole stack (ItemDetail); each gives the row's value
-            // in stamina, which may pass the limit (the client asks before it does). The stand-in
-            // knows no other use of an item from the bag.
+            // The client reads the new count and coins from the pushes (ServerNetEvent's
+            // S2CSellItem has no class, so the reply is bare).
+            server.On<C2SSellItem>((c, req) => c.InGame ? Sell(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
             server.On<C2SUseItem>((c, req) =>
             {
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
-                Item item = Held(account, req.item_id);
                 JObject row = server.Tables.Row("Items", req.item_id);
-                if (item == null || row == null || (int?)row["type"] != StaminaPotionType)
-                    return new Failure(RetCode.ITEM_NOT_EXIST);
-                if (req.item_count <= 0 || req.item_count > item.Count)
-                    return new Failure(RetCode.ITEM_COUNT_NOT_ENOUGH);
-                Character ch = account.Character;
-                long now = Stamina.Now();
-                Stamina.Recover(ch, server.Tables, now);
-                ch.Strength += ((int?)row["value"] ?? 0) * req.item_count;
-                Take(server, item, req.item_count);
-                server.PushAfterReply(new PushPropertyChange { module_id = (int)ClientNetEvent.C2SUseItem, type = PropertyType.STRENGTH, value = ch.Strength });
-                return new S2CUseItem();
+                return row != null && (int?)row["type"] == StaminaPotionType ? UseStaminaPotion(server, req, row) : Heroes.UseItem(server, req);
             });
         }
 
         /// <summary>
-        /// Puts items of a template into the bag, on its stack if it has one.
+        /// A sale pays the row's price for each item, up to the count held.
         /// </summary>
-        public static Item Give(Account account, int templateId, int count)
+        public static object Sell(Server server, C2SSellItem req)
         {
-            Item item = Held(account, templateId);
-            if (item == null)
-            {
-                item = new Item { Id = account.NewId(), TemplateId = templateId };
-                account.Items.Add(item);
-            }
-            item.Count += count;
-            return item;
+            JObject row = server.Tables.Row("Items", req.item_template_id);
+            int held = Heroes.Count(server.Account, req.item_template_id);
+            if (row == null || held == 0)
+                return new Failure(RetCode.ITEM_NOT_EXIST);
+            if (req.item_count <= 0 || req.item_count > held)
+                return new Failure(RetCode.ITEM_COUNT_NOT_ENOUGH);
+            Heroes.Take(server, req.item_template_id, req.item_count);
+            Heroes.Coins(server, ((int?)row["price"] ?? 0) * req.item_count);
+            return Server.Ack;
         }
 
         /// <summary>
-        /// The bag's stack of a template, or null when none is held.
+        /// The bag uses a stamina potion's whole stack (ItemDetail); each gives the row's value in
+        /// stamina, which may pass the limit (the client asks before it does).
         /// </summary>
-        static Item Held(Account account, int templateId)
+        public static object UseStaminaPotion(Server server, C2SUseItem req, JObject row)
         {
-            return account.Items.FirstOrDefault(i => i.TemplateId == templateId && i.Count > 0);
-        }
-
-        /// <summary>
-        /// Takes items off their stack (an empty stack leaves the bag) and pushes the new count.
-        /// </summary>
-        static void Take(Server server, Item item, int count)
-        {
-            item.Count -= count;
-            if (item.Count == 0)
-                server.Account.Items.Remove(item);
-            server.PushAfterReply(new PushItemChange { id = item.Id, template_id = item.TemplateId, count = item.Count });
+            if (req.item_count <= 0 || req.item_count > Heroes.Count(server.Account, req.item_id))
+                return new Failure(RetCode.ITEM_COUNT_NOT_ENOUGH);
+            Character ch = server.Account.Character;
+            Stamina.Recover(ch, server.Tables, Stamina.Now());
+            ch.Strength += ((int?)row["value"] ?? 0) * req.item_count;
+            Heroes.Take(server, req.item_id, req.item_count);
+            server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
+            return new S2CUseItem();
         }
     }
 }
