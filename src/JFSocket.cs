@@ -83,9 +83,10 @@ public class JFSocket
         while (true) {
             // Each loop checks Connected first. After a zero-byte read closes the socket, the next
             // pass finds it disconnected and leaves the loop.
-            if (!clientSocket.Connected) {
+            Socket socket = clientSocket;
+            if (socket == null || !socket.Connected) {
                 Debug.Log("Failed to clientSocket server.");
-                clientSocket.Close();
+                if (socket != null) socket.Close();
                 break;
             }
 
