@@ -33,9 +33,13 @@ namespace Game.Tests
             commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             EngineHost.Reset();
             // The game adds its listeners once a process (GameManager's Awake): a scene built
-            // again in this process would send each request twice and run each push twice.
+            // again in this process would send each request twice and run each push twice. The
+            // requests that earlier tests left in the client's resend queue, and the screens in
+            // its way back, are not this game's.
             foreach (Type messenger in new[] { typeof(Messenger), typeof(Messenger<object>), typeof(Messenger<C2SSellItem>), typeof(Messenger<C2SUseItem>), typeof(Messenger<PropertyType>) })
                 ((IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            NetWorkManager.needResendGameMessageDictionary.Clear();
+            Singleton<BacktrackManager>.Instance.ClearStack();
             Account account = server.Account;
             server.Log = output;
             account.SessionId = 7;
