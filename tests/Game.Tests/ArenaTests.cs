@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using ProtoBuf;
+using game.module.battle;
+using GameServer;
+using lion.netty4.proto;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The arena (issue 14): the job in the launcher's loop against the server stand-in, and the
+    // server stand-in's ladder rules. The start does not reach the main town yet, so the town's
+    // part is played here (base info, hero list), and each request that the arena screens send
+    // goes to the server on a game socket, its reply and pushes handed to the client as its
+    // dispatcher would.
+    public class ArenaTests
+    {
+        static C2SArenaStartBattle Challenge(ArenaState arena, int index, params int[] heroes)
+        {
+            C2SArenaStartBattle req = new C2SArenaStartBattle { target_rank = arena.RankOf(arena.Enemies[index]), robot_id = arena.Enemies[index].RobotId, enemy_index = index };
+            req.selected_hero.AddRange(heroes);
+            return req;
+        }
+
+        [Fact]
+        public void ALostFightKeepsTheRanksAndAttacksAreRefusedInTheCooldownWithNoneLeftOrWithHeroesNotOwned()
+        {
+            Account account = new Account { Character = new Character { Level = 10, Diamond = 120 } };
+            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1004 });
+            ArenaState arena = account.Arena;
+            arena.Join(new Tables(null));
+            // The Robot table's five robots hold ranks 1-5; the character enters at 6 and is offered three above.
+            Assert.Equal(6, arena.RankOf(arena.Self));
+            Assert.All(arena.Enemies, e => Assert.True(arena.RankOf(e) < 6));
+
+            Assert.Equal(RetCode.ARENA_HERO_ID_INVALID, arena.Start(account, Challenge(arena, 0, 1004, 1005), 1000));
+            C2SArenaStartBattle wrongRank = Challenge(arena, 0, 1004);
+            wrongRank.target_rank++;
+            Assert.Equal(RetCode.ARENA_PARAM_ERROR, arena.Start(account, wrongRank, 1000));
+            Assert.Equal(RetCode.RET_OK, arena.Start(account, Challenge(arena, 1, 1004), 1000));
+            Assert.Equal(0, arena.End(false, 1000));
+            Assert.Equal(6, arena.RankOf(arena.Self));
+
+            Assert.Equal(RetCode.ARENA_ATTACK_IN_CD, arena.Start(account, Challenge(arena, 0, 1004), 1001));
+            // Skipping the cooldown costs 50 diamonds (Others 1280), and only while it runs.
+            Assert.Equal(RetCode.RET_OK, arena.ResetCd(account.Character, 50, 1001));
+            Assert.Equal(RetCode.ARENA_NOT_NEED_RESET_CD, arena.ResetCd(account.Character, 50, 1001));
+
+            // Attacks are bought back (100 diamonds, Others 1281) only when none are left.
+            Assert.Equal(RetCode.ARENA_NOT_NEED_RESET_ATTACK_COUNT, arena.BuyAttackCount(account.Character, 100));
+            arena.LeftAttackCount = 0;
+            Assert.Equal(RetCode.ARENA_ATTACK_COUNT_USEUP, arena.Start(account, Challenge(arena, 0, 1004), 1001));
+            Assert.Equal(RetCode.DIAMOND_NOT_ENOUGH, arena.BuyAttackCount(account.Character, 100));
+            account.Character.Diamond = 100;
+            Assert.Equal(RetCode.RET_OK, arena.BuyAttackCount(account.Character, 100));
+            Assert.Equal(ArenaState.AttackCount, arena.LeftAttackCount);
+        }
+
+        static int ReadVarint(Stream s)
+        {
+            int value = 0;
+            for (int shift = 0; ; shift += 7)
+            {
+                int b = s.ReadByte();
+                value |= (b & 0x7F) << shift;
+                if (b < 0x80) return value;
+            }
+        }
+
+        /// <summary>
+        /// Sends a request on the game socket as NetWorkManager frames it ([size][code][body]); the
+        /// reply and the pushes written with it ([size][code][ret_code][body]) go to the client's
+        /// listeners as MessageDispatcher hands them on.
+        /// </summary>
+        static void Ask(NetworkStream s, Socket socket, ClientNetEvent code, object req, bool deliver = true)
+        {
+            MemoryStream body = new MemoryStream();
+            Serializer.NonGeneric.Serialize(body, req);
+            byte[] frame = new byte[10 + body.Length];
+            int at = 0;
+            CryptHandler.Write(CryptHandler.ComputeSize((int)code) + (int)body.Length, frame, ref at);
+            CryptHandler.Write((int)code, frame, ref at);
+            body.ToArray().CopyTo(frame, at);
+            s.Write(frame, 0, at + (int)body.Length);
+            for (bool replied = false; !replied || socket.Poll(20000, SelectMode.SelectRead); )
+            {
+                byte[] bytes = new byte[ReadVarint(s)];
+                for (int got = 0; got < bytes.Length; ) got += s.Read(bytes, got, bytes.Length - got);
+                int index = 0;
+                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(bytes, ref index);
+                int ret = CryptHandler.Read(bytes, ref index);
+                replied |= (int)replyCode == (int)code + 1;
+                Type type = typeof(S2CViewArenaPanel).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
+                if (deliver && ret == 0 && type != null)
+                    Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(bytes, index, bytes.Length - index)));
+            }
+        }
+
+        static void Listen<T>(NetworkStream s, Socket socket, ClientNetEvent code, System.Collections.Generic.List<Action> unlisten)
+        {
+            Callback<T> send = m => Ask(s, socket, code, m);
+            Messenger<T>.AddListener(code.ToString(), send);
+            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+        }
+
+        /// <summary>
+        /// The arena panel prefab's wiring that a blank prefab lacks: its main view carries
+        /// ArenaMainPanel with five hero slot backgrounds; the sub-panels carry their scripts and
+        /// start hidden.
+        /// </summary>
+        static void WireArenaPrefab()
+        {
+            Transform prefab = ((GameObject)Singleton<HudLoader>.Instance.Load("Arena/ArenaPanel")).transform;
+            ArenaMainPanel main = prefab.Find("Grocery_Panel").gameObject.AddComponent<ArenaMainPanel>();
+            for (int i = 1; i <= 5; i++)
+                main.HeroBgList.Add(prefab.Find("Grocery_Panel/HeroBg" + i).gameObject);
+            foreach (string sub in new[] { "Grocery_Panel/ResetTimePanel", "Grocery_Panel/BuyTimesPanel", "ArenaRecordPanel" })
+            {
+                GameObject panel = prefab.Find(sub).gameObject;
+                panel.AddComponent(Type.GetType(panel.name + ", Game"));
+                panel.SetActive(false);
+            }
+        }
+
+        [Fact]
+        public void FromTheTownAWonFightSwapsTheRanks()
+        {
+            EngineHost.Reset();
+            System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
+            using (Server server = Server.Start(0, 0))
+            using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
+            {
+                Account account = server.Account;
+                account.SessionId = 7;
+                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80 };
+                account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
+                account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
+                NetworkStream s = client.GetStream();
+                Ask(s, client.Client, ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
+
+                StringWriter output = new StringWriter();
+                Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+                NetData.LoginPort = server.LoginPort;
+                NetData.GamePort = server.GamePort;
+                Launcher.Scene.Build();
+                commands.Run("wait 1");
+                Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
+                Listen<C2SArenaChangeTeam>(s, client.Client, ClientNetEvent.C2SArenaChangeTeam, unlisten);
+                Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
+                Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
+                Listen<C2SArenaResetCd>(s, client.Client, ClientNetEvent.C2SArenaResetCd, unlisten);
+                Listen<C2SArenaChangeEnemy>(s, client.Client, ClientNetEvent.C2SArenaChangeEnemy, unlisten);
+                Listen<C2SArenaRecord>(s, client.Client, ClientNetEvent.C2SArenaRecord, unlisten);
+                Listen<C2SArenaBattleReport>(s, client.Client, ClientNetEvent.C2SArenaBattleReport, unlisten);
+                try
+                {
+                    // What the town keeps of the base info, and the heroes.
+                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1 };
+                    Singleton<PlayerCore>.Instance.InitHeroConfig();
+                    Ask(s, client.Client, ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
+                    WireArenaPrefab();
+
+                    // The main town's PvP building, then the arena's icon.
+                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.Equal("6", Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+
+                    // The defence team: hero 1004 alone (the short lineup's alert goes on).
+                    Assert.True(commands.Run("click Btn_Adjust"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
+                    commands.Run("wait 0.2");
+                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.Equal(new[] { 1004 }, account.Arena.DefenceTeam);
+                    Assert.Equal(1004, Launcher.Commands.Find("PlayerHeroItemGrid", out _).GetComponentInChildren<HeroBox>().HeroId);
+                    Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
+
+                    // Challenge the first robot offered.
+                    Transform card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
+                    Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
+                    commands.Run("wait 0.2");
+                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
+                    commands.Run("wait 0.3");
+                    // One hero of the two: the lineup is short, and the player goes on.
+                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.5");
+                    ArenaContestant robot = account.Arena.Fighting;
+                    int robotRank = account.Arena.RankOf(robot);
+                    Assert.Equal(104, SingletonUnity<LongExistManager>.Instance.getSceneId());
+
+                    // The launcher makes no battle scene, so the battle's end is played here as
+                    // OrcUiManager.sendEndBattle sends it for scene 104, and its way back to the town.
+                    Messenger<C2SArenaEndBattle>.Invoke(ClientNetEvent.C2SArenaEndBattle.ToString(), new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() });
+                    Assert.True(Singleton<ArenaCore>.Instance.s2cArenaEndBattle.is_win);
+                    Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+                    commands.Run("wait 1");
+
+                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
+                    commands.Run("wait 0.5");
+                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
+                    commands.Run("wait 0.5");
+                    Assert.Equal(robotRank.ToString(), Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+                    Assert.Equal(6, account.Arena.RankOf(robot));
+                    Assert.Equal("4", Launcher.Commands.Find("Grocery_Panel/Lbl_RemainingTimes", out _).GetComponent<UILabel>().text);
+
+                    // A challenge in the cooldown that follows a fight: the client only shows a tip.
+                    card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
+                    Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
+                    commands.Run("wait 0.1");
+                    Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("Still cooling down"));
+                    Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
+
+                    // Skipping the cooldown (50 diamonds of the 80), then new enemies.
+                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
+                    Assert.True(commands.Run("click Grocery_Panel/ResetTimePanel/Btn_Ok"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.Equal(30, NetData.mPlayerData.mDiamond);
+                    Assert.Equal(0f, Singleton<ArenaCore>.Instance.s2cTime);
+                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
+                    commands.Run("wait 0.3");
+                    Assert.Equal(3, Singleton<ArenaCore>.Instance.s2cArenaChangeEnemy.to_attack_player.Count);
+
+                    // The records list the fight; its replay button (wired in the prefab) asks for the replay.
+                    Assert.True(commands.Run("click Btn_Record"), output.ToString());
+                    commands.Run("wait 0.3");
+                    ArenaRecordInfo row = Launcher.Commands.Find("ArenaRecordPanel/grid", out _).GetComponentInChildren<ArenaRecordInfo>();
+                    Assert.Equal("Robot " + robot.RobotId, row.Lbl_Name.text);
+                    Assert.Equal((6 - robotRank).ToString(), row.Lbl_PositionChangeUp.text);
+                    row.Replay_OnClickHandler(row.Btn_Replay.gameObject);
+                    commands.Run("wait 0.3");
+                    Assert.Equal(PartType.ArenaReplayBattle, Singleton<GameStatus>.Instance.Status);
+                    Assert.Equal(1004, Singleton<CRepalyManager>.Instance.replayData.LeftHeroList.Single().id);
+                }
+                finally
+                {
+                    unlisten.ForEach(remove => remove());
+                }
+            }
+        }
+    }
+}
