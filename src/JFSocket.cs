@@ -83,10 +83,10 @@ public class JFSocket
         while (true) {
             // Each loop checks Connected first. After a zero-byte read closes the socket, the next
             // pass finds it disconnected and leaves the loop.
-            Socket socket = clientSocket;
-            if (socket == null || !socket.Connected) {
+            if (clientSocket == null) break; // Closed() has dropped it from the main thread
+            if (!clientSocket.Connected) {
                 Debug.Log("Failed to clientSocket server.");
-                if (socket != null) socket.Close();
+                clientSocket.Close();
                 break;
             }
 
