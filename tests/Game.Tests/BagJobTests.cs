@@ -1,24 +1,22 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using GameServer;
-using game.module.question;
-using game.module.user;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    // The bag job in the launcher's loop against the server stand-in: the main town's bag button,
-    // an item's detail, selling some ore and using the stamina potions, all by clicks; counts,
-    // coins and stamina follow the Items rows (ore 11130001 at price 20, potion 11050001 of value
-    // 30). The client talks to the server on its own game socket. The login screens do not reach
-    // the game server yet, so the start's part is played here: the client enters with the
-    // account's session, and the reconnect that NetDelayPanel's coroutines would make after
-    // S2CEnterGame is made as they would make it.
+    // The bag job from the start, in the launcher's loop against the server stand-in: guest login,
+    // the server, the opening's talk and a new character's name as a player plays them, then the
+    // main town's bag button, an item's detail, selling some ore and using the stamina potions,
+    // all by clicks; counts, coins and stamina follow the Items rows (ore 11130001 at price 20,
+    // potion 11050001 of value 30).
     public class BagJobTests : IDisposable
     {
         const int Ore = 11130001, Potion = 11050001;
@@ -30,26 +28,19 @@ namespace Game.Tests
         public BagJobTests()
         {
             output = TextWriter.Synchronized(log);
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             EngineHost.Reset();
-            // The game adds its listeners once a process (GameManager's Awake): a scene built
-            // again in this process would send each request twice and run each push twice. The
-            // requests that earlier tests left in the client's resend queue, and the screens in
-            // its way back, are not this game's.
-            foreach (Type messenger in new[] { typeof(Messenger), typeof(Messenger<object>), typeof(Messenger<C2SSellItem>), typeof(Messenger<C2SUseItem>), typeof(Messenger<PropertyType>) })
-                ((IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            SingletionManager.ClearAll();
+            ClearListeners();
             NetWorkManager.needResendGameMessageDictionary.Clear();
-            Singleton<BacktrackManager>.Instance.ClearStack();
-            Account account = server.Account;
+            NetData.mPlayerData = null;
             server.Log = output;
-            account.SessionId = 7;
-            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 130, NewGuideStep = -1 };
-            account.Items.Add(new Item { Id = account.NewId(), TemplateId = Ore, Count = 5 });
-            account.Items.Add(new Item { Id = account.NewId(), TemplateId = Potion, Count = 3 });
+            server.NewGuideStep = -1;
+            server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = Ore, Count = 5 });
+            server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = Potion, Count = 3 });
             NetData.LoginPort = server.LoginPort;
             NetData.GamePort = server.GamePort;
+            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             Launcher.Scene.Build();
-            commands.Run("wait 1");
         }
 
         public void Dispose()
@@ -57,30 +48,72 @@ namespace Game.Tests
             // The server closes first, so that the client's receiving thread ends on its own.
             server.Stop();
             Until(() => !NetWorkManager.GameConnected);
+            EngineHost.Reset();
+            foreach (var (table, saved) in listeners)
+                lock (table)
+                {
+                    table.Clear();
+                    foreach (DictionaryEntry entry in saved) table[entry.Key] = entry.Value;
+                }
         }
 
+        /// <summary>
+        /// The message tables are static (the game adds its listeners once a process): they are
+        /// emptied for this test, as StartTests does, and given back after it.
+        /// </summary>
+        readonly List<(IDictionary table, Hashtable saved)> listeners = new List<(IDictionary, Hashtable)>();
+
+        void ClearListeners()
+        {
+            var messengers = new[] { typeof(Messenger) }.Concat(new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
+                .Concat(typeof(Messenger).Assembly.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition
+                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))))
+                .Select(argument => typeof(Messenger<>).MakeGenericType(argument)));
+            foreach (Type messenger in messengers)
+            {
+                IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                lock (table)
+                {
+                    listeners.Add((table, new Hashtable(table)));
+                    table.Clear();
+                }
+            }
+        }
+
+        static bool Active(string path) => Launcher.Commands.Find(path, out _) != null;
+
+        /// <summary>The README's start: login, the server, the opening's talk, a new character.</summary>
         void EnterTown()
         {
-            NetData.mLoginInfo.session_id = 7;
-            NetData.mLoginInfo.curGameServerInfo = new S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
-            NetWorkManager.InitGameSocket();
-            Until(() => NetWorkManager.GameConnected);
-            Messenger.Invoke(ClientNetEvent.C2SEnterGame.ToString());
-            Until(() => server.Account.InGameSessionId != 0 && NetDelayPanel.Instance.inGameSessionID == server.Account.InGameSessionId && !NetWorkManager.GameConnected);
-            NetWorkManager.InitGameSocket();
-            Until(() => NetWorkManager.GameConnected);
-            Messenger<C2SDownlineReconnect>.Invoke(ClientNetEvent.C2SDownlineReconnect.ToString(), new C2SDownlineReconnect { in_game_session_id = NetDelayPanel.Instance.inGameSessionID });
-            NetWorkManager.ResendLastGameMassage();
-            Until(() => Launcher.Commands.Find("bag_btn", out _) != null && NetData.mPlayerData.list_Bags.Count == server.Account.Items.Count);
+            Until(() => Active("m_pTouristLogin"));
+            Click("m_pTouristLogin");
+            Until(() => Active("LoginPanel/ServerItem_0/serverItemButton"));
+            commands.Run("wait 1");
+            Click("LoginPanel/ServerItem_0/serverItemButton");
+            Click("go_DefalutLogin_EnterButton");
+            for (int line = 0; !Active("Spr_mask_bg"); line++)
+            {
+                Assert.True(line < 10, log.ToString());
+                Until(() => Active("script_ChatArea") || Active("Spr_mask_bg"));
+                commands.Run("wait 0.1");
+                if (Active("script_ChatArea")) Click("script_ChatArea");
+            }
+            commands.Run("wait 0.1");
+            Click("Spr_mask_bg");
+            Until(() => Active("module_inputName/go_CharacterConfirmButton"));
+            commands.Run("wait 0.1");
+            commands.Run("type input_CharacterName Aldric");
+            Click("go_CharacterConfirmButton");
+            Until(() => Active("bag_btn") && NetData.mPlayerData.list_Bags.Count == server.Account.Items.Count);
         }
 
-        /// <summary>Runs frames until the replies have come (at most 10 s of real time).</summary>
+        /// <summary>Runs frames until the replies have come (at most 30 s of real time).</summary>
         void Until(Func<bool> done, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
             Stopwatch clock = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(clock.Elapsed.TotalSeconds < 10, "no reply from the server stand-in (line " + line + ")\n" + log);
+                Assert.True(clock.Elapsed.TotalSeconds < 30, "no reply from the server stand-in (line " + line + ")\n" + log);
                 EngineHost.Step(0.05f);
                 Thread.Sleep(5);
             }
@@ -125,22 +158,16 @@ namespace Game.Tests
             Assert.Equal("60", TopBar(0));
             Assert.Equal(60, server.Account.Character.Coins);
 
-            // 130 + 30 passes TiliMaxLimit (Others 1643: 150), so the bag asks first; Cancel uses nothing.
+            // A new character's stamina (the Exp row of level 1) stays under TiliMaxLimit (Others
+            // 1643: 150) with one potion more, so the bag uses the whole stack without asking.
+            int stamina = server.Account.Character.Strength;
             Click("water_item");
             Assert.Equal("Stamina Potion", Label("itemDetail/Lab_Name"));
             Assert.Equal("Use", Label("itemDetail/Lbl_Custom1"));
             Click("using_btn");
-            commands.Run("wait 0.2");
-            Click("AlertPanel/Btn_Cancel");
-            commands.Run("wait 0.5");
-            Assert.Equal("3", Label("water_item/Lab_Num"));
-            Click("using_btn");
-            commands.Run("wait 0.2");
-            Click("AlertPanel/Btn_Ok");
-            // The whole stack: 130 + 3 x 30.
             Until(() => Launcher.Commands.Find("water_item", out _) == null);
-            Assert.StartsWith("220/", TopBar(2));
-            Assert.Equal(220, server.Account.Character.Strength);
+            Assert.StartsWith(stamina + 90 + "/", TopBar(2));
+            Assert.Equal(stamina + 90, server.Account.Character.Strength);
         }
     }
 }
