@@ -1,6 +1,6 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
 // `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
-// (EngineHost.Tap); any other object takes an NGUI click.
+// (EngineHost.Tap) that NGUI also takes as a click; any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
 // name; an object made from a prefab answers to its name with or without "(Clone)".
 using System;
@@ -66,9 +66,11 @@ namespace Launcher
             string error;
             GameObject go = Find(path, out error);
             if (go == null) return Fail(error);
-            // Outside the UI, an object with a collider takes a finger's tap over the next two frames.
+            // Outside the UI, an object with a collider takes a finger's tap over the next two frames,
+            // and NGUI's click too, as a UICamera on the 3D camera gives it.
             if (!InUI(go.transform) && EngineHost.Tap(go))
             {
+                UICamera.Click(go);
                 output.WriteLine("tapped " + PathOf(go.transform));
                 return true;
             }
