@@ -131,6 +131,10 @@ namespace GameServer
         public int ChapterId;
         public readonly List<StageRecord> Stages = new List<StageRecord>();
         public readonly List<bool> BoxAward = new List<bool>();
+        /// <summary>First clears of the chapter's first and last stage (Unix seconds; 0 not yet): the limited-time reward's clock.</summary>
+        public int LimitStartTime;
+        public int LimitEndTime;
+        public bool LimitRewardGet;
     }
 
     /// <summary>

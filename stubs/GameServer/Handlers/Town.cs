@@ -74,12 +74,12 @@ namespace GameServer.Handlers
                     {
                         stage_type = pair.Key,
                         chapter_index = pair.Value.Count == 0 ? 0 : pair.Value.Count - 1,
-                        stage_index = pair.Value.Count == 0 ? 0 : pair.Value[pair.Value.Count - 1].Stages.Count,
+                        stage_index = Stage.CurrentStageIndex(server.Tables, pair.Key, pair.Value),
                         current_chapter_open = true,
                     };
                     foreach (ChapterRecord chapter in pair.Value)
                     {
-                        IOChapterRecord record = new IOChapterRecord { chapter_id = chapter.ChapterId };
+                        IOChapterRecord record = new IOChapterRecord { chapter_id = chapter.ChapterId, limit_start_time = chapter.LimitStartTime, limit_end_time = chapter.LimitEndTime, is_reward_get = chapter.LimitRewardGet };
                         record.box_award.AddRange(chapter.BoxAward);
                         foreach (StageRecord stage in chapter.Stages)
                             record.stage_list.Add(new IOStageRecord
