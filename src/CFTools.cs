@@ -8,14 +8,15 @@ using System.Collections.Generic;
 public class CFTools
 {
     /// <summary>
-    /// The tables' list separator: "1,2,3"; an entry may hold an inner '|' list ("id|count").
+    /// The tables' list separator: "1-2-3", as the readers that split table lists by hand use
+    /// (WorldInfo on World.maps, MapInfo on Map.stages); an entry may hold an inner '|' list ("id|count").
     /// </summary>
-    public const char LIST_SEPARATOR = ',';
+    public const char LIST_SEPARATOR = '-';
 
     #region 表格字符串
 
     /// <summary>
-    /// The non-empty entries of a table string: "a,b" gives [a, b]; "0" gives ["0"]; "" gives [].
+    /// The non-empty entries of a table string: "a-b" gives [a, b]; "0" gives ["0"]; "" gives [].
     /// </summary>
     public static List<string> GetList(string str, char separator = LIST_SEPARATOR)
     {

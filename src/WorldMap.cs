@@ -29,7 +29,7 @@ public class WorldMap : MonoBehaviour {
         {
             // Buttons are found by name across the whole scene; any index without a matching
             // object is skipped.
-            GameObject go=GameObject.Find("Texture_MapBtn"+i);
+            GameObject go=GameObject.Find("Texture_MapBtn"+i) ?? transform.Find("Texture_MapBtn"+i)?.gameObject;
 			if(go!=null)
 			{
 				MapBtn mapBtn=go.GetComponent<MapBtn>();

@@ -59,7 +59,7 @@ namespace GameServer.Handlers
             return Math.Max(0, Math.Min(chapters[chapters.Count - 1].Stages.Count, count - 1));
         }
 
-        /// <summary>"a|b,c|d" style lists: the numbers of one level.</summary>
+        /// <summary>The numbers of one level of a table list ("a|b" split on '|').</summary>
         static List<int> Ints(string text, char separator)
         {
             List<int> list = new List<int>();
@@ -72,11 +72,11 @@ namespace GameServer.Handlers
             return list;
         }
 
-        /// <summary>Reward lists "templateId|count,templateId|count" (Stage.serveraward).</summary>
+        /// <summary>Reward lists "templateId|count-templateId|count" (Stage.serveraward).</summary>
         static List<ProtoItemInfoRaw> Items(string text)
         {
             List<ProtoItemInfoRaw> items = new List<ProtoItemInfoRaw>();
-            foreach (string entry in (text ?? string.Empty).Split(','))
+            foreach (string entry in (text ?? string.Empty).Split('-'))
             {
                 List<int> parts = Ints(entry, '|');
                 if (parts.Count >= 2 && parts[1] > 0)
@@ -85,11 +85,11 @@ namespace GameServer.Handlers
             return items;
         }
 
-        /// <summary>"value|times,value|times": the value of the n-th use (1-based), as VipCore reads it.</summary>
+        /// <summary>"value|times-value|times": the value of the n-th use (1-based), as VipCore reads it.</summary>
         static int NthValue(string text, int n)
         {
             List<int> values = new List<int>();
-            foreach (string entry in (text ?? string.Empty).Split(','))
+            foreach (string entry in (text ?? string.Empty).Split('-'))
             {
                 List<int> parts = Ints(entry, '|');
                 for (int i = 0; parts.Count == 2 && i < parts[1]; i++)
@@ -301,7 +301,7 @@ namespace GameServer.Handlers
                 if (!account.Chapters.TryGetValue(req.stage_type, out chapters) || req.chapter_index < 0 || req.chapter_index >= chapters.Count)
                     return new Failure(RetCode.STAGE_CHAPTER_NOT_OPEN);
                 List<string> boxes = ((string)MapRow(tables, req.stage_type, req.chapter_index)?["award"] ?? string.Empty)
-                    .Split(',').Where(s => s.Trim().Length > 0).ToList();
+                    .Split('-').Where(s => s.Trim().Length > 0).ToList();
                 if (req.box_index < 0 || req.box_index >= boxes.Count)
                     return new Failure(RetCode.STAGE_BOX_INDEX_WRONG);
                 ChapterRecord chapter = chapters[req.chapter_index];
@@ -314,7 +314,7 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.STAGE_BOX_NOT_ENOUGH_STAR);
                 chapter.BoxAward[req.box_index] = true;
                 List<ProtoItemInfoRaw> items = new List<ProtoItemInfoRaw>();
-                foreach (string entry in ((string)tables.Row("Award", box[1])?["award"] ?? string.Empty).Split(','))
+                foreach (string entry in ((string)tables.Row("Award", box[1])?["award"] ?? string.Empty).Split('-'))
                 {
                     List<int> parts = Ints(entry, '|');
                     if (parts.Count >= 2)
