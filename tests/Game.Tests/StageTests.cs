@@ -25,8 +25,8 @@ namespace Game.Tests
             Account account = server.Account;
             account.SessionId = 7;
             account.Character = new Character { Id = 1, Name = "tester", Strength = 40, StrengthTime = Stamina.Now(), Diamond = 30 };
-            account.Heroes.Add(new Hero { Id = 11, TemplateId = 1001 });
-            account.Heroes.Add(new Hero { Id = 12, TemplateId = 1002 });
+            account.Heroes.Add(new Hero { Id = 11, TemplateId = 1001, EvolutionGrade = 1 });
+            account.Heroes.Add(new Hero { Id = 12, TemplateId = 1002, EvolutionGrade = 1 });
             socket.Connect(Server.Address, server.GamePort);
             stream = socket.GetStream();
             Ask<S2CEnterGame>(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 });
@@ -94,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void AWinPaysTheStageRowAndASweepNeedsThreeStarsAndTheStamina()
         {
-            var (started, ret) = Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 11, 12);
+            var (started, ret) = Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 1001, 1002);
             Assert.Equal(RetCode.RET_OK, ret);
             Assert.Equal(new[] { (2001, 2), (2002, 3) }, started.reward_item.ConvertAll(i => (i.template_id, i.count)));
 
@@ -109,7 +109,7 @@ namespace Game.Tests
             Assert.Equal(RetCode.STAGE_SWEEP_NOT_3_STAR, Sweep(0, 1));
             Assert.Equal(RetCode.STAGE_SWEEP_INVALID_STAGE_ID, Sweep(1, 1));
 
-            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 11);
+            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 1001);
             End(StageType.STAGE_TYPE_NORMAL, 0, 0, 3);
             Assert.Equal(28, ch.Strength);
             Assert.Equal(RetCode.STAGE_NOT_ENOUGH_STRENGTH, Sweep(0, 5));
@@ -122,19 +122,19 @@ namespace Game.Tests
         [Fact]
         public void AStageOpensInOrderForOwnedHeroes()
         {
-            Assert.Equal(RetCode.STAGE_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 0, 1, 11).Item2);
-            Assert.Equal(RetCode.STAGE_CHAPTER_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 11).Item2);
+            Assert.Equal(RetCode.STAGE_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 0, 1, 1001).Item2);
+            Assert.Equal(RetCode.STAGE_CHAPTER_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 1001).Item2);
             Assert.Equal(RetCode.STAGE_HERO_INVALID, Start(StageType.STAGE_TYPE_NORMAL, 0, 0).Item2);
-            Assert.Equal(RetCode.STAGE_HERO_INVALID, Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 99).Item2);
+            Assert.Equal(RetCode.STAGE_HERO_INVALID, Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 11).Item2);
             Assert.Equal(RetCode.STAGE_NOT_IN_STAGE, End(StageType.STAGE_TYPE_NORMAL, 0, 0, 3).Item2);
 
             for (int stage = 0; stage < 3; stage++)
             {
-                Start(StageType.STAGE_TYPE_NORMAL, 0, stage, 11);
+                Start(StageType.STAGE_TYPE_NORMAL, 0, stage, 1001);
                 var (ended, _) = End(StageType.STAGE_TYPE_NORMAL, 0, stage, 3);
                 Assert.Equal(stage < 2 ? (0, stage + 1) : (1, 0), (ended.next_chapter_index, ended.next_stage_index));
             }
-            Assert.Equal(RetCode.RET_OK, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 11).Item2);
+            Assert.Equal(RetCode.RET_OK, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 1001).Item2);
         }
 
         [Fact]
@@ -142,16 +142,16 @@ namespace Game.Tests
         {
             C2SOpenStageBox box = new C2SOpenStageBox { stage_type = StageType.STAGE_TYPE_NORMAL, box_index = 0 };
             Assert.Equal(RetCode.STAGE_CHAPTER_NOT_OPEN, Ask<S2COpenStageBox>(ClientNetEvent.C2SOpenStageBox, box).ret);
-            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 11);
+            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 1001);
             End(StageType.STAGE_TYPE_NORMAL, 0, 0, 1);
             Assert.Equal(RetCode.STAGE_BOX_NOT_ENOUGH_STAR, Ask<S2COpenStageBox>(ClientNetEvent.C2SOpenStageBox, box).ret);
-            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 11);
+            Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 1001);
             End(StageType.STAGE_TYPE_NORMAL, 0, 0, 3);
             Assert.Equal(RetCode.RET_OK, Ask<S2COpenStageBox>(ClientNetEvent.C2SOpenStageBox, box).ret);
             Assert.Equal(RetCode.STAGE_BOX_ALREADY_OPEN, Ask<S2COpenStageBox>(ClientNetEvent.C2SOpenStageBox, box).ret);
 
             C2SResetStage reset = new C2SResetStage { chapter_index = 0, stage_index = 0 };
-            Start(StageType.STAGE_TYPE_ELITE, 0, 0, 11);
+            Start(StageType.STAGE_TYPE_ELITE, 0, 0, 1001);
             End(StageType.STAGE_TYPE_ELITE, 0, 0, 3);
             Assert.Equal(1, server.Account.Chapters[StageType.STAGE_TYPE_ELITE][0].Stages[0].AttackCount);
             var (done, ret) = Ask<S2CResetStage>(ClientNetEvent.C2SResetStage, reset);

@@ -158,7 +158,8 @@ namespace GameServer.Handlers
                 JObject stage = tables.Row("Stage", stageId);
                 if (stage == null)
                     return new Failure(RetCode.STAGE_NOT_OPEN);
-                if (req.selected_hero.Count == 0 || req.selected_hero.Any(id => !account.Heroes.Any(h => h.Id == id)))
+                // The client names the heroes by template id (SelectHeroCore.DefenceHeroListId).
+                if (req.selected_hero.Count == 0 || req.selected_hero.Any(id => !account.Heroes.Any(h => h.TemplateId == id)))
                     return new Failure(RetCode.STAGE_HERO_INVALID);
                 StageRecord played = record(req.stage_type, req.chapter_index, req.stage_index);
                 if (played != null && played.AttackCount >= dayTimes(req.stage_type))
@@ -399,7 +400,7 @@ namespace GameServer.Handlers
                 ch.Coins += ((int?)stage["money"] ?? 0) * runs;
                 server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
                 int heroExp = ((int?)stage["heroexp"] ?? 0) * runs;
-                foreach (Hero hero in account.Heroes.Where(h => account.SelectedHeroes.Contains(h.Id)))
+                foreach (Hero hero in account.Heroes.Where(h => account.SelectedHeroes.Contains(h.TemplateId)))
                 {
                     if (heroExp <= 0)
                         break;
