@@ -107,7 +107,8 @@ namespace Game.Tests
             Assert.Equal(3, server.Account.Items.Find(i => i.TemplateId == 2002).Count);
 
             Assert.Equal(RetCode.STAGE_SWEEP_NOT_3_STAR, Sweep(0, 1));
-            Assert.Equal(RetCode.STAGE_SWEEP_INVALID_STAGE_ID, Sweep(1, 1));
+            Assert.Equal(RetCode.STAGE_SWEEP_NOT_3_STAR, Sweep(1, 1));
+            Assert.Equal(RetCode.STAGE_SWEEP_INVALID_STAGE_ID, Sweep(2, 1));
 
             Start(StageType.STAGE_TYPE_NORMAL, 0, 0, 1001);
             End(StageType.STAGE_TYPE_NORMAL, 0, 0, 3);

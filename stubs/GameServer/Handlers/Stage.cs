@@ -262,11 +262,11 @@ namespace GameServer.Handlers
             {
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
-                RetCode refused = check(req.stage_type, req.chapter_index, req.stage_index, true);
+                RetCode refused = check(req.stage_type, req.chapter_index, req.stage_index, false);
                 if (refused != RetCode.RET_OK)
                     return new Failure(refused == RetCode.STAGE_NOT_OPEN ? RetCode.STAGE_SWEEP_INVALID_STAGE_ID : refused);
                 StageRecord played = record(req.stage_type, req.chapter_index, req.stage_index);
-                if (played.Star < 3)
+                if (played == null || played.Star < 3)
                     return new Failure(RetCode.STAGE_SWEEP_NOT_3_STAR);
                 if (req.count < 1)
                     return new Failure(RetCode.STAGE_MESSAGE_ERROR);
