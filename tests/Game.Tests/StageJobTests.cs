@@ -12,9 +12,12 @@ using Xunit;
 
 namespace Game.Tests
 {
+    using StageType = game.module.battle.StageType;
+
     // The stages job in the launcher's loop against the server stand-in: world map, chapter 1's stage
     // map, stage 10101's summary, two heroes chosen, the battle started and won, its rewards by the
-    // Stage row; then a sweep of the cleared stage, and a refused sweep of the next one, not cleared.
+    // Stage row; then a sweep of the cleared stage, the chapter's first star box, and a refused sweep
+    // of the next stage, not cleared.
     // The start does not reach the main town yet, so the town's part is played here as in
     // HeroesJobTests: each request the screens send goes to the server on a game socket, its reply
     // and pushes handed to the client as its dispatcher would. The launcher builds no battle scene
@@ -47,6 +50,7 @@ namespace Game.Tests
             Listen<C2SStartStageBattle>(ClientNetEvent.C2SStartStageBattle);
             Listen<C2SEndStage>(ClientNetEvent.C2SEndStage);
             Listen<C2SSweepStage>(ClientNetEvent.C2SSweepStage);
+            Listen<C2SOpenStageBox>(ClientNetEvent.C2SOpenStageBox);
         }
 
         /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
@@ -111,20 +115,26 @@ namespace Game.Tests
             commands.Run("wait 0.5");
         }
 
-        /// <summary>The main town's battle button: the world map, chapter 1 and a stage button's summary.</summary>
-        void OpenStage(int index)
+        /// <summary>The main town's battle button: the world map, then chapter 1's stage map.</summary>
+        void OpenMap()
         {
             Singleton<BacktrackManager>.Instance.ClearStack(PartType.NULL);
             Singleton<GameStatus>.Instance.Go(PartType.WorldMap);
             commands.Run("wait 0.5");
             Click("map0");
+        }
+
+        /// <summary>A stage button's summary on chapter 1's stage map.</summary>
+        void OpenStage(int index)
+        {
+            OpenMap();
             Transform buttons = Launcher.Commands.Find("StageMapPanel/Obj_Map", out _).transform;
             Assert.True(UICamera.Click(buttons.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy).ElementAt(index).gameObject));
             commands.Run("wait 0.5");
         }
 
         [Fact]
-        public void AStageWonPaysItsRowAndOnlyAThreeStarStageIsSwept()
+        public void AStageWonPaysItsRowItsStarsOpenABoxAndOnlyAThreeStarStageIsSwept()
         {
             // What the town keeps of the base info, then the heroes and the map list from the server.
             Character ch = server.Account.Character;
@@ -155,6 +165,13 @@ namespace Game.Tests
             Click("Btn_Sweep");
             Assert.Equal((48, 200), (ch.Strength, ch.Coins));
             Assert.Equal(3, server.Account.Items.Single(i => i.TemplateId == 2001).Count);
+
+            // Chapter 1's first star box (Map 101: two stars, Award 1: 2001 x2).
+            OpenMap();
+            Click("StageMapPanel/0_");
+            commands.Run("wait 1.5");
+            Assert.True(server.Account.Chapters[StageType.STAGE_TYPE_NORMAL][0].BoxAward[0]);
+            Assert.Equal(5, server.Account.Items.Single(i => i.TemplateId == 2001).Count);
 
             // The next stage is open but not cleared: the server refuses its sweep.
             StringWriter log = new StringWriter();
