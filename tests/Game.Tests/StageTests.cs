@@ -121,7 +121,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStageOpensInOrderForOwnedHeroes()
+        public void StagesOpenInOrderForOwnedHeroesAndAChapterClearedInTimePaysItsLimitReward()
         {
             Assert.Equal(RetCode.STAGE_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 0, 1, 1001).Item2);
             Assert.Equal(RetCode.STAGE_CHAPTER_NOT_OPEN, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 1001).Item2);
@@ -136,6 +136,12 @@ namespace Game.Tests
                 Assert.Equal(stage < 2 ? (0, stage + 1) : (1, 0), (ended.next_chapter_index, ended.next_stage_index));
             }
             Assert.Equal(RetCode.RET_OK, Start(StageType.STAGE_TYPE_NORMAL, 1, 0, 1001).Item2);
+
+            // Chapter 1 cleared within Map 101's first limit tier (10 minutes): 50 diamonds, once.
+            C2SStageLimitReward limit = new C2SStageLimitReward { stage_type = StageType.STAGE_TYPE_NORMAL };
+            Assert.Equal(RetCode.RET_OK, Ask<S2CStageLimitReward>(ClientNetEvent.C2SStageLimitReward, limit).ret);
+            Assert.Equal(80, server.Account.Character.Diamond);
+            Assert.Equal(RetCode.STAGE_LIMIT_AWARD_GET, Ask<S2CStageLimitReward>(ClientNetEvent.C2SStageLimitReward, limit).ret);
         }
 
         [Fact]
