@@ -116,8 +116,8 @@ namespace GameServer.Handlers
             Tables tables = server.Tables;
             Battle battle = null;
 
-            // The stage's record when the chapter is reached and the stage is open (played, or the
-            // next to play); null with the refusal otherwise.
+            // RET_OK when the chapter is reached and the stage is open (played, or the next to play;
+            // played only when `played` asks for it) at the character's level; the refusal otherwise.
             Func<StageType, int, int, bool, RetCode> check = (type, chapterIndex, stageIndex, played) =>
             {
                 List<ChapterRecord> chapters;
@@ -125,7 +125,7 @@ namespace GameServer.Handlers
                     return RetCode.STAGE_WRONG_STAGE_TYPE;
                 JObject map = MapRow(tables, type, chapterIndex);
                 List<int> stages = StageIds(tables, type, chapterIndex);
-                // The first chapter is open from the start; a later one once the client has it listed.
+                // The first chapter is open from the start; a later one once a clear has opened it.
                 if (map == null || chapterIndex > chapters.Count || (chapterIndex == chapters.Count && chapterIndex > 0))
                     return RetCode.STAGE_CHAPTER_NOT_OPEN;
                 if (stageIndex < 0 || stageIndex >= stages.Count)
