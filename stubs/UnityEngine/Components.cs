@@ -442,10 +442,13 @@ namespace UnityEngine
     // Keeps its parameters and the state each layer is in. Without the art's controller, a state is entered by
     // Play/CrossFade, or by setting true the bool (or trigger) named as the state, which is how the game's
     // controllers are wired (parameter and state share the action's name); setting it false again leaves it.
-    // A state's normalized time advances with game time times speed (each state one second long).
+    // A state's normalized time advances with game time times speed (each state one second long). A state entered
+    // by its bool or trigger plays once, as the controllers' exit-time transitions do: the layer goes back to the
+    // default state on the first read in a later frame than the one that saw it end (normalizedTime >= 1).
+    // A state entered by Play/CrossFade stays, its time running on past 1.
     public sealed class Animator : Behaviour
     {
-        class LayerState { public int state; public float norm; public float last; }
+        class LayerState { public int state; public float norm; public float last; public bool once; public float endSeen = -1f; }
 
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
         readonly Dictionary<int, LayerState> m_Layers = new Dictionary<int, LayerState>();
@@ -482,7 +485,7 @@ namespace UnityEngine
             bool was = Get<bool>(id);
             m_Params[id] = value;
             LayerState l = Layer(0);
-            if (value && !was && l.state != id) Play(id, 0, 0f);
+            if (value && !was && l.state != id) Enter(id, 0, 0f, true);
             else if (!value && was && l.state == id) Play(0, 0, 0f);
         }
 
@@ -496,7 +499,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { SetBoolParam(StringToHash(name), value); }
         public void SetBool(int id, bool value) { SetBoolParam(id, value); }
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
-        public void SetTrigger(int id) { m_Params[id] = false; Play(id, 0, 0f); }
+        public void SetTrigger(int id) { m_Params[id] = false; Enter(id, 0, 0f, true); }
 
         public void Play(string stateName) { Play(StringToHash(stateName), -1, 0f); }
         public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer, 0f); }
@@ -504,12 +507,16 @@ namespace UnityEngine
         public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
 
-        public void Play(int stateNameHash, int layer, float normalizedTime)
+        public void Play(int stateNameHash, int layer, float normalizedTime) { Enter(stateNameHash, layer, normalizedTime, false); }
+
+        void Enter(int stateNameHash, int layer, float normalizedTime, bool once)
         {
             LayerState l = Layer(Math.Max(0, layer));
             l.state = stateNameHash;
             l.norm = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
             l.last = Time.time;
+            l.once = once && stateNameHash != 0;
+            l.endSeen = -1f;
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
@@ -520,6 +527,8 @@ namespace UnityEngine
         {
             LayerState l = Layer(layerIndex);
             Advance(l);
+            if (l.once && l.endSeen >= 0f && Time.time > l.endSeen) Enter(0, layerIndex, 0f, false);
+            else if (l.once && l.endSeen < 0f && l.norm >= 1f) l.endSeen = Time.time;
             return new AnimatorStateInfo { m_Name = l.state, m_NormalizedTime = l.norm, m_Length = 1f };
         }
 
