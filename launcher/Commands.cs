@@ -1,4 +1,6 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
+// `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
+// (EngineHost.Tap); any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
 // name; an object made from a prefab answers to its name with or without "(Clone)".
 using System;
@@ -64,9 +66,23 @@ namespace Launcher
             string error;
             GameObject go = Find(path, out error);
             if (go == null) return Fail(error);
+            // Outside the UI, an object with a collider takes a finger's tap over the next two frames.
+            if (!InUI(go.transform) && EngineHost.Tap(go))
+            {
+                output.WriteLine("tapped " + PathOf(go.transform));
+                return true;
+            }
             if (!UICamera.Click(go)) return Fail("click: " + PathOf(go.transform) + " takes no clicks");
             output.WriteLine("clicked " + PathOf(go.transform));
             return true;
+        }
+
+        /// <summary>Under a UIRoot: NGUI's, which a tap does not reach.</summary>
+        static bool InUI(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (t.GetComponents<UIRoot>().Length > 0) return true;
+            return false;
         }
 
         bool Type(string rest)
