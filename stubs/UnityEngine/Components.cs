@@ -456,7 +456,8 @@ namespace UnityEngine
 
     // Keeps its parameters and the state each layer is in. Without the art's controller, a state is entered by
     // Play/CrossFade, or by setting true the bool (or trigger) named as the state, which is how the game's
-    // controllers are wired (parameter and state share the action's name); setting it false again leaves it.
+    // controllers are wired (parameter and state share the action's name), even when the bool is still true from
+    // an earlier time (its transition's condition holds); setting it false again leaves it.
     // A state's normalized time advances with game time times speed (each state one second long). A state entered
     // by its bool or trigger plays once, as the controllers' exit-time transitions do: the layer goes back to the
     // default state on the first read in a later frame than the one that saw it end (normalizedTime >= 1).
@@ -500,7 +501,7 @@ namespace UnityEngine
             bool was = Get<bool>(id);
             m_Params[id] = value;
             LayerState l = Layer(0);
-            if (value && !was && l.state != id) Enter(id, 0, 0f, true);
+            if (value && l.state != id) Enter(id, 0, 0f, true);
             else if (!value && was && l.state == id) Play(0, 0, 0f);
         }
 
