@@ -200,6 +200,7 @@ namespace GameServer
         /// <summary>The tower's floors, box, resets and the health carried from floor to floor.</summary>
         public readonly TowerState Tower = new TowerState();
         public readonly ArenaState Arena = new ArenaState();
+        public readonly TurntableState Turntable = new TurntableState();
 
         int nextId = 1;
         readonly Random random = new Random();

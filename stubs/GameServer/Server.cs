@@ -198,6 +198,7 @@ namespace GameServer
             Handlers.Tower.Register(this);
             Handlers.Heroes.Register(this);
             Handlers.Arena.Register(this);
+            Handlers.TimeTurntable.Register(this);
         }
 
         /// <summary>

@@ -91,6 +91,8 @@ namespace GameServer.Handlers
             JObject item = server.Tables.Row("Items", req.item_id);
             if (item == null || req.item_count <= 0)
                 return new Failure(RetCode.ITEM_NOT_EXIST);
+            if (Int(item, "type") == 11)
+                return TimeTurntable.UseHeroStone(server, req);
             if (Int(item, "type") != LevelExpType)
                 return new Failure(RetCode.ITEM_NOT_EXIST);
             GameServer.Hero hero = Find(account, req.target_id);
