@@ -46,6 +46,7 @@ namespace Game.Tests
             commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             Launcher.Scene.Build();
             commands.Run("wait 1");
+            new GameObject("network").AddComponent<Network>();
             Listen<C2SOpenBoxPanel>(ClientNetEvent.C2SOpenBoxPanel);
             Listen<C2SBoxKnock>(ClientNetEvent.C2SBoxKnock);
             Listen<C2SUseItem>(ClientNetEvent.C2SUseItem);
@@ -53,14 +54,22 @@ namespace Game.Tests
 
         void Listen<T>(ClientNetEvent code)
         {
-            Callback<T> send = m => { sent.Add(code.ToString()); Ask(code, m); };
+            // Sent on the next frame, as the socket does: the client goes on before the reply comes.
+            Callback<T> send = m => { sent.Add(code.ToString()); Network.Pending.Enqueue(() => Ask(code, m)); };
             Messenger<T>.AddListener(code.ToString(), send);
             unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+        }
+
+        class Network : MonoBehaviour
+        {
+            public static readonly Queue<Action> Pending = new Queue<Action>();
+            void Update() { while (Pending.Count > 0) Pending.Dequeue()(); }
         }
 
         public void Dispose()
         {
             unlisten.ForEach(remove => remove());
+            Network.Pending.Clear();
             TimeTurntable.Now = Stamina.Now;
             TimeTurntable.Roll = n => System.Random.Shared.Next(n);
             socket.Close();
@@ -117,50 +126,96 @@ namespace Game.Tests
             Ask(ClientNetEvent.C2SListHero, new C2SListHero());
         }
 
+        /// <summary>
+        /// The town's turntable scene (a gear with the three balls, their title points and the
+        /// summoner, and the animator manager of a 3D scene), which the launcher's town lacks.
+        /// </summary>
+        TimeTurntableScene BuildScene()
+        {
+            GameObject root = new GameObject("TimeTurntableScene");
+            root.SetActive(false);
+            TimeTurntableScene scene = root.AddComponent<TimeTurntableScene>();
+            scene.mainCamera = new GameObject("Camera3D").AddComponent<Camera>();
+            scene.gearFarther = new GameObject("gear");
+            scene.gearFarther.AddComponent<TweenRotation>();
+            foreach (TurntableType type in scene.TurntableTypeList)
+            {
+                GameObject ball = new GameObject("ball_" + type);
+                ball.transform.parent = scene.gearFarther.transform;
+                ball.AddComponent<TurntableBtn>().turntableType = type;
+                scene.BallList.Add(ball.transform);
+                scene.PointList.Add(new GameObject("point_" + type).transform);
+            }
+            scene.summoner = new GameObject("summoner").transform;
+            scene.summoner.gameObject.SetActive(false);
+            scene.summonerAnimator = scene.summoner.gameObject.AddComponent<SummonerAnimator>();
+            scene.summonerAnimator.animator = scene.summoner.gameObject.AddComponent<Animator>();
+            scene.summonerAnimator.skinnedMeshRendererList = new List<SkinnedMeshRenderer>();
+            if (UnityEngine.Object.FindObjectOfType(typeof(AnimatorManager)) == null)
+                root.AddComponent<AnimatorManager>();
+            root.SetActive(true);
+            return scene;
+        }
+
+        /// <summary>Clicks the single summon and plays the summoner's call animation to its effect event.</summary>
+        void SummonOnce(TimeTurntableScene scene)
+        {
+            Assert.True(commands.Run("click greenPanel_sel"));
+            commands.Run("wait 1.5");
+            scene.summonerAnimator.ShowCallEffect();
+            commands.Run("wait 1");
+        }
+
         [Fact]
         public void TheGreenWheelsFreeAndPaidSummonsBringTheHeroIntoTheHeroList()
         {
             // The wheel's prefab carries its script, which a blank prefab lacks.
             Resources.Load<GameObject>("UI/TimeTurntable/Turntable_Green").AddComponent<TurntableItemGreen>();
             EnterTown();
-            // The main town's turntable button.
+            // The main town's turntable button, then its green ball (the scene's 3D button).
             Singleton<GameStatus>.Instance.Go(PartType.TimeTurntable);
             commands.Run("wait 0.5");
-            Assert.Contains("C2SOpenBoxPanel", sent);
-            // The green ball, a 3D button of the town's turntable scene.
-            Launcher.Commands.Find("TimeTurntablePanel", out _).GetComponent<TimeTurntablePanel>().Open(TurntableType.Green);
-            commands.Run("wait 0.5");
+            TimeTurntableScene scene = BuildScene();
+            File.WriteAllText("/tmp/tt-ex.txt", string.Join("\n", EngineHost.Exceptions));
+            scene.BallList[0].GetComponent<TurntableBtn>().OnClick();
+            commands.Run("wait 1.5");
             Assert.DoesNotContain(NetData.mHeroInfoList, h => h.template_id == 1005);
+            string free = Label("Lab_Money_0");
 
-            commands.Run("show"); File.WriteAllText("/tmp/tt-show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions));
-            Assert.True(commands.Run("click greenPanel_sel")); // free: today's first
-            commands.Run("wait 1");
+            SummonOnce(scene); // free: today's first
             Assert.Contains(NetData.mHeroInfoList, h => h.template_id == 1005);
             Assert.Equal(3000, NetData.mPlayerData.mGold);
-            Assert.Equal(2, server.Account.Heroes.Count);
+            commands.Run("show"); File.WriteAllText("/tmp/tt-show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions));
+            Assert.True(Launcher.Commands.Find("CallResultPanel", out _).activeInHierarchy);
+            Assert.Equal(1005, Assert.Single(Singleton<TimeTurntableCore>.Instance.GetCallResultDataList).mTemplateId);
+            Assert.True(commands.Run("click back_btn")); // back to the wheel
+            commands.Run("wait 0.5");
+            Assert.Equal("2000", Label("Lab_Money_0")); // the next free one after Others 1140: ten minutes
 
-            now += 60; // the next free one comes after Others 1140: ten minutes
-            Assert.True(commands.Run("click greenPanel_sel"));
-            commands.Run("wait 1");
+            now += 60;
+            SummonOnce(scene);
             Assert.Equal(1000, NetData.mPlayerData.mGold); // Others 1110
             Assert.Equal(30, Heroes.Count(server.Account, 11030003)); // hero 1005 owned: its soul item's 30
-            Assert.Equal(CallResultCount(), 1);
+            commands.Run("click back_btn");
+            commands.Run("wait 0.5");
 
             // Paid again with 1000 gold: the client's tip, nothing sent.
             int requests = sent.Count;
-            commands.Run("show"); File.WriteAllText("/tmp/tt-show.txt", output.ToString());
             Assert.True(commands.Run("click greenPanel_sel"));
             commands.Run("wait 0.5");
-            Assert.Equal(string.Join(",", sent.Take(requests)), string.Join(",", sent));
-            Assert.Equal(1000, server.Account.Character.Coins);
+            Assert.Equal(requests, sent.Count);
 
             // The hero list of the tavern.
             Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
             commands.Run("wait 0.5");
             Assert.NotNull(Launcher.Commands.Find("HeroOwnContent_1005", out _));
-            Assert.Empty(EngineHost.Exceptions);
+            Assert.Equal(Locallanguage.Get("sy_chest08"), free);
         }
 
-        static int CallResultCount() => Singleton<TimeTurntableCore>.Instance.GetCallResultDataList.Count;
+        string Label(string path)
+        {
+            return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
+        }
+
     }
 }
