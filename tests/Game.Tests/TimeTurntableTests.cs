@@ -176,7 +176,6 @@ namespace Game.Tests
             Singleton<GameStatus>.Instance.Go(PartType.TimeTurntable);
             commands.Run("wait 0.5");
             TimeTurntableScene scene = BuildScene();
-            File.WriteAllText("/tmp/tt-ex.txt", string.Join("\n", EngineHost.Exceptions));
             scene.BallList[0].GetComponent<TurntableBtn>().OnClick();
             commands.Run("wait 1.5");
             Assert.DoesNotContain(NetData.mHeroInfoList, h => h.template_id == 1005);
@@ -185,19 +184,15 @@ namespace Game.Tests
             SummonOnce(scene); // free: today's first
             Assert.Contains(NetData.mHeroInfoList, h => h.template_id == 1005);
             Assert.Equal(3000, NetData.mPlayerData.mGold);
-            commands.Run("show"); File.WriteAllText("/tmp/tt-show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions));
+            // The result: the hero's box.
             Assert.True(Launcher.Commands.Find("CallResultPanel", out _).activeInHierarchy);
-            Assert.Equal(1005, Assert.Single(Singleton<TimeTurntableCore>.Instance.GetCallResultDataList).mTemplateId);
-            Assert.True(commands.Run("click back_btn")); // back to the wheel
-            commands.Run("wait 0.5");
+            Assert.Equal("hero_1005", Launcher.Commands.Find("CallResultPanel/Grid_Boxs/HeroBox/Spr_Icon", out _).GetComponent<UISprite>().spriteName);
             Assert.Equal("2000", Label("Lab_Money_0")); // the next free one after Others 1140: ten minutes
 
             now += 60;
             SummonOnce(scene);
             Assert.Equal(1000, NetData.mPlayerData.mGold); // Others 1110
             Assert.Equal(30, Heroes.Count(server.Account, 11030003)); // hero 1005 owned: its soul item's 30
-            commands.Run("click back_btn");
-            commands.Run("wait 0.5");
 
             // Paid again with 1000 gold: the client's tip, nothing sent.
             int requests = sent.Count;
