@@ -207,6 +207,42 @@ namespace Game.Tests
             Assert.Equal(Locallanguage.Get("sy_chest08"), free);
         }
 
+        [Fact]
+        public void FreeDrawsWaitTheirIntervalAndPaidOnesTheirPriceAndThePurpleWheelItsShownHero()
+        {
+            Character ch = server.Account.Character;
+            C2SBoxKnock one = new C2SBoxKnock { type = 1 };
+            Assert.IsType<S2CBoxKnock>(TimeTurntable.Knock(server, one)); // free
+            now += 599;
+            ch.Coins = 1999;
+            Assert.Equal(RetCode.BOX_NOT_ENOUGH_COINS, Assert.IsType<Failure>(TimeTurntable.Knock(server, one)).RetCode);
+            now += 1; // Others 1140: ten minutes
+            Assert.IsType<S2CBoxKnock>(TimeTurntable.Knock(server, one));
+            Assert.Equal(1999, ch.Coins);
+            S2COpenBoxPanel panel = (S2COpenBoxPanel)TimeTurntable.OpenBoxPanel(server);
+            Assert.Equal((2, 0, 0), (panel.today_free_normal_count, panel.normal_elapse_time, panel.today_free_gold_count));
+            Assert.Equal(new[] { 1005, 1201, 1202 }, panel.future_hero_id);
+            // Blue: one free a day (Others 1180), ten for Others 1170 diamonds; no thirty.
+            Assert.IsType<S2CBoxKnock>(TimeTurntable.Knock(server, new C2SBoxKnock { type = 2 }));
+            ch.Diamond = 279; // Others 1160: 280
+            Assert.Equal(RetCode.BOX_NOT_ENOUGH_DIAMOND, Assert.IsType<Failure>(TimeTurntable.Knock(server, new C2SBoxKnock { type = 2 })).RetCode);
+            Assert.Equal(RetCode.BOX_WRONG_KEY_TYPE, Assert.IsType<Failure>(TimeTurntable.Knock(server, new C2SBoxKnock { type = 2, isTen = true, tenCount = 3 })).RetCode);
+            ch.Diamond = 2500;
+            Assert.Equal(10, Assert.IsType<S2CBoxKnock>(TimeTurntable.Knock(server, new C2SBoxKnock { type = 2, isTen = true, tenCount = 1 })).item_info.Count);
+            Assert.Equal(0, ch.Diamond);
+
+            // Purple: a hero other than the first shown has changed; the first costs Others 1200.
+            Assert.True(((S2CBoxFutureKnock)TimeTurntable.FutureKnock(server, new C2SBoxFutureKnock { pos1_hero_id = 1201 })).hero_changed);
+            Assert.Equal(RetCode.BOX_NOT_ENOUGH_DIAMOND, Assert.IsType<Failure>(TimeTurntable.FutureKnock(server, new C2SBoxFutureKnock { pos1_hero_id = 1005 })).RetCode);
+            ch.Diamond = 1000;
+            Assert.Equal(11110001, Assert.Single(((S2CBoxFutureKnock)TimeTurntable.FutureKnock(server, new C2SBoxFutureKnock { pos1_hero_id = 1005 })).hero_stone_id));
+            Assert.Equal(new[] { 1201, 1202, 1005 }, ((S2COpenBoxPanel)TimeTurntable.OpenBoxPanel(server)).future_hero_id);
+
+            // The next day the free draws come back.
+            now += 86400;
+            Assert.Equal(0, ((S2COpenBoxPanel)TimeTurntable.OpenBoxPanel(server)).today_free_normal_count);
+        }
+
         string Label(string path)
         {
             return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
