@@ -198,6 +198,8 @@ namespace GameServer
             Handlers.Tower.Register(this);
             Handlers.Heroes.Register(this);
             Handlers.Arena.Register(this);
+            Handlers.Boss.Register(this);
+            Handlers.Assist.Register(this);
             Handlers.TimeTurntable.Register(this);
         }
 

@@ -134,8 +134,8 @@ namespace GameServer.Handlers
 
         /// <summary>
         /// A hero stone used (C2SUseItem): its hero (the function field) joins the heroes, or, when
-        /// the hero is owned already, its soul item comes in the count that recruits it (the soul
-        /// item's function: hero-count).
+        /// the hero is owned already, its soul item comes in the count that recruits it (the last
+        /// entry of the soul item's function: hero-count or hero-star-count).
         /// </summary>
         public static object UseHeroStone(Server server, C2SUseItem req)
         {
@@ -157,7 +157,7 @@ namespace GameServer.Handlers
             }
             int soul = (int)heroRow["soul"];
             string[] function = ((string)server.Tables.Row("Items", soul)?["function"] ?? "").Split('-');
-            int shards = function.Length > 1 ? int.Parse(function[1]) : 1;
+            int shards = function.Length > 1 ? int.Parse(function[function.Length - 1]) : 1;
             Heroes.Give(server, soul, shards);
             reply.reward_item.Add(new ProtoItemInfo { template_id = soul, count = shards });
             return reply;
