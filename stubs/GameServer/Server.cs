@@ -200,6 +200,8 @@ namespace GameServer
             Handlers.Arena.Register(this);
             Handlers.Boss.Register(this);
             Handlers.Assist.Register(this);
+            Handlers.Bag.Register(this);
+            Handlers.Stage.Register(this);
             Handlers.TimeTurntable.Register(this);
         }
 
