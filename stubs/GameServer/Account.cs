@@ -227,6 +227,7 @@ namespace GameServer
         public readonly ArenaState Arena = new ArenaState();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
+        public readonly TurntableState Turntable = new TurntableState();
 
         int nextId = 1;
         readonly Random random = new Random();
