@@ -175,6 +175,8 @@ namespace GameServer
         };
         /// <summary>The heroes last sent into a stage.</summary>
         public readonly List<int> SelectedHeroes = new List<int>();
+        /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
+        public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
 
         int nextId = 1;
         readonly Random random = new Random();

@@ -195,6 +195,7 @@ namespace GameServer
             Handlers.Town.Register(this);
             Handlers.Mail.Register(this);
             Handlers.Guide.Register(this);
+            Handlers.Secret.Register(this);
         }
 
         /// <summary>
