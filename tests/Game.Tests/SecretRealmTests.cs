@@ -1,0 +1,128 @@
+using System.Linq;
+using GameServer;
+using GameServer.Handlers;
+using game.module.battle;
+using game.module.secret;
+using lion.netty4.proto;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The secret realm's and the enemy invasion's rules in the server stand-in (Handlers/Secret.cs),
+    // with the rows of src/Resources/Data: SecretMap 1 holds copies 101|102|103, SecretSoldier 1 two
+    // soldiers (npc numbers 1-4), EnemyInvade 1 opens at level 1 and 2 at level 15.
+    public class SecretRealmTests : System.IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly SecretRealm realm;
+
+        public SecretRealmTests()
+        {
+            server.Account.Character = new Character { Id = 1, Name = "tester", Level = 1, Strength = 30, Diamond = 25 };
+            foreach (int hero in new[] { 11, 12, 13 })
+                server.Account.Heroes.Add(new Hero { Id = hero, TemplateId = hero });
+            realm = server.Account.Secret;
+        }
+
+        public void Dispose() => server.Dispose();
+
+        static RetCode? Refused(object reply) => (reply as Failure)?.RetCode;
+
+        object Up(int type, int id) => realm.SetFormation(server, new C2SSecretFormation { choose_type = 0, hero_type = type, hero_id = id });
+        object War(int chooseType, int copy) => realm.War(server, new C2SSecretWar { choose_type = chooseType, point_id = 1, copy_id = copy });
+
+        [Fact]
+        public void FormationHoldsTwoHeroesAndFiveMembersOfItsOwn()
+        {
+            Assert.Equal(RetCode.SECRET_HERO_NOT_EXIST, Refused(Up(1, 99)));
+            Assert.Equal(RetCode.SECRET_NPC_NOT_EXIST, Refused(Up(2, 5)));
+            Assert.IsType<S2CSecretFormation>(Up(1, 11));
+            Assert.Equal(RetCode.SECRET_HERO_IN_FORMATION, Refused(Up(1, 11)));
+            Assert.IsType<S2CSecretFormation>(Up(1, 12));
+            Assert.Equal(RetCode.SECRET_OVER_HERO_MAX_CNT, Refused(Up(1, 13)));
+            foreach (int npc in new[] { 1, 2, 3 })
+                Assert.IsType<S2CSecretFormation>(Up(2, npc));
+            Assert.Equal(RetCode.SECRET_CAN_NOT_OVER_FORMAT_CNT, Refused(Up(2, 4)));
+            Assert.Equal(5, realm.Formation().onFormaHeroNpc.Count);
+        }
+
+        [Fact]
+        public void WarGoesPointByPointAndAHeroThatFellIsKeptOut()
+        {
+            Assert.Equal(SecretRealm.PointChosen, ((S2CSecretWar)War(1, 101)).is_reset);
+            Assert.Equal(RetCode.SECRET_HERO_NOT_IN_FORMATION, Refused(War(2, 101)));
+            Up(1, 11);
+            Up(1, 12);
+            Assert.Equal(RetCode.SECRET_MUST_FIRST, Refused(War(2, 102)));
+            Assert.Equal(SecretRealm.WarStarts, ((S2CSecretWar)War(2, 101)).is_reset);
+            Assert.Equal(RetCode.SECRET_IN_BATTLE, Refused(Up(1, 13)));
+
+            // Hero 11 comes back with 40% of its HP, 12 fell.
+            C2SSecretWarEnd end = new C2SSecretWarEnd { point_id = 1, copy_id = 101, result = true };
+            end.secretHero.Add(new SecretHero { hero_type = 1, hero_id = 11, HP = 40, anger = 3 });
+            S2CSecretWarEnd reply = (S2CSecretWarEnd)realm.WarEnd(server, end);
+            Assert.Equal(13001, reply.secretAward.Single().award_id);
+            Assert.Equal(20, server.Account.Items.Single(i => i.TemplateId == 13001).Count);
+            Assert.Equal(24, server.Account.Character.Strength);
+            Assert.Equal(101, realm.List().copy_id);
+            Assert.Empty(realm.Formation().onFormaHeroNpc);
+            Assert.Equal(new[] { 40, 0 }, realm.Used().usedHeroNpc.Select(h => h.HP));
+
+            Assert.Equal(RetCode.SECRET_HERO_DIED, Refused(Up(1, 12)));
+            Assert.Equal(40, ((S2CSecretFormation)Up(1, 11)).HP);
+
+            // Copy 101 leaves an award chest (Award 13101) that must be opened before the next war.
+            SecretRandomAward chest = reply.randomAward.Single();
+            Assert.Equal(RetCode.SECRET_HAS_AWARD_NOT_GET, Refused(War(2, 102)));
+            Assert.Equal(RetCode.SECRET_CANT_NOT_REPEAT, Refused(War(2, 101)));
+            Assert.IsType<S2CSecretRandomAward>(realm.TakeRandomAward(server, new C2SSecretRandomAward { copy_id = 101 }));
+            SecretAward got = chest.secretAward.Single();
+            Assert.Contains(got.award_id, new[] { 13002, 13005 });
+            Assert.Equal(got.award_cnt, server.Account.Items.Single(i => i.TemplateId == got.award_id).Count);
+            Assert.Equal(RetCode.SECRET_PARAM_ERROR, Refused(realm.TakeRandomAward(server, new C2SSecretRandomAward { copy_id = 101 })));
+            server.Account.Character.Level = 20;
+            Assert.Equal(RetCode.SECRET_CAN_NOT_CHANGE_POINT, Refused(realm.War(server, new C2SSecretWar { choose_type = 1, point_id = 2, copy_id = 201 })));
+
+            server.Account.Character.Strength = 5;
+            Assert.Equal(RetCode.SECRET_STRENGTH_LACK, Refused(War(2, 102)));
+        }
+
+        [Fact]
+        public void ASoldierThatFellIsRevivedForTheDiamondsOfOthers1574()
+        {
+            War(1, 101);
+            Up(2, 1);
+            War(2, 101);
+            realm.WarEnd(server, new C2SSecretWarEnd { point_id = 1, copy_id = 101, result = false });
+            Assert.Equal(28, server.Account.Character.Strength);
+            Assert.Equal(RetCode.SECRET_PARAM_ERROR, Refused(realm.Resurrect(server, new C2SSecretNpcResurrect { npc_site = 2 })));
+            Assert.IsType<S2CSecretNpcResurrect>(realm.Resurrect(server, new C2SSecretNpcResurrect { npc_site = 1 }));
+            Assert.Equal(5, server.Account.Character.Diamond);
+            Assert.Equal(100, realm.Used().usedHeroNpc.Single().HP);
+            realm.UsedHeroes.Single().HP = 0;
+            Assert.Equal(RetCode.SECRET_DIAMOND_COIN_LACK, Refused(realm.Resurrect(server, new C2SSecretNpcResurrect { npc_site = 1 })));
+        }
+
+        [Fact]
+        public void InvasionNeedsTheRowsLevelAndAnAttackOfTheDay()
+        {
+            C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 2 };
+            start.selected_hero.Add(11);
+            Assert.Equal(RetCode.INVADE_LEVEL_TOO_LOW, Refused(realm.StartInvade(server, start)));
+            start.level = 1;
+            for (int attack = 0; attack < SecretRealm.InvadeAttacksPerDay; attack++)
+            {
+                Assert.Equal(SecretRealm.InvadeAttacksPerDay - attack, realm.ViewInvade().left_attack_count);
+                S2CStartEnemyInvade started = (S2CStartEnemyInvade)realm.StartInvade(server, start);
+                Assert.Equal(new[] { 13003, 13004, 13005, 13006 }, started.reward_items.Select(i => i.template_id));
+                S2CEndEnemyInvade end = (S2CEndEnemyInvade)realm.EndInvade(server, new C2SEndEnemyInvade { is_win = true });
+                // Row 1 draws 1 of 13004, none of 13005 (0 to 0) and 1 of 13006.
+                Assert.Equal(new[] { 13003, 13004, 13006 }, end.reward_items.Select(i => i.template_id));
+            }
+            Assert.Equal(new[] { 11 }, realm.ViewInvade().selected_hero);
+            Assert.Equal(30, server.Account.Items.Single(i => i.TemplateId == 13003).Count);
+            Assert.Equal(RetCode.INVADE_COUNT_MAX, Refused(realm.StartInvade(server, start)));
+            Assert.Equal(RetCode.INVADE_PARAM_ERROR, Refused(realm.EndInvade(server, new C2SEndEnemyInvade { is_win = true })));
+        }
+    }
+}
