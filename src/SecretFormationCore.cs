@@ -228,6 +228,7 @@ public class SecretFormationCore : Singleton<SecretFormationCore>
             SecretAwardList.Clear();
 
             SecretAwardList.AddRange(msg.secretAward);
+            _randomAwardList = msg.randomAward;
 
             Messenger.Invoke(SecretMapChannel.Get("RefreshMapAward"));
         }

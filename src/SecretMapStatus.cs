@@ -27,7 +27,7 @@ public class SecretMapStatus : PartBase<SecretMapType>
         // again.
         Messenger<S2CViewEnemyInvade>.AddListener(ServerNetEvent.S2CViewEnemyInvade.ToString(), ReceiveS2CViewEnemyInvade);
         Singleton<SecretCore>.Instance.SendViewEnemyInvade();
-        
+        Messenger<game.module.secret.C2SListSecret>.Invoke(ClientNetEvent.C2SListSecret.ToString(), new game.module.secret.C2SListSecret());
     }
 
     public void ReceiveS2CViewEnemyInvade(S2CViewEnemyInvade msg)
