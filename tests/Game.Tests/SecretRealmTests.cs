@@ -1,9 +1,11 @@
+using System.IO;
 using System.Linq;
 using GameServer;
 using GameServer.Handlers;
 using game.module.battle;
 using game.module.secret;
 using lion.netty4.proto;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -123,6 +125,45 @@ namespace Game.Tests
             Assert.Equal(30, server.Account.Items.Single(i => i.TemplateId == 13003).Count);
             Assert.Equal(RetCode.INVADE_COUNT_MAX, Refused(realm.StartInvade(server, start)));
             Assert.Equal(RetCode.INVADE_PARAM_ERROR, Refused(realm.EndInvade(server, new C2SEndEnemyInvade { is_win = true })));
+        }
+    }
+
+    // The invasion's difficulty list in the launcher's scene, as SecretNet hands it the server's
+    // S2CViewEnemyInvade: the attacks left today and one entry per EnemyInvade row, those above the
+    // character's level locked. (The start does not reach the main town yet, so the reply is handed
+    // over here and the player's level set as the base info would.)
+    public class SecretRealmViewTests
+    {
+        [Fact]
+        public void DifficultyListShowsTheAttacksLeftAndLocksRowsAboveTheLevel()
+        {
+            EngineHost.Reset();
+            using Server server = Server.Start(0, 0);
+            server.Account.Character = new Character { Level = 5, Strength = 30 };
+            server.Account.Heroes.Add(new Hero { Id = 11, TemplateId = 11 });
+            C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 1 };
+            start.selected_hero.Add(11);
+            server.Account.Secret.StartInvade(server, start);
+            server.Account.Secret.EndInvade(server, new C2SEndEnemyInvade { is_win = false });
+
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            StringWriter output = new StringWriter();
+            Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            Launcher.Scene.Build();
+            commands.Run("wait 1");
+            NetData.mPlayerData = new PlayerData { mLevel = 5 };
+            new SecretMapStatus().ReceiveS2CViewEnemyInvade(server.Account.Secret.ViewInvade());
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("show ChooseDifficulty"));
+
+            string shown = output.ToString();
+            Assert.Contains("m_pChallengeNumber [label \"2\"]", shown);
+            Assert.Contains("m_pPromptLevel [label \"难度1\"]", shown);
+            Assert.Contains("m_pNeedLevel [label \"15级开启\"]", shown);
+            Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
+            Assert.False(UICamera.Click(grid.GetChild(1).Find("m_pSprBG").gameObject));
+            Assert.DoesNotContain(EngineHost.Exceptions, e => e.StackTrace.Contains("Secret") || e.StackTrace.Contains("Difficult"));
         }
     }
 }
