@@ -3,6 +3,7 @@ using System.Linq;
 using GameServer;
 using GameServer.Handlers;
 using game.module.battle;
+using game.module.equip;
 using game.module.secret;
 using lion.netty4.proto;
 using UnityEngine;
@@ -164,6 +165,101 @@ namespace Game.Tests
             Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
             Assert.False(UICamera.Click(grid.GetChild(1).Find("m_pSprBG").gameObject));
             Assert.DoesNotContain(EngineHost.Exceptions, e => e.StackTrace.Contains("Secret") || e.StackTrace.Contains("Difficult"));
+        }
+    }
+
+    // The formation in the launcher's scene against the server stand-in's rules. The start does not
+    // reach the main town yet, so the test plays the socket: each request the client sends is
+    // answered by the server's rule and the reply handed to MessageDispatcher as NetWorkManager does.
+    public class SecretRealmFormationTests
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly StringWriter output = new StringWriter();
+        Launcher.Commands commands;
+
+        void Answer<TReq>(ClientNetEvent code, System.Func<TReq, object> rule)
+        {
+            Messenger<TReq>.AddListener(code.ToString(), req =>
+            {
+                object reply = rule(req);
+                byte[] body = new byte[0];
+                if (!(reply is Failure))
+                {
+                    MemoryStream ms = new MemoryStream();
+                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
+                    body = ms.ToArray();
+                }
+                MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
+                {
+                    msg_code = (int)code + 1,
+                    ret_code = reply is Failure f ? (int)f.RetCode : 0,
+                    dataPack = body,
+                    msgLength = body.Length,
+                });
+            });
+        }
+
+        GameObject HeroBox(int hero)
+        {
+            foreach (Transform grid in Launcher.Commands.Find("SecretHeroFormationPanel/SV_MemberContent", out _).transform)
+                if (grid.Find("HeroBox(Clone)/Spr_Icon").GetComponent<UISprite>().spriteName == "hero_" + hero)
+                    return grid.Find("HeroBox(Clone)").gameObject;
+            return null;
+        }
+
+        string Show(string path)
+        {
+            output.GetStringBuilder().Clear();
+            bool ok = commands.Run("show " + path);
+            File.WriteAllText("/tmp/j13/show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions));
+            Assert.True(ok);
+            return output.ToString();
+        }
+
+        [Fact]
+        public void AHeroThatFellInTheWarIsKeptOutOfTheNextFormation()
+        {
+            EngineHost.Reset();
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            server.Account.Character = new Character { Level = 5, Strength = 30 };
+            SecretRealm realm = server.Account.Secret;
+            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            Launcher.Scene.Build();
+            commands.Run("wait 1");
+            Answer<C2SSecretWar>(ClientNetEvent.C2SSecretWar, req => realm.War(server, req));
+            Answer<C2SSecretHero>(ClientNetEvent.C2SSecretHero, req => realm.Formation());
+            Answer<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero, req => realm.Used());
+            Answer<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation, req => realm.SetFormation(server, req));
+            Answer<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd, req => realm.WarEnd(server, req));
+
+            // What the base info and the hero list give the client at the start.
+            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1 };
+            foreach (int hero in new[] { 13011, 13012, 13013 })
+            {
+                server.Account.Heroes.Add(new Hero { Id = hero, TemplateId = hero, EvolutionGrade = 1 });
+                NetData.mHeroInfoList.Add(new HeroInfo { id = hero, template_id = hero, level = 1, evolution_grade = 1 });
+            }
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+
+            // The first point of SecretMap 1, confirmed on the map (SecretMapButton).
+            Singleton<SecretFormationCore>.Instance.CurSecretMapId = 1;
+            Singleton<SecretFormationCore>.Instance.CurSecretId = 101;
+            SecretHeroFormationPanel.Instance.Show(0);
+            commands.Run("wait 0.5");
+            Assert.Contains("Lab_Hero [label \"0/2\"]", Show("SecretHeroFormationPanel"));
+
+            Assert.True(UICamera.Click(HeroBox(13011)));
+            commands.Run("wait 0.5");
+            Show("SecretHeroFormationPanel");
+            Assert.True(UICamera.Click(HeroBox(13012)));
+            commands.Run("wait 0.5");
+            Assert.Contains("Lab_Hero [label \"2/2\"]", Show("SecretHeroFormationPanel"));
+            // A third hero is one too many: the panel says so and sends nothing.
+            Assert.True(UICamera.Click(HeroBox(13013)));
+            commands.Run("wait 0.5");
+            Assert.Equal(2, realm.OnFormation.Count);
+            Assert.Contains("Lab_Msg [label \"[ffff00]Null Key:sy_base19[-]\"]", Show("FloatTipsPanel"));
         }
     }
 }
