@@ -133,6 +133,7 @@ namespace Game.Tests
     // S2CViewEnemyInvade: the attacks left today and one entry per EnemyInvade row, those above the
     // character's level locked. (The start does not reach the main town yet, so the reply is handed
     // over here and the player's level set as the base info would.)
+    [Collection("Launcher")]
     public class SecretRealmViewTests
     {
         [Fact]
@@ -171,32 +172,37 @@ namespace Game.Tests
     // The formation in the launcher's scene against the server stand-in's rules. The start does not
     // reach the main town yet, so the test plays the socket: each request the client sends is
     // answered by the server's rule and the reply handed to MessageDispatcher as NetWorkManager does.
-    public class SecretRealmFormationTests
+    [Collection("Launcher")]
+    public class SecretRealmFormationTests : System.IDisposable
     {
+        readonly System.Collections.Generic.List<System.Action> answers = new System.Collections.Generic.List<System.Action>();
         readonly Server server = Server.Start(0, 0);
         readonly StringWriter output = new StringWriter();
         Launcher.Commands commands;
 
+        static void Deliver(int code, object reply)
+        {
+            byte[] body = new byte[0];
+            if (!(reply is Failure))
+            {
+                MemoryStream ms = new MemoryStream();
+                ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
+                body = ms.ToArray();
+            }
+            MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
+            {
+                msg_code = code,
+                ret_code = reply is Failure f ? (int)f.RetCode : 0,
+                dataPack = body,
+                msgLength = body.Length,
+            });
+        }
+
         void Answer<TReq>(ClientNetEvent code, System.Func<TReq, object> rule)
         {
-            Messenger<TReq>.AddListener(code.ToString(), req =>
-            {
-                object reply = rule(req);
-                byte[] body = new byte[0];
-                if (!(reply is Failure))
-                {
-                    MemoryStream ms = new MemoryStream();
-                    ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
-                    body = ms.ToArray();
-                }
-                MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
-                {
-                    msg_code = (int)code + 1,
-                    ret_code = reply is Failure f ? (int)f.RetCode : 0,
-                    dataPack = body,
-                    msgLength = body.Length,
-                });
-            });
+            Callback<TReq> answer = req => Deliver((int)code + 1, rule(req));
+            Messenger<TReq>.AddListener(code.ToString(), answer);
+            answers.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), answer));
         }
 
         GameObject HeroBox(int hero)
@@ -234,13 +240,17 @@ namespace Game.Tests
             Answer<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd, req => realm.WarEnd(server, req));
 
             // What the base info and the hero list give the client at the start.
-            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1 };
+            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1, mIcon = "1" };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
+            S2CListHero heroes = new S2CListHero();
             foreach (int hero in new[] { 13011, 13012, 13013 })
             {
                 server.Account.Heroes.Add(new Hero { Id = hero, TemplateId = hero, EvolutionGrade = 1 });
-                NetData.mHeroInfoList.Add(new HeroInfo { id = hero, template_id = hero, level = 1, evolution_grade = 1 });
+                heroes.hero_info.Add(new HeroInfo { id = hero, template_id = hero, level = 1, evolution_grade = 1 });
             }
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            Deliver((int)ServerNetEvent.S2CListHero, heroes);
+            commands.Run("wait 0.2");
 
             // The first point of SecretMap 1, confirmed on the map (SecretMapButton).
             Singleton<SecretFormationCore>.Instance.CurSecretMapId = 1;
@@ -260,6 +270,50 @@ namespace Game.Tests
             commands.Run("wait 0.5");
             Assert.Equal(2, realm.OnFormation.Count);
             Assert.Contains("Lab_Msg [label \"[ffff00]Null Key:sy_base19[-]\"]", Show("FloatTipsPanel"));
+
+            // Fewer than five members: the panel asks before the war starts.
+            Assert.True(commands.Run("click SecretHeroFormationPanel/Btn_Battle"));
+            commands.Run("wait 0.5");
+            Assert.Contains("Lab_Msg [label \"Null Key:sy_base21\"]", Show("AlertPanel"));
+            Assert.True(commands.Run("click AlertPanel/Btn_Ok"));
+            commands.Run("wait 0.5");
+            Assert.Equal(101, realm.WarCopyId);
+            Assert.Equal(PartType.Secret, Singleton<GameStatus>.Instance.Status);
+
+            // The battle itself does not run on the stand-ins; it ends as SecretStatus.OnFightWin
+            // reports it: 13011 is left with 40% of its HP, 13012 fell.
+            SecretCore secret = Singleton<SecretCore>.Instance;
+            secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
+            foreach (HeroCore hero in secret.playerMemberList)
+                hero.attribute[AttributeType.Hp] = hero.mProtoId == 13011 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
+            secret.EndStage(true, 1);
+            commands.Run("wait 0.5");
+            Assert.Equal(101, realm.CopyId);
+            Assert.Equal(new[] { 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
+
+            // The next point's formation: the hero that fell shows dead and takes no click.
+            Singleton<SecretFormationCore>.Instance.CurSecretId = 102;
+            SecretHeroFormationPanel.Instance.Show(0);
+            commands.Run("wait 0.5");
+            Show("SecretHeroFormationPanel");
+            Assert.True(HeroBox(13012).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
+            Assert.False(HeroBox(13011).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
+            Assert.False(UICamera.Click(HeroBox(13012)));
+            Assert.Equal(RetCode.SECRET_HERO_DIED, Refused(realm.SetFormation(server, new C2SSecretFormation { hero_type = 1, hero_id = 13012 })));
+            // The hero that came back goes in again with what it had left.
+            Assert.True(UICamera.Click(HeroBox(13011)));
+            commands.Run("wait 0.5");
+            Assert.Equal(40, realm.OnFormation.Single().HP);
+            Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
+        }
+
+        static RetCode? Refused(object reply) => (reply as Failure)?.RetCode;
+
+        public void Dispose()
+        {
+            foreach (System.Action remove in answers)
+                remove();
+            server.Dispose();
         }
     }
 }
