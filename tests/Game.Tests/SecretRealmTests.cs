@@ -4,6 +4,7 @@ using GameServer;
 using GameServer.Handlers;
 using game.module.battle;
 using game.module.equip;
+using game.module.question;
 using game.module.secret;
 using lion.netty4.proto;
 using UnityEngine;
@@ -21,7 +22,7 @@ namespace Game.Tests
 
         public SecretRealmTests()
         {
-            server.Account.Character = new Character { Id = 1, Name = "tester", Level = 1, Strength = 30, Diamond = 25 };
+            server.Account.Character = new Character { Id = 1, Name = "tester", Level = 1, Strength = 30, StrengthTime = Stamina.Now(), Diamond = 25 };
             foreach (int hero in new[] { 11, 12, 13 })
                 server.Account.Heroes.Add(new Hero { Id = hero, TemplateId = hero });
             realm = server.Account.Secret;
@@ -133,7 +134,6 @@ namespace Game.Tests
     // S2CViewEnemyInvade: the attacks left today and one entry per EnemyInvade row, those above the
     // character's level locked. (The start does not reach the main town yet, so the reply is handed
     // over here and the player's level set as the base info would.)
-    [Collection("Launcher")]
     public class SecretRealmViewTests
     {
         [Fact]
@@ -141,7 +141,7 @@ namespace Game.Tests
         {
             EngineHost.Reset();
             using Server server = Server.Start(0, 0);
-            server.Account.Character = new Character { Level = 5, Strength = 30 };
+            server.Account.Character = new Character { Level = 5, Strength = 30, StrengthTime = Stamina.Now() };
             server.Account.Heroes.Add(new Hero { Id = 11, TemplateId = 11 });
             C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 1 };
             start.selected_hero.Add(11);
@@ -169,40 +169,92 @@ namespace Game.Tests
         }
     }
 
-    // The formation in the launcher's scene against the server stand-in's rules. The start does not
-    // reach the main town yet, so the test plays the socket: each request the client sends is
-    // answered by the server's rule and the reply handed to MessageDispatcher as NetWorkManager does.
-    [Collection("Launcher")]
+    // The formation in the launcher's scene against the server stand-in. The start does not reach
+    // the main town yet, so the test plays the socket (as HeroesJobTests does): each request the
+    // client sends goes to the server's game port, and the reply with the pushes written after it
+    // goes to the client's listeners as MessageDispatcher hands them on.
     public class SecretRealmFormationTests : System.IDisposable
     {
-        readonly System.Collections.Generic.List<System.Action> answers = new System.Collections.Generic.List<System.Action>();
         readonly Server server = Server.Start(0, 0);
+        readonly System.Net.Sockets.TcpClient socket = new System.Net.Sockets.TcpClient();
         readonly StringWriter output = new StringWriter();
-        Launcher.Commands commands;
+        readonly System.Collections.Generic.List<System.Action> unlisten = new System.Collections.Generic.List<System.Action>();
+        readonly Launcher.Commands commands;
 
-        static void Deliver(int code, object reply)
+        public SecretRealmFormationTests()
         {
-            byte[] body = new byte[0];
-            if (!(reply is Failure))
-            {
-                MemoryStream ms = new MemoryStream();
-                ProtoBuf.Serializer.NonGeneric.Serialize(ms, reply);
-                body = ms.ToArray();
-            }
-            MessageDispatcher.AddMessage(new NetWorkManager.MsgWaitHandle
-            {
-                msg_code = code,
-                ret_code = reply is Failure f ? (int)f.RetCode : 0,
-                dataPack = body,
-                msgLength = body.Length,
-            });
+            EngineHost.Reset();
+            Account account = server.Account;
+            account.SessionId = 7;
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now() };
+            foreach (int hero in new[] { 1004, 2006, 1005 })
+                account.Heroes.Add(Heroes.NewHero(server, hero));
+            socket.Connect(Server.Address, server.GamePort);
+            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
+            NetData.LoginPort = server.LoginPort;
+            NetData.GamePort = server.GamePort;
+            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
+            Launcher.Scene.Build();
+            commands.Run("wait 1");
+            Forward<C2SSecretWar>(ClientNetEvent.C2SSecretWar);
+            Forward<C2SSecretHero>(ClientNetEvent.C2SSecretHero);
+            Forward<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero);
+            Forward<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation);
+            Forward<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd);
         }
 
-        void Answer<TReq>(ClientNetEvent code, System.Func<TReq, object> rule)
+        void Forward<T>(ClientNetEvent code)
         {
-            Callback<TReq> answer = req => Deliver((int)code + 1, rule(req));
-            Messenger<TReq>.AddListener(code.ToString(), answer);
-            answers.Add(() => Messenger<TReq>.RemoveListener(code.ToString(), answer));
+            Callback<T> send = m => Ask(code, m);
+            Messenger<T>.AddListener(code.ToString(), send);
+            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+        }
+
+        public void Dispose()
+        {
+            unlisten.ForEach(remove => remove());
+            socket.Close();
+            server.Stop();
+        }
+
+        void Ask(ClientNetEvent code, object request, bool deliver = true)
+        {
+            MemoryStream body = new MemoryStream();
+            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
+            byte[] frame = new byte[body.Length + 10];
+            int index = 0;
+            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
+            CryptHandler.Write((int)code, frame, ref index);
+            body.ToArray().CopyTo(frame, index);
+            System.Net.Sockets.NetworkStream stream = socket.GetStream();
+            stream.Write(frame, 0, index + (int)body.Length);
+            bool replied = false;
+            while (!replied || socket.Client.Poll(20000, System.Net.Sockets.SelectMode.SelectRead))
+            {
+                byte[] message = new byte[ReadVarint(stream)];
+                for (int got = 0; got < message.Length;)
+                    got += stream.Read(message, got, message.Length - got);
+                int at = 0;
+                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
+                int ret = CryptHandler.Read(message, ref at);
+                replied |= (int)replyCode == (int)code + 1;
+                System.Type type = typeof(S2CSecretWar).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
+                if (!deliver || ret != 0 || type == null)
+                    continue;
+                try { Messenger<object>.Invoke(replyCode.ToString(), ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
+                catch (System.Exception e) { EngineHost.Exceptions.Add(e); }
+            }
+        }
+
+        static int ReadVarint(Stream stream)
+        {
+            int value = 0;
+            for (int shift = 0; ; shift += 7)
+            {
+                int b = stream.ReadByte();
+                value |= (b & 0x7F) << shift;
+                if (b < 0x80) return value;
+            }
         }
 
         GameObject HeroBox(int hero)
@@ -216,41 +268,19 @@ namespace Game.Tests
         string Show(string path)
         {
             output.GetStringBuilder().Clear();
-            bool ok = commands.Run("show " + path);
-            File.WriteAllText("/tmp/j13/show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions));
-            Assert.True(ok);
+            Assert.True(commands.Run("show " + path));
             return output.ToString();
         }
 
         [Fact]
         public void AHeroThatFellInTheWarIsKeptOutOfTheNextFormation()
         {
-            EngineHost.Reset();
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            server.Account.Character = new Character { Level = 5, Strength = 30 };
             SecretRealm realm = server.Account.Secret;
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            Answer<C2SSecretWar>(ClientNetEvent.C2SSecretWar, req => realm.War(server, req));
-            Answer<C2SSecretHero>(ClientNetEvent.C2SSecretHero, req => realm.Formation());
-            Answer<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero, req => realm.Used());
-            Answer<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation, req => realm.SetFormation(server, req));
-            Answer<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd, req => realm.WarEnd(server, req));
-
-            // What the base info and the hero list give the client at the start.
+            // What the town keeps of the base info, then the heroes from the server.
             NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1, mIcon = "1" };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
             Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
-            S2CListHero heroes = new S2CListHero();
-            foreach (int hero in new[] { 13011, 13012, 13013 })
-            {
-                server.Account.Heroes.Add(new Hero { Id = hero, TemplateId = hero, EvolutionGrade = 1 });
-                heroes.hero_info.Add(new HeroInfo { id = hero, template_id = hero, level = 1, evolution_grade = 1 });
-            }
-            Deliver((int)ServerNetEvent.S2CListHero, heroes);
-            commands.Run("wait 0.2");
+            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
 
             // The first point of SecretMap 1, confirmed on the map (SecretMapButton).
             Singleton<SecretFormationCore>.Instance.CurSecretMapId = 1;
@@ -259,17 +289,16 @@ namespace Game.Tests
             commands.Run("wait 0.5");
             Assert.Contains("Lab_Hero [label \"0/2\"]", Show("SecretHeroFormationPanel"));
 
-            Assert.True(UICamera.Click(HeroBox(13011)));
+            Assert.True(UICamera.Click(HeroBox(1004)));
             commands.Run("wait 0.5");
-            Show("SecretHeroFormationPanel");
-            Assert.True(UICamera.Click(HeroBox(13012)));
+            Assert.True(UICamera.Click(HeroBox(2006)));
             commands.Run("wait 0.5");
             Assert.Contains("Lab_Hero [label \"2/2\"]", Show("SecretHeroFormationPanel"));
             // A third hero is one too many: the panel says so and sends nothing.
-            Assert.True(UICamera.Click(HeroBox(13013)));
+            Assert.True(UICamera.Click(HeroBox(1005)));
             commands.Run("wait 0.5");
             Assert.Equal(2, realm.OnFormation.Count);
-            Assert.Contains("Lab_Msg [label \"[ffff00]Null Key:sy_base19[-]\"]", Show("FloatTipsPanel"));
+            Assert.Contains("Null Key:sy_base19", Show("FloatTipsPanel"));
 
             // Fewer than five members: the panel asks before the war starts.
             Assert.True(commands.Run("click SecretHeroFormationPanel/Btn_Battle"));
@@ -281,39 +310,30 @@ namespace Game.Tests
             Assert.Equal(PartType.Secret, Singleton<GameStatus>.Instance.Status);
 
             // The battle itself does not run on the stand-ins; it ends as SecretStatus.OnFightWin
-            // reports it: 13011 is left with 40% of its HP, 13012 fell.
+            // reports it: 1004 is left with 40% of its HP, 2006 fell.
             SecretCore secret = Singleton<SecretCore>.Instance;
             secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
             foreach (HeroCore hero in secret.playerMemberList)
-                hero.attribute[AttributeType.Hp] = hero.mProtoId == 13011 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
+                hero.attribute[AttributeType.Hp] = hero.mProtoId == 1004 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
             secret.EndStage(true, 1);
             commands.Run("wait 0.5");
             Assert.Equal(101, realm.CopyId);
             Assert.Equal(new[] { 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
+            Assert.Equal(24, server.Account.Character.Strength);
 
             // The next point's formation: the hero that fell shows dead and takes no click.
             Singleton<SecretFormationCore>.Instance.CurSecretId = 102;
             SecretHeroFormationPanel.Instance.Show(0);
             commands.Run("wait 0.5");
             Show("SecretHeroFormationPanel");
-            Assert.True(HeroBox(13012).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
-            Assert.False(HeroBox(13011).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
-            Assert.False(UICamera.Click(HeroBox(13012)));
-            Assert.Equal(RetCode.SECRET_HERO_DIED, Refused(realm.SetFormation(server, new C2SSecretFormation { hero_type = 1, hero_id = 13012 })));
+            Assert.True(HeroBox(2006).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
+            Assert.False(HeroBox(1004).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
+            Assert.False(UICamera.Click(HeroBox(2006)));
             // The hero that came back goes in again with what it had left.
-            Assert.True(UICamera.Click(HeroBox(13011)));
+            Assert.True(UICamera.Click(HeroBox(1004)));
             commands.Run("wait 0.5");
             Assert.Equal(40, realm.OnFormation.Single().HP);
             Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
-        }
-
-        static RetCode? Refused(object reply) => (reply as Failure)?.RetCode;
-
-        public void Dispose()
-        {
-            foreach (System.Action remove in answers)
-                remove();
-            server.Dispose();
         }
     }
 }

@@ -363,14 +363,14 @@ namespace GameServer.Handlers
         }
 
         /// <summary>
-        /// serveraward: "token|count,heroShard|count|min|max,equipShard|count|min|max,cardPack|count|min|max";
+        /// serveraward: "token|count-heroShard|count|min|max-equipShard|count|min|max-cardPack|count|min|max";
         /// a win gives the token and, of each other part, count draws of min to max each. The
         /// start's list names each part once with its count.
         /// </summary>
         List<ItemCount> InvadeAwards(JObject row, bool draw)
         {
             List<ItemCount> awards = new List<ItemCount>();
-            foreach (string part in ((string)row["serveraward"] ?? string.Empty).Split(','))
+            foreach (string part in ((string)row["serveraward"] ?? string.Empty).Split('-'))
             {
                 int[] f = part.Split('|').Select(s => int.TryParse(s.Trim(), out int v) ? v : 0).ToArray();
                 if (f.Length < 2 || f[0] == 0)
@@ -426,7 +426,7 @@ namespace GameServer.Handlers
         }
     }
 
-    /// <summary>An "id|count" entry of a table's list ("id|count,id|count").</summary>
+    /// <summary>An "id|count" entry of a table's list ("id|count-id|count", CFTools' separators).</summary>
     public readonly struct ItemCount
     {
         public readonly int TemplateId;
@@ -436,7 +436,7 @@ namespace GameServer.Handlers
         public static List<ItemCount> Parse(string list)
         {
             List<ItemCount> items = new List<ItemCount>();
-            foreach (string entry in (list ?? string.Empty).Split(','))
+            foreach (string entry in (list ?? string.Empty).Split('-'))
             {
                 string[] f = entry.Split('|');
                 if (f.Length >= 2 && int.TryParse(f[0].Trim(), out int id) && int.TryParse(f[1].Trim(), out int count) && id != 0 && count > 0)
