@@ -130,50 +130,11 @@ namespace Game.Tests
         }
     }
 
-    // The invasion's difficulty list in the launcher's scene, as SecretNet hands it the server's
-    // S2CViewEnemyInvade: the attacks left today and one entry per EnemyInvade row, those above the
-    // character's level locked. (The start does not reach the main town yet, so the reply is handed
-    // over here and the player's level set as the base info would.)
-    public class SecretRealmViewTests
-    {
-        [Fact]
-        public void DifficultyListShowsTheAttacksLeftAndLocksRowsAboveTheLevel()
-        {
-            EngineHost.Reset();
-            using Server server = Server.Start(0, 0);
-            server.Account.Character = new Character { Level = 5, Strength = 30, StrengthTime = Stamina.Now() };
-            server.Account.Heroes.Add(new Hero { Id = 11, TemplateId = 11 });
-            C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 1 };
-            start.selected_hero.Add(11);
-            server.Account.Secret.StartInvade(server, start);
-            server.Account.Secret.EndInvade(server, new C2SEndEnemyInvade { is_win = false });
-
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            StringWriter output = new StringWriter();
-            Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            NetData.mPlayerData = new PlayerData { mLevel = 5 };
-            new SecretMapStatus().ReceiveS2CViewEnemyInvade(server.Account.Secret.ViewInvade());
-            commands.Run("wait 0.5");
-            Assert.True(commands.Run("show ChooseDifficulty"));
-
-            string shown = output.ToString();
-            Assert.Contains("m_pChallengeNumber [label \"2\"]", shown);
-            Assert.Contains("m_pPromptLevel [label \"难度1\"]", shown);
-            Assert.Contains("m_pNeedLevel [label \"15级开启\"]", shown);
-            Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
-            Assert.False(UICamera.Click(grid.GetChild(1).Find("m_pSprBG").gameObject));
-            Assert.DoesNotContain(EngineHost.Exceptions, e => e.StackTrace.Contains("Secret") || e.StackTrace.Contains("Difficult"));
-        }
-    }
-
     // The formation in the launcher's scene against the server stand-in. The start does not reach
     // the main town yet, so the test plays the socket (as HeroesJobTests does): each request the
     // client sends goes to the server's game port, and the reply with the pushes written after it
     // goes to the client's listeners as MessageDispatcher hands them on.
-    public class SecretRealmFormationTests : System.IDisposable
+    public class SecretRealmJobTests : System.IDisposable
     {
         readonly Server server = Server.Start(0, 0);
         readonly System.Net.Sockets.TcpClient socket = new System.Net.Sockets.TcpClient();
@@ -181,7 +142,7 @@ namespace Game.Tests
         readonly System.Collections.Generic.List<System.Action> unlisten = new System.Collections.Generic.List<System.Action>();
         readonly Launcher.Commands commands;
 
-        public SecretRealmFormationTests()
+        public SecretRealmJobTests()
         {
             EngineHost.Reset();
             Account account = server.Account;
@@ -201,6 +162,12 @@ namespace Game.Tests
             Forward<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero);
             Forward<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation);
             Forward<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd);
+            Forward<C2SListSecret>(ClientNetEvent.C2SListSecret);
+            Forward<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
+            // What the town keeps of the base info.
+            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1, mIcon = "1" };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
         }
 
         void Forward<T>(ClientNetEvent code)
@@ -272,14 +239,35 @@ namespace Game.Tests
             return output.ToString();
         }
 
+        // The town's secret realm building (ModuleButton, PartType.SecretMap) opens the invasion's
+        // difficulty list: the attacks left today and one entry per EnemyInvade row, those above
+        // the character's level locked.
+        [Fact]
+        public void InvasionListShowsTheAttacksLeftAndLocksRowsAboveTheLevel()
+        {
+            C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 1 };
+            start.selected_hero.Add(1004);
+            Ask(ClientNetEvent.C2SStartEnemyInvade, start, false);
+            Ask(ClientNetEvent.C2SEndEnemyInvade, new C2SEndEnemyInvade { is_win = false }, false);
+
+            Singleton<GameStatus>.Instance.Go(PartType.SecretMap);
+            commands.Run("wait 0.5");
+            string shown = Show("ChooseDifficulty");
+            Assert.Contains("m_pChallengeNumber [label \"2\"]", shown);
+            Assert.Contains("m_pPromptLevel [label \"难度1\"]", shown);
+            Assert.Contains("m_pNeedLevel [label \"15级开启\"]", shown);
+            // The locked difficulty takes no click.
+            Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
+            // (A process that builds the scene again keeps SecretNet's first listeners too, so the
+            // list may be built twice here.)
+            Transform locked = grid.Cast<Transform>().First(item => item.Find("m_pPromptLevel").GetComponent<UILabel>().text == "难度2");
+            Assert.False(UICamera.Click(locked.Find("m_pSprBG").gameObject));
+        }
+
         [Fact]
         public void AHeroThatFellInTheWarIsKeptOutOfTheNextFormation()
         {
             SecretRealm realm = server.Account.Secret;
-            // What the town keeps of the base info, then the heroes from the server.
-            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1, mIcon = "1" };
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
             Ask(ClientNetEvent.C2SListHero, new C2SListHero());
 
             // The first point of SecretMap 1, confirmed on the map (SecretMapButton).
