@@ -147,7 +147,7 @@ namespace Game.Tests
             EngineHost.Reset();
             Account account = server.Account;
             account.SessionId = 7;
-            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now() };
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now(), Diamond = 25 };
             foreach (int hero in new[] { 1004, 2006, 1005 })
                 account.Heroes.Add(Heroes.NewHero(server, hero));
             socket.Connect(Server.Address, server.GamePort);
@@ -156,7 +156,8 @@ namespace Game.Tests
             NetData.GamePort = server.GamePort;
             commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
             Launcher.Scene.Build();
-            commands.Run("wait 1");
+            // The login screen's first round trips (real sockets) are let through before the test.
+            for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(30); commands.Run("wait 0.1"); }
             Forward<C2SSecretWar>(ClientNetEvent.C2SSecretWar);
             Forward<C2SSecretHero>(ClientNetEvent.C2SSecretHero);
             Forward<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero);
@@ -164,8 +165,9 @@ namespace Game.Tests
             Forward<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd);
             Forward<C2SListSecret>(ClientNetEvent.C2SListSecret);
             Forward<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
+            Forward<C2SSecretNpcResurrect>(ClientNetEvent.C2SSecretNpcResurrect);
             // What the town keeps of the base info.
-            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mGuildID = -1, mIcon = "1" };
+            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mDiamond = 25, mGuildID = -1, mIcon = "1" };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
             Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
         }
@@ -232,6 +234,15 @@ namespace Game.Tests
             return null;
         }
 
+        /// <summary>The box of the soldier with that npc number (SoldierList's soldier (n-1)/2, grid (n-1)%2).</summary>
+        GameObject SoldierBox(int npc)
+        {
+            SecretHeroFormationPanel.Instance.tabMenu.SelectByIndex(1);
+            Transform content = Launcher.Commands.Find("SecretHeroFormationPanel/SV_MemberContent", out _).transform
+                .Cast<Transform>().Where(t => t.name.StartsWith("SoldierContent")).ElementAt((npc - 1) / 2);
+            return content.Cast<Transform>().Where(t => t.name.StartsWith("SoldierGrid")).ElementAt((npc - 1) % 2).Find("HeroBox(Clone)").gameObject;
+        }
+
         string Show(string path)
         {
             output.GetStringBuilder().Clear();
@@ -286,7 +297,11 @@ namespace Game.Tests
             Assert.True(UICamera.Click(HeroBox(1005)));
             commands.Run("wait 0.5");
             Assert.Equal(2, realm.OnFormation.Count);
-            Assert.Contains("Null Key:sy_base19", Show("FloatTipsPanel"));
+            Assert.Contains("Null Key:sy_base19", Show("UI Root"));
+            // A soldier of the run's level (SecretSoldier 5: monsters 13301-13302), npc number 1.
+            Assert.True(UICamera.Click(SoldierBox(1)));
+            commands.Run("wait 0.5");
+            Assert.Contains("Lab_Soldier [label \"1/3\"]", Show("SecretHeroFormationPanel"));
 
             // Fewer than five members: the panel asks before the war starts.
             Assert.True(commands.Run("click SecretHeroFormationPanel/Btn_Battle"));
@@ -302,11 +317,11 @@ namespace Game.Tests
             SecretCore secret = Singleton<SecretCore>.Instance;
             secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
             foreach (HeroCore hero in secret.playerMemberList)
-                hero.attribute[AttributeType.Hp] = hero.mProtoId == 1004 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
+                hero.attribute[AttributeType.Hp] = hero.mProtoId == 1004 && hero.npcIndex == 0 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
             secret.EndStage(true, 1);
             commands.Run("wait 0.5");
             Assert.Equal(101, realm.CopyId);
-            Assert.Equal(new[] { 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
+            Assert.Equal(new[] { 0, 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
             Assert.Equal(24, server.Account.Character.Strength);
 
             // The next point's formation: the hero that fell shows dead and takes no click.
@@ -322,6 +337,18 @@ namespace Game.Tests
             commands.Run("wait 0.5");
             Assert.Equal(40, realm.OnFormation.Single().HP);
             Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
+
+            // The soldier that fell is revived for Others 1574's 20 diamonds.
+            Transform soldier = SoldierBox(1).transform.parent;
+            commands.Run("wait 0.2");
+            Assert.True(soldier.Find("Obj_Revive").gameObject.activeSelf);
+            Assert.True(UICamera.Click(soldier.Find("Obj_Revive").gameObject));
+            commands.Run("wait 0.5");
+            Assert.True(commands.Run("click AlertPanel/Btn_Ok"));
+            commands.Run("wait 0.5");
+            Assert.Equal(100, realm.UsedHeroes.Single(h => h.hero_type == 2).HP);
+            Assert.Equal(5, NetData.mPlayerData.mDiamond);
+            Assert.False(soldier.Find("Obj_Revive").gameObject.activeSelf);
         }
     }
 }
