@@ -166,6 +166,7 @@ namespace Game.Tests
             Forward<C2SListSecret>(ClientNetEvent.C2SListSecret);
             Forward<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
             Forward<C2SSecretNpcResurrect>(ClientNetEvent.C2SSecretNpcResurrect);
+            Forward<C2SSecretRandomAward>(ClientNetEvent.C2SSecretRandomAward);
             // What the town keeps of the base info.
             NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mDiamond = 25, mGuildID = -1, mIcon = "1" };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
@@ -323,6 +324,16 @@ namespace Game.Tests
             Assert.Equal(101, realm.CopyId);
             Assert.Equal(new[] { 0, 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
             Assert.Equal(24, server.Account.Character.Strength);
+
+            // Copy 101 left an award chest; the map's points wait until it is opened. The chest
+            // (a SecretMapAward of the map scene) asks for it as below.
+            SecretFormationCore formation = Singleton<SecretFormationCore>.Instance;
+            SecretAward chest = formation.GetSecretRandomAward(101).secretAward.Single();
+            Assert.True(formation.HasAwardNoGet);
+            Messenger<C2SSecretRandomAward>.Invoke(ClientNetEvent.C2SSecretRandomAward.ToString(), new C2SSecretRandomAward { copy_id = 101 });
+            commands.Run("wait 0.5");
+            Assert.False(formation.HasAwardNoGet);
+            Assert.Equal(chest.award_cnt, NetData.mPlayerData.itemMap[chest.award_id].count);
 
             // The next point's formation: the hero that fell shows dead and takes no click.
             Singleton<SecretFormationCore>.Instance.CurSecretId = 102;
