@@ -255,25 +255,39 @@ namespace Game.Tests
         // difficulty list: the attacks left today and one entry per EnemyInvade row, those above
         // the character's level locked.
         [Fact]
-        public void InvasionListShowsTheAttacksLeftAndLocksRowsAboveTheLevel()
+        public void InvasionListShowsTheAttacksLeftAndAWinGivesTheRowsAwards()
         {
-            C2SStartEnemyInvade start = new C2SStartEnemyInvade { level = 1 };
-            start.selected_hero.Add(1004);
-            Ask(ClientNetEvent.C2SStartEnemyInvade, start, false);
-            Ask(ClientNetEvent.C2SEndEnemyInvade, new C2SEndEnemyInvade { is_win = false }, false);
-
+            Forward<C2SStartEnemyInvade>(ClientNetEvent.C2SStartEnemyInvade);
+            Forward<C2SEndEnemyInvade>(ClientNetEvent.C2SEndEnemyInvade);
+            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
             Singleton<GameStatus>.Instance.Go(PartType.SecretMap);
             commands.Run("wait 0.5");
             string shown = Show("ChooseDifficulty");
-            Assert.Contains("m_pChallengeNumber [label \"2\"]", shown);
+            Assert.Contains("m_pChallengeNumber [label \"3\"]", shown);
             Assert.Contains("m_pPromptLevel [label \"难度1\"]", shown);
             Assert.Contains("m_pNeedLevel [label \"15级开启\"]", shown);
-            // The locked difficulty takes no click.
+            // The locked difficulty takes no click. (A process that builds the scene again keeps
+            // SecretNet's first listeners too, so the list may be built twice here.)
             Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
-            // (A process that builds the scene again keeps SecretNet's first listeners too, so the
-            // list may be built twice here.)
             Transform locked = grid.Cast<Transform>().First(item => item.Find("m_pPromptLevel").GetComponent<UILabel>().text == "难度2");
             Assert.False(UICamera.Click(locked.Find("m_pSprBG").gameObject));
+
+            // Difficulty 1 with hero 1004, as the battle summary and the hero choice send it (the
+            // summary needs the world map's chapters, which no table holds yet); the invasion's
+            // battle scene reports a win as OrcUiManager does.
+            Singleton<SecretCore>.Instance.hard_level = 1;
+            Singleton<SelectHeroCore>.Instance.Init(new System.Collections.Generic.List<int> { 1004 }, false, false);
+            Singleton<SecretCore>.Instance.SendStartBattle();
+            commands.Run("wait 0.5");
+            Assert.Equal(1, server.Account.Secret.InvadeLevel);
+            Messenger<C2SEndEnemyInvade>.Invoke(ClientNetEvent.C2SEndEnemyInvade.ToString(), new C2SEndEnemyInvade { is_win = true });
+            commands.Run("wait 0.5");
+            Assert.Equal(10, NetData.mPlayerData.itemMap[13003].count);
+            Assert.Equal(24, server.Account.Character.Strength);
+
+            Singleton<GameStatus>.Instance.Go(PartType.SecretMap);
+            commands.Run("wait 0.5");
+            Assert.Contains("m_pChallengeNumber [label \"2\"]", Show("ChooseDifficulty"));
         }
 
         [Fact]
