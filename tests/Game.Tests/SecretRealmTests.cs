@@ -92,6 +92,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATimeoutClearsNothingAndARunClearedToItsEndStartsAgain()
+        {
+            War(1, 101);
+            Up(1, 11);
+            War(2, 101);
+            // The client reports a timeout as a result with no survivor.
+            realm.WarEnd(server, new C2SSecretWarEnd { point_id = 1, copy_id = 101, result = true });
+            Assert.Equal(0, realm.CopyId);
+            Assert.Equal(28, server.Account.Character.Strength);
+
+            realm.CopyId = 103;
+            Assert.Equal(SecretRealm.RunReset, ((S2CSecretWar)War(1, 101)).is_reset);
+            Assert.Equal(0, realm.PointId);
+            Assert.Empty(realm.UsedHeroes);
+        }
+
+        [Fact]
         public void ASoldierThatFellIsRevivedForTheDiamondsOfOthers1574()
         {
             War(1, 101);
@@ -239,6 +256,7 @@ namespace Game.Tests
         GameObject SoldierBox(int npc)
         {
             SecretHeroFormationPanel.Instance.tabMenu.SelectByIndex(1);
+            commands.Run("wait 0.1"); // the hero tab's grids go at the frame's end
             Transform content = Launcher.Commands.Find("SecretHeroFormationPanel/SV_MemberContent", out _).transform
                 .Cast<Transform>().Where(t => t.name.StartsWith("SoldierContent")).ElementAt((npc - 1) / 2);
             return content.Cast<Transform>().Where(t => t.name.StartsWith("SoldierGrid")).ElementAt((npc - 1) % 2).Find("HeroBox(Clone)").gameObject;
@@ -365,7 +383,6 @@ namespace Game.Tests
 
             // The soldier that fell is revived for Others 1574's 20 diamonds.
             Transform soldier = SoldierBox(1).transform.parent;
-            commands.Run("wait 0.2");
             Assert.True(soldier.Find("Obj_Revive").gameObject.activeSelf);
             Assert.True(UICamera.Click(soldier.Find("Obj_Revive").gameObject));
             commands.Run("wait 0.5");

@@ -118,16 +118,16 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.SECRET_POINT_NOT_LOCK);
             if (WarCopyId != 0)
                 return new Failure(RetCode.SECRET_IN_BATTLE);
+            if (req.choose_type == 1 && RunCleared(server))
+            {
+                Reset();
+                return new S2CSecretWar { is_reset = RunReset };
+            }
             if (CopyId != 0 && PointId != req.point_id)
                 return new Failure(RetCode.SECRET_CAN_NOT_CHANGE_POINT);
             List<int> copies = Copies(point);
             if (req.choose_type == 1)
             {
-                if (CopyId == copies[copies.Count - 1] && RandomAwards.Count == 0)
-                {
-                    Reset();
-                    return new S2CSecretWar { is_reset = RunReset };
-                }
                 PointId = req.point_id;
                 if (Level == 0)
                     Level = ch.Level;
@@ -149,6 +149,13 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.SECRET_STRENGTH_LACK);
             WarCopyId = req.copy_id;
             return new S2CSecretWar { is_reset = WarStarts };
+        }
+
+        /// <summary>The run's last copy is cleared and its award chests opened.</summary>
+        bool RunCleared(Server server)
+        {
+            JObject point = server.Tables.Row("SecretMap", PointId);
+            return point != null && CopyId != 0 && CopyId == Copies(point).Last() && RandomAwards.Count == 0;
         }
 
         void Reset()
@@ -239,15 +246,17 @@ namespace GameServer.Handlers
         /// client names keep their HP and anger, the others are dead; the formation is emptied. A
         /// win clears the copy, gives its serveraward items, and leaves an award chest when the copy
         /// has one (awardchest: an Award row); it costs the copy's strength, a loss its loseenergy.
+        /// A result with no survivor (the client's timeout) clears nothing and costs as a loss.
         /// </summary>
         public object WarEnd(Server server, C2SSecretWarEnd req)
         {
             if (WarCopyId == 0 || req.copy_id != WarCopyId || req.point_id != PointId)
                 return new Failure(RetCode.SECRET_NOT_IN_BATTLE);
             Character ch = server.Account.Character;
+            bool won = req.result && req.secretHero.Count > 0;
             foreach (SecretHero member in OnFormation)
             {
-                SecretHero left = req.result ? Find(req.secretHero, member.hero_type, member.hero_id) : null;
+                SecretHero left = won ? Find(req.secretHero, member.hero_type, member.hero_id) : null;
                 member.HP = left == null ? 0 : Math.Clamp(left.HP, 0, 100);
                 member.anger = left == null ? 0 : Math.Max(left.anger, 0);
                 AddUsed(member);
@@ -256,11 +265,11 @@ namespace GameServer.Handlers
             WarCopyId = 0;
 
             S2CSecretWarEnd reply = new S2CSecretWarEnd { result = req.result, is_interrupt = req.is_interrupt };
-            string cost = req.result ? "strength" : "loseenergy";
+            string cost = won ? "strength" : "loseenergy";
             Stamina.Recover(ch, server.Tables, Stamina.Now());
             ch.Strength = Math.Max(0, ch.Strength - server.Tables.Int("Secret", req.copy_id, cost));
             server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
-            if (req.result)
+            if (won)
             {
                 CopyId = req.copy_id;
                 foreach (ItemCount award in ItemCount.Parse((string)server.Tables.Row("Secret", req.copy_id)["serveraward"]))
