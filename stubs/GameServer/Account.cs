@@ -156,6 +156,10 @@ namespace GameServer
         public int ChapterId;
         public readonly List<StageRecord> Stages = new List<StageRecord>();
         public readonly List<bool> BoxAward = new List<bool>();
+        /// <summary>First clears of the chapter's first and last stage (Unix seconds; 0 not yet): the limited-time reward's clock.</summary>
+        public int LimitStartTime;
+        public int LimitEndTime;
+        public bool LimitRewardGet;
     }
 
     /// <summary>
@@ -223,6 +227,9 @@ namespace GameServer
         public readonly ArenaState Arena = new ArenaState();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
+        public readonly TurntableState Turntable = new TurntableState();
+        /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
+        public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
 
         int nextId = 1;
         readonly Random random = new Random();
