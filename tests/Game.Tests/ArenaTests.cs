@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using ProtoBuf;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
@@ -59,53 +57,6 @@ namespace Game.Tests
             Assert.Equal(ArenaState.AttackCount, arena.LeftAttackCount);
         }
 
-        static int ReadVarint(Stream s)
-        {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = s.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
-        }
-
-        /// <summary>
-        /// Sends a request on the game socket as NetWorkManager frames it ([size][code][body]); the
-        /// reply and the pushes written with it ([size][code][ret_code][body]) go to the client's
-        /// listeners as MessageDispatcher hands them on.
-        /// </summary>
-        static void Ask(NetworkStream s, Socket socket, ClientNetEvent code, object req, bool deliver = true)
-        {
-            MemoryStream body = new MemoryStream();
-            Serializer.NonGeneric.Serialize(body, req);
-            byte[] frame = new byte[10 + body.Length];
-            int at = 0;
-            CryptHandler.Write(CryptHandler.ComputeSize((int)code) + (int)body.Length, frame, ref at);
-            CryptHandler.Write((int)code, frame, ref at);
-            body.ToArray().CopyTo(frame, at);
-            s.Write(frame, 0, at + (int)body.Length);
-            for (bool replied = false; !replied || socket.Poll(20000, SelectMode.SelectRead); )
-            {
-                byte[] bytes = new byte[ReadVarint(s)];
-                for (int got = 0; got < bytes.Length; ) got += s.Read(bytes, got, bytes.Length - got);
-                int index = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(bytes, ref index);
-                int ret = CryptHandler.Read(bytes, ref index);
-                replied |= (int)replyCode == (int)code + 1;
-                Type type = typeof(S2CViewArenaPanel).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (deliver && ret == 0 && type != null)
-                    Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(bytes, index, bytes.Length - index)));
-            }
-        }
-
-        static void Listen<T>(NetworkStream s, Socket socket, ClientNetEvent code, System.Collections.Generic.List<Action> unlisten)
-        {
-            Callback<T> send = m => Ask(s, socket, code, m);
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
-        }
-
         /// <summary>
         /// The arena panel prefab's wiring that a blank prefab lacks: its main view carries
         /// ArenaMainPanel with five hero slot backgrounds; the sub-panels carry their scripts and
@@ -128,39 +79,29 @@ namespace Game.Tests
         [Fact]
         public void FromTheTownAWonFightSwapsTheRanks()
         {
-            EngineHost.Reset();
-            System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
             using (Server server = Server.Start(0, 0))
-            using (TcpClient client = new TcpClient(Server.Address, server.GamePort))
             {
                 Account account = server.Account;
-                account.SessionId = 7;
                 account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80 };
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
-                NetworkStream s = client.GetStream();
-                Ask(s, client.Client, ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
-
-                StringWriter output = new StringWriter();
-                Launcher.Commands commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-                NetData.LoginPort = server.LoginPort;
-                NetData.GamePort = server.GamePort;
-                Launcher.Scene.Build();
-                commands.Run("wait 1");
-                Listen<C2SViewArenaPanel>(s, client.Client, ClientNetEvent.C2SViewArenaPanel, unlisten);
-                Listen<C2SArenaChangeTeam>(s, client.Client, ClientNetEvent.C2SArenaChangeTeam, unlisten);
-                Listen<C2SArenaStartBattle>(s, client.Client, ClientNetEvent.C2SArenaStartBattle, unlisten);
-                Listen<C2SArenaEndBattle>(s, client.Client, ClientNetEvent.C2SArenaEndBattle, unlisten);
-                Listen<C2SArenaResetCd>(s, client.Client, ClientNetEvent.C2SArenaResetCd, unlisten);
-                Listen<C2SArenaChangeEnemy>(s, client.Client, ClientNetEvent.C2SArenaChangeEnemy, unlisten);
-                Listen<C2SArenaRecord>(s, client.Client, ClientNetEvent.C2SArenaRecord, unlisten);
-                Listen<C2SArenaBattleReport>(s, client.Client, ClientNetEvent.C2SArenaBattleReport, unlisten);
+                JobTown town = new JobTown(server, false);
+                Launcher.Commands commands = town.Commands;
+                StringWriter output = town.Output;
+                town.Loopback<C2SViewArenaPanel>(ClientNetEvent.C2SViewArenaPanel);
+                town.Loopback<C2SArenaChangeTeam>(ClientNetEvent.C2SArenaChangeTeam);
+                town.Loopback<C2SArenaStartBattle>(ClientNetEvent.C2SArenaStartBattle);
+                town.Loopback<C2SArenaEndBattle>(ClientNetEvent.C2SArenaEndBattle);
+                town.Loopback<C2SArenaResetCd>(ClientNetEvent.C2SArenaResetCd);
+                town.Loopback<C2SArenaChangeEnemy>(ClientNetEvent.C2SArenaChangeEnemy);
+                town.Loopback<C2SArenaRecord>(ClientNetEvent.C2SArenaRecord);
+                town.Loopback<C2SArenaBattleReport>(ClientNetEvent.C2SArenaBattleReport);
                 try
                 {
                     // What the town keeps of the base info, and the heroes.
                     NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1 };
                     Singleton<PlayerCore>.Instance.InitHeroConfig();
-                    Ask(s, client.Client, ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
+                    town.Ask(ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
                     WireArenaPrefab();
 
                     // The main town's PvP building, then the arena's icon.
@@ -243,7 +184,7 @@ namespace Game.Tests
                 }
                 finally
                 {
-                    unlisten.ForEach(remove => remove());
+                    town.Dispose();
                 }
             }
         }
