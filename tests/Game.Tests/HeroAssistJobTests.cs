@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using GameServer;
 using GameServer.Handlers;
 using game.module.assist;
 using game.module.equip;
 using game.module.question;
 using lion.netty4.proto;
-using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
@@ -23,91 +20,30 @@ namespace Game.Tests
     public class HeroAssistJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly TcpClient socket = new TcpClient();
-        readonly Launcher.Commands commands = new Launcher.Commands(new StringWriter()) { FixedDelta = 0.05f };
-        readonly List<Action> unlisten = new List<Action>();
+        readonly JobTown town;
+        readonly Launcher.Commands commands;
 
         public HeroAssistJobTests()
         {
-            EngineHost.Reset();
             Account account = server.Account;
-            account.SessionId = 7;
             account.Character = new Character { Id = account.NewId(), Name = "tester" };
             account.Heroes.Add(Heroes.NewHero(server, 1004));
             Bag(11031901, 10);
             Bag(11031902, 10);
             Bag(11060001, 3);
             Bag(11060002, 2);
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            Listen<C2SAssistUpFavor>(ClientNetEvent.C2SAssistUpFavor);
-            Listen<C2SHechengHero>(ClientNetEvent.C2SHechengHero);
-        }
-
-        /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
-        void Listen<T>(ClientNetEvent code)
-        {
-            Callback<T> send = m => Ask(code, m);
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+            town = new JobTown(server, false);
+            commands = town.Commands;
+            town.Loopback<C2SAssistUpFavor>(ClientNetEvent.C2SAssistUpFavor);
+            town.Loopback<C2SHechengHero>(ClientNetEvent.C2SHechengHero);
         }
 
         void Bag(int template, int count) => server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = template, Count = count });
 
         public void Dispose()
         {
-            unlisten.ForEach(remove => remove());
-            socket.Close();
+            town.Dispose();
             server.Stop();
-        }
-
-        /// <summary>Sends a request as NetWorkManager frames it; the reply and its pushes go to the client's listeners.</summary>
-        void Ask(ClientNetEvent code, object request, bool deliver = true)
-        {
-            MemoryStream body = new MemoryStream();
-            Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] message = new byte[ReadVarint(stream)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                int at = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= (int)replyCode == (int)code + 1;
-                Type type = typeof(S2CListHero).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (ret != 0)
-                    Refused.Add((RetCode)ret);
-                if (!deliver || ret != 0 || type == null)
-                    continue;
-                try { Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
-                catch (Exception e) { EngineHost.Exceptions.Add(e); }
-            }
-        }
-
-        readonly List<RetCode> Refused = new List<RetCode>();
-
-        static int ReadVarint(NetworkStream stream)
-        {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = stream.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
         }
 
         /// <summary>
@@ -120,8 +56,8 @@ namespace Game.Tests
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
             NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
-            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
+            town.Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+            town.Ask(ClientNetEvent.C2SListHero, new C2SListHero());
         }
 
         static GameObject Icon(string sprite)
@@ -177,7 +113,7 @@ namespace Game.Tests
             commands.Run("wait 0.3");
             Assert.Contains("[ffff00]Not enough items[-]", Tips());
             Assert.Equal("20/200", knight.Lab_Progress.text);
-            Assert.Empty(Refused);
+            Assert.Empty(town.Refused);
 
             // The knight's page from the tavern: holding his assisting hero shows the assist tips.
             Assert.True(commands.Run("click HeroAssistPanel/Btn_Close"));

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using GameServer;
+using lion.netty4.proto;
 using ProtoBuf;
 using UnityEngine;
 using Xunit;
@@ -26,6 +27,8 @@ namespace Game.Tests
         readonly bool toDispatcher;
         readonly TcpClient socket = new TcpClient();
         readonly List<Action> unlisten = new List<Action>();
+        /// <summary>The refusals that came back, in order.</summary>
+        public readonly List<RetCode> Refused = new List<RetCode>();
         readonly TextWriter console = Console.Out;
 
         /// <summary>Builds the first scene, runs its first second and enters the game on the socket.</summary>
@@ -88,6 +91,8 @@ namespace Game.Tests
                 int replyCode = CryptHandler.Read(message, ref at);
                 int ret = CryptHandler.Read(message, ref at);
                 replied |= replyCode == (int)code + 1;
+                if (ret != 0)
+                    Refused.Add((RetCode)ret);
                 if (!deliver)
                     continue;
                 if (toDispatcher)
