@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -25,9 +23,6 @@ namespace Game.Tests
 
         public StartTests()
         {
-            EngineHost.Reset();
-            SingletionManager.ClearAll();
-            ClearListeners();
             // A new start has no player yet (the opening asks for a name only then).
             NetData.mPlayerData = null;
             NetData.LoginPort = server.LoginPort;
@@ -36,50 +31,12 @@ namespace Game.Tests
             Launcher.Scene.Build();
         }
 
-        /// <summary>
-        /// The message tables are static: the handlers of earlier tests' game objects would answer
-        /// this test's messages too (a character created twice, the game entered twice). They are
-        /// emptied for this test and given back after it.
-        /// </summary>
-        readonly System.Collections.Generic.List<(IDictionary table, Hashtable saved)> listeners = new System.Collections.Generic.List<(IDictionary, Hashtable)>();
-
-        void ClearListeners()
-        {
-            Assembly game = typeof(Messenger).Assembly;
-            var messengers = new[] { typeof(Messenger) }.Concat(new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
-                .Concat(game.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition
-                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))))
-                .Select(argument => typeof(Messenger<>).MakeGenericType(argument)));
-            foreach (Type messenger in messengers)
-            {
-                IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                lock (table)
-                {
-                    listeners.Add((table, new Hashtable(table)));
-                    table.Clear();
-                }
-            }
-        }
-
-        void RestoreListeners()
-        {
-            foreach (var (table, saved) in listeners)
-            {
-                lock (table)
-                {
-                    table.Clear();
-                    foreach (DictionaryEntry entry in saved) table[entry.Key] = entry.Value;
-                }
-            }
-        }
-
         public void Dispose()
         {
             NetWorkManager.CloseSocket();
             server.Stop();
             Time.timeScale = 1f;
             EngineHost.Reset();
-            RestoreListeners();
         }
 
         /// <summary>
