@@ -74,6 +74,8 @@ namespace Launcher
             return root;
         }
 
+        static bool built;
+
         /// <summary>
         /// Empties what a new process starts without and a scene built earlier in this one left in
         /// statics: the engine's objects, the sockets and their resend table, every singleton, the
@@ -83,7 +85,10 @@ namespace Launcher
         public static void Clear()
         {
             EngineHost.Reset();
-            NetWorkManager.CloseSocket(-1);
+            // Only a scene built before opens sockets (and a new process logs no closing).
+            if (built)
+                NetWorkManager.CloseSocket(-1);
+            built = true;
             NetWorkManager.needResendGameMessageDictionary.Clear();
             const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
             foreach (object singleton in SingletionManager.singletonList)
