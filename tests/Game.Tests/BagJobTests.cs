@@ -1,10 +1,8 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -28,10 +26,6 @@ namespace Game.Tests
         public BagJobTests()
         {
             output = TextWriter.Synchronized(log);
-            EngineHost.Reset();
-            SingletionManager.ClearAll();
-            ClearListeners();
-            NetWorkManager.needResendGameMessageDictionary.Clear();
             NetData.mPlayerData = null;
             server.Log = output;
             server.NewGuideStep = -1;
@@ -49,35 +43,6 @@ namespace Game.Tests
             server.Stop();
             Until(() => !NetWorkManager.GameConnected);
             EngineHost.Reset();
-            foreach (var (table, saved) in listeners)
-                lock (table)
-                {
-                    table.Clear();
-                    foreach (DictionaryEntry entry in saved) table[entry.Key] = entry.Value;
-                }
-        }
-
-        /// <summary>
-        /// The message tables are static (the game adds its listeners once a process): they are
-        /// emptied for this test, as StartTests does, and given back after it.
-        /// </summary>
-        readonly List<(IDictionary table, Hashtable saved)> listeners = new List<(IDictionary, Hashtable)>();
-
-        void ClearListeners()
-        {
-            var messengers = new[] { typeof(Messenger) }.Concat(new[] { typeof(object), typeof(string), typeof(int), typeof(bool), typeof(float), typeof(long) }
-                .Concat(typeof(Messenger).Assembly.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition
-                    && (t.Name.StartsWith("C2S") || t.Name.StartsWith("S2C") || t.Name.StartsWith("Push"))))
-                .Select(argument => typeof(Messenger<>).MakeGenericType(argument)));
-            foreach (Type messenger in messengers)
-            {
-                IDictionary table = (IDictionary)messenger.GetField("eventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                lock (table)
-                {
-                    listeners.Add((table, new Hashtable(table)));
-                    table.Clear();
-                }
-            }
         }
 
         static bool Active(string path) => Launcher.Commands.Find(path, out _) != null;
