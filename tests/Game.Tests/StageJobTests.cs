@@ -1,12 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using GameServer;
 using game.module.battle;
 using game.module.equip;
 using game.module.question;
-using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
@@ -25,93 +22,33 @@ namespace Game.Tests
     public class StageJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly TcpClient socket = new TcpClient();
-        readonly StringWriter output = new StringWriter();
+        readonly JobTown town;
         readonly Launcher.Commands commands;
-        readonly System.Collections.Generic.List<Action> unlisten = new System.Collections.Generic.List<Action>();
 
         public StageJobTests()
         {
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            EngineHost.Reset();
             Account account = server.Account;
-            account.SessionId = 7;
             account.Character = new Character { Id = account.NewId(), Name = "tester", Strength = 60, StrengthTime = Stamina.Now(), Icon = server.Tables.FirstId("BaseHeadCircle") };
             account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1001));
             account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1002));
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
-
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            Listen<C2SMapList>(ClientNetEvent.C2SMapList);
-            Listen<C2SStartStageBattle>(ClientNetEvent.C2SStartStageBattle);
-            Listen<C2SEndStage>(ClientNetEvent.C2SEndStage);
-            Listen<C2SSweepStage>(ClientNetEvent.C2SSweepStage);
-            Listen<C2SOpenStageBox>(ClientNetEvent.C2SOpenStageBox);
-        }
-
-        /// <summary>Sends what the client asks for under code to the server (until Dispose).</summary>
-        void Listen<T>(ClientNetEvent code)
-        {
-            Callback<T> send = m => Ask(code, m);
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+            town = new JobTown(server, false);
+            commands = town.Commands;
+            town.Loopback<C2SMapList>(ClientNetEvent.C2SMapList);
+            town.Loopback<C2SStartStageBattle>(ClientNetEvent.C2SStartStageBattle);
+            town.Loopback<C2SEndStage>(ClientNetEvent.C2SEndStage);
+            town.Loopback<C2SSweepStage>(ClientNetEvent.C2SSweepStage);
+            town.Loopback<C2SOpenStageBox>(ClientNetEvent.C2SOpenStageBox);
         }
 
         public void Dispose()
         {
-            unlisten.ForEach(remove => remove());
-            socket.Close();
+            town.Dispose();
             server.Stop();
-        }
-
-        /// <summary>Sends a request as NetWorkManager frames it; the reply and its pushes go to the client's listeners.</summary>
-        void Ask(ClientNetEvent code, object request, bool deliver = true)
-        {
-            MemoryStream body = new MemoryStream();
-            Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] message = new byte[ReadVarint(stream)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                int at = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= (int)replyCode == (int)code + 1;
-                Type type = typeof(S2CMapList).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (!deliver || ret != 0 || type == null)
-                    continue;
-                try { Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
-                catch (Exception e) { EngineHost.Exceptions.Add(e); }
-            }
-        }
-
-        static int ReadVarint(NetworkStream stream)
-        {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = stream.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
         }
 
         void Click(string path)
         {
-            Assert.True(commands.Run("click " + path), output.ToString());
+            Assert.True(commands.Run("click " + path), town.Output.ToString());
             commands.Run("wait 0.5");
         }
 
@@ -140,8 +77,8 @@ namespace Game.Tests
             Character ch = server.Account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mEnergy = ch.Strength, mIcon = ch.Icon.ToString(), mGuildID = -1 };
             Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
-            Ask(ClientNetEvent.C2SMapList, new C2SMapList());
+            town.Ask(ClientNetEvent.C2SListHero, new C2SListHero());
+            town.Ask(ClientNetEvent.C2SMapList, new C2SMapList());
 
             OpenStage(0);
             Assert.Equal("6", Launcher.Commands.Find("BattleSummaryPanel/Lab_Tili", out _).GetComponent<UILabel>().text);
