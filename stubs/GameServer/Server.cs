@@ -202,6 +202,8 @@ namespace GameServer
             Handlers.Assist.Register(this);
             Handlers.Bag.Register(this);
             Handlers.Stage.Register(this);
+            Handlers.TimeTurntable.Register(this);
+            Handlers.Secret.Register(this);
         }
 
         /// <summary>
