@@ -221,6 +221,8 @@ namespace GameServer
         /// <summary>The tower's floors, box, resets and the health carried from floor to floor.</summary>
         public readonly TowerState Tower = new TowerState();
         public readonly ArenaState Arena = new ArenaState();
+        /// <summary>The stores by store_type (ShopTabType).</summary>
+        public readonly Dictionary<int, StoreState> Stores = new Dictionary<int, StoreState>();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
 
