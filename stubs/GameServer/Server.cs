@@ -201,6 +201,9 @@ namespace GameServer
             Handlers.Boss.Register(this);
             Handlers.Assist.Register(this);
             Handlers.Bag.Register(this);
+            Handlers.Stage.Register(this);
+            Handlers.TimeTurntable.Register(this);
+            Handlers.Secret.Register(this);
             Handlers.Shop.Register(this);
         }
 
