@@ -228,6 +228,8 @@ namespace GameServer
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
         public readonly TurntableState Turntable = new TurntableState();
+        /// <summary>The chat messages sent, oldest first (S2CChatView lists a channel's).</summary>
+        public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();
 
         int nextId = 1;
         readonly Random random = new Random();

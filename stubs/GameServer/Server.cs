@@ -203,6 +203,7 @@ namespace GameServer
             Handlers.Bag.Register(this);
             Handlers.Stage.Register(this);
             Handlers.TimeTurntable.Register(this);
+            Handlers.Chat.Register(this);
         }
 
         /// <summary>

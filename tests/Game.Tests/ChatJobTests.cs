@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using GameServer;
+using game.module.question;
+using lion.netty4.proto;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The chat job in the launcher's loop against the server stand-in: the chat panel beside the
+    // main town slides out, the player types into it and sends to the public channel; the server's
+    // push of each message lands in the panel's list as a ChatItemScript.
+    public class ChatJobTests : IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly JobTown town;
+
+        public ChatJobTests()
+        {
+            Account account = server.Account;
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 7 };
+            town = new JobTown(server, false);
+            town.Loopback<C2SChat>(ClientNetEvent.C2SChat);
+            town.Loopback<C2SChatView>(ClientNetEvent.C2SChatView);
+            Character ch = account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
+            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
+            town.Run("wait 0.5");
+        }
+
+        public void Dispose()
+        {
+            town.Dispose();
+            server.Stop();
+        }
+
+        static string[] Shown()
+        {
+            return UnityEngine.Object.FindObjectsOfType<ChatItemScript>().Where(i => i.gameObject.activeInHierarchy && i.S2CChatPush != null)
+                .Select(i => i.S2CChatPush.sender_name + ": " + i.S2CChatPush.content).ToArray();
+        }
+
+        [Fact]
+        public void MessagesSentToThePublicChannelShowInTheList()
+        {
+            town.Run("show");
+            System.IO.File.WriteAllText("/tmp/j29/show.txt", town.Output.ToString());
+            town.Run("click ChatPanel/Btn_Collapse", "wait 0.5");
+            town.Run("type ChatPanel/Input_Content hello all", "click ChatPanel/Btn_Send", "wait 0.3");
+            town.Run("type ChatPanel/Input_Content second", "click ChatPanel/Btn_Send", "wait 0.3");
+            Assert.Equal(new[] { "tester: hello all", "tester: second" }, Shown());
+            Assert.Equal(2, server.Account.Chats.Count);
+
+            // An empty message (only spaces) is not sent.
+            town.Run("type ChatPanel/Input_Content    ", "click ChatPanel/Btn_Send", "wait 0.3");
+            Assert.Equal(2, server.Account.Chats.Count);
+            Assert.Empty(town.Refused);
+        }
+    }
+}
