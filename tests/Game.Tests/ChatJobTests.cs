@@ -39,24 +39,38 @@ namespace Game.Tests
         static string[] Shown()
         {
             return UnityEngine.Object.FindObjectsOfType<ChatItemScript>().Where(i => i.gameObject.activeInHierarchy && i.S2CChatPush != null)
-                .Select(i => i.S2CChatPush.sender_name + ": " + i.S2CChatPush.content).ToArray();
+                .OrderByDescending(i => i.transform.localPosition.y).Select(i => i.lbl_Content.text).ToArray();
         }
 
         [Fact]
         public void MessagesSentToThePublicChannelShowInTheList()
         {
-            town.Run("show");
-            System.IO.File.WriteAllText("/tmp/j29/show.txt", town.Output.ToString());
             town.Run("click ChatPanel/Btn_Collapse", "wait 0.5");
             town.Run("type ChatPanel/Input_Content hello all", "click ChatPanel/Btn_Send", "wait 0.3");
             town.Run("type ChatPanel/Input_Content second", "click ChatPanel/Btn_Send", "wait 0.3");
-            Assert.Equal(new[] { "tester: hello all", "tester: second" }, Shown());
-            Assert.Equal(2, server.Account.Chats.Count);
+            Assert.Equal(new[] { "hello all", "second" }, Shown());
+
+            // The guild channel (no guild) lists nothing; back on the public one, the server's
+            // history of the channel fills the list again.
+            town.Run("click ChatPanel/Btn_Team", "wait 0.3");
+            Assert.Empty(Shown());
+            town.Run("click ChatPanel/Btn_Public", "wait 0.3");
+            Assert.Equal(new[] { "hello all", "second" }, Shown());
 
             // An empty message (only spaces) is not sent.
             town.Run("type ChatPanel/Input_Content    ", "click ChatPanel/Btn_Send", "wait 0.3");
             Assert.Equal(2, server.Account.Chats.Count);
             Assert.Empty(town.Refused);
+        }
+
+        [Fact]
+        public void PrivateChatToAMissingPlayerAndGuildChatWithoutAGuildAreRefused()
+        {
+            town.Ask(ClientNetEvent.C2SChat, new C2SChat { chat_type = ChatType.PRIVATE, content = "hi", target_id = 999 });
+            town.Ask(ClientNetEvent.C2SChat, new C2SChat { chat_type = ChatType.GUILD, content = "hi" });
+            Assert.Equal(new[] { RetCode.CHAT_TARGET_PLAYER_NOT_EXIST, RetCode.CHAT_TARGET_PLAYER_NOT_EXIST }, town.Refused);
+            Assert.Empty(server.Account.Chats);
+            Assert.Empty(Shown());
         }
     }
 }
