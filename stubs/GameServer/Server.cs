@@ -204,6 +204,7 @@ namespace GameServer
             Handlers.Stage.Register(this);
             Handlers.TimeTurntable.Register(this);
             Handlers.Chat.Register(this);
+            Handlers.Secret.Register(this);
         }
 
         /// <summary>
