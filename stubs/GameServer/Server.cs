@@ -200,6 +200,7 @@ namespace GameServer
             Handlers.Arena.Register(this);
             Handlers.Boss.Register(this);
             Handlers.Assist.Register(this);
+            Handlers.Buy.Register(this);
             Handlers.Bag.Register(this);
             Handlers.Stage.Register(this);
         }

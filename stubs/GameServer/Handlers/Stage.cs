@@ -86,7 +86,7 @@ namespace GameServer.Handlers
         }
 
         /// <summary>"value|times-value|times": the value of the n-th use (1-based), as VipCore reads it.</summary>
-        static int NthValue(string text, int n)
+        internal static int NthValue(string text, int n)
         {
             List<int> values = new List<int>();
             foreach (string entry in (text ?? string.Empty).Split('-'))
