@@ -41,8 +41,10 @@ namespace Game.Tests
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
             Assert.Equal(35, server.Account.Character.Diamond);
             Assert.Equal(1100, server.Account.Character.Coins);
-            // Ten at once costs more than the 35 diamonds left: the panel refuses it itself.
+            // Ten at once costs more than the 35 diamonds left: the panel refuses it itself, with
+            // the recharge prompt.
             town.Run("click MoneyTreePanel/Btn_TenTime", "wait 1");
+            Assert.NotNull(Launcher.Commands.Find("AlertPanel(Clone)/Btn_Ok", out string _));
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
             Assert.Equal(35, server.Account.Character.Diamond);
             Assert.Empty(town.Refused);
