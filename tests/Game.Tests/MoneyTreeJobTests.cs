@@ -17,7 +17,7 @@ namespace Game.Tests
 
         public MoneyTreeJobTests()
         {
-            server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester", Diamond = 45, Coins = 100 };
+            server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester", Diamond = 95, Coins = 100, StrengthTime = Stamina.Now() };
             town = new JobTown(server, true);
             town.Loopback<C2SBuyCoin>(ClientNetEvent.C2SBuyCoin);
             town.Loopback<C2SBuyStrength>(ClientNetEvent.C2SBuyStrength);
@@ -39,14 +39,21 @@ namespace Game.Tests
             Assert.Equal("(0/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
             town.Run("click MoneyTreePanel/Btn_OneTime", "wait 2");
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
-            Assert.Equal(35, server.Account.Character.Diamond);
+            Assert.Equal(85, server.Account.Character.Diamond);
             Assert.Equal(1100, server.Account.Character.Coins);
-            // Ten at once costs more than the 35 diamonds left: the panel refuses it itself, with
+            // Ten at once costs more than the 85 diamonds left: the panel refuses it itself, with
             // the recharge prompt.
             town.Run("click MoneyTreePanel/Btn_TenTime", "wait 1");
             Assert.NotNull(Launcher.Commands.Find("AlertPanel(Clone)/Btn_Ok", out string _));
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
+            Assert.Equal(85, server.Account.Character.Diamond);
+            town.Run("click AlertPanel(Clone)/Btn_Cancel", "wait 1");
+            // The stamina, as the top bar's stamina button buys it: the first of the day at 50.
+            GameAssistManager.DoEnergy();
+            town.Run("wait 0.5", "click AlertPanel(Clone)/Btn_Ok", "wait 1");
+            Assert.Equal(1, NetData.mPlayerData.mBuyStrengthCount);
             Assert.Equal(35, server.Account.Character.Diamond);
+            Assert.Equal(Buy.StrengthBought, server.Account.Character.Strength);
             Assert.Empty(town.Refused);
         }
 
