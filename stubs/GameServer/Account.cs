@@ -227,6 +227,9 @@ namespace GameServer
         public readonly ArenaState Arena = new ArenaState();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
+        public readonly TurntableState Turntable = new TurntableState();
+        /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
+        public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
 
         int nextId = 1;
         readonly Random random = new Random();

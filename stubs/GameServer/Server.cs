@@ -203,6 +203,8 @@ namespace GameServer
             Handlers.Buy.Register(this);
             Handlers.Bag.Register(this);
             Handlers.Stage.Register(this);
+            Handlers.TimeTurntable.Register(this);
+            Handlers.Secret.Register(this);
         }
 
         /// <summary>
