@@ -11,7 +11,10 @@ public class TaskStatus : PartBase<TaskStatusType>
     public override void OnWait()
     {
         base.OnWait();
-        OnEnter();
+        // The panel opens when the task list's reply arrives (TaskCore's InitTaskPanel).
+        Messenger.RemoveListener(TaskChannel.Get(TaskMsg.InitTaskPanel), OnEnter);
+        Messenger.AddListener(TaskChannel.Get(TaskMsg.InitTaskPanel), OnEnter);
+        Messenger.Invoke(ClientNetEvent.C2SListTask.ToString());
     }
 
     public override void OnEnter()

@@ -223,6 +223,8 @@ namespace GameServer
         public readonly ArenaState Arena = new ArenaState();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
+        /// <summary>The tasks open to the character (Handlers.Tasks).</summary>
+        public readonly List<TaskRecord> Tasks = new List<TaskRecord>();
 
         int nextId = 1;
         readonly Random random = new Random();

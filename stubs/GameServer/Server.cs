@@ -201,6 +201,7 @@ namespace GameServer
             Handlers.Boss.Register(this);
             Handlers.Assist.Register(this);
             Handlers.Bag.Register(this);
+            Handlers.Tasks.Register(this);
         }
 
         /// <summary>
