@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
+// --task sets the progress of a task open from the start (a Task row with no postposition).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -19,6 +20,7 @@ namespace GameServer
             int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
             string dataDir = null;
             List<string> items = new List<string>();
+            List<string> tasks = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -29,6 +31,7 @@ namespace GameServer
                     case "--min-version": minVersion = int.Parse(args[i + 1]); break;
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
+                    case "--task": tasks.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -47,6 +50,11 @@ namespace GameServer
             {
                 string[] parts = item.Split(':');
                 server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = int.Parse(parts[0]), Count = int.Parse(parts[1]) });
+            }
+            foreach (string task in tasks)
+            {
+                string[] parts = task.Split(':');
+                Handlers.Tasks.Open(server).Find(t => t.TaskId == int.Parse(parts[0])).Progress = int.Parse(parts[1]);
             }
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
