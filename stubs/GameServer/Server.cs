@@ -202,6 +202,9 @@ namespace GameServer
             Handlers.Assist.Register(this);
             Handlers.Bag.Register(this);
             Handlers.Tasks.Register(this);
+            Handlers.Stage.Register(this);
+            Handlers.TimeTurntable.Register(this);
+            Handlers.Secret.Register(this);
         }
 
         /// <summary>
