@@ -205,6 +205,7 @@ namespace GameServer
             Handlers.Stage.Register(this);
             Handlers.TimeTurntable.Register(this);
             Handlers.Secret.Register(this);
+            Handlers.Shop.Register(this);
         }
 
         /// <summary>
