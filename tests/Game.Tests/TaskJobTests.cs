@@ -50,9 +50,10 @@ namespace Game.Tests
             NetData.mPlayerData = new PlayerData { mID = server.Account.Character.Id, mName = "tester", mLevel = 1, mGuildID = -1 };
             NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
-            town.Run("wait 0.5");
-            town.Run("click task_btn", "wait 0.5", "click m_pGrid/0", "wait 0.3");
-            // The tab of the finished task opens first; choosing it reads it, and its button claims.
+            // The tab of the finished task opens first; choosing its row reads it, and its button
+            // claims. (The row is clicked: the panel's own pick of its first row stops at the tabs'
+            // red points, m_phongdian, a prefab list that the blank prefab leaves empty.)
+            town.Run("wait 0.5", "click task_btn", "wait 0.5", "click m_pGrid/0", "wait 0.3");
             Assert.Equal(("First steps", "3/3"), (JobTown.Label("m_pGrid/0/taskDesLable"), JobTown.Label("TaskPanel/taskProgress")));
             Assert.True(Task(3101).IsRead);
             Assert.Equal("Claim", JobTown.Label("TaskPanel/getOrGo"));
