@@ -229,6 +229,8 @@ namespace GameServer
         public readonly Dictionary<int, StoreState> Stores = new Dictionary<int, StoreState>();
         /// <summary>The world boss rooms by boss id.</summary>
         public readonly Dictionary<int, BossRoom> BossRooms = new Dictionary<int, BossRoom>();
+        /// <summary>The tasks open to the character (Handlers.Tasks).</summary>
+        public readonly List<TaskRecord> Tasks = new List<TaskRecord>();
         public readonly TurntableState Turntable = new TurntableState();
         /// <summary>The chat messages sent, oldest first (S2CChatView lists a channel's).</summary>
         public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();

@@ -202,6 +202,7 @@ namespace GameServer
             Handlers.Assist.Register(this);
             Handlers.Buy.Register(this);
             Handlers.Bag.Register(this);
+            Handlers.Tasks.Register(this);
             Handlers.Stage.Register(this);
             Handlers.TimeTurntable.Register(this);
             Handlers.Chat.Register(this);
