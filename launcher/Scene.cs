@@ -120,7 +120,8 @@ namespace Launcher
 
         /// <summary>
         /// Makes the objects of a scene that the code loads by name. The Login and Main scenes hold a
-        /// StatusSetting, which enters the game state that loaded them; dynamicLoad is the battle scene.
+        /// StatusSetting, which enters the game state that loaded them; dynamicLoad is the battle scene;
+        /// Map_Lobby01 and Map_Lobby02 are the town by day and by night (SceneRes, loaded by LobbyStatus).
         /// </summary>
         public static void Load(string level)
         {
@@ -133,6 +134,37 @@ namespace Launcher
                 case "dynamicLoad":
                     BuildBattle();
                     break;
+                case "Map_Lobby01":
+                case "Map_Lobby02":
+                    BuildLobby();
+                    break;
+            }
+        }
+
+        /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>
+        static readonly PartType[] Buildings =
+        {
+            PartType.Home, PartType.WorldTree, PartType.TimeTurntable, PartType.Mailbox, PartType.SecretMap,
+            PartType.MoneyExp, PartType.Pvp, PartType.Shop, PartType.Compose, PartType.TowerMap,
+            PartType.Society, PartType.Rank, PartType.Quartermaster,
+        };
+
+        /// <summary>
+        /// The town: a 3D ModuleButton on each building (its mesh, whose material the rim light
+        /// changes, and a collider that a tap hits), named as NameManager.SetLobbyName names it,
+        /// Lobby and the PartType's number; a tap opens the building's part.
+        /// </summary>
+        static void BuildLobby()
+        {
+            foreach (PartType part in Buildings)
+            {
+                GameObject building = new GameObject("Lobby" + (int)part);
+                building.AddComponent<MeshRenderer>();
+                building.AddComponent<BoxCollider>();
+                // The quartermaster's building is its own kind (its idle animations play by the
+                // animation's events, which nothing here fires).
+                ModuleButton button = part == PartType.Quartermaster ? building.AddComponent<ModuleButtonQuartermaster>() : building.AddComponent<ModuleButton>();
+                button.partype = part;
             }
         }
 
