@@ -31,13 +31,18 @@ namespace Game.Tests
         public readonly List<RetCode> Refused = new List<RetCode>();
         readonly TextWriter console = Console.Out;
 
-        /// <summary>Builds the first scene, runs its first second and enters the game on the socket.</summary>
+        /// <summary>
+        /// Builds the first scene, runs its first second, enters the game on the socket and builds
+        /// the town's scene.
+        /// </summary>
         public JobTown(Server server, bool toDispatcher)
         {
             this.server = server;
             this.toDispatcher = toDispatcher;
             NetData.LoginPort = server.LoginPort;
             NetData.GamePort = server.GamePort;
+            // The server the login chose (the lobby keeps its guide step under the server's id).
+            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = 1 };
             Console.SetOut(Output);
             Launcher.Scene.Build();
             Commands = new Launcher.Commands(Output) { FixedDelta = 0.05f };
@@ -45,6 +50,7 @@ namespace Game.Tests
             server.Account.SessionId = 7;
             socket.Connect(Server.Address, server.GamePort);
             Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
+            Launcher.Scene.Load("Map_Lobby01");
         }
 
         public void Dispose()
@@ -124,15 +130,6 @@ namespace Game.Tests
                 Singleton<PlayerCore>.Instance.UpdateHeroNetData(info).mOldHeroInfo = GameAssistManager.CloneHeroInfo(info);
                 NetData.mHeroInfoList.Add(info);
             }
-        }
-
-        /// <summary>
-        /// The main town's ModuleButton of part: the 3D button that the lobby scene holds (named by
-        /// NameManager.SetLobbyName); the launcher makes no objects of the lobby scene yet.
-        /// </summary>
-        public static void TownButton(PartType part)
-        {
-            new GameObject("Lobby" + (int)part).AddComponent<ModuleButton>().partype = part;
         }
 
         /// <summary>Runs each line, failing with the output on the first that fails.</summary>

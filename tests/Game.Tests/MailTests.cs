@@ -41,7 +41,6 @@ namespace Game.Tests
             town.Loopback<C2SDelMail>(ClientNetEvent.C2SDelMail);
             // As MainNet does on the server's mail notice (S2CMainNewMsg, module 1).
             Singleton<MailBoxCore>.Instance.RequestListMail();
-            TownButton(PartType.Mailbox);
         }
 
         // Open the newest mail, try to delete it with its attachment still there (the client asks

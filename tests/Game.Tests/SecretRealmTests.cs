@@ -263,15 +263,6 @@ namespace Game.Tests
             return content.Cast<Transform>().Where(t => t.name.StartsWith("SoldierGrid")).ElementAt((npc - 1) % 2).Find("HeroBox(Clone)").gameObject;
         }
 
-        /// <summary>
-        /// The lobby scene's secret realm building, named by NameManager.SetLobbyName (the
-        /// launcher makes no objects of the lobby scene yet).
-        /// </summary>
-        static void TownButton()
-        {
-            new GameObject("Lobby" + (int)PartType.SecretMap).AddComponent<ModuleButton>().partype = PartType.SecretMap;
-        }
-
         string Show(string path)
         {
             output.GetStringBuilder().Clear();
@@ -290,7 +281,7 @@ namespace Game.Tests
             Forward<C2SStartEnemyInvade>(ClientNetEvent.C2SStartEnemyInvade);
             Forward<C2SEndEnemyInvade>(ClientNetEvent.C2SEndEnemyInvade);
             Ask(ClientNetEvent.C2SListHero, new C2SListHero());
-            TownButton();
+            Launcher.Scene.Load("Map_Lobby01");   // the town, as the launcher builds it
             Assert.True(commands.Run("click Lobby19"));
             commands.Run("wait 0.5");
             string shown = Show("ChooseDifficulty");
@@ -317,7 +308,7 @@ namespace Game.Tests
             Assert.Equal(24, server.Account.Character.Strength);
 
             // Back in the town (the invasion's scene left it).
-            TownButton();
+            Launcher.Scene.Load("Map_Lobby01");
             Assert.True(commands.Run("click Lobby19"));
             commands.Run("wait 0.5");
             Assert.Contains("m_pChallengeNumber [label \"2\"]", Show("ChooseDifficulty"));

@@ -42,7 +42,6 @@ namespace Game.Tests
             town.Loopback<C2SEndBattleTower>(ClientNetEvent.C2SEndBattleTower);
             town.Loopback<C2SOpenTowerBox>(ClientNetEvent.C2SOpenTowerBox);
             town.Loopback<C2SResetTower>(ClientNetEvent.C2SResetTower);
-            TownButton(PartType.TowerMap);
         }
 
         [Fact]
@@ -63,7 +62,6 @@ namespace Game.Tests
 
             // Back in the tower, the next floor's enemies stand: Imp Captain 450.
             town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
-            TownButton(PartType.TowerMap);
             town.Run("click Lobby12", "wait 0.5");
             town.Run("click TowerMapPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);

@@ -91,7 +91,6 @@ namespace Game.Tests
             Assert.True(Commands.Find("BattleResultPanel/Spr_Win", out _) != null, town.Output.ToString());
 
             town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
-            TownButton(PartType.MoneyExp);
             town.Run("click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
             Assert.Equal(2, Singleton<LaboratoryCore>.Instance.getMsgByBossId(1).channel_cnt);
             Assert.Equal(3, Singleton<LaboratoryCore>.Instance.getAdvanceById(1101));
@@ -116,7 +115,6 @@ namespace Game.Tests
             town.Loopback<C2SListBossLog>(ClientNetEvent.C2SListBossLog);
             town.Loopback<C2SBossPointChoose>(ClientNetEvent.C2SBossPointChoose);
             town.Loopback<C2SBossWarEnd>(ClientNetEvent.C2SBossWarEnd);
-            TownButton(PartType.MoneyExp);
         }
 
         /// <summary>The label's text; index picks one of several objects that the path names.</summary>
