@@ -38,7 +38,6 @@ namespace Game.Tests
             town.Loopback<C2SStoreBuyItem>(ClientNetEvent.C2SStoreBuyItem);
             town.Loopback<C2SRefreshStore>(ClientNetEvent.C2SRefreshStore);
             town.Loopback<C2SStoreCd>(ClientNetEvent.C2SStoreCd);
-            TownButton(PartType.Shop);
         }
 
         static GameObject Sold(int grid)
@@ -76,7 +75,6 @@ namespace Game.Tests
         public void TheQuartermasterListsItsThreeStores()
         {
             Town();
-            TownButton(PartType.Quartermaster);
             town.Run("click Lobby" + (int)PartType.Quartermaster, "wait 0.5");
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<ShopQuartermasterPanel>());
             foreach (int type in new[] { 4, 5, 6 })
