@@ -49,7 +49,7 @@ public class RankCore : Singleton<RankCore>
             rankHeroStarList.AddRange(msg.rank_player);
         }
         // The panel is opened before the message is sent so it exists when it gets OpenRankPanel.
-        UIManager.mInstance.Open(
+        UIManager.mInstance.Open<RankPanel>(
            HudType.RankingPanel,
           PanelCloseType.None
         );
