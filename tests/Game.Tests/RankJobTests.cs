@@ -48,8 +48,8 @@ namespace Game.Tests
         [Fact]
         public void TheRankingsListTheServersOrderWithThePlayersOwnPlace()
         {
-            JobTown.TownButton(PartType.Rank);
-            town.Run("click Lobby" + (int)PartType.Rank, "wait 0.5");
+            Singleton<GameStatus>.Instance.Go(PartType.Rank); // as the town's rank building (Lobby22) goes
+            town.Run("wait 0.5");
             // Level 9: after the robots of teamlevel 11, 10 and 9 (the tie keeps the robot first).
             Assert.Equal(new[] { "Robot 1001", "Robot 1002", "Robot 1003", "tester", "Robot 1004", "Robot 1005" }, Listed());
             Assert.Equal("4", JobTown.Label("RankLevelPanel/Lbl_MyselfRanking"));
