@@ -38,6 +38,8 @@ namespace GameServer
         public int SkillPoint = -1;
         public long SkillPointTime;
         public int BuySkillPointCount;
+        /// <summary>The option panel's settings by type (1 to 8), as C2SSettingUpdate last set them.</summary>
+        public Dictionary<int, int> Settings = new Dictionary<int, int>();
     }
 
     /// <summary>
