@@ -209,6 +209,7 @@ namespace GameServer
             Handlers.Secret.Register(this);
             Handlers.Shop.Register(this);
             Handlers.Rank.Register(this);
+            Handlers.Settings.Register(this);
         }
 
         /// <summary>
