@@ -208,6 +208,7 @@ namespace GameServer
             Handlers.Chat.Register(this);
             Handlers.Secret.Register(this);
             Handlers.Shop.Register(this);
+            Handlers.Gm.Register(this);
         }
 
         /// <summary>
