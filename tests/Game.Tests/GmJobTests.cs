@@ -24,6 +24,8 @@ namespace Game.Tests
             town = new JobTown(server, true);
             // The panel hands each line to NetLogicCenter as a string; it sends it in a C2SGmCmd.
             town.Listen<string>(ClientNetEvent.C2SGmCmd, cmd => town.Ask(ClientNetEvent.C2SGmCmd, new C2SGmCmd { cmd = cmd }));
+            Character ch = server.Account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1, mGold = ch.Coins, mDiamond = ch.Diamond };
         }
 
         public void Dispose()
@@ -43,7 +45,10 @@ namespace Game.Tests
             Assert.Equal(600, ch.Coins);
             Assert.Equal(30, ch.Diamond);
             Assert.Equal(3, server.Account.Items.Single(i => i.TemplateId == 2001).Count);
+            Assert.Equal(600, NetData.mPlayerData.mGold); // the pushes land in the client's data
+            Assert.Equal(30, NetData.mPlayerData.mDiamond);
             Assert.Contains("[ffff00]执行成功![-]", Tips());
+            Assert.Empty(town.Refused);
             Assert.Equal(string.Empty, JobTown.Label("GmPanel/lbl_ContentInput"));
             // A command the server doesn't know: the panel shows its error code.
             Launcher.Commands.Find("GmPanel/lbl_ContentInput", out string _).GetComponent<UILabel>().text = "fly 1";
