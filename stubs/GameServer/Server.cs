@@ -210,6 +210,7 @@ namespace GameServer
             Handlers.Shop.Register(this);
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
+            Handlers.Gm.Register(this);
         }
 
         /// <summary>
