@@ -65,7 +65,8 @@ public class JFSocket
     private void ConnectCallback(IAsyncResult asyncConnect) {
         // The receive thread is started only on a successful connect. It is a background thread so
         // it does not keep the process alive on exit.
-        if (clientSocket != null && clientSocket.Connected) {
+        Socket socket = clientSocket; // Closed() may drop the field from the main thread meanwhile
+        if (socket != null && socket.Connected) {
             System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ReceiveSocket));
             thread.IsBackground = true;
             thread.Start();
@@ -82,7 +83,9 @@ public class JFSocket
 
         while (true) {
             // Each loop checks Connected first. After a zero-byte read closes the socket, the next
-            // pass finds it disconnected and leaves the loop.
+            // pass finds it disconnected and leaves the loop. Closed() may drop the socket from the
+            // main thread at any point, so the checks sit inside the try.
+            try {
             if (clientSocket == null) break; // Closed() has dropped it from the main thread
             if (!clientSocket.Connected) {
                 Debug.Log("Failed to clientSocket server.");
@@ -90,7 +93,6 @@ public class JFSocket
                 break;
             }
 
-            try {
                 // A read of 0 means the peer closed the connection in an orderly way.
                 int receiveNumber = clientSocket.Receive(bytes);
                 OutLog.mWriteTxt.Add("ReceiveSocket---receive raw size=" + receiveNumber);
@@ -111,8 +113,9 @@ public class JFSocket
             catch (Exception ex) {
                 Debug.LogError("ReceiveSocket---Failed to clientSocket error." + ex.Message);
                 OutLog.mWriteTxt.Add("ReceiveSocket---Failed to clientSocket error." + ex.Message);
-                if (clientSocket != null) {
-                    clientSocket.Close();
+                Socket socket = clientSocket;
+                if (socket != null) {
+                    socket.Close();
                 }
                 break;
             }
