@@ -88,7 +88,7 @@ public class OrcBattleManager : SingletonUnity<OrcBattleManager> {
 		// enemy is what ends those steps.
 		if (battleStatus == BattleStatus.PROGRESS || battleStatus == BattleStatus.GUIDE_STOP || battleStatus == BattleStatus.GUIDE_CLICK_ATTACK_STOP || battleStatus == BattleStatus.NEWGUIDE_STOP) {
 			bool clickTapFlag = false;
-			UnityEngine.TouchPhase gPhase = UnityEngine.TouchPhase.Cancel;
+			UnityEngine.TouchPhase gPhase = UnityEngine.TouchPhase.Canceled;
 			int count = UnityEngine.Input.touchCount;
 			//检测是否为单点触控
 			if (count > 0) {
