@@ -2,7 +2,8 @@
 // `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
 // (EngineHost.Tap) that NGUI also takes as a click; any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
-// name; an object made from a prefab answers to its name with or without "(Clone)".
+// name; an object made from a prefab answers to its name with or without "(Clone)". NAME#N is the N-th
+// (from 1) of the active siblings with that name, as `show` lists them.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -174,7 +175,19 @@ namespace Launcher
 
         static bool NameIs(Transform t, string name)
         {
-            return t.name == name || t.name == name + "(Clone)";
+            int hash = name.LastIndexOf('#');
+            int n;
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) return t.name == name || t.name == name + "(Clone)";
+            name = name.Substring(0, hash);
+            if (!NameIs(t, name)) return false;
+            if (t.parent == null) return n == 1;
+            int i = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                if (!sibling.gameObject.activeInHierarchy || !NameIs(sibling, name)) continue;
+                if (++i == n) return sibling == t;
+            }
+            return false;
         }
 
         /// <summary>The one active object that PATH names; null with the reason otherwise.</summary>
