@@ -238,6 +238,8 @@ namespace GameServer
         public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();
         /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
+        /// <summary>The friends, requests and blacklist (Handlers/Friends.cs).</summary>
+        public readonly FriendsState Friends = new FriendsState();
 
         int nextId = 1;
         readonly Random random = new Random();

@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--friend-apply ROBOT]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
+// --friend-apply makes a robot (a Robot row) ask to be the character's friend.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -21,6 +22,7 @@ namespace GameServer
             string dataDir = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
+            List<int> applies = new List<int>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -32,6 +34,7 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--friend-apply": applies.Add(int.Parse(args[i + 1])); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -56,6 +59,7 @@ namespace GameServer
                 string[] parts = task.Split(':');
                 Handlers.Tasks.Open(server).Find(t => t.TaskId == int.Parse(parts[0])).Progress = int.Parse(parts[1]);
             }
+            applies.ForEach(id => Handlers.Friends.Apply(server, id));
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));

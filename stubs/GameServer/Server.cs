@@ -211,6 +211,7 @@ namespace GameServer
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
+            Handlers.Friends.Register(this);
         }
 
         /// <summary>

@@ -18,9 +18,10 @@ namespace GameServer.Handlers
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
                 Character ch = account.Character;
-                // Private messages go to another player (none other is here but the character);
-                // guild messages to the character's guild.
-                if (req.chat_type == ChatType.PRIVATE || (req.chat_type == ChatType.GUILD && ch.GuildId <= 0))
+                // Private messages go to another player (the character's friends among the
+                // robots, Handlers/Friends.cs); guild messages to the character's guild.
+                bool toFriend = req.chat_type == ChatType.PRIVATE && account.Friends.Friends.Contains(req.target_id);
+                if ((req.chat_type == ChatType.PRIVATE && !toFriend) || (req.chat_type == ChatType.GUILD && ch.GuildId <= 0))
                     return new Failure(RetCode.CHAT_TARGET_PLAYER_NOT_EXIST);
                 S2CChatPush push = new S2CChatPush
                 {
@@ -34,6 +35,7 @@ namespace GameServer.Handlers
                     guild_rank = req.chat_type == ChatType.GUILD ? 1 : 0,
                     timestamp = (int)Stamina.Now(),
                     content = req.content,
+                    receiver_name = toFriend ? "Robot " + req.target_id : string.Empty,
                 };
                 account.Chats.Add(push);
                 server.PushAfterReply(push);
@@ -45,7 +47,7 @@ namespace GameServer.Handlers
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
                 S2CChatView reply = new S2CChatView();
-                reply.chat_content.AddRange(account.Chats.Where(m => (m.guild_rank > 0 ? ChatType.GUILD : ChatType.PUBLIC) == req.chat_type));
+                reply.chat_content.AddRange(account.Chats.Where(m => (!string.IsNullOrEmpty(m.receiver_name) ? ChatType.PRIVATE : m.guild_rank > 0 ? ChatType.GUILD : ChatType.PUBLIC) == req.chat_type));
                 return reply;
             });
         }

@@ -127,6 +127,7 @@ namespace GameServer.Handlers
                 Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
                 server.PushAfterReply(Settings.List(account.Character));
+                Friends.PushApplies(server);
                 // The mail notice (module 1, the unread count), on which the town asks for the mail list.
                 int unread = account.Mails.Count(m => !m.IsRead);
                 if (unread > 0)
