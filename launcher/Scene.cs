@@ -94,6 +94,9 @@ namespace Launcher
             foreach (object singleton in SingletionManager.singletonList)
                 typeof(Singleton<>).MakeGenericType(singleton.GetType()).GetField("instance", statics).SetValue(null, null);
             SingletionManager.singletonList.Clear();
+            // The login bridge adopts its scene object once a process (TALNORELLogin.Instance).
+            typeof(TALNORELLogin).GetField("_instance", statics).SetValue(null, null);
+            typeof(TALNORELLogin).GetField("_instanceConstructed", statics).SetValue(null, false);
             foreach (Type type in typeof(Singleton<>).Assembly.GetTypes())
             {
                 if (type.BaseType != null && type.BaseType.IsGenericType && !type.ContainsGenericParameters
