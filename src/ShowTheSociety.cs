@@ -57,6 +57,11 @@ public class ShowTheSociety : MonoBehaviour
     {
         _guildInfo = guildInfo;
         if (_guildInfo == null) return;
+        // The member tip, the record and the rank change read the player's own place in the guild.
+        SocietyCore core = Singleton<SocietyCore>.Instance;
+        core.guildMemberOwnInfo = _guildInfo.guildMember.Find(m => m.player_id == NetData.mPlayerData.mID);
+        core.position = core.guildMemberOwnInfo == null ? 0 : core.guildMemberOwnInfo.rank;
+        core.JingYingCount = _guildInfo.guildMember.FindAll(m => m.rank == 2).Count;
 
         GuildIconModel guildIconModel = CTable<int, GuildIconModel, GuildIconList>.Find(_guildInfo.guild_icon);
         if (Spr_Icon != null) Spr_Icon.spriteName = guildIconModel.icon;

@@ -240,6 +240,8 @@ namespace GameServer
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
         /// <summary>The friends, requests and blacklist (Handlers/Friends.cs).</summary>
         public readonly FriendsState Friends = new FriendsState();
+        /// <summary>The guilds, the character's among them (Handlers/Guild.cs).</summary>
+        public readonly GuildsState Guilds = new GuildsState();
 
         int nextId = 1;
         readonly Random random = new Random();

@@ -1,13 +1,16 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--friend-apply ROBOT]...
+//              [--guild NAME:ROBOT,ROBOT...]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
 // --friend-apply makes a robot (a Robot row) ask to be the character's friend.
+// --guild founds a guild of robots, the first its leader.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -23,6 +26,7 @@ namespace GameServer
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
             List<int> applies = new List<int>();
+            List<string> guilds = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -35,6 +39,7 @@ namespace GameServer
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
                     case "--friend-apply": applies.Add(int.Parse(args[i + 1])); break;
+                    case "--guild": guilds.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -60,6 +65,11 @@ namespace GameServer
                 Handlers.Tasks.Open(server).Find(t => t.TaskId == int.Parse(parts[0])).Progress = int.Parse(parts[1]);
             }
             applies.ForEach(id => Handlers.Friends.Apply(server, id));
+            foreach (string guild in guilds)
+            {
+                int colon = guild.LastIndexOf(':');
+                Handlers.Guilds.Found(server, guild.Substring(0, colon), guild.Substring(colon + 1).Split(',').Select(int.Parse));
+            }
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));

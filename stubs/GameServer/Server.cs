@@ -212,6 +212,7 @@ namespace GameServer
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
             Handlers.Friends.Register(this);
+            Handlers.Guilds.Register(this);
         }
 
         /// <summary>

@@ -203,15 +203,37 @@ namespace UnityEngine
             if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
             {
                 Transform child = mb.transform.FindRaw(f.Name);
+                // A GameObject field named as one of the game's scripts (joinTheSociety: JoinTheSociety)
+                // is that part of the prefab: one object carrying the script, which every script of the
+                // prefab naming it shares, as a placeholder prefab carries the script of its own name.
+                Type script = ft == typeof(GameObject) && child == null ? TypeFinder.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1), typeof(MonoBehaviour)) : null;
+                if (script != null)
+                {
+                    Transform root = mb.transform;
+                    while (root.parent != null && root.parent.gameObject.m_Placeholder) root = root.parent;
+                    child = FindScripted(root, f.Name, script);
+                }
                 if (child == null)
                 {
                     GameObject g = new GameObject(f.Name, mb.gameObject.m_IsAsset);
                     g.m_Placeholder = true;
                     g.m_Transform.SetParent(mb.transform, false);
                     child = g.m_Transform;
+                    if (script != null) g.AddComponent(script);
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
                 return child.gameObject.GetOrMake(ft);
+            }
+            return null;
+        }
+
+        static Transform FindScripted(Transform t, string name, Type script)
+        {
+            if (!t.m_Destroyed && (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(t.name, name + "(Clone)", StringComparison.OrdinalIgnoreCase)) && t.gameObject.GetComponent(script) != null) return t;
+            foreach (Transform c in t.m_Children)
+            {
+                Transform found = FindScripted(c, name, script);
+                if (found != null) return found;
             }
             return null;
         }
