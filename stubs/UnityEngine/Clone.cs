@@ -206,7 +206,8 @@ namespace UnityEngine
                 // A GameObject field named as one of the game's scripts (joinTheSociety: JoinTheSociety)
                 // is that part of the prefab: one object carrying the script, which every script of the
                 // prefab naming it shares, as a placeholder prefab carries the script of its own name.
-                Type script = ft == typeof(GameObject) && child == null ? TypeFinder.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1), typeof(MonoBehaviour)) : null;
+                // (A field spelt as the type itself, RankLevelPanel, is a part the code fetches the script of.)
+                Type script = ft == typeof(GameObject) && child == null && char.IsLower(f.Name[0]) ? TypeFinder.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1), typeof(MonoBehaviour)) : null;
                 if (script != null)
                 {
                     Transform root = mb.transform;
@@ -219,7 +220,8 @@ namespace UnityEngine
                     g.m_Placeholder = true;
                     g.m_Transform.SetParent(mb.transform, false);
                     child = g.m_Transform;
-                    if (script != null) g.AddComponent(script);
+                    // Such a part is a sub-panel that the code shows when it needs it: hidden until then.
+                    if (script != null) { g.SetActive(false); g.AddComponent(script); }
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
                 return child.gameObject.GetOrMake(ft);
