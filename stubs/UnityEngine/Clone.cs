@@ -208,11 +208,13 @@ namespace UnityEngine
                 // prefab naming it shares, as a placeholder prefab carries the script of its own name.
                 // (A field spelt as the type itself, RankLevelPanel, is a part the code fetches the script of.)
                 Type script = ft == typeof(GameObject) && child == null && char.IsLower(f.Name[0]) ? TypeFinder.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1), typeof(MonoBehaviour)) : null;
-                if (script != null)
+                // So is a game script's field named as its type (showTheSociety: ShowTheSociety).
+                bool shared = script != null || (child == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsStandIn(ft) && string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase));
+                if (shared)
                 {
                     Transform root = mb.transform;
                     while (root.parent != null && root.parent.gameObject.m_Placeholder) root = root.parent;
-                    child = FindScripted(root, f.Name, script);
+                    child = FindScripted(root, f.Name, script ?? ft);
                 }
                 if (child == null)
                 {
@@ -231,7 +233,7 @@ namespace UnityEngine
 
         static Transform FindScripted(Transform t, string name, Type script)
         {
-            if (!t.m_Destroyed && (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(t.name, name + "(Clone)", StringComparison.OrdinalIgnoreCase)) && t.gameObject.GetComponent(script) != null) return t;
+            if (!t.m_Destroyed && (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(t.name, name + "(Clone)", StringComparison.OrdinalIgnoreCase)) && t.gameObject.GetComponentRaw(script) != null) return t;
             foreach (Transform c in t.m_Children)
             {
                 Transform found = FindScripted(c, name, script);
