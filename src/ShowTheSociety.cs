@@ -20,7 +20,7 @@ public class ShowTheSociety : MonoBehaviour
 
     public SocietyMemberTip memberTip;
     public SocietyOptionPanel optionPanel;
-    public GameObject mailPanel;
+    public SocietyMailPanel mailPanel;
     public SocietyRecord recordPanel;
     public QuitSocietySureTip quitTip;
 
@@ -59,6 +59,7 @@ public class ShowTheSociety : MonoBehaviour
         if (_guildInfo == null) return;
         // The member tip, the record and the rank change read the player's own place in the guild.
         SocietyCore core = Singleton<SocietyCore>.Instance;
+        core.guildInfo = _guildInfo;
         core.guildMemberOwnInfo = _guildInfo.guildMember.Find(m => m.player_id == NetData.mPlayerData.mID);
         core.position = core.guildMemberOwnInfo == null ? 0 : core.guildMemberOwnInfo.rank;
         core.JingYingCount = _guildInfo.guildMember.FindAll(m => m.rank == 2).Count;
@@ -112,7 +113,7 @@ public class ShowTheSociety : MonoBehaviour
 
     void Mail_OnClickHandler(GameObject go)
     {
-        if (mailPanel != null) mailPanel.SetActive(true);
+        if (mailPanel != null) mailPanel.gameObject.SetActive(true);
     }
 
     void Record_OnClickHandler(GameObject go)
