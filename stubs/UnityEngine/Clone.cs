@@ -174,8 +174,8 @@ namespace UnityEngine
 
         internal static void FillPrefabWiring(MonoBehaviour mb)
         {
-            // Blank scripts made for the wiring get their own wiring in turn; a few levels are enough.
-            if (s_FillDepth >= 4) return;
+            // Blank scripts made for the wiring get their own wiring in turn; six levels are enough.
+            if (s_FillDepth >= 6) return;
             s_FillDepth++;
             try { Fill(mb); } finally { s_FillDepth--; }
         }

@@ -6,7 +6,7 @@
 // refuse them from the guild's record (log action 1).
 // Ranks: 1 leader, 2 elder (at most 3), 3 member. Join condition: 0 anyone, 1 on approval,
 // 2 nobody. Limits as the screens count them: 50 members, 20 applications and 3 guild mails a
-// day, names of 1 to 14 characters. Icons by the GuildIcon table (obtain 0 free, 1000 bought for
+// day, names of 1 to 14 characters, 400 diamonds a new name. Icons by the GuildIcon table (obtain 0 free, 1000 bought for
 // its money in coins, else in diamonds); worship by the VIP row of the character's level
 // (worship a day, worship_money the coins each costs, '-' between them).
 // Log actions: 1 applies, 2 joins, 3 player1 kicks player2, 4 quits, 5 player1 changes player2's rank.
@@ -46,6 +46,8 @@ namespace GameServer
     public sealed class GuildsState
     {
         public const int MaxMembers = 50, MaxApplies = 20, MaxMails = 3, MaxElders = 3, MaxNameLength = 14;
+        /// <summary>What a new name costs, as ChangeNameTip asks for it.</summary>
+        public const int RenameDiamonds = 400;
         public readonly List<Guild> Guilds = new List<Guild>();
         public int NextId = 1;
         /// <summary>The icon chosen before the guild is founded.</summary>
@@ -116,9 +118,16 @@ namespace GameServer.Handlers
             On<C2SGuildChangeName>(server, (s, req) =>
             {
                 Guild g = Own(s);
+                if (g != null && g.Name == req.guild_name)
+                    return new Failure(RetCode.GUILD_NAME_NOT_CHANGE);
                 object refused = Right(s, g, 1) ?? NameRefused(s, req.guild_name);
                 if (refused != null)
                     return refused;
+                Character ch = s.Account.Character;
+                if (ch.Diamond < GuildsState.RenameDiamonds)
+                    return new Failure(RetCode.DIAMOND_NOT_ENOUGH);
+                ch.Diamond -= GuildsState.RenameDiamonds;
+                s.PushAfterReply(new game.module.question.PushPropertyChange { type = game.module.question.PropertyType.DIAMONDS, value = ch.Diamond });
                 g.Name = req.guild_name;
                 s.Account.Character.GuildName = g.Name;
                 return new S2CGuildChangeName { guild_name = g.Name };
