@@ -1,4 +1,5 @@
-// The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
+// The player's commands, one a line: click PATH, type PATH TEXT, tap X Y, show [PATH], wait SECONDS, quit.
+// `tap X Y` is a finger's tap at that screen point (pixels from the bottom left) where no object is.
 // `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
 // (EngineHost.Tap) that NGUI also takes as a click; any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
@@ -50,6 +51,7 @@ namespace Launcher
                 {
                     case "click": return Click(rest);
                     case "type": return Type(rest);
+                    case "tap": return Tap(rest);
                     case "show": return Show(rest);
                     case "wait": return Wait(rest);
                     case "quit": Quit = true; return true;
@@ -86,6 +88,18 @@ namespace Launcher
             for (; t != null; t = t.parent)
                 if (t.GetComponents<UIRoot>().Length > 0) return true;
             return false;
+        }
+
+        bool Tap(string rest)
+        {
+            string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            float x, y;
+            if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                return Fail("tap: not a screen point: " + rest);
+            EngineHost.Tap(new Vector3(x, y, 0f));
+            output.WriteLine("tapped " + x.ToString(CultureInfo.InvariantCulture) + " " + y.ToString(CultureInfo.InvariantCulture));
+            return true;
         }
 
         bool Type(string rest)

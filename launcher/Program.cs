@@ -21,6 +21,8 @@ namespace Launcher
             reader.IsBackground = true;
             reader.Start();
 
+            // --gm: a GM build (GameManager.isGM), whose GM panel a tap at the screen's left edge opens.
+            Scene.GM = Array.IndexOf(args, "--gm") >= 0;
             Commands commands = new Commands(Console.Out);
             Scene.Build();
             while (!commands.Quit && !EngineHost.QuitRequested)

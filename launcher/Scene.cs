@@ -14,6 +14,9 @@ namespace Launcher
         /// <summary>The address of the server slot the first scene picks.</summary>
         public const string ServerAddress = "127.0.0.1";
 
+        /// <summary>GameManager's isGM, as the inspector of a GM build sets it (the launcher's --gm).</summary>
+        public static bool GM;
+
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
         /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
@@ -70,7 +73,7 @@ namespace Launcher
 
             GameManager gameManager = root.AddComponent<GameManager>();
             gameManager.uiCamera = camera;
-            gameManager.isGM = false;
+            gameManager.isGM = GM;
             gameManager.SceneTest = false;
             return root;
         }
@@ -79,7 +82,8 @@ namespace Launcher
         /// What a prefab holds on the object of its script's field where the field's type does not
         /// say it, as the inspector sets it: a TabMenu's tab model (kept inactive, copied for each
         /// tab) is the tab of its arrangement; a LoopScrollView's row is the rank row (the game's one
-        /// BaseScrollItem); the rank panel's player details are hidden until a row is tapped.
+        /// BaseScrollItem); the rank panel's player details are hidden until a row is tapped; the GM
+        /// panel's command label is an input's.
         /// </summary>
         static void PrefabWiring(MonoBehaviour owner, FieldInfo field, GameObject go)
         {
@@ -97,6 +101,10 @@ namespace Launcher
             {
                 go.SetActive(false);
                 go.AddComponent(field.Name == "detailPanel" ? typeof(DetailRankPanel) : typeof(DetailHeroRankPanel));
+            }
+            else if (owner is GmPanel && field.Name == "lbl_ContentInput")
+            {
+                go.AddComponent<UIInput>().label = go.AddComponent<UILabel>();
             }
         }
 

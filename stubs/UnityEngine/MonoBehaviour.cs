@@ -164,10 +164,18 @@ namespace UnityEngine
             Collider c = go == null ? null : go.collider;
             if (c == null) return false;
             Camera cam = Camera.main;
-            Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Tap(cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
             Input.s_TapCollider = c;
-            Input.s_TapFrame = Time.frameCount + 1;
             return true;
+        }
+
+        /// <summary>A tap at a screen point (pixels from the bottom left) where no collider is: pressed on the next
+        /// frame and released on the one after; a raycast hits nothing.</summary>
+        public static void Tap(Vector3 screenPoint)
+        {
+            Input.mousePosition = screenPoint;
+            Input.s_TapCollider = null;
+            Input.s_TapFrame = Time.frameCount + 1;
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
