@@ -21,6 +21,7 @@ namespace Game.Tests
         public GmJobTests()
         {
             server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester", Coins = 100, Diamond = 10, StrengthTime = Stamina.Now() };
+            Launcher.Scene.GM = true; // a GM build
             town = new JobTown(server, true);
             // The panel hands each line to NetLogicCenter as a string; it sends it in a C2SGmCmd.
             town.Listen<string>(ClientNetEvent.C2SGmCmd, cmd => town.Ask(ClientNetEvent.C2SGmCmd, new C2SGmCmd { cmd = cmd }));
@@ -30,6 +31,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            Launcher.Scene.GM = false;
             town.Dispose();
             server.Stop();
         }
@@ -37,10 +39,9 @@ namespace Game.Tests
         [Fact]
         public void TheGmPanelsCommandsChangeTheAccount()
         {
-            UIManager.mInstance.AddOpen(HudType.GmPanel); // as GameManager.Update opens it on a tap at the left edge
-            town.Run("wait 0.5");
-            Launcher.Commands.Find("GmPanel/lbl_ContentInput", out string _).GetComponent<UILabel>().text = "coin 500\ndiamond 20\nitem 2001 3";
-            town.Run("click GmPanel/objSend", "wait 1");
+            town.Run("tap 5 300", "wait 0.5"); // a tap at the screen's left edge
+            foreach (string command in new[] { "coin 500", "diamond 20", "item 2001 3" })
+                town.Run("type GmPanel/lbl_ContentInput " + command, "click GmPanel/objSend", "wait 0.5");
             Character ch = server.Account.Character;
             Assert.Equal(600, ch.Coins);
             Assert.Equal(30, ch.Diamond);
@@ -51,8 +52,7 @@ namespace Game.Tests
             Assert.Empty(town.Refused);
             Assert.Equal(string.Empty, JobTown.Label("GmPanel/lbl_ContentInput"));
             // A command the server doesn't know: the panel shows its error code.
-            Launcher.Commands.Find("GmPanel/lbl_ContentInput", out string _).GetComponent<UILabel>().text = "fly 1";
-            town.Run("click GmPanel/objSend", "wait 1");
+            town.Run("type GmPanel/lbl_ContentInput fly 1", "click GmPanel/objSend", "wait 0.5");
             Assert.Contains("[ffff00]GM 命令错误，错误代码：" + (int)RetCode.METHOD_NOT_FOUND + "[-]", Tips());
             Assert.Equal(600, ch.Coins);
         }

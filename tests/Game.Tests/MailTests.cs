@@ -1,7 +1,6 @@
 using System;
 using GameServer;
 using game.module.mail;
-using Launcher;
 using Xunit;
 using static Game.Tests.JobTown;
 
@@ -50,14 +49,9 @@ namespace Game.Tests
         {
             Town();
             town.Run("click Lobby" + (int)PartType.Mailbox, "wait 0.5");
-            // The rows share one name: the gift's is the one of its title.
-            UnityEngine.Transform grid = Commands.Find("Grid_ListContent", out _).transform;
-            UnityEngine.GameObject row = null;
-            for (int i = 0; i < grid.childCount; i++)
-                if (grid.GetChild(i).Find("Lab_Title").GetComponent<UILabel>().text == "A welcome gift")
-                    row = grid.GetChild(i).gameObject;
-            Assert.True(UICamera.Click(row));
-            town.Run("wait 0.5");
+            // The newest first: the gift.
+            Assert.Equal("A welcome gift", Label("Grid_ListContent/ModeMailBoxItem#1/Lab_Title"));
+            town.Run("click Grid_ListContent/ModeMailBoxItem#1", "wait 0.5");
             Assert.Equal("Welcome. Take these items for the road.", Label("mailInfoContent/Lab_Content"));
             Assert.True(gift.IsRead);
 

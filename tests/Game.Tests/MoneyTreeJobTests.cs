@@ -34,8 +34,8 @@ namespace Game.Tests
         [Fact]
         public void BuyingCoinAtTheMoneyTreeRunsTheDailyCountDown()
         {
-            Singleton<GameStatus>.Instance.Go(PartType.MoneyTree); // as the top bar's coin button goes
-            town.Run("wait 0.5");
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
+            town.Run("wait 0.5", "click TopTabToMain#1/Spr_Bg", "wait 0.5"); // the top bar's coin
             Assert.Equal("(0/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
             town.Run("click MoneyTreePanel/Btn_OneTime", "wait 2");
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
@@ -48,9 +48,8 @@ namespace Game.Tests
             Assert.Equal("(1/3)", JobTown.Label("MoneyTreePanel/Lab_Count"));
             Assert.Equal(85, server.Account.Character.Diamond);
             town.Run("click AlertPanel(Clone)/Btn_Cancel", "wait 1");
-            // The stamina, as the top bar's stamina button buys it: the first of the day at 50.
-            GameAssistManager.DoEnergy();
-            town.Run("wait 0.5", "click AlertPanel(Clone)/Btn_Ok", "wait 1");
+            // The stamina, at the top bar's stamina: the first of the day at 50.
+            town.Run("click MoneyTreePanel/Btn_Close", "wait 0.5", "click TopTabToMain#3/Spr_Bg", "wait 0.5", "click AlertPanel(Clone)/Btn_Ok", "wait 1");
             Assert.Equal(1, NetData.mPlayerData.mBuyStrengthCount);
             Assert.Equal(35, server.Account.Character.Diamond);
             Assert.Equal(Buy.StrengthBought, server.Account.Character.Strength);

@@ -39,17 +39,16 @@ namespace Game.Tests
             return RankLevelPanel._ioRankPlayerList.Select(p => p.name).ToArray();
         }
 
-        static void TapRow(IORankType type, int id)
+        /// <summary>Taps the n-th row shown (from 1), as a player asks for its player's detail.</summary>
+        void TapRow(int n)
         {
-            // As a row's tap (ItemRankCommon.MenuLevel_OnClickHandler and the like) asks.
-            Messenger<C2SPlayerDetail>.Invoke(ClientNetEvent.C2SPlayerDetail.ToString(), new C2SPlayerDetail { rank_type = type, player_id = id });
+            town.Run("click m_scrollView/itemPrefab#" + n + "/HeroCountBgBtn", "wait 0.3");
         }
 
         [Fact]
         public void TheRankingsListTheServersOrderWithThePlayersOwnPlace()
         {
-            Singleton<GameStatus>.Instance.Go(PartType.Rank); // as the town's rank building (Lobby22) goes
-            town.Run("wait 0.5");
+            town.Run("click Lobby" + (int)PartType.Rank, "wait 0.5");
             // Level 9: after the robots of teamlevel 11, 10 and 9 (the tie keeps the robot first).
             Assert.Equal(new[] { "Robot 1001", "Robot 1002", "Robot 1003", "tester", "Robot 1004", "Robot 1005" }, Listed());
             Assert.Equal("4", JobTown.Label("RankLevelPanel/Lbl_MyselfRanking"));
@@ -67,9 +66,8 @@ namespace Game.Tests
             Assert.Equal("1", JobTown.Label("RankLevelPanel/Lbl_MyselfRanking"));
 
             // The player's own row opens the hero detail with the heroes.
-            TapRow(IORankType.RANK_HERO_COUNT, server.Account.Character.Id);
-            town.Run("wait 0.3");
-            Assert.True(Launcher.Commands.Find("RankingPanel(Clone)/detailHeroPanel", out string _).activeSelf);
+            TapRow(1);
+            Assert.Equal("tester", JobTown.Label("detailHeroPanel/Lbl_PlayerName"));
             Assert.Equal(1005, Singleton<RankCore>.Instance.curPlayerDetail.hero_all.Single().template_id);
             Assert.Empty(town.Refused);
         }
@@ -78,9 +76,10 @@ namespace Game.Tests
         public void ARobotHasNoDetailAndPagesEndWithTheRanking()
         {
             // A robot's row in the level ranking asks for a detail that no player has.
-            TapRow(IORankType.RANK_PLAYER_LEVEL, 1001);
-            town.Run("wait 0.3");
+            town.Run("click Lobby" + (int)PartType.Rank, "wait 0.5");
+            TapRow(1);
             Assert.Equal(new[] { RetCode.RANK_PLAYER_NOT_EXIST }, town.Refused);
+            Assert.Null(Launcher.Commands.Find("detailPanel", out string _));
 
             // Six ranked fit in page 0; page 1 is past the end.
             Assert.Equal(4, ((S2CRank)Rank.Ranking(server, new C2SRank { rank_type = IORankType.RANK_PLAYER_LEVEL })).my_rank);
