@@ -68,17 +68,34 @@ namespace Game.Tests
             town.Run("click ShopNormalGrid(Clone)_0", "wait 0.3", "click AlertPanel(Clone)/Btn_Ok", "wait 0.2");
             Assert.Null(Sold(0));
             Assert.Equal(left, server.Account.Character.Coins);
+
+            // The Black store's tab is shut below VIP 5; a refresh (20 diamonds) draws new goods.
+            town.Run("click tabMenu/parent/modelTabMenu#2", "wait 0.2");
+            Assert.False(Tab(2).IsSelected);
+            town.Run("click ShopNormalPanel/Btn_Refresh", "wait 0.5");
+            Assert.Null(Sold(3));
+            Assert.Equal(80, server.Account.Character.Diamond);
+            Assert.Contains("]2[-]", Label("ShopNormalPanel/Lab_BtnName")); // refreshes left: 2 of 3
             Assert.Empty(town.Refused);
         }
 
+        static TabMenuBase Tab(int n)
+        {
+            return Launcher.Commands.Find("tabMenu/parent/modelTabMenu#" + n, out string _).GetComponent<TabMenuBase>();
+        }
+
         [Fact]
-        public void TheQuartermasterListsItsThreeStores()
+        public void TheQuartermasterListsItsStoresByTab()
         {
             Town();
             town.Run("click Lobby" + (int)PartType.Quartermaster, "wait 0.5");
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<ShopQuartermasterPanel>());
             foreach (int type in new[] { 4, 5, 6 })
                 Assert.Equal(ShopRules.Sites, Singleton<ShopCore>.Instance.GetListStore(type).storeItemMsg.Count);
+            // Its tabs: the arena's first, then the sky tower's.
+            Assert.True(Tab(1).IsSelected);
+            town.Run("click tabMenu/parent/modelTabMenu#2", "wait 0.2");
+            Assert.True(Tab(2).IsSelected);
         }
 
         static RetCode Refused(object reply)
