@@ -233,6 +233,8 @@ namespace UnityEngine
                 go.m_Placeholder = true;
                 Type script = TypeFinder.Find(name, typeof(MonoBehaviour));
                 if (script != null) go.AddComponent(script);
+                int res = key.IndexOf("|res:");
+                if (res >= 0) PrefabData.Apply(go, key.Substring(res + 5));
                 asset = go;
                 if (typeof(Component).IsAssignableFrom(type)) asset = go.GetOrMake(type);
             }
