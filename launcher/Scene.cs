@@ -16,7 +16,8 @@ namespace Launcher
 
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
-        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
+        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, AnimatorManager (which the
+        /// heroes' models play their actions through), the sound player and the
         /// login bridge (TALNORELLogin), the UI Root under it with UIManager and its UI camera, and
         /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
@@ -43,6 +44,7 @@ namespace Launcher
             root.AddComponent<OutLog>();
             root.AddComponent<TimerAction>();
             root.AddComponent<MessageDispatcher>();
+            root.AddComponent<AnimatorManager>();
 
             GameObject sound = new GameObject("SoundManager");
             sound.transform.parent = root.transform;
@@ -251,6 +253,13 @@ namespace Launcher
             Label(battle.mButtonAutoSkill, "UI_LABEL");
             battle.mButtonSpeedUp = Button(panelBattle, "AnchorBottomRight/ButtonSpeedUp");
             Label(battle.mButtonSpeedUp, "UI_LABEL");
+            // The box count's tip that a dropped box flies to, and the tip shown when the way first
+            // meets the enemy.
+            battle.BoxTipGo = Child(panelBattle, "AnchorTopLeft/TopLeft/BoxTip");
+            battle.BoxTipGo.AddComponent<UISprite>();
+            battle.GameStartTipGo = Child(panelBattle, "AnchorCenterTop/GameStartTip");
+            battle.GameStartTipGo.AddComponent<UILabel>();
+            battle.GameStartTipGo.SetActive(false);
             GameObject enemyTip = Child(panelBattle, "AnchorCenterTop/enemy_tip");
             enemyTip.AddComponent<UILabel>();
             enemyTip.AddComponent<TweenScale>().enabled = false;

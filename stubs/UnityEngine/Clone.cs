@@ -42,7 +42,8 @@ namespace UnityEngine
             }
             if (parent != null && place) { rt.position = position; rt.rotation = rotation; }
 
-            // The copy joins the scene: register it, then run Awake/OnEnable as activation does.
+            // The copy joins the scene: register it, then run Awake/OnEnable as activation does. A prefab copied
+            // while blank wiring is being made (by a blank script's Awake) gets its own wiring in full.
             foreach (Transform t in rt.SelfAndDescendants())
             {
                 GameObject g = t.m_GameObject;
@@ -50,7 +51,9 @@ namespace UnityEngine
                 Scene.Register(g);
                 foreach (MonoBehaviour mb in g.m_Components.OfType<MonoBehaviour>()) Scene.RegisterBehaviour(mb);
             }
-            Scene.RefreshActive(root);
+            int fillDepth = s_FillDepth;
+            s_FillDepth = 0;
+            try { Scene.RefreshActive(root); } finally { s_FillDepth = fillDepth; }
 
             Object result;
             return map.TryGetValue(original, out result) ? result : root;
