@@ -169,6 +169,8 @@ namespace GameServer
         public readonly List<int> CraftWeekFreeHeroes = new List<int>();
         /// <summary>The operational activities the server runs, as C2SActivityList lists them.</summary>
         public readonly List<game.module.activity.IOActivityItem> Activities = new List<game.module.activity.IOActivityItem>();
+        /// <summary>The quiz activity's right choices and awards.</summary>
+        public readonly Handlers.Quiz Quiz = new Handlers.Quiz();
         /// <summary>Where each request and reply is noted; null notes nothing.</summary>
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
@@ -211,6 +213,7 @@ namespace GameServer
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
+            Handlers.Activity.Register(this);
         }
 
         /// <summary>

@@ -90,11 +90,12 @@ namespace GameServer.Handlers
                 return reply;
             });
 
-            // The operational activities this server runs (none unless set on Server.Activities).
+            // The operational activities this server runs (Server.Activities, Activity's defaults unless set).
             server.On<C2SActivityList>((c, req) =>
             {
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
+                Activity.UpdateProgress(server);
                 S2CActivityList reply = new S2CActivityList();
                 reply.activity_item.AddRange(server.Activities);
                 return reply;
