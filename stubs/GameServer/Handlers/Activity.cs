@@ -23,8 +23,8 @@ namespace GameServer.Handlers
 
     public static class Activity
     {
-        /// <summary>Items rows the default activities hand out.</summary>
-        public const int Ore = 11130001, StaminaPotion = 11050001, RunePotion = 11160001, Rune = 11500001;
+        /// <summary>Items rows the default activities hand out (1000 gold and 1001 diamonds go to the purse).</summary>
+        public const int Gold = 1000, Diamond = 1001, Ore = 11130001, StaminaPotion = 11050001, RunePotion = 11160001, Rune = 11500001;
         /// <summary>The end of the default activities (Unix seconds, in 2033).</summary>
         public const int End = 2000000000;
 
@@ -49,14 +49,15 @@ namespace GameServer.Handlers
         }
 
         /// <summary>
-        /// The level race (awards at levels 1, 5 and 10), the mine (three tiers at 10, 20 and 50
-        /// diamonds) and the day's quiz (open all day, three questions, two right for the total award).
+        /// The level race (awards at levels 1, 5 and 10; the first 30 diamonds), the mine (three tiers
+        /// at 10, 20 and 50 diamonds) and the day's quiz (open all day, three questions, 500 gold a
+        /// right answer, two right for the total award).
         /// </summary>
         public static void Defaults(Server server)
         {
             IOActivityItem level = New(ACTIVITY_TYPE.ACTIVITY_TYPE_LEVEL, "Level race", "Reach a level to take its award.");
-            level.awards.Add(Award(1, StaminaPotion, 2));
-            level.awards.Add(Award(5, Ore, 10));
+            level.awards.Add(Award(1, Diamond, 30));
+            level.awards.Add(Award(5, StaminaPotion, 2));
             level.awards.Add(Award(10, RunePotion, 1));
             IOActivityItem mine = New(ACTIVITY_TYPE.ACTIVITY_TYPE_MINE, "Mine", "Dig for ore with diamonds.");
             mine.awards.Add(Award(10, Ore, 5));
@@ -71,7 +72,7 @@ namespace GameServer.Handlers
             quiz.answerInfo.Add(Question("How many days has a week?", "Five", "Six", "Seven"));
             quiz.answerInfo.Add(Question("What does a stamina potion give?", "Stamina", "Coins", "Runes"));
             server.Quiz.Choices.AddRange(new[] { 2, 3, 1 });
-            server.Quiz.RightAward.Add(new IOActivityAwardItem { item_id = StaminaPotion, item_count = 1 });
+            server.Quiz.RightAward.Add(new IOActivityAwardItem { item_id = Gold, item_count = 500 });
             server.Quiz.TotalAward.Add(new IOActivityAwardItem { item_id = Rune, item_count = 3 });
             server.Activities.AddRange(new[] { level, mine, quiz });
         }
@@ -209,8 +210,19 @@ namespace GameServer.Handlers
 
         static List<IOActivityAwardItem> Give(Server server, List<IOActivityAwardItem> items)
         {
+            Character ch = server.Account.Character;
             foreach (IOActivityAwardItem item in items)
-                Heroes.Give(server, item.item_id, item.item_count);
+            {
+                if (item.item_id == Gold)
+                    Heroes.Coins(server, item.item_count);
+                else if (item.item_id == Diamond)
+                {
+                    ch.Diamond += item.item_count;
+                    server.PushAfterReply(new PushPropertyChange { type = PropertyType.DIAMONDS, value = ch.Diamond });
+                }
+                else
+                    Heroes.Give(server, item.item_id, item.item_count);
+            }
             return items.Select(i => new IOActivityAwardItem { item_id = i.item_id, item_count = i.item_count }).ToList();
         }
     }
