@@ -30,7 +30,6 @@ namespace Launcher
         {
             Clear();
             EngineHost.SceneLoader = Load;
-            EngineHost.PrefabWiring = PrefabWiring;
 
             GameObject root = new GameObject("GameManager");
 
@@ -78,36 +77,6 @@ namespace Launcher
             gameManager.isGM = GM;
             gameManager.SceneTest = false;
             return root;
-        }
-
-        /// <summary>
-        /// What a prefab holds on the object of its script's field where the field's type does not
-        /// say it, as the inspector sets it: a TabMenu's tab model (kept inactive, copied for each
-        /// tab) is the tab of its arrangement; a LoopScrollView's row is the rank row (the game's one
-        /// BaseScrollItem); the rank panel's player details are hidden until a row is tapped; the GM
-        /// panel's command label is an input's.
-        /// </summary>
-        static void PrefabWiring(MonoBehaviour owner, FieldInfo field, GameObject go)
-        {
-            TabMenu menu = owner as TabMenu;
-            if (menu != null && field.Name == "modelTabMenu")
-            {
-                go.SetActive(false);
-                go.AddComponent(menu.arrangement == TabMenuArrangement.Horizontal ? typeof(HTabMenu) : typeof(VTabMenu));
-            }
-            else if (owner is LoopScrollView && field.Name == "itemPrefab")
-            {
-                go.AddComponent<ItemRankCommon>();
-            }
-            else if (owner is RankPanel && (field.Name == "detailPanel" || field.Name == "detailHeroPanel"))
-            {
-                go.SetActive(false);
-                go.AddComponent(field.Name == "detailPanel" ? typeof(DetailRankPanel) : typeof(DetailHeroRankPanel));
-            }
-            else if (owner is GmPanel && field.Name == "lbl_ContentInput")
-            {
-                go.AddComponent<UIInput>().label = go.AddComponent<UILabel>();
-            }
         }
 
         static bool built;

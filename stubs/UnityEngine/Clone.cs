@@ -203,7 +203,7 @@ namespace UnityEngine
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType) return Activator.CreateInstance(ft);
-            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && (!ft.IsAbstract || EngineHost.PrefabWiring != null)))
+            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
             {
                 Transform child = mb.transform.FindRaw(f.Name);
                 if (child == null)
@@ -212,7 +212,6 @@ namespace UnityEngine
                     g.m_Placeholder = true;
                     g.m_Transform.SetParent(mb.transform, false);
                     child = g.m_Transform;
-                    if (EngineHost.PrefabWiring != null) EngineHost.PrefabWiring(mb, f, g);
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
                 return child.gameObject.GetOrMake(ft);

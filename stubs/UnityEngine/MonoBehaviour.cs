@@ -118,11 +118,6 @@ namespace UnityEngine
         /// scene's objects are gone: the launcher builds the new scene's objects here.</summary>
         public static Action<string> SceneLoader;
 
-        /// <summary>Called with a placeholder's script, its field and the blank object made for the field, before the
-        /// script's Awake: the host puts on the object what the prefab holds there and the field's type does not say
-        /// (a script of a kind derived from the field's type, a template's script, an object kept inactive).</summary>
-        public static Action<MonoBehaviour, System.Reflection.FieldInfo, GameObject> PrefabWiring;
-
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
