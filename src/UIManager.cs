@@ -240,8 +240,8 @@ public class UIManager : MonoBehaviour
                 panel.closeType = panelCloseType;
             }
             // An Ignore panel is dropped from the cache here, so the next open or GetTarget goes
-            // through GetBasePanelScript again.
-            if (panel.closeType == PanelCloseType.Ignore)
+            // through GetBasePanelScript again; so is a panel that its close destroys.
+            if (panel.closeType == PanelCloseType.Ignore || panel.closeType == PanelCloseType.Destroy)
                 _dicRes.Remove(hudType);
             _openList.Remove(hudType);
             panel.OnClose();
