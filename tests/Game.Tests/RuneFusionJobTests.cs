@@ -31,6 +31,7 @@ namespace Game.Tests
             town.Loopback<C2SRuneCombie>(ClientNetEvent.C2SRuneCombie);
             NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 1, mGuildID = -1, mGold = 1000 };
             town.Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+            town.ListHeroes(); // none (the enchanting tab, which opens first, lists them)
         }
 
         public void Dispose()
