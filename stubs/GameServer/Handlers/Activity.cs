@@ -108,7 +108,7 @@ namespace GameServer.Handlers
             return item.type == (int)TYPE.PERMANENT || (now >= item.start_time && now < item.end_time);
         }
 
-        /// <summary>The activities as the client lists them, the level race's progress the character's level.</summary>
+        /// <summary>Before the list goes out: the level race's progress is the character's level.</summary>
         public static void UpdateProgress(Server server)
         {
             IOActivityItem level = Find(server, ACTIVITY_TYPE.ACTIVITY_TYPE_LEVEL);
