@@ -3,8 +3,9 @@
 // others), keeping this account's progress in them: an award of the level race (ACTIVITY_TYPE_LEVEL)
 // is taken once the character's level reaches the award's level; the mine (ACTIVITY_TYPE_MINE) is
 // dug tier by tier, each for its level in diamonds, giving its award items; the quiz
-// (ACTIVITY_TYPE_ANSWER) takes each question's answer once, gives Quiz.RightAward for a right one,
-// and its total award once total_award_answer_cnt answers are right. Award items are Items rows.
+// (ACTIVITY_TYPE_ANSWER) takes each question's answer once in the day's answering time (its open and
+// close minutes), gives Quiz.RightAward for a right one, and its total award once
+// total_award_answer_cnt answers are right. Award items are Items rows.
 using System.Collections.Generic;
 using System.Linq;
 using lion.netty4.proto;
@@ -173,6 +174,10 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.ACTIVITY_INVALID);
             if (!Running(quiz))
                 return new Failure(RetCode.ACTIVITY_TIME_END);
+            // The day's answering time: minutes after midnight, local time as the client counts them.
+            int minute = (int)System.DateTime.Now.TimeOfDay.TotalMinutes;
+            if (minute < quiz.answer_open_time || minute >= quiz.answer_close_time)
+                return new Failure(RetCode.ACTIVITY_TIME_INVALID);
             if (req.answer_index < 0 || req.answer_index >= quiz.answerInfo.Count || req.answer_choose < 1 || req.answer_choose > quiz.answerInfo[req.answer_index].sels.Count)
                 return new Failure(RetCode.ACTIVITY_PARAM_ERROR);
             AnswerInfo question = quiz.answerInfo[req.answer_index];
