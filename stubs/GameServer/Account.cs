@@ -238,6 +238,10 @@ namespace GameServer
         public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();
         /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
+        /// <summary>Sign-ins, online chests, keys and invitations (Handlers/Awards.cs).</summary>
+        public readonly Handlers.AwardState Awards = new Handlers.AwardState();
+        /// <summary>The recharge orders made (Handlers/Payment.cs).</summary>
+        public readonly List<Handlers.RechargeOrder> Orders = new List<Handlers.RechargeOrder>();
 
         int nextId = 1;
         readonly Random random = new Random();

@@ -1,8 +1,10 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--key KEY:REWARD]... [--invites N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
+// --key adds a redeem key and its reward ("id|count-id|count"); --invites sets how many friends
+// entered the character's invitation code.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -21,6 +23,8 @@ namespace GameServer
             string dataDir = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
+            List<string> keys = new List<string>();
+            int invites = 0;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -32,6 +36,8 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--key": keys.Add(args[i + 1]); break;
+                    case "--invites": invites = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -56,6 +62,9 @@ namespace GameServer
                 string[] parts = task.Split(':');
                 Handlers.Tasks.Open(server).Find(t => t.TaskId == int.Parse(parts[0])).Progress = int.Parse(parts[1]);
             }
+            foreach (string key in keys)
+                server.Account.Awards.Keys[key.Split(':')[0]] = key.Substring(key.IndexOf(':') + 1);
+            server.Account.Awards.InviteCount = invites;
             server.Log = Console.Out;
             Console.WriteLine("GameServer: login port " + server.LoginPort + ", game port " + server.GamePort + " on " + Server.Address
                 + ", data " + (server.Tables.DataDir ?? "(none)"));

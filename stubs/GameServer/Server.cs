@@ -211,6 +211,8 @@ namespace GameServer
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
+            Handlers.Payment.Register(this);
+            Handlers.Awards.Register(this);
         }
 
         /// <summary>

@@ -124,6 +124,7 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.NO_PLAYER_INFO);
                 account.InGameSessionId = account.NewSession();
                 c.InGame = true;
+                account.Awards.EnteredAt = Stamina.Now();
                 Stamina.Recover(account.Character, server.Tables, Stamina.Now());
                 server.PushAfterReply(BaseInfo(account.Character));
                 server.PushAfterReply(Settings.List(account.Character));
