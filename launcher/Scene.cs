@@ -64,6 +64,10 @@ namespace Launcher
             GameObject login = new GameObject("TALNORELLogin");
             login.transform.parent = root.transform;
             login.AddComponent<TALNORELLogin>();
+            // The payment bridge, which the recharge panel subscribes to.
+            GameObject payment = new GameObject("TALNORELPayment");
+            payment.transform.parent = root.transform;
+            payment.AddComponent<TALNORELPayment>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 
