@@ -91,7 +91,9 @@ namespace Launcher
             if (menu != null && field.Name == "modelTabMenu")
             {
                 go.SetActive(false);
-                go.AddComponent(menu.arrangement == TabMenuArrangement.Horizontal ? typeof(HTabMenu) : typeof(VTabMenu));
+                // The award panel's tabs are horizontal: RewardPanel casts its third tab to HTabMenu.
+                bool horizontal = menu.arrangement == TabMenuArrangement.Horizontal || menu.GetComponentInParent<RewardPanel>() != null;
+                go.AddComponent(horizontal ? typeof(HTabMenu) : typeof(VTabMenu));
             }
             else if (owner is LoopScrollView && field.Name == "itemPrefab")
             {
