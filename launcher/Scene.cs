@@ -82,7 +82,7 @@ namespace Launcher
         /// <summary>
         /// What a prefab holds on the object of its script's field where the field's type does not
         /// say it, as the inspector sets it: a TabMenu's tab model (kept inactive, copied for each
-        /// tab) is the tab of its arrangement; a LoopScrollView's row is the rank row (the game's one
+        /// tab) is the tab of its arrangement; the award panel's key tab is an ActivePanel; a LoopScrollView's row is the rank row (the game's one
         /// BaseScrollItem); the rank panel's player details are hidden until a row is tapped.
         /// </summary>
         static void PrefabWiring(MonoBehaviour owner, FieldInfo field, GameObject go)
@@ -94,6 +94,11 @@ namespace Launcher
                 // The award panel's tabs are horizontal: RewardPanel casts its third tab to HTabMenu.
                 bool horizontal = menu.arrangement == TabMenuArrangement.Horizontal || menu.GetComponentInParent<RewardPanel>() != null;
                 go.AddComponent(horizontal ? typeof(HTabMenu) : typeof(VTabMenu));
+            }
+            else if (owner is RewardPanel && field.Name == "activePanel")
+            {
+                // The award panel's key tab, which no code asks for by its script.
+                go.AddComponent<ActivePanel>();
             }
             else if (owner is LoopScrollView && field.Name == "itemPrefab")
             {
