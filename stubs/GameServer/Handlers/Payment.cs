@@ -5,7 +5,6 @@
 // only a test calls Paid. Crediting adds the product's diamonds to the diamonds and the VIP experience
 // (the VIP level is the highest VIP row whose diamond the experience reaches); the first credited order
 // also gives the first recharge's items, Others FirstRechargeAward ("item_count|...").
-using System.Collections.Generic;
 using System.Linq;
 using lion.netty4.proto;
 using game.module.question;
