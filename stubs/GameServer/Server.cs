@@ -214,6 +214,8 @@ namespace GameServer
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
             Handlers.Activity.Register(this);
+            Handlers.Payment.Register(this);
+            Handlers.Awards.Register(this);
         }
 
         /// <summary>
