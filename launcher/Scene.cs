@@ -17,7 +17,7 @@ namespace Launcher
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
         /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
-        /// login bridge (TALNORELLogin), the UI Root under it with UIManager and its UI camera, and
+        /// login and notification bridges (TALNORELLogin, TALNORELNotification), the UI Root under it with UIManager and its UI camera, and
         /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
         /// Awake sets. Later scene loads go to Load.
@@ -64,6 +64,9 @@ namespace Launcher
             GameObject login = new GameObject("TALNORELLogin");
             login.transform.parent = root.transform;
             login.AddComponent<TALNORELLogin>();
+            GameObject notification = new GameObject("TALNORELNotification");
+            notification.transform.parent = root.transform;
+            notification.AddComponent<TALNORELNotification>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 

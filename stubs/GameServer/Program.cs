@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--drop-after REQUEST]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
+// --drop-after drops the game socket once, after the reply to that request (a ClientNetEvent name).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -19,6 +20,7 @@ namespace GameServer
         {
             int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
             string dataDir = null;
+            ClientNetEvent? dropAfter = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
@@ -32,6 +34,7 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--drop-after": dropAfter = Enum.Parse<ClientNetEvent>(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -46,6 +49,7 @@ namespace GameServer
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
+            server.DropAfter = dropAfter;
             foreach (string item in items)
             {
                 string[] parts = item.Split(':');

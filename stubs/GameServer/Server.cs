@@ -173,6 +173,11 @@ namespace GameServer
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
         public string ServerName = "127.0.0.1";
+        /// <summary>
+        /// A request after whose reply the game socket is dropped, once (a connection lost, which
+        /// the client mends with C2SDownlineReconnect); null drops none.
+        /// </summary>
+        public ClientNetEvent? DropAfter;
 
         public readonly Account Account;
         public readonly Tables Tables;
@@ -346,6 +351,23 @@ namespace GameServer
                     pendingPushes.Clear();
                     conn.Write(frames.ToArray());
                 }
+                if (conn.IsGame && DropAfter == (ClientNetEvent)code)
+                {
+                    DropAfter = null;
+                    Write("dropping the game socket");
+                    conn.Close();
+                }
+            }
+        }
+
+        /// <summary>Drops the game sockets, as a lost connection does; the session stays.</summary>
+        public void DropGame()
+        {
+            Write("dropping the game socket");
+            lock (connections)
+            {
+                foreach (Connection c in connections.Where(c => c.IsGame).ToList())
+                    c.Close();
             }
         }
 
