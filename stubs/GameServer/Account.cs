@@ -210,6 +210,8 @@ namespace GameServer
         public long InGameSessionId;
         /// <summary>The server chosen with C2SSelectServer.</summary>
         public int ServerId;
+        /// <summary>How many of the server's notices the character has been sent.</summary>
+        public int NoticesSent;
 
         public Character Character;
         public readonly List<Hero> Heroes = new List<Hero>();

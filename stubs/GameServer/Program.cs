@@ -1,8 +1,10 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--drop-after REQUEST]
+//              [--notice TEXT]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
+// --notice is a notice of the server's, which the character gets once in the town (repeat it for more).
 // --drop-after drops the game socket once, after the reply to that request (a ClientNetEvent name).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
@@ -23,6 +25,7 @@ namespace GameServer
             ClientNetEvent? dropAfter = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
+            List<string> notices = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -34,6 +37,7 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--notice": notices.Add(args[i + 1]); break;
                     case "--drop-after": dropAfter = Enum.Parse<ClientNetEvent>(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
@@ -50,6 +54,7 @@ namespace GameServer
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
             server.DropAfter = dropAfter;
+            server.Notices.AddRange(notices);
             foreach (string item in items)
             {
                 string[] parts = item.Split(':');

@@ -178,6 +178,11 @@ namespace GameServer
         /// the client mends with C2SDownlineReconnect); null drops none.
         /// </summary>
         public ClientNetEvent? DropAfter;
+        /// <summary>
+        /// The server's notices (PushServerNotification), each shown to the character once: those
+        /// it has not had follow the reply to the town's C2SNotificationCd.
+        /// </summary>
+        public readonly List<string> Notices = new List<string>();
 
         public readonly Account Account;
         public readonly Tables Tables;

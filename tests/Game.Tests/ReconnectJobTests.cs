@@ -23,15 +23,25 @@ namespace Game.Tests
         public ReconnectJobTests()
         {
             server.Log = log;
+            town = Enter(server);
+        }
+
+        /// <summary>
+        /// The town entered with a new character, the client's own game socket to come: the enter
+        /// reply and its pushes (the session id, the settings) land in the client, which then
+        /// drops its sockets as after any entry.
+        /// </summary>
+        internal static JobTown Enter(Server server)
+        {
             server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester", StrengthTime = Stamina.Now() };
-            town = new JobTown(server, true);
+            JobTown town = new JobTown(server, true);
             NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             NetWorkManager.isLoginOrGame = 1; // the game socket's phase, which JobTown's socket stood in for
-            // The enter reply and its pushes (the session id, the settings) land in the client.
             town.Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 });
             town.Run("wait 0.5");
             Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
             town.Run("wait 0.5");
+            return town;
         }
 
         public void Dispose()
@@ -45,26 +55,36 @@ namespace Game.Tests
             lock (log) return Regex.Matches(log.ToString(), "<- " + request + "\\b").Count;
         }
 
+        void Until(Func<bool> done) => Until(town, done, () => log.ToString());
+
         // Frames of game time, with a little real time for the sockets, until the condition holds.
-        void Until(Func<bool> done, float seconds = 15)
+        internal static void Until(JobTown town, Func<bool> done, Func<string> log, float seconds = 15)
         {
             for (float t = 0; !done(); t += 0.05f)
             {
-                Assert.True(t < seconds, "timed out; the server: " + log + string.Join("\n", UnityEngine.EngineHost.Exceptions));
+                Assert.True(t < seconds, "timed out; the server: " + log() + string.Join("\n", UnityEngine.EngineHost.Exceptions));
                 town.Run("wait 0.05");
                 Thread.Sleep(3);
             }
         }
 
-        static bool Shown(string path) => Launcher.Commands.Find(path, out string _) != null;
+        internal static bool Shown(string path) => Launcher.Commands.Find(path, out string _) != null;
+
+        /// <summary>
+        /// The town's first requests bring the client back after its enter-game close (the
+        /// activities' panel that they open closed by the town again).
+        /// </summary>
+        internal static void Reconnected(JobTown town, Func<string> log)
+        {
+            Until(town, () => NetWorkManager.GameConnected && NetWorkManager.needResendGameMessageDictionary.Count == 0, log);
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+            town.Run("wait 0.5");
+        }
 
         [Fact]
         public void ARequestSentWhileDownIsAnsweredOnceAfterTheReconnect()
         {
-            // The town's first requests bring the client back after its enter-game close.
-            Until(() => Received("C2SDownlineReconnect") == 1 && NetWorkManager.needResendGameMessageDictionary.Count == 0);
-            Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
-            town.Run("wait 0.5");
+            Reconnected(town, () => log.ToString());
             town.Run("click FunctionBtn(Clone)#3", "wait 0.5"); // the function bar's setting button
             town.Run("click OptionPanel/Btn_On1");
             Until(() => Shown("OptionPanel/Btn_Off1"));

@@ -101,11 +101,14 @@ namespace GameServer.Handlers
             });
 
             // The times after which the client's local notifications fire. The account runs no box
-            // or skill point timers yet, so only the stamina has one.
+            // or skill point timers yet, so only the stamina has one. The server's notices that the
+            // character has not had follow the reply.
             server.On<C2SNotificationCd>((c, req) =>
             {
                 if (!c.InGame)
                     return new Failure(RetCode.NO_PLAYER_INFO);
+                for (; account.NoticesSent < server.Notices.Count; account.NoticesSent++)
+                    server.PushAfterReply(new PushServerNotification { content = server.Notices[account.NoticesSent], count = 1 });
                 return new S2CNotificationCd { strength_cd = Stamina.SecondsToFull(account.Character, server.Tables, Stamina.Now()) };
             });
         }
