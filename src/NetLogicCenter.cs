@@ -65,6 +65,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
         MessageDispatcher.AddEvent(ServerNetEvent.S2CBuyStrength, new Callback<object>(ReceiveS2CBuyStrength));
         MessageDispatcher.AddEvent(ServerNetEvent.S2CBuyCoin, new Callback<object>(ReceiveS2CBuyCoin));
         MessageDispatcher.AddEvent(ServerNetEvent.S2CListHeadFrame, new Callback<object>(ReceiveS2CListHeadFrame));
+        MessageDispatcher.AddEvent(ServerNetEvent.S2CCombineFrame, new Callback<object>(ReceiveS2CCombineFrame));
         MessageDispatcher.AddEvent(ServerNetEvent.S2CGmCmd, new Callback<object>(ReceiveS2CGmCmd));
         MessageDispatcher.AddEvent(ServerNetEvent.PushPVPTeamInviteFriend, new Callback<object>(ReceivePushPVPTeamInviteFriend));
         MessageDispatcher.AddEvent(ServerNetEvent.S2CJoinPvpTeam, new Callback<object>(ReceiveS2CJoinPvpTeam));
@@ -617,6 +618,12 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
     {
         S2CListHeadFrame msg = obj as S2CListHeadFrame;
         Messenger<S2CListHeadFrame>.Invoke(ClientNetEvent.C2SListHeadFrame.ToString(), msg);
+    }
+
+    // The combine reply: the frame panel listens under the request's name, as for the list.
+    private void ReceiveS2CCombineFrame(object obj)
+    {
+        Messenger<S2CCombineFrame>.Invoke(ClientNetEvent.C2SCombineFrame.ToString(), obj as S2CCombineFrame);
     }
 
     //GM命令返回

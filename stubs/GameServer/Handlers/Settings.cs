@@ -1,6 +1,9 @@
 // Stand-in for the game's server: the option panel's settings and the rename. The settings are
 // kept on the character and listed to it at each entry to the game (S2CSettingList, which the
 // client takes unprompted); a rename costs the 100 diamonds that ChangeNameScript asks for.
+// The character panel's icon (a BaseHeadCircle row, or a hero the account has) and head frame
+// (a PlayerHeadFrame row: one of pieces once combined from them, any other from its VIP level).
+using System.Linq;
 using lion.netty4.proto;
 using game.module.question;
 using game.module.setting;
@@ -18,6 +21,50 @@ namespace GameServer.Handlers
             Account account = server.Account;
             server.On<C2SSettingUpdate>((c, req) => c.InGame ? Update(account.Character, req) : new Failure(RetCode.NO_PLAYER_INFO));
             server.On<C2SChangeName>((c, req) => c.InGame ? ChangeName(account.Character, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            server.On<C2SChangeIcon>((c, req) => c.InGame ? ChangeIcon(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            server.On<C2SChangeHeadFrame>((c, req) => c.InGame ? ChangeHeadFrame(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            server.On<C2SCombineFrame>((c, req) => c.InGame ? CombineFrame(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
+        }
+
+        public static object ChangeIcon(Server server, C2SChangeIcon req)
+        {
+            // Icons under 1000 are base head icons; the others are heroes' template ids.
+            bool known = req.icon_id < 1000 ? server.Tables.Row("BaseHeadCircle", req.icon_id) != null
+                : server.Account.Heroes.Any(h => h.TemplateId == req.icon_id);
+            if (!known)
+                return new Failure(RetCode.ICON_INVALID);
+            server.Account.Character.Icon = req.icon_id;
+            return new S2CChangeIcon();
+        }
+
+        public static object ChangeHeadFrame(Server server, C2SChangeHeadFrame req)
+        {
+            Newtonsoft.Json.Linq.JObject row = server.Tables.Row("PlayerHeadFrame", req.target_frame_id);
+            if (row == null)
+                return new Failure(RetCode.HEAD_FRAME_NOT_EXIST);
+            if ((int?)row["debris"] > 0 && !server.Account.HeadFrames.Contains(req.target_frame_id))
+                return new Failure(RetCode.CHANGE_HEAD_FRAME_ID_INVALID);
+            if (((int?)row["vip"] ?? 0) > server.Account.Character.Vip)
+                return new Failure(RetCode.CHANGE_HEAD_FRAME_VIP_LOW);
+            server.Account.Character.HeadFrameId = req.target_frame_id;
+            return new S2CChangeHeadFrame { new_head_frame_id = req.target_frame_id };
+        }
+
+        /// <summary>A frame of pieces (debris) made from number of them, once.</summary>
+        public static object CombineFrame(Server server, C2SCombineFrame req)
+        {
+            Newtonsoft.Json.Linq.JObject row = server.Tables.Row("PlayerHeadFrame", req.target_frame_id);
+            int debris = row == null ? 0 : (int?)row["debris"] ?? 0;
+            if (debris <= 0)
+                return new Failure(RetCode.HEAD_FRAME_NOT_EXIST);
+            if (server.Account.HeadFrames.Contains(req.target_frame_id))
+                return new Failure(RetCode.HEAD_FRAME_COMBINE_EXIST);
+            int number = (int?)row["number"] ?? 0;
+            if (Heroes.Count(server.Account, debris) < number)
+                return new Failure(RetCode.HEAD_FRAME_FRAGMENT_COMBINE_NOT_ENOUGH);
+            Heroes.Take(server, debris, number);
+            server.Account.HeadFrames.Add(req.target_frame_id);
+            return new S2CCombineFrame();
         }
 
         /// <summary>Each type with its value; one never set is on.</summary>
