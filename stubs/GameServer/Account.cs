@@ -210,6 +210,8 @@ namespace GameServer
         public long InGameSessionId;
         /// <summary>The server chosen with C2SSelectServer.</summary>
         public int ServerId;
+        /// <summary>The platform account (open id) that the guest account is bound to; null while a guest.</summary>
+        public string OpenId;
         /// <summary>How many of the server's notices the character has been sent.</summary>
         public int NoticesSent;
 

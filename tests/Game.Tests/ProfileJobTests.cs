@@ -29,6 +29,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            PlayerPrefs.SetString("LoginGuestBind", "false"); // a bound device's guest login is refused
             town.Dispose();
             server.Stop();
         }
@@ -61,6 +62,21 @@ namespace Game.Tests
             town.Run("wait 0.5", "click OptionPanel/Btn_Language", "click OptionPanel/Lbl_Thai", "wait 0.5");
             Assert.Equal(LanguageType.Thailand, Locallanguage.languageType);
             Assert.Equal((int)LanguageType.Thailand, PlayerPrefs.GetInt("PS_Language"));
+        }
+
+        [Fact]
+        public void AGuestAccountIsBoundOnce()
+        {
+            // The sign-in SDK's answer to a QQ bind, as it sends it to LoginTypeManager: the status
+            // line, then the open id (the SDK itself is native code that is not here).
+            LoginTypeManager sdk = new GameObject("LoginTypeManager").AddComponent<LoginTypeManager>();
+            NetData.mLoginInfo.isGuest = true;
+            sdk.QQLoginType("1\nqq-42");
+            Until(() => !NetData.mLoginInfo.isGuest);
+            Assert.Equal("true", PlayerPrefs.GetString("LoginGuestBind"));
+            sdk.QQLoginType("1\nqq-43"); // bound already: ret 1, the tip that says so
+            Until(() => System.Text.RegularExpressions.Regex.Matches(log.ToString(), "-> S2CGuestBind").Count == 2);
+            Assert.Equal("qq-42", server.Account.OpenId);
         }
 
         [Fact]

@@ -3,6 +3,8 @@
 // client takes unprompted); a rename costs the 100 diamonds that ChangeNameScript asks for.
 // The character panel's icon (a BaseHeadCircle row, or a hero the account has) and head frame
 // (a PlayerHeadFrame row: one of pieces once combined from them, any other from its VIP level).
+// A guest account bound to a platform account (C2SGuestBind, which the sign-in SDK's answer sends):
+// once, and only a guest's.
 using System.Linq;
 using lion.netty4.proto;
 using game.module.question;
@@ -24,6 +26,18 @@ namespace GameServer.Handlers
             server.On<C2SChangeIcon>((c, req) => c.InGame ? ChangeIcon(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
             server.On<C2SChangeHeadFrame>((c, req) => c.InGame ? ChangeHeadFrame(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
             server.On<C2SCombineFrame>((c, req) => c.InGame ? CombineFrame(server, req) : new Failure(RetCode.NO_PLAYER_INFO));
+            server.On<game.module.user.C2SGuestBind>((c, req) => c.InGame ? GuestBind(account, req) : new Failure(RetCode.NO_PLAYER_INFO));
+        }
+
+        /// <summary>ret 0 binds; 1 refuses an account already bound (or not a guest's).</summary>
+        public static object GuestBind(Account account, game.module.user.C2SGuestBind req)
+        {
+            if (string.IsNullOrEmpty(req.open_id))
+                return new Failure(RetCode.BAD_REQUEST_PROTO);
+            if (account.OpenId != null || account.UserName != null)
+                return new game.module.user.S2CGuestBind { ret = 1 };
+            account.OpenId = req.open_id;
+            return new game.module.user.S2CGuestBind { ret = 0 };
         }
 
         public static object ChangeIcon(Server server, C2SChangeIcon req)
