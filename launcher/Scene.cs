@@ -17,7 +17,8 @@ namespace Launcher
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
         /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
-        /// login and notification bridges (TALNORELLogin, TALNORELNotification), the UI Root under it with UIManager and its UI camera, and
+        /// login and notification bridges (TALNORELLogin, TALNORELNotification), the UI Root under it with UIManager, its UI camera
+        /// and the lobby notice (NotificationTips, which UIManager binds by its HudRes row), and
         /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
         /// Awake sets. Later scene loads go to Load.
@@ -60,6 +61,13 @@ namespace Launcher
             UICamera.currentCamera = camera;
             UIManager uiManager = uiRoot.AddComponent<UIManager>();
             uiManager.uiCamera = uiCamera;
+            // Built hidden: UIManager's start binds it to its row, which shows it for good.
+            GameObject tipsObject = Child(uiRoot, "Prefab_NotificationTips");
+            tipsObject.SetActive(false);
+            NotificationTips tips = tipsObject.AddComponent<NotificationTips>();
+            tips.label_Content = Label(tipsObject, "label_Content");
+            tips.go_Background = Button(tipsObject, "go_Background");
+            tips.playtween = tipsObject.AddComponent<UIPlayTween>();
 
             GameObject login = new GameObject("TALNORELLogin");
             login.transform.parent = root.transform;

@@ -7,7 +7,8 @@ using UnityEngine;
 /// fireDate: while the game runs, those meant for in game show as the lobby notice; when the game
 /// goes to the background, those meant for outside it are handed to the platform through
 /// TALNORELMethods, and withdrawn when it comes back. Each kind of notice (notifyType) can be
-/// switched off in the options.
+/// switched off in the options. The server's timers (S2CNotificationCd, which NotificationNet passes
+/// on) schedule the LocalNotification rows of the stamina and the skill points.
 /// </summary>
 public class TALNORELNotification : SingletonUnity<TALNORELNotification>
 {
@@ -19,6 +20,8 @@ public class TALNORELNotification : SingletonUnity<TALNORELNotification>
 		_15SRepeatBoth,
 		_15SRepeatInGame,
 		_15SRepeatOutGame,
+		Energy,
+		Skill,
 	}
 
 	/// <summary>
@@ -44,6 +47,33 @@ public class TALNORELNotification : SingletonUnity<TALNORELNotification>
 	#endregion
 
 	#region private instance function
+
+	void Awake()
+	{
+		Messenger<game.module.question.S2CNotificationCd>.AddListener(CalsariaChannel.Get(ServerNetEvent.S2CNotificationCd.ToString()), OnNotificationCd);
+	}
+
+	/// <summary>A timer of 0 or less has nothing to wait for, and drops its notice.</summary>
+	private void OnNotificationCd(game.module.question.S2CNotificationCd msg)
+	{
+		Schedule(LocalNotificationID.Energy, NotificationType.Energy, msg.strength_cd);
+		Schedule(LocalNotificationID.Skill, NotificationType.Skill, msg.skill_point_cd);
+	}
+
+	private void Schedule(LocalNotificationID id, NotificationType notifyType, int seconds)
+	{
+		localNotificationDataDic.Remove(id);
+		List<LocalNotificationModel> rows = CTable<int, LocalNotificationModel, LocalNotificationList>.list;
+		int row = rows == null ? -1 : rows.FindIndex(m => m.notifyType == (int)notifyType);
+		if (seconds <= 0 || row < 0)
+		{
+			return;
+		}
+		LocalNotificationData data = new LocalNotificationData();
+		data.localNotificationModel = rows[row];
+		data.fireDate = DateTime.Now.AddSeconds(seconds);
+		localNotificationDataDic.Add(id, data);
+	}
 
 	private bool IsCanNotify(int notifyType)
 	{

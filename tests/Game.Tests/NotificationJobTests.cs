@@ -10,7 +10,8 @@ namespace Game.Tests
     // Notifications in the launcher's loop against the server stand-in: the local notifications
     // that the game schedules at start reach the notification stand-in, and the server's notices
     // that follow the town's C2SNotificationCd each show once in the notice banner
-    // (GetHeroAllServerNoticePanel), one after another.
+    // (GetHeroAllServerNoticePanel), one after another; the timers of its reply schedule the local
+    // notices, which show in the lobby notice (NotificationTips) when due.
     public class NotificationJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
@@ -55,6 +56,15 @@ namespace Game.Tests
             Assert.False(ReconnectJobTests.Shown("GetHeroAllServerNoticePanel"));
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(log.ToString(), "<- C2SNotificationCd").Count);
             Assert.Empty(Singleton<GameCore>.Instance.ServerNotification);
+
+            // The stamina's timer from the same reply schedules its local notice; once due, the
+            // lobby notice shows it, once.
+            var local = TALNORELNotification.Instance.localNotificationDataDic;
+            Assert.InRange((local[TALNORELNotification.LocalNotificationID.Energy].fireDate - DateTime.Now).TotalSeconds, 60, 24 * 3600);
+            local[TALNORELNotification.LocalNotificationID.Energy].fireDate = DateTime.Now; // the time passes
+            town.Run("wait 1.5");
+            Assert.Equal("Your stamina is full", JobTown.Label("Prefab_NotificationTips/label_Content"));
+            Assert.False(local.ContainsKey(TALNORELNotification.LocalNotificationID.Energy));
         }
     }
 }
