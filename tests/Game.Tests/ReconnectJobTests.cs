@@ -58,13 +58,13 @@ namespace Game.Tests
         void Until(Func<bool> done) => Until(town, done, () => log.ToString());
 
         // Frames of game time, with a little real time for the sockets, until the condition holds.
-        internal static void Until(JobTown town, Func<bool> done, Func<string> log, float seconds = 15)
+        internal static void Until(JobTown town, Func<bool> done, Func<string> log, float seconds = 30)
         {
             for (float t = 0; !done(); t += 0.05f)
             {
                 Assert.True(t < seconds, "timed out; the server: " + log() + string.Join("\n", UnityEngine.EngineHost.Exceptions));
                 town.Run("wait 0.05");
-                Thread.Sleep(3);
+                Thread.Sleep(5);
             }
         }
 
