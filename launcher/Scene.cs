@@ -26,6 +26,9 @@ namespace Launcher
         {
             Clear();
             EngineHost.SceneLoader = Load;
+            // The guide's marks on a button: the guide adds them when it finds none (ModuleGuideManager.Register).
+            if (!EngineHost.AddedByCode.Contains(typeof(BtnGuide)))
+                EngineHost.AddedByCode.Add(typeof(BtnGuide));
 
             GameObject root = new GameObject("GameManager");
 
@@ -139,6 +142,9 @@ namespace Launcher
                     BuildLobby();
                     break;
             }
+            // Once the level is in (the next frame, after the code that loaded it has gone on), what
+            // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
+            SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>

@@ -95,6 +95,15 @@ public class BtnGuide : MonoBehaviour, IGuide
         }
     }
 
+    /// <summary>
+    /// NGUI's click on the guided button: the guide judges it (JudgeClick), as a panel's own
+    /// onclick would.
+    /// </summary>
+    void OnClick()
+    {
+        Singleton<ModuleGuideManager>.Instance.JudgeClick(gameObject);
+    }
+
     virtual public void OnClose()
     {
         Time.timeScale = 1f;

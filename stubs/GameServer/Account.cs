@@ -27,6 +27,8 @@ namespace GameServer
         public string GuildName = string.Empty;
         public int NewGuideStep;
         public int NewGuideSubStep;
+        /// <summary>The last main-line guide step done (Handlers.Guide).</summary>
+        public int GuideDone = -1;
         public List<int> GuideNovice = new List<int>();
         public int BuyStrengthCount;
         public int BuyCoinCount;

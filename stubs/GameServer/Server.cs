@@ -159,8 +159,8 @@ namespace GameServer
         public int MinVersion;
         /// <summary>
         /// The guide step a new character starts at. 0 is the game's opening: on the map list the
-        /// client loads the opening battle scene instead of the main town. -1 is a guide finished
-        /// (the main town, no guide events).
+        /// client loads the opening battle scene instead of the main town. -1 is the opening and the
+        /// forced guide finished (the main town; the level and feature guides come with the levels).
         /// </summary>
         public int NewGuideStep;
         /// <summary>The text of S2CAnnouncement.</summary>

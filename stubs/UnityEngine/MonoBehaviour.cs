@@ -118,6 +118,10 @@ namespace UnityEngine
         /// scene's objects are gone: the launcher builds the new scene's objects here.</summary>
         public static Action<string> SceneLoader;
 
+        /// <summary>Scripts that the code adds itself (AddComponent after finding none) and no prefab carries: under
+        /// a placeholder no blank one (nor of a subclass) is made on ask. The host names them.</summary>
+        public static readonly List<Type> AddedByCode = new List<Type>();
+
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 

@@ -235,7 +235,8 @@ namespace UnityEngine
         internal Component GetOrMake(Type type)
         {
             Component c = GetComponentRaw(type);
-            if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface
+                && !EngineHost.AddedByCode.Exists(t => t.IsAssignableFrom(type)))
                 c = AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type); // a prefab's collider is a concrete kind
             return c;
         }

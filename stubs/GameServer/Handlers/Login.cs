@@ -103,6 +103,8 @@ namespace GameServer.Handlers
                 if (name.Length == 0 || name.Length > MaxNameLength)
                     return new S2CCreateCharacter { ret = (int)RetCode.NAME_INVALID };
                 Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
+                // A character that starts with the guide finished (-1) has done the forced steps.
+                ch.GuideDone = ch.NewGuideStep == -1 ? Guide.ForcedGuideMax : ch.NewGuideStep - 1;
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
                 ch.StrengthTime = Stamina.Now();

@@ -105,10 +105,7 @@ namespace GameServer.Handlers
             Account account = server.Account;
             int exp = (int)row["exp"];
             if (exp > 0)
-            {
-                account.Character.LevelExp += exp;
-                server.PushAfterReply(new game.module.question.PushPropertyChange { type = game.module.question.PropertyType.LEVEL_EXP, value = account.Character.LevelExp });
-            }
+                Guide.GainExp(server, exp);
             // The rows that follow it open: those that name it and whose other postpositions are taken.
             S2CGetAward reply = new S2CGetAward { task_id = req.task_id, task_type = req.task_type };
             PushNewTaskOpen push = new PushNewTaskOpen();
