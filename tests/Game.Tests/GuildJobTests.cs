@@ -68,16 +68,16 @@ namespace Game.Tests
             town.Run("click SocietyPanel/showTheSociety/recordPanel/scrollView/goRecordInfo#2/btn_Tongyi", "wait 0.5");
             Assert.Equal(new[] { "tester:1", "Robot 1005:3", "Robot 1004:3" }, Members());
 
-            town.Run("click SocietyPanel/showTheSociety/Grid_Member/memberItem#2", "click SocietyPanel/showTheSociety/memberTip/btn_GuanWeiUp", "wait 0.5");
-            town.Run("click SocietyPanel/showTheSociety/Grid_Member/memberItem#3", "click SocietyPanel/showTheSociety/memberTip/btn_TiRen", "wait 0.5");
+            town.Run("click SocietyPanel/showTheSociety/Grid_Member/memberItem#2", "wait 0.1", "click SocietyPanel/showTheSociety/memberTip/btn_GuanWeiUp", "wait 0.5");
+            town.Run("click SocietyPanel/showTheSociety/Grid_Member/memberItem#3", "wait 0.1", "click SocietyPanel/showTheSociety/memberTip/btn_TiRen", "wait 0.5");
             Assert.Equal(new[] { "tester:1", "Robot 1005:2" }, Members());
 
-            town.Run("click SocietyPanel/showTheSociety/Btn_Mail", "type SocietyPanel/showTheSociety/mailPanel/InputTitle Meet",
+            town.Run("click SocietyPanel/showTheSociety/Btn_Mail", "wait 0.1", "type SocietyPanel/showTheSociety/mailPanel/InputTitle Meet",
                 "type SocietyPanel/showTheSociety/mailPanel/InputContent At the tower", "click SocietyPanel/showTheSociety/mailPanel/Btn_Ok", "wait 0.5");
             Assert.Equal("At the tower", server.Account.Mails.Single().Content);
 
             // The leader cannot quit a guild that has members.
-            town.Run("click SocietyPanel/showTheSociety/Btn_Quit", "click SocietyPanel/showTheSociety/quitTip/btn_OK", "wait 0.5");
+            town.Run("click SocietyPanel/showTheSociety/Btn_Quit", "wait 0.1", "click SocietyPanel/showTheSociety/quitTip/btn_OK", "wait 0.5");
             Assert.Equal(new[] { RetCode.GUILD_CAN_NOT_OPERATE_LEADER }, town.Refused);
         }
 
@@ -89,7 +89,7 @@ namespace Game.Tests
             town.Run("click checkTheSociety/grid/societyInfo(Clone)/Btn_Application", "wait 0.5");
             Assert.Equal(new[] { "Robot 1001:1", "Robot 1002:3", "tester:3" }, Members());
             Assert.Equal("Dawn", server.Account.Character.GuildName);
-            town.Run("click SocietyPanel/showTheSociety/Btn_Quit", "click SocietyPanel/showTheSociety/quitTip/btn_OK", "wait 0.5");
+            town.Run("click SocietyPanel/showTheSociety/Btn_Quit", "wait 0.1", "click SocietyPanel/showTheSociety/quitTip/btn_OK", "wait 0.5");
             Assert.Equal(0, server.Account.Character.GuildId);
             Assert.Empty(town.Refused);
         }
