@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--key KEY:REWARD]... [--invites N]
-//              [--drop-after REQUEST] [--notice TEXT]... [--friend-apply ROBOT]... [--guild NAME:ROBOT,ROBOT...]...
+//              [--drop-after REQUEST] [--notice TEXT]... [--friend-apply ROBOT]... [--guild NAME:ROBOT,ROBOT...]... [--level N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
 // --key adds a redeem key and its reward ("id|count-id|count"); --invites sets how many friends
@@ -10,6 +10,7 @@
 // --drop-after drops the game socket once, after the reply to that request (a ClientNetEvent name).
 // --friend-apply makes a robot (a Robot row) ask to be the character's friend.
 // --guild founds a guild of robots, the first its leader.
+// --level is the level a new character starts at.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -32,6 +33,7 @@ namespace GameServer
             List<string> tasks = new List<string>();
             List<int> applies = new List<int>();
             List<string> guilds = new List<string>();
+            int newLevel = 1;
             List<string> keys = new List<string>();
             int invites = 0;
             List<string> notices = new List<string>();
@@ -48,6 +50,7 @@ namespace GameServer
                     case "--task": tasks.Add(args[i + 1]); break;
                     case "--friend-apply": applies.Add(int.Parse(args[i + 1])); break;
                     case "--guild": guilds.Add(args[i + 1]); break;
+                    case "--level": newLevel = int.Parse(args[i + 1]); break;
                     case "--key": keys.Add(args[i + 1]); break;
                     case "--invites": invites = int.Parse(args[i + 1]); break;
                     case "--notice": notices.Add(args[i + 1]); break;
@@ -66,6 +69,7 @@ namespace GameServer
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
+            server.NewLevel = newLevel;
             server.DropAfter = dropAfter;
             server.Notices.AddRange(notices);
             foreach (string item in items)

@@ -163,6 +163,8 @@ namespace GameServer
         /// forced guide finished (the main town; the level and feature guides come with the levels).
         /// </summary>
         public int NewGuideStep;
+        /// <summary>The level a new character starts at (--level).</summary>
+        public int NewLevel = 1;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
         /// <summary>This week's free heroes of the craft (PVP) mode, as S2CEnterGame lists them.</summary>

@@ -206,18 +206,15 @@ namespace UnityEngine
             if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
             {
                 Transform child = mb.transform.FindRaw(f.Name);
-                // A GameObject field named as one of the game's scripts (joinTheSociety: JoinTheSociety)
-                // is that part of the prefab: one object carrying the script, which every script of the
-                // prefab naming it shares, as a placeholder prefab carries the script of its own name.
-                // (A field spelt as the type itself, RankLevelPanel, is a part the code fetches the script of.)
-                Type script = ft == typeof(GameObject) && child == null && char.IsLower(f.Name[0]) ? TypeFinder.Find(char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1), typeof(MonoBehaviour)) : null;
-                // So is a game script's field named as its type (showTheSociety: ShowTheSociety).
-                bool shared = script != null || (child == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsStandIn(ft) && string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase));
+                // A game script's field named as its type (showTheSociety: ShowTheSociety) is that part of
+                // the prefab: the one object of that name carrying the script, which every script of the
+                // prefab naming it shares (the card, the record and the options all show the one view).
+                bool shared = child == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsStandIn(ft) && string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase);
                 if (shared)
                 {
                     Transform root = mb.transform;
                     while (root.parent != null && root.parent.gameObject.m_Placeholder) root = root.parent;
-                    child = FindScripted(root, f.Name, script ?? ft);
+                    child = FindScripted(root, f.Name, ft);
                 }
                 if (child == null)
                 {
@@ -225,8 +222,6 @@ namespace UnityEngine
                     g.m_Placeholder = true;
                     g.m_Transform.SetParent(mb.transform, false);
                     child = g.m_Transform;
-                    // Such a part is a sub-panel that the code shows when it needs it: hidden until then.
-                    if (script != null) { g.SetActive(false); g.AddComponent(script); }
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
                 return child.gameObject.GetOrMake(ft);

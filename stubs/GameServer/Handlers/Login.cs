@@ -102,7 +102,7 @@ namespace GameServer.Handlers
                 // The client's name field keeps at most 14 UTF-16 characters.
                 if (name.Length == 0 || name.Length > MaxNameLength)
                     return new S2CCreateCharacter { ret = (int)RetCode.NAME_INVALID };
-                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
+                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep, Level = server.NewLevel };
                 // A character that starts with the guide finished (-1) has done the forced steps.
                 ch.GuideDone = ch.NewGuideStep == -1 ? Guide.ForcedGuideMax : ch.NewGuideStep - 1;
                 // A new character starts at level 1 with the stamina the Exp table allows that level.
