@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using game.module.battle;
 using GameServer;
 using lion.netty4.proto;
@@ -52,18 +54,18 @@ namespace Game.Tests
             Assert.EndsWith(" 1/1", Label("TowerMapPanel/Lab_Btn_Reset"));
             Assert.Contains("370", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));   // floor 1: Tower Imp 150 + Tower Archer 220
 
-            // The hero goes up, the battle starts, and the battle scene reports a win.
+            // The hero goes up, the battle starts and is fought by the battle code to its end.
             town.Run("click TowerHeroGrid/HeroBox", "wait 0.1", "click SkyTowerFormationPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(105, SingletonUnity<LongExistManager>.Instance.getSceneId());
-            new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
-            town.Run("wait 0.5");
+            List<VoStatusControll> enemies = SingletonUnity<OrcBattleManager>.Instance.livingObjs.Get(1).Select(e => e.GetComponent<VoStatusControll>()).ToList();
+            Assert.Equal(new[] { 1201, 1202 }, enemies.Select(e => e.monsterModel.id).OrderBy(id => id));
+            Assert.True(StageJobTests.FightToTheEnd(town) > 3);
+            Assert.All(enemies, e => Assert.True(e.myHp <= 0));
             Assert.Equal(1, server.Account.Tower.Floor);
             Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // floor 1's box, asked for after the win
 
             // Back in the tower, the next floor's enemies stand: Imp Captain 450.
-            town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
-            town.Run("click Lobby12", "wait 0.5");
-            town.Run("click TowerMapPanel/Btn_Battle", "wait 0.3");
+            town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5", "click TowerMapPanel/Btn_Battle", "wait 0.3");
             Assert.Equal(2, Singleton<TowerMapCore>.Instance.CurrentTower);
             Assert.Contains("450", Label("SkyTowerFormationPanel/Lab_EnemyFighting"));
         }
