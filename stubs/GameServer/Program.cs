@@ -1,8 +1,8 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--hero TEMPLATE]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--hero TEMPLATE[:LEVEL]]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
-// --hero puts the hero of a Hero row among the account's heroes (repeat it for more).
+// --hero puts the hero of a Hero row among the account's heroes, at level 1 or LEVEL (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
@@ -22,7 +22,7 @@ namespace GameServer
             string dataDir = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
-            List<int> heroes = new List<int>();
+            List<string> heroes = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -34,7 +34,7 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
-                    case "--hero": heroes.Add(int.Parse(args[i + 1])); break;
+                    case "--hero": heroes.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -54,8 +54,14 @@ namespace GameServer
                 string[] parts = item.Split(':');
                 server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = int.Parse(parts[0]), Count = int.Parse(parts[1]) });
             }
-            foreach (int hero in heroes)
-                server.Account.Heroes.Add(Handlers.Heroes.NewHero(server, hero));
+            foreach (string hero in heroes)
+            {
+                string[] parts = hero.Split(':');
+                Hero added = Handlers.Heroes.NewHero(server, int.Parse(parts[0]));
+                if (parts.Length > 1)
+                    added.Level = int.Parse(parts[1]);
+                server.Account.Heroes.Add(added);
+            }
             foreach (string task in tasks)
             {
                 string[] parts = task.Split(':');
