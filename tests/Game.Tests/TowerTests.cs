@@ -62,6 +62,7 @@ namespace Game.Tests
             Assert.True(StageJobTests.FightToTheEnd(town) > 3);
             Assert.All(enemies, e => Assert.True(e.myHp <= 0));
             Assert.Equal(1, server.Account.Tower.Floor);
+            Assert.InRange(server.Account.Tower.HeroCost[1201].left_hp, 1, 999);   // the knight's wounds, carried to the next floor
             Assert.Equal(2, server.Account.Items.Find(i => i.TemplateId == 12001).Count);   // floor 1's box, asked for after the win
 
             // Back in the tower, the next floor's enemies stand: Imp Captain 450.
