@@ -14,11 +14,15 @@ namespace Launcher
         /// <summary>The address of the server slot the first scene picks.</summary>
         public const string ServerAddress = "127.0.0.1";
 
+        /// <summary>GameManager's isGM, as the inspector of a GM build sets it (the launcher's --gm).</summary>
+        public static bool GM;
+
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
         /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, AnimatorManager (which the
-        /// heroes' models play their actions through), the sound player and the
-        /// login bridge (TALNORELLogin), the UI Root under it with UIManager and its UI camera, and
+        /// heroes' models play their actions through), the sound player and the login and notification
+        /// bridges (TALNORELLogin, TALNORELNotification), the UI Root under it with UIManager, its UI
+        /// camera and the lobby notice (NotificationTips, which UIManager binds by its HudRes row), and
         /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
         /// Awake sets. Later scene loads go to Load.
@@ -27,6 +31,9 @@ namespace Launcher
         {
             Clear();
             EngineHost.SceneLoader = Load;
+            // The guide's marks on a button: the guide adds them when it finds none (ModuleGuideManager.Register).
+            if (!EngineHost.AddedByCode.Contains(typeof(BtnGuide)))
+                EngineHost.AddedByCode.Add(typeof(BtnGuide));
 
             GameObject root = new GameObject("GameManager");
 
@@ -62,16 +69,30 @@ namespace Launcher
             UICamera.currentCamera = camera;
             UIManager uiManager = uiRoot.AddComponent<UIManager>();
             uiManager.uiCamera = uiCamera;
+            // Built hidden: UIManager's start binds it to its row, which shows it for good.
+            GameObject tipsObject = Child(uiRoot, "Prefab_NotificationTips");
+            tipsObject.SetActive(false);
+            NotificationTips tips = tipsObject.AddComponent<NotificationTips>();
+            tips.label_Content = Label(tipsObject, "label_Content");
+            tips.go_Background = Button(tipsObject, "go_Background");
+            tips.playtween = tipsObject.AddComponent<UIPlayTween>();
 
             GameObject login = new GameObject("TALNORELLogin");
             login.transform.parent = root.transform;
             login.AddComponent<TALNORELLogin>();
+            // The payment bridge, which the recharge panel subscribes to.
+            GameObject payment = new GameObject("TALNORELPayment");
+            payment.transform.parent = root.transform;
+            payment.AddComponent<TALNORELPayment>();
+            GameObject notification = new GameObject("TALNORELNotification");
+            notification.transform.parent = root.transform;
+            notification.AddComponent<TALNORELNotification>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 
             GameManager gameManager = root.AddComponent<GameManager>();
             gameManager.uiCamera = camera;
-            gameManager.isGM = false;
+            gameManager.isGM = GM;
             gameManager.SceneTest = false;
             return root;
         }
@@ -141,6 +162,9 @@ namespace Launcher
                     BuildLobby();
                     break;
             }
+            // Once the level is in (the next frame, after the code that loaded it has gone on), what
+            // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
+            SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>

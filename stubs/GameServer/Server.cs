@@ -159,8 +159,8 @@ namespace GameServer
         public int MinVersion;
         /// <summary>
         /// The guide step a new character starts at. 0 is the game's opening: on the map list the
-        /// client loads the opening battle scene instead of the main town. -1 is a guide finished
-        /// (the main town, no guide events).
+        /// client loads the opening battle scene instead of the main town. -1 is the opening and the
+        /// forced guide finished (the main town; the level and feature guides come with the levels).
         /// </summary>
         public int NewGuideStep;
         /// <summary>The text of S2CAnnouncement.</summary>
@@ -169,10 +169,22 @@ namespace GameServer
         public readonly List<int> CraftWeekFreeHeroes = new List<int>();
         /// <summary>The operational activities the server runs, as C2SActivityList lists them.</summary>
         public readonly List<game.module.activity.IOActivityItem> Activities = new List<game.module.activity.IOActivityItem>();
+        /// <summary>The quiz activity's right choices and awards.</summary>
+        public readonly Handlers.Quiz Quiz = new Handlers.Quiz();
         /// <summary>Where each request and reply is noted; null notes nothing.</summary>
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
         public string ServerName = "127.0.0.1";
+        /// <summary>
+        /// A request after whose reply the game socket is dropped, once (a connection lost, which
+        /// the client mends with C2SDownlineReconnect); null drops none.
+        /// </summary>
+        public ClientNetEvent? DropAfter;
+        /// <summary>
+        /// The server's notices (PushServerNotification), each shown to the character once: those
+        /// it has not had follow the reply to the town's C2SNotificationCd.
+        /// </summary>
+        public readonly List<string> Notices = new List<string>();
 
         public readonly Account Account;
         public readonly Tables Tables;
@@ -211,6 +223,9 @@ namespace GameServer
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
+            Handlers.Activity.Register(this);
+            Handlers.Payment.Register(this);
+            Handlers.Awards.Register(this);
         }
 
         /// <summary>
@@ -346,6 +361,23 @@ namespace GameServer
                     pendingPushes.Clear();
                     conn.Write(frames.ToArray());
                 }
+                if (conn.IsGame && DropAfter == (ClientNetEvent)code)
+                {
+                    DropAfter = null;
+                    Write("dropping the game socket");
+                    conn.Close();
+                }
+            }
+        }
+
+        /// <summary>Drops the game sockets, as a lost connection does; the session stays.</summary>
+        public void DropGame()
+        {
+            Write("dropping the game socket");
+            lock (connections)
+            {
+                foreach (Connection c in connections.Where(c => c.IsGame).ToList())
+                    c.Close();
             }
         }
 

@@ -118,6 +118,10 @@ namespace UnityEngine
         /// scene's objects are gone: the launcher builds the new scene's objects here.</summary>
         public static Action<string> SceneLoader;
 
+        /// <summary>Scripts that the code adds itself (AddComponent after finding none) and no prefab carries: under
+        /// a placeholder no blank one (nor of a subclass) is made on ask. The host names them.</summary>
+        public static readonly List<Type> AddedByCode = new List<Type>();
+
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
@@ -159,10 +163,18 @@ namespace UnityEngine
             Collider c = go == null ? null : go.collider;
             if (c == null) return false;
             Camera cam = Camera.main;
-            Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Tap(cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
             Input.s_TapCollider = c;
-            Input.s_TapFrame = Time.frameCount + 1;
             return true;
+        }
+
+        /// <summary>A tap at a screen point (pixels from the bottom left) where no collider is: pressed on the next
+        /// frame and released on the one after; a raycast hits nothing.</summary>
+        public static void Tap(Vector3 screenPoint)
+        {
+            Input.mousePosition = screenPoint;
+            Input.s_TapCollider = null;
+            Input.s_TapFrame = Time.frameCount + 1;
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>
