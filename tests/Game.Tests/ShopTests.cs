@@ -27,6 +27,7 @@ namespace Game.Tests
         {
             town?.Dispose();
             server.Dispose();
+            ShopRules.Now = () => DateTime.UtcNow;
         }
 
         void Town()
@@ -76,6 +77,23 @@ namespace Game.Tests
             Assert.Null(Sold(3));
             Assert.Equal(80, server.Account.Character.Diamond);
             Assert.Contains("]2[-]", Label("ShopNormalPanel/Lab_BtnName")); // refreshes left: 2 of 3
+            Assert.Empty(town.Refused);
+        }
+
+        [Fact]
+        public void ABlackStoreAWinOpensCountsDownAndIsAskedAgainWhenItRunsOut()
+        {
+            DateTime now = new DateTime(2026, 12, 14, 12, 0, 0);
+            ShopRules.Now = () => now;
+            ShopRules.OpenAfterWin(server);   // open for Others 1614's 3600 s below VIP 5
+            now = now.AddSeconds(3598);
+            Town();
+            town.Run("click Lobby" + (int)PartType.Shop, "wait 0.5", "click tabMenu/parent/modelTabMenu#2", "wait 0.7");
+            Assert.True(Tab(2).IsSelected);
+            Assert.Contains("0:0:1", Label("ShopNormalPanel/Lab_Desc"));
+            now = now.AddSeconds(2);
+            town.Run("wait 1");   // the countdown runs out: C2SStoreCd finds the store shut
+            Assert.Equal(0, Singleton<ShopCore>.Instance.GetListStore(2).is_open);
             Assert.Empty(town.Refused);
         }
 

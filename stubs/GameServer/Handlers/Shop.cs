@@ -21,6 +21,8 @@ namespace GameServer
         public int Draws;
         public int RefreshesUsed;
         public DateTime RefreshDay;
+        /// <summary>Till when a Black or Hollow store below its VIP level is open (after a won stage).</summary>
+        public DateTime OpenUntil;
     }
 }
 
@@ -31,6 +33,8 @@ namespace GameServer.Handlers
         /// <summary>Sites a store shows (ShopNormalPanel lays them out two to a column).</summary>
         public const int Sites = 6;
         static readonly int[] NormalTypes = { (int)ShopTabType.Variety, (int)ShopTabType.Black, (int)ShopTabType.Hollow };
+        /// <summary>The server's clock (a test may set it).</summary>
+        public static Func<DateTime> Now = () => DateTime.UtcNow;
         static readonly int[] QuartermasterTypes = { (int)ShopTabType.Arena, (int)ShopTabType.Skytower, (int)ShopTabType.Sociaty };
 
         public static void Register(Server server)
@@ -55,7 +59,7 @@ namespace GameServer.Handlers
         static ListStore Listed(Server server, int type)
         {
             StoreState store = State(server, type);
-            ListStore listed = new ListStore { store_type = type, is_open = IsOpen(server, type) ? 1 : 0, refresh_cnt = RefreshesLeft(server, type) };
+            ListStore listed = new ListStore { store_type = type, is_open = IsOpen(server, type) ? 1 : 0, store_cd = OpenFor(server, type), refresh_cnt = RefreshesLeft(server, type) };
             listed.storeItemMsg.AddRange(store.Goods);
             return listed;
         }
@@ -107,7 +111,7 @@ namespace GameServer.Handlers
         {
             if (!Known(req.store_type))
                 return new Failure(RetCode.STORE_PARAM_ERROR);
-            return new S2CStoreCd { store_type = req.store_type, is_open = IsOpen(server, req.store_type) ? 1 : 0 };
+            return new S2CStoreCd { store_type = req.store_type, is_open = IsOpen(server, req.store_type) ? 1 : 0, store_cd = OpenFor(server, req.store_type) };
         }
 
         /// <summary>A potion bought for diamonds: the price by the item's quality from Others row 1713.</summary>
@@ -141,9 +145,9 @@ namespace GameServer.Handlers
                 store = server.Account.Stores[type] = new StoreState();
                 Draw(server, type, store);
             }
-            if (store.RefreshDay != DateTime.UtcNow.Date)
+            if (store.RefreshDay != Now().Date)
             {
-                store.RefreshDay = DateTime.UtcNow.Date;
+                store.RefreshDay = Now().Date;
                 store.RefreshesUsed = 0;
             }
             return store;
@@ -151,9 +155,31 @@ namespace GameServer.Handlers
 
         static bool IsOpen(Server server, int type)
         {
+            return server.Account.Character.Vip >= VipLock(server, type) || OpenFor(server, type) > 0;
+        }
+
+        static int VipLock(Server server, int type)
+        {
             int lockId = type == (int)ShopTabType.Black ? 1612 : type == (int)ShopTabType.Hollow ? 1613 : 0;
             int.TryParse((string)server.Tables.Row("Others", lockId)?["value"], out int vip);
-            return server.Account.Character.Vip >= vip;
+            return vip;
+        }
+
+        /// <summary>The seconds till a store below its VIP level closes (store_cd); 0 when it stays open or is shut.</summary>
+        static int OpenFor(Server server, int type)
+        {
+            if (server.Account.Character.Vip >= VipLock(server, type) || !server.Account.Stores.TryGetValue(type, out StoreState store))
+                return 0;
+            return (int)Math.Max(0, Math.Ceiling((store.OpenUntil - Now()).TotalSeconds));
+        }
+
+        /// <summary>A won stage opens the first shut Black or Hollow store below its VIP level for Others 1614's seconds.</summary>
+        public static void OpenAfterWin(Server server)
+        {
+            int type = new[] { (int)ShopTabType.Black, (int)ShopTabType.Hollow }.FirstOrDefault(t => !IsOpen(server, t));
+            int.TryParse((string)server.Tables.Row("Others", 1614)?["value"], out int seconds);
+            if (type != 0)
+                State(server, type).OpenUntil = Now().AddSeconds(seconds);
         }
 
         /// <summary>The currency a store sells for (ids as GameAssistManager.GetMoney reads them).</summary>

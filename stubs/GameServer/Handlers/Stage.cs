@@ -212,6 +212,7 @@ namespace GameServer.Handlers
                     server.PushAfterReply(new PushPropertyChange { type = PropertyType.STRENGTH, value = ch.Strength });
                     return reply;
                 }
+                Shop.OpenAfterWin(server);
 
                 List<ChapterRecord> chapters = account.Chapters[req.stage_type];
                 if (req.chapter_index == chapters.Count)
