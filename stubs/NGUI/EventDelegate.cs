@@ -1,18 +1,23 @@
 // Stand-in for the NGUI interface kit: EventDelegate, a callback held in a list (UIButton.onClick,
-// UIInput.onChange, UITweener.onFinished, ...) and fired with Execute.
+// UIInput.onChange, UITweener.onFinished, ...) and fired with Execute. One wired in a prefab names its
+// target script and the method to call (mTarget, mMethodName).
 using System.Collections.Generic;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	Callback mCallback;
 
 	public EventDelegate(Callback call) { mCallback = call; }
 
 	public bool Execute()
 	{
+		if (mCallback == null && mTarget != null) mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName);
 		if (mCallback == null) return false;
 		mCallback();
 		return true;

@@ -113,6 +113,10 @@ namespace Game.Tests
             Until(() => Shown("NetDelayPanel/gameObject_NetworkAnomalyNode"));
             Assert.Equal(0, Received("C2SSettingUpdate"));
             Assert.True(Shown("OptionPanel/Btn_On1"));
+            // Its button (wired in the prefab) gives up and goes back to the login, to log in again.
+            town.Run("click NetDelayPanel/gameObject_NetworkAnomalyNode/button_Reconnect");
+            Until(() => Shown("LoginPanel") && !Shown("NetDelayPanel/gameObject_NetworkParentNode")); // the login server answered
+            Assert.Equal(0, NetDelayPanel.Instance.inGameSessionID);
         }
     }
 }
