@@ -32,6 +32,8 @@ namespace Game.Tests
             town.Loopback<C2SGuildKick>(ClientNetEvent.C2SGuildKick);
             town.Loopback<C2SGuildSendMail>(ClientNetEvent.C2SGuildSendMail);
             town.Loopback<C2SGuildQuit>(ClientNetEvent.C2SGuildQuit);
+            town.Loopback<C2SGuildIconList>(ClientNetEvent.C2SGuildIconList);
+            town.Loopback<C2SGuildChooseIcon>(ClientNetEvent.C2SGuildChooseIcon);
             Character ch = account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
@@ -57,9 +59,15 @@ namespace Game.Tests
             town.Run("click joinTheSociety/createSociety/btn_CreateSociety", "wait 0.2");
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == "[ffff00]Please enter a name[-]");
             Assert.Empty(server.Account.Guilds.Guilds.Where(g => g.Name != "Dawn"));
+            // The icon by clicks: the second free one; a paid one (500 gold) the 100 gold can't buy.
+            town.Run("click joinTheSociety/createSociety/btn_ChooseIcon", "wait 0.5", "click chosenIcon/grid/goIconFree(Clone)#2", "click chosenIcon/btn_Chosen", "wait 0.5");
+            Assert.Equal("guild_icon_2", UnityEngine.GameObject.Find("createSociety/Spr_IconFree").GetComponent<UISprite>().spriteName);
+            town.Run("click joinTheSociety/createSociety/btn_ChooseIcon", "wait 0.5", "click chosenIcon/tabMenuManager/parent/modelTabMenu#2", "wait 0.2",
+                "click chosenIcon/grid/goIconBuy(Clone)#1", "click chosenIcon/btn_Chosen", "wait 0.2", "click chosenIcon/buyIconTip/Btn_OK", "click chosenIcon/btn_Close");
             town.Run("type joinTheSociety/createSociety/input Ember", "click joinTheSociety/createSociety/btn_CreateSociety", "wait 0.5");
             town.Run("click joinTheSociety/Btn_Close", "wait 0.5", "click Lobby18", "wait 0.5");
             Assert.Equal(new[] { "tester:1" }, Members());
+            Assert.Equal(2, server.Account.Guilds.Guilds.Single(g => g.Name == "Ember").Icon);
 
             // The record lists the applications of robots 1003 to 1005 (newest first); two are let in.
             town.Run("click SocietyPanel/showTheSociety/Btn_Record", "wait 0.5");
