@@ -65,6 +65,7 @@ namespace Game.Tests
             town.Run("click joinTheSociety/createSociety/btn_ChooseIcon", "wait 0.5", "click chosenIcon/tabMenuManager/parent/modelTabMenu#2", "wait 0.2",
                 "click chosenIcon/grid/goIconBuy(Clone)#1", "click chosenIcon/btn_Chosen", "wait 0.2", "click chosenIcon/buyIconTip/Btn_OK", "click chosenIcon/btn_Close");
             town.Run("type joinTheSociety/createSociety/input Ember", "click joinTheSociety/createSociety/btn_CreateSociety", "wait 0.5");
+            Assert.Equal("Ember", JobTown.Label("createSuccessTip/Lbl_SocietyName")); // the success tip shows
             town.Run("click joinTheSociety/Btn_Close", "wait 0.5", "click Lobby18", "wait 0.5");
             Assert.Equal(new[] { "tester:1" }, Members());
             Assert.Equal(2, server.Account.Guilds.Guilds.Single(g => g.Name == "Ember").Icon);
