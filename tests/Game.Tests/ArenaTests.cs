@@ -85,7 +85,7 @@ namespace Game.Tests
                 account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80 };
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
-                JobTown town = new JobTown(server, false);
+                JobTown town = new JobTown(server, true);
                 Launcher.Commands commands = town.Commands;
                 StringWriter output = town.Output;
                 town.Loopback<C2SViewArenaPanel>(ClientNetEvent.C2SViewArenaPanel);
@@ -99,7 +99,7 @@ namespace Game.Tests
                 try
                 {
                     // What the town keeps of the base info, and the heroes.
-                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1 };
+                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1, mIcon = server.Tables.FirstId("BaseHeadCircle").ToString() };
                     Singleton<PlayerCore>.Instance.InitHeroConfig();
                     town.Ask(ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
                     WireArenaPrefab();
@@ -139,13 +139,9 @@ namespace Game.Tests
                     int robotRank = account.Arena.RankOf(robot);
                     Assert.Equal(104, SingletonUnity<LongExistManager>.Instance.getSceneId());
 
-                    // The launcher makes no battle scene, so the battle's end is played here as
-                    // OrcUiManager.sendEndBattle sends it for scene 104, and its way back to the town.
-                    Messenger<C2SArenaEndBattle>.Invoke(ClientNetEvent.C2SArenaEndBattle.ToString(), new C2SArenaEndBattle { is_win = true, bean_attack = new BeanAttack1() });
+                    try { StageJobTests.FightToTheEnd(town); } finally { foreach (string e in EngineHost.Exceptions.Select(x => x.ToString()).Distinct().Take(5)) Console.Error.WriteLine("EXC " + e); var bm = SingletonUnity<OrcBattleManager>.Instance; Console.Error.WriteLine("DBG " + bm.battleStatus + " " + Time.time); foreach (int side in new[]{0,1}) foreach (GameObject g in bm.livingObjs.Get(side)) { var v = g.GetComponent<VoStatusControll>(); Console.Error.WriteLine("DBG " + side + " " + g.name + " hp=" + v.myHp + " pos=" + g.transform.position + " state=" + v.voState); } }
                     Assert.True(Singleton<ArenaCore>.Instance.s2cArenaEndBattle.is_win);
-                    Singleton<GameStatus>.Instance.Go(PartType.Lobby);
-                    commands.Run("wait 1");
-
+                    town.Run("click bat0ver_btn", "wait 1");
                     Singleton<GameStatus>.Instance.Go(PartType.Pvp);
                     commands.Run("wait 0.5");
                     Assert.True(commands.Run("click Btn_Arena"), output.ToString());
