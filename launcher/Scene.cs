@@ -210,7 +210,7 @@ namespace Launcher
         /// the battle music player, and DonotDestroyOrc with its UI Root (the UI camera, the start,
         /// battle, result and pause panels that OrcUiManager finds by path), OrcUiManager, and
         /// OrcBattleManager, whose Awake needs the rest and whose Start starts the scene's game play.
-        /// The battle panel holds the character name box that the opening shows.
+        /// The battle panel holds the character name box that the opening shows and the boss's blood bar.
         /// </summary>
         static void BuildBattle()
         {
@@ -269,6 +269,10 @@ namespace Launcher
             enemyTip.AddComponent<TweenAlpha>().enabled = false;
             enemyTip.SetActive(false);
             Child(panelBattle, "HeroHpBarGroup");
+            // The boss's blood bar (an instance of the BossBlood prefab), hidden until a boss battle shows it.
+            battle.bossBloodGo = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("BossBlood"));
+            battle.bossBloodGo.transform.parent = Child(panelBattle, "AnchorCenterTop").transform;
+            battle.bossBloodGo.SetActive(false);
 
             battle.module_inputName = Child(panelBattle, "module_inputName");
             UIInput input = Child(battle.module_inputName, "input_CharacterName").AddComponent<UIInput>();

@@ -83,16 +83,23 @@ namespace Game.Tests
             Assert.Equal(101, SingletonUnity<LongExistManager>.Instance.getSceneId());
             Assert.Equal(new[] { 1004, 2006 }, SingletonUnity<LongExistManager>.Instance.getHeroIds().OrderBy(id => id));
             Assert.Equal(1101, server.Account.BossRooms[1].BattlePoint);
-            // The battle scene reports its win, as OrcUiManager does at the end of the fight.
-            new GameObject("OrcUiManager").AddComponent<OrcUiManager>().sendEndBattle(3, true);
-            town.Run("wait 0.5");
-            Assert.Equal(2, server.Account.BossRooms[1].ChallengeCount);
-            Assert.Equal(1000, server.Account.Character.Coins);
-            Assert.True(Commands.Find("BattleResultPanel/Spr_Win", out _) != null, town.Output.ToString());
+            // The battle fights to its end: the two level-1 heroes fall to the boss (7101: 20000 hp),
+            // whose blood bar has fallen by the damage they dealt; the lost battle costs the smaller
+            // loseenergy (2) and no challenge.
+            VoStatusControll boss = SingletonUnity<OrcBattleManager>.Instance.livingObjs.Get(1).Single().GetComponent<VoStatusControll>();
+            StageJobTests.FightToTheEnd(town);
+            BossBlood blood = SingletonUnity<PanelBattleScript>.Instance.bossBloodGo.GetComponent<BossBlood>();
+            Assert.Equal(20000f, blood.MaxHp);
+            Assert.Equal(boss.myHp, blood.FinalHp);
+            Assert.True(boss.myHp < 20000);
+            Assert.Equal((20000 - boss.myHp).ToString(), blood.lb_Attack.text);
+            Assert.Equal((1, 52), (server.Account.BossRooms[1].ChallengeCount, server.Account.Character.Strength));
+            Assert.False(Commands.Find("BattleResultPanel/Spr_Win", out _) != null);
 
             town.Run("click BattleResultPanel/bat0ver_btn", "wait 0.5");
             town.Run("click Lobby" + (int)PartType.MoneyExp, "wait 0.5");
-            Assert.Equal(2, Singleton<LaboratoryCore>.Instance.getMsgByBossId(1).channel_cnt);
+            Assert.Equal("1/4", Label("BossMapPanel/jiaAndJian/num"));
+            Assert.Equal(1, Singleton<LaboratoryCore>.Instance.getMsgByBossId(1).channel_cnt);
             Assert.Equal(3, Singleton<LaboratoryCore>.Instance.getAdvanceById(1101));
         }
 
@@ -104,7 +111,7 @@ namespace Game.Tests
             // The character as the start leaves it, its heroes as C2SListHero lists them and its bag
             // as C2SListBagItems does.
             Character ch = server.Account.Character;
-            NetData.mPlayerData = new PlayerData { mLevel = ch.Level, mEnergy = ch.Strength, mGold = ch.Coins };
+            NetData.mPlayerData = new PlayerData { mLevel = ch.Level, mEnergy = ch.Strength, mGold = ch.Coins, mIcon = server.Tables.FirstId("BaseHeadCircle").ToString() };
             foreach (Item item in server.Account.Items)
             {
                 game.module.question.ProtoItemInfo info = new game.module.question.ProtoItemInfo { id = item.Id, template_id = item.TemplateId, count = item.Count };
