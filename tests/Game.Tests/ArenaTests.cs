@@ -1,5 +1,5 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using game.module.battle;
 using GameServer;
@@ -57,37 +57,20 @@ namespace Game.Tests
             Assert.Equal(ArenaState.AttackCount, arena.LeftAttackCount);
         }
 
-        /// <summary>
-        /// The arena panel prefab's wiring that a blank prefab lacks: its main view carries
-        /// ArenaMainPanel with five hero slot backgrounds; the sub-panels carry their scripts and
-        /// start hidden.
-        /// </summary>
-        static void WireArenaPrefab()
-        {
-            Transform prefab = ((GameObject)Singleton<HudLoader>.Instance.Load("Arena/ArenaPanel")).transform;
-            ArenaMainPanel main = prefab.Find("Grocery_Panel").gameObject.AddComponent<ArenaMainPanel>();
-            for (int i = 1; i <= 5; i++)
-                main.HeroBgList.Add(prefab.Find("Grocery_Panel/HeroBg" + i).gameObject);
-            foreach (string sub in new[] { "Grocery_Panel/ResetTimePanel", "Grocery_Panel/BuyTimesPanel", "ArenaRecordPanel" })
-            {
-                GameObject panel = prefab.Find(sub).gameObject;
-                panel.AddComponent(Type.GetType(panel.name + ", Game"));
-                panel.SetActive(false);
-            }
-        }
-
+        // The job from the main town by clicks: the PvP building, the arena, the defence team,
+        // a challenge fought by the battle code over frames to its end (which it sends to the
+        // server), the ranks swapped, a challenge in the cooldown, the cooldown skipped, new
+        // enemies, the records and a replay.
         [Fact]
         public void FromTheTownAWonFightSwapsTheRanks()
         {
             using (Server server = Server.Start(0, 0))
             {
                 Account account = server.Account;
-                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80 };
+                account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10, Diamond = 80, Icon = server.Tables.FirstId("BaseHeadCircle") };
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 1004));
                 account.Heroes.Add(GameServer.Handlers.Heroes.NewHero(server, 2006));
                 JobTown town = new JobTown(server, true);
-                Launcher.Commands commands = town.Commands;
-                StringWriter output = town.Output;
                 town.Loopback<C2SViewArenaPanel>(ClientNetEvent.C2SViewArenaPanel);
                 town.Loopback<C2SArenaChangeTeam>(ClientNetEvent.C2SArenaChangeTeam);
                 town.Loopback<C2SArenaStartBattle>(ClientNetEvent.C2SArenaStartBattle);
@@ -99,82 +82,63 @@ namespace Game.Tests
                 try
                 {
                     // What the town keeps of the base info, and the heroes.
-                    NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 10, mDiamond = 80, mGuildID = -1, mIcon = server.Tables.FirstId("BaseHeadCircle").ToString() };
-                    Singleton<PlayerCore>.Instance.InitHeroConfig();
-                    town.Ask(ClientNetEvent.C2SListHero, new game.module.equip.C2SListHero());
-                    WireArenaPrefab();
+                    Character ch = account.Character;
+                    NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mDiamond = ch.Diamond, mIcon = ch.Icon.ToString(), mGuildID = -1 };
+                    town.ListHeroes();
 
-                    // The main town's PvP building, then the arena's icon.
-                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
-                    commands.Run("wait 0.5");
-                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
-                    commands.Run("wait 0.5");
-                    Assert.Equal("6", Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+                    town.Run("click Lobby" + (int)PartType.Pvp, "wait 0.5", "click Btn_Arena", "wait 0.5");
+                    Assert.Equal("6", JobTown.Label("Grocery_Panel/Lbl_Ranking"));
 
                     // The defence team: hero 1004 alone (the short lineup's alert goes on).
-                    Assert.True(commands.Run("click Btn_Adjust"), output.ToString());
-                    commands.Run("wait 0.3");
-                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
-                    commands.Run("wait 0.2");
-                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
-                    commands.Run("wait 0.3");
-                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
-                    commands.Run("wait 0.5");
+                    town.Run("click Btn_Adjust", "wait 0.3", "click HeroesOwnGrid/hero_1004", "wait 0.2", "click sel_hero_ok_btn", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
                     Assert.Equal(new[] { 1004 }, account.Arena.DefenceTeam);
                     Assert.Equal(1004, Launcher.Commands.Find("PlayerHeroItemGrid", out _).GetComponentInChildren<HeroBox>().HeroId);
                     Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
 
-                    // Challenge the first robot offered.
+                    // Challenge the first robot offered with hero 1004 (the short lineup's alert again).
                     Transform card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
                     Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
-                    commands.Run("wait 0.5");
-                    Assert.True(commands.Run("click HeroesOwnGrid/hero_1004"), output.ToString());
-                    commands.Run("wait 0.2");
-                    Assert.True(commands.Run("click sel_hero_ok_btn"), output.ToString());
-                    commands.Run("wait 0.3");
-                    // One hero of the two: the lineup is short, and the player goes on.
-                    Assert.True(commands.Run("click AlertPanel/Btn_Ok"), output.ToString());
-                    commands.Run("wait 0.5");
+                    town.Run("wait 0.5", "click HeroesOwnGrid/hero_1004", "wait 0.2", "click sel_hero_ok_btn", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
                     ArenaContestant robot = account.Arena.Fighting;
                     int robotRank = account.Arena.RankOf(robot);
                     Assert.Equal(104, SingletonUnity<LongExistManager>.Instance.getSceneId());
 
-                    try { StageJobTests.FightToTheEnd(town); } finally { foreach (string e in EngineHost.Exceptions.Select(x => x.ToString()).Distinct().Take(5)) Console.Error.WriteLine("EXC " + e); var bm = SingletonUnity<OrcBattleManager>.Instance; Console.Error.WriteLine("DBG " + bm.battleStatus + " " + Time.time); foreach (int side in new[]{0,1}) foreach (GameObject g in bm.livingObjs.Get(side)) { var v = g.GetComponent<VoStatusControll>(); Console.Error.WriteLine("DBG " + side + " " + g.name + " hp=" + v.myHp + " pos=" + g.transform.position + " state=" + v.voState); } }
+                    // The battle (hero 1004 against the robot's formation, Robot and BattleMonster
+                    // rows) fights to its end, sends it to the server and shows the won result.
+                    List<VoStatusControll> enemies = SingletonUnity<OrcBattleManager>.Instance.livingObjs.Get(1).Select(g => g.GetComponent<VoStatusControll>()).ToList();
+                    Assert.Equal(2, enemies.Count);
+                    Assert.True(StageJobTests.FightToTheEnd(town) > 3);
+                    Assert.All(enemies, e => Assert.True(e.myHp <= 0));
                     Assert.True(Singleton<ArenaCore>.Instance.s2cArenaEndBattle.is_win);
-                    town.Run("click bat0ver_btn", "wait 1");
-                    Singleton<GameStatus>.Instance.Go(PartType.Pvp);
-                    commands.Run("wait 0.5");
-                    Assert.True(commands.Run("click Btn_Arena"), output.ToString());
-                    commands.Run("wait 0.5");
-                    Assert.Equal(robotRank.ToString(), Launcher.Commands.Find("Grocery_Panel/Lbl_Ranking", out _).GetComponent<UILabel>().text);
+                    Assert.True(Launcher.Commands.Find("BattleResultPanel/Spr_Win", out _) != null);
+
+                    // Back in the town: the arena shows the robot's rank as the character's.
+                    town.Run("click bat0ver_btn", "wait 1", "click Lobby" + (int)PartType.Pvp, "wait 0.5", "click Btn_Arena", "wait 0.5");
+                    Assert.Equal(robotRank.ToString(), JobTown.Label("Grocery_Panel/Lbl_Ranking"));
                     Assert.Equal(6, account.Arena.RankOf(robot));
-                    Assert.Equal("4", Launcher.Commands.Find("Grocery_Panel/Lbl_RemainingTimes", out _).GetComponent<UILabel>().text);
+                    Assert.Equal("4", JobTown.Label("Grocery_Panel/Lbl_RemainingTimes"));
 
                     // A challenge in the cooldown that follows a fight: the client only shows a tip.
                     card = Launcher.Commands.Find("ChallengerItemGrid", out _).transform.GetChild(0);
                     Assert.True(UICamera.Click(card.Find("Btn_Challenge").gameObject));
-                    commands.Run("wait 0.1");
+                    town.Run("wait 0.1");
                     Assert.Contains(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text.Contains("Still cooling down"));
                     Assert.False(UIManager.mInstance.Exist(HudType.SelectHeroPanel));
 
                     // Skipping the cooldown (50 diamonds of the 80), then new enemies.
-                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
-                    Assert.True(commands.Run("click Grocery_Panel/ResetTimePanel/Btn_Ok"), output.ToString());
-                    commands.Run("wait 0.3");
+                    town.Run("click Grocery_Panel/Btn_Reset", "click Grocery_Panel/ResetTimePanel/Btn_Ok", "wait 0.3");
                     Assert.Equal(30, NetData.mPlayerData.mDiamond);
                     Assert.Equal(0f, Singleton<ArenaCore>.Instance.s2cTime);
-                    Assert.True(commands.Run("click Grocery_Panel/Btn_Reset"), output.ToString());
-                    commands.Run("wait 0.3");
+                    town.Run("click Grocery_Panel/Btn_Reset", "wait 0.3");
                     Assert.Equal(3, Singleton<ArenaCore>.Instance.s2cArenaChangeEnemy.to_attack_player.Count);
 
                     // The records list the fight; its replay button (wired in the prefab) asks for the replay.
-                    Assert.True(commands.Run("click Btn_Record"), output.ToString());
-                    commands.Run("wait 0.3");
+                    town.Run("click Btn_Record", "wait 0.3");
                     ArenaRecordInfo row = Launcher.Commands.Find("ArenaRecordPanel/grid", out _).GetComponentInChildren<ArenaRecordInfo>();
                     Assert.Equal("Robot " + robot.RobotId, row.Lbl_Name.text);
                     Assert.Equal((6 - robotRank).ToString(), row.Lbl_PositionChangeUp.text);
                     row.Replay_OnClickHandler(row.Btn_Replay.gameObject);
-                    commands.Run("wait 0.3");
+                    town.Run("wait 0.3");
                     Assert.Equal(PartType.ArenaReplayBattle, Singleton<GameStatus>.Instance.Status);
                     Assert.Equal(1004, Singleton<CRepalyManager>.Instance.replayData.LeftHeroList.Single().id);
                 }
