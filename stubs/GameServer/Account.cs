@@ -27,6 +27,8 @@ namespace GameServer
         public string GuildName = string.Empty;
         public int NewGuideStep;
         public int NewGuideSubStep;
+        /// <summary>The last main-line guide step done (Handlers.Guide).</summary>
+        public int GuideDone = -1;
         public List<int> GuideNovice = new List<int>();
         public int BuyStrengthCount;
         public int BuyCoinCount;
@@ -210,6 +212,10 @@ namespace GameServer
         public long InGameSessionId;
         /// <summary>The server chosen with C2SSelectServer.</summary>
         public int ServerId;
+        /// <summary>The platform account (open id) that the guest account is bound to; null while a guest.</summary>
+        public string OpenId;
+        /// <summary>How many of the server's notices the character has been sent.</summary>
+        public int NoticesSent;
 
         public Character Character;
         public readonly List<Hero> Heroes = new List<Hero>();
@@ -238,6 +244,10 @@ namespace GameServer
         public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();
         /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
+        /// <summary>Sign-ins, online chests, keys and invitations (Handlers/Awards.cs).</summary>
+        public readonly Handlers.AwardState Awards = new Handlers.AwardState();
+        /// <summary>The recharge orders made (Handlers/Payment.cs).</summary>
+        public readonly List<Handlers.RechargeOrder> Orders = new List<Handlers.RechargeOrder>();
 
         int nextId = 1;
         readonly Random random = new Random();
