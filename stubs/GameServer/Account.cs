@@ -244,6 +244,10 @@ namespace GameServer
         public readonly List<game.module.question.S2CChatPush> Chats = new List<game.module.question.S2CChatPush>();
         /// <summary>The secret realm's run and the enemy invasion (Handlers/Secret.cs).</summary>
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
+        /// <summary>The friends, requests and blacklist (Handlers/Friends.cs).</summary>
+        public readonly FriendsState Friends = new FriendsState();
+        /// <summary>The guilds, the character's among them (Handlers/Guild.cs).</summary>
+        public readonly GuildsState Guilds = new GuildsState();
         /// <summary>Sign-ins, online chests, keys and invitations (Handlers/Awards.cs).</summary>
         public readonly Handlers.AwardState Awards = new Handlers.AwardState();
         /// <summary>The recharge orders made (Handlers/Payment.cs).</summary>

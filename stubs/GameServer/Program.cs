@@ -2,6 +2,7 @@
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--key KEY:REWARD]... [--invites N]
 //              [--drop-after REQUEST] [--notice TEXT]... [--hero TEMPLATE[:LEVEL]]...
+//              [--friend-apply ROBOT]... [--guild NAME:ROBOT,ROBOT...]... [--level N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --hero puts the hero of a Hero row among the account's heroes, at level 1 or LEVEL (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
@@ -9,10 +10,14 @@
 // entered the character's invitation code.
 // --notice is a notice of the server's, which the character gets once in the town (repeat it for more).
 // --drop-after drops the game socket once, after the reply to that request (a ClientNetEvent name).
+// --friend-apply makes a robot (a Robot row) ask to be the character's friend.
+// --guild founds a guild of robots, the first its leader.
+// --level is the level a new character starts at.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -28,6 +33,9 @@ namespace GameServer
             ClientNetEvent? dropAfter = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
+            List<int> applies = new List<int>();
+            List<string> guilds = new List<string>();
+            int newLevel = 1;
             List<string> keys = new List<string>();
             int invites = 0;
             List<string> notices = new List<string>();
@@ -43,6 +51,9 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--friend-apply": applies.Add(int.Parse(args[i + 1])); break;
+                    case "--guild": guilds.Add(args[i + 1]); break;
+                    case "--level": newLevel = int.Parse(args[i + 1]); break;
                     case "--key": keys.Add(args[i + 1]); break;
                     case "--invites": invites = int.Parse(args[i + 1]); break;
                     case "--notice": notices.Add(args[i + 1]); break;
@@ -62,6 +73,7 @@ namespace GameServer
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
+            server.NewLevel = newLevel;
             server.DropAfter = dropAfter;
             server.Notices.AddRange(notices);
             foreach (string item in items)
@@ -81,6 +93,12 @@ namespace GameServer
             {
                 string[] parts = task.Split(':');
                 Handlers.Tasks.Open(server).Find(t => t.TaskId == int.Parse(parts[0])).Progress = int.Parse(parts[1]);
+            }
+            applies.ForEach(id => Handlers.Friends.Apply(server, id));
+            foreach (string guild in guilds)
+            {
+                int colon = guild.LastIndexOf(':');
+                Handlers.Guilds.Found(server, guild.Substring(0, colon), guild.Substring(colon + 1).Split(',').Select(int.Parse));
             }
             foreach (string key in keys)
                 server.Account.Awards.Keys[key.Split(':')[0]] = key.Substring(key.IndexOf(':') + 1);

@@ -177,8 +177,8 @@ namespace UnityEngine
 
         internal static void FillPrefabWiring(MonoBehaviour mb)
         {
-            // Blank scripts made for the wiring get their own wiring in turn; a few levels are enough.
-            if (s_FillDepth >= 4) return;
+            // Blank scripts made for the wiring get their own wiring in turn; six levels are enough.
+            if (s_FillDepth >= 6) return;
             s_FillDepth++;
             try { Fill(mb); } finally { s_FillDepth--; }
         }
@@ -206,6 +206,16 @@ namespace UnityEngine
             if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
             {
                 Transform child = mb.transform.FindRaw(f.Name);
+                // A game script's field named as its type (showTheSociety: ShowTheSociety) is that part of
+                // the prefab: the one object of that name carrying the script, which every script of the
+                // prefab naming it shares (the card, the record and the options all show the one view).
+                bool shared = child == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsStandIn(ft) && string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase);
+                if (shared)
+                {
+                    Transform root = mb.transform;
+                    while (root.parent != null && root.parent.gameObject.m_Placeholder) root = root.parent;
+                    child = FindScripted(root, f.Name, ft);
+                }
                 if (child == null)
                 {
                     GameObject g = new GameObject(f.Name, mb.gameObject.m_IsAsset);
@@ -215,6 +225,17 @@ namespace UnityEngine
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
                 return child.gameObject.GetOrMake(ft);
+            }
+            return null;
+        }
+
+        static Transform FindScripted(Transform t, string name, Type script)
+        {
+            if (!t.m_Destroyed && (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(t.name, name + "(Clone)", StringComparison.OrdinalIgnoreCase)) && t.gameObject.GetComponentRaw(script) != null) return t;
+            foreach (Transform c in t.m_Children)
+            {
+                Transform found = FindScripted(c, name, script);
+                if (found != null) return found;
             }
             return null;
         }
