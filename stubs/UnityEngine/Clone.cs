@@ -79,6 +79,7 @@ namespace UnityEngine
                 if (c is Transform || c.m_Destroyed) continue;
                 Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
                 nc.m_GameObject = go;
+                nc.m_PrefabNulls = c.m_PrefabNulls;
                 Behaviour b = c as Behaviour;
                 if (b != null) ((Behaviour)nc).m_Enabled = b.m_Enabled;
                 go.m_Components.Add(nc);
@@ -190,7 +191,7 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsCopied(f, false) || f.GetValue(mb) != null) continue;
+                    if (!IsCopied(f, false) || f.GetValue(mb) != null || (mb.m_PrefabNulls != null && mb.m_PrefabNulls.Contains(f.Name))) continue;
                     object value = BlankValue(mb, f);
                     if (value != null) f.SetValue(mb, value);
                 }

@@ -391,6 +391,8 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject m_GameObject;
+        // Object fields that the prefab's data holds empty (null), which the placeholder's wiring leaves so.
+        internal HashSet<string> m_PrefabNulls;
 
         public GameObject gameObject { get { return m_GameObject; } }
 

@@ -7,6 +7,7 @@
 using System.Linq;
 using lion.netty4.proto;
 using Newtonsoft.Json.Linq;
+using game.module.equip;
 using game.module.question;
 
 namespace GameServer.Handlers
@@ -66,6 +67,8 @@ namespace GameServer.Handlers
                 ch.NewGuideSubStep = 0;
                 if (ch.NewGuideStep == -1)
                     OpenFeatureGuides(server);
+                else
+                    HeroReward(server, ch.NewGuideStep);
             }
             return new S2CNewGuideAdvance { new_guide_step = ch.NewGuideStep };
         }
@@ -77,6 +80,21 @@ namespace GameServer.Handlers
                 .Where(row => (int)row["id"] > ch.GuideDone && (int)row["id"] <= LevelGuideMax)
                 .OrderBy(row => (int)row["id"]).FirstOrDefault();
             return next != null && ch.Level >= ((int?)next["unlcok_level"] ?? 0) ? (int)next["id"] : -1;
+        }
+
+        /// <summary>
+        /// The hero that a main-line step's row brings (hero_reward), given as the character
+        /// reaches the step unless it has it already (S2CAddHero): the opening battle ends with
+        /// the town's guide's hero, whose award leads the client to the town.
+        /// </summary>
+        static void HeroReward(Server server, int step)
+        {
+            int heroId = server.Tables.Int("Guide", step, "hero_reward");
+            if (heroId <= 0 || Heroes.Find(server.Account, heroId) != null)
+                return;
+            GameServer.Hero hero = Heroes.NewHero(server, heroId);
+            server.Account.Heroes.Add(hero);
+            server.PushAfterReply(new S2CAddHero { hero_info = Heroes.Info(hero) });
         }
 
         /// <summary>
