@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--key KEY:REWARD]... [--invites N]
-//              [--drop-after REQUEST] [--notice TEXT]...
+//              [--drop-after REQUEST] [--notice TEXT]... [--hero TEMPLATE[:LEVEL]]...
 // --item puts items of an Items row into the account's bag (repeat it for more).
+// --hero puts the hero of a Hero row among the account's heroes, at level 1 or LEVEL (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
 // --key adds a redeem key and its reward ("id|count-id|count"); --invites sets how many friends
 // entered the character's invitation code.
@@ -30,6 +31,7 @@ namespace GameServer
             List<string> keys = new List<string>();
             int invites = 0;
             List<string> notices = new List<string>();
+            List<string> heroes = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -45,6 +47,7 @@ namespace GameServer
                     case "--invites": invites = int.Parse(args[i + 1]); break;
                     case "--notice": notices.Add(args[i + 1]); break;
                     case "--drop-after": dropAfter = Enum.Parse<ClientNetEvent>(args[i + 1]); break;
+                    case "--hero": heroes.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -65,6 +68,14 @@ namespace GameServer
             {
                 string[] parts = item.Split(':');
                 server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = int.Parse(parts[0]), Count = int.Parse(parts[1]) });
+            }
+            foreach (string hero in heroes)
+            {
+                string[] parts = hero.Split(':');
+                Hero added = Handlers.Heroes.NewHero(server, int.Parse(parts[0]));
+                if (parts.Length > 1)
+                    added.Level = int.Parse(parts[1]);
+                server.Account.Heroes.Add(added);
             }
             foreach (string task in tasks)
             {
