@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The bag job from the start, in the launcher's loop against the server stand-in: guest login,
-    // the server, the opening's talk and a new character's name as a player plays them, then the
+    // the server, a new character's name and its opening battle as a player plays them, then the
     // main town's bag button, an item's detail, selling some ore and using the stamina potions,
     // all by clicks; counts, coins and stamina follow the Items rows (ore 11130001 at price 20,
     // potion 11050001 of value 30).
@@ -28,7 +28,6 @@ namespace Game.Tests
             output = TextWriter.Synchronized(log);
             NetData.mPlayerData = null;
             server.Log = output;
-            server.NewGuideStep = -1;
             server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = Ore, Count = 5 });
             server.Account.Items.Add(new Item { Id = server.Account.NewId(), TemplateId = Potion, Count = 3 });
             NetData.LoginPort = server.LoginPort;
@@ -47,7 +46,7 @@ namespace Game.Tests
 
         static bool Active(string path) => Launcher.Commands.Find(path, out _) != null;
 
-        /// <summary>The README's start: login, the server, the opening's talk, a new character.</summary>
+        /// <summary>The README's start: login, the server, a new character and its opening battle.</summary>
         void EnterTown()
         {
             Until(() => Active("m_pTouristLogin"));
@@ -67,8 +66,7 @@ namespace Game.Tests
             Click("Spr_mask_bg");
             Until(() => Active("module_inputName/go_CharacterConfirmButton"));
             commands.Run("wait 0.1");
-            commands.Run("type input_CharacterName Aldric");
-            Click("go_CharacterConfirmButton");
+            Opening.Play(line => Assert.True(commands.Run(line), log.ToString()), done => Until(done), "Aldric");
             Until(() => Active("bag_btn") && NetData.mPlayerData.list_Bags.Count == server.Account.Items.Count);
         }
 

@@ -12,7 +12,7 @@ namespace Game.Tests
     // The start as a player plays it, through the launcher's commands and frame loop against the
     // server stand-in on free ports: guest login, the server, the opening battle's talk and its
     // walk prompt, then the character name box; a refused empty name, and a new character that
-    // enters the game and reaches the main town.
+    // enters the game, plays the opening battle to its end and reaches the main town.
     public class StartTests : IDisposable
     {
         const float Delta = 0.05f;
@@ -115,16 +115,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANewCharacterReachesTheMainTownWithItsName()
+        public void ANewCharacterPlaysTheOpeningBattleAndReachesTheMainTownWithItsNameAndHero()
         {
-            // The server marks the opening battle finished for a new character, so the main town
-            // opens once it enters the game.
-            server.NewGuideStep = -1;
             PlayToTheNameBox();
-            Run("type input_CharacterName Aldric");
-            Run("click go_CharacterConfirmButton");
+            Opening.Play(Run, what => Until(what, "the opening battle"), "Aldric");
 
-            Until(() => Active("MainPanel/playerHeadContent/Lab_Name"), "the main town");
             string error;
             GameObject name = Launcher.Commands.Find("MainPanel/playerHeadContent/Lab_Name", out error);
             Until(() => name.GetComponent<UILabel>().text == "Aldric", "the character's name in the main town");
@@ -134,6 +129,41 @@ namespace Game.Tests
             // The stamina the server gave the new character, out of its level's limit.
             GameObject town = Launcher.Commands.Find("MainPanel", out error);
             Assert.Contains(town.GetComponentsInChildren<UILabel>(), l => l.text.StartsWith(server.Account.Character.Strength + "/"));
+            // The opening is done (the town's guide, step 1, is under way) and its hero (Guide row
+            // 1's hero_reward) is the character's.
+            Assert.Equal(1, server.Account.Character.NewGuideStep);
+            Assert.Equal(1, NetData.mPlayerData.mGuildID);
+            Assert.NotNull(GameServer.Handlers.Heroes.Find(server.Account, 1004));
+        }
+    }
+
+    // The opening battle from the character name box, as a player plays it (README's commands): the
+    // name, then a click on each line of the battle's talk, a tap on the enemy that each prompt
+    // names (the first ambusher, then the orc master for the great skill's prompt), and the
+    // hero's award, which leads to the main town.
+    static class Opening
+    {
+        static bool Active(string path)
+        {
+            string error;
+            return Launcher.Commands.Find(path, out error) != null;
+        }
+
+        public static void Play(Action<string> run, Action<Func<bool>> until, string name)
+        {
+            run("type input_CharacterName " + name);
+            run("click go_CharacterConfirmButton");
+            for (int step = 0; !Active("MainPanel"); step++)
+            {
+                Assert.True(step < 20, "the opening battle did not end");
+                until(() => Active("script_ChatArea") || Active("newGuidePrefab") || Active("getHero_btn") || Active("MainPanel"));
+                // A player sees a box a frame after it is made, when its scripts have started.
+                run("wait 0.1");
+                if (Active("script_ChatArea")) run("click script_ChatArea");
+                else if (Active("getHero_btn")) run("click getHero_btn");
+                else if (Active("newGuidePrefab")) run(Active("mon_orcWarrior") ? "click mon_orcWarrior" : "click mon_orcWarrior_master");
+                run("wait 0.2");
+            }
         }
     }
 
