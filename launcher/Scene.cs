@@ -26,6 +26,7 @@ namespace Launcher
         {
             Clear();
             EngineHost.SceneLoader = Load;
+            Prefabs();
 
             GameObject root = new GameObject("GameManager");
 
@@ -75,6 +76,19 @@ namespace Launcher
         }
 
         static bool built;
+
+        /// <summary>
+        /// What the prefabs hold that the code reveals and blank placeholders lack: the tab of a
+        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), and the
+        /// lists that the code indexes have as many entries as it reads (the hero's six equipment
+        /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake lists).
+        /// </summary>
+        static void Prefabs()
+        {
+            EngineHost.PrefabScripts[typeof(TabMenuBase)] = typeof(VTabMenu);
+            EngineHost.PrefabLists["MsgContent.Effect_UI_Hero_Equip"] = 6;
+            EngineHost.PrefabLists["FuMoFunctions.AttributeList"] = 5;
+        }
 
         /// <summary>
         /// Empties what a new process starts without and a scene built earlier in this one left in

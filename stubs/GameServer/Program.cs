@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]...
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--level N] [--coins N] [--diamonds N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
+// --level, --coins and --diamonds are what a new character starts with (level 1, no money without them).
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
-            int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
+            int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0, level = 1, coins = 0, diamonds = 0;
             string dataDir = null;
             List<string> items = new List<string>();
             List<string> tasks = new List<string>();
@@ -32,6 +33,9 @@ namespace GameServer
                     case "--guide-step": guideStep = int.Parse(args[i + 1]); break;
                     case "--item": items.Add(args[i + 1]); break;
                     case "--task": tasks.Add(args[i + 1]); break;
+                    case "--level": level = int.Parse(args[i + 1]); break;
+                    case "--coins": coins = int.Parse(args[i + 1]); break;
+                    case "--diamonds": diamonds = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -46,6 +50,9 @@ namespace GameServer
             Server server = Server.Start(loginPort, gamePort, dataDir);
             server.MinVersion = minVersion;
             server.NewGuideStep = guideStep;
+            server.NewLevel = level;
+            server.NewCoins = coins;
+            server.NewDiamonds = diamonds;
             foreach (string item in items)
             {
                 string[] parts = item.Split(':');

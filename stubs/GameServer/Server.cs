@@ -163,6 +163,8 @@ namespace GameServer
         /// (the main town, no guide events).
         /// </summary>
         public int NewGuideStep;
+        /// <summary>The level, gold and diamonds a new character starts with.</summary>
+        public int NewLevel = 1, NewCoins, NewDiamonds;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
         /// <summary>This week's free heroes of the craft (PVP) mode, as S2CEnterGame lists them.</summary>

@@ -187,11 +187,40 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsCopied(f, false) || f.GetValue(mb) != null) continue;
+                    if (!IsCopied(f, false)) continue;
+                    int count;
+                    if (EngineHost.PrefabLists.TryGetValue(t.Name + "." + f.Name, out count)) FillList(mb, f, count);
+                    if (f.GetValue(mb) != null) continue;
                     object value = BlankValue(mb, f);
                     if (value != null) f.SetValue(mb, value);
                 }
             }
+        }
+
+        // A list the code indexes: its entries on the prefab, blank children named field + index.
+        static void FillList(MonoBehaviour mb, FieldInfo f, int count)
+        {
+            IList list = f.GetValue(mb) as IList;
+            if (list != null && list.Count > 0) return;
+            Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            Array entries = Array.CreateInstance(et, count);
+            for (int i = 0; i < count; i++)
+                entries.SetValue(BlankChild(mb, f.Name + i, et), i);
+            f.SetValue(mb, f.FieldType.IsArray ? entries : Activator.CreateInstance(f.FieldType, entries));
+        }
+
+        static object BlankChild(MonoBehaviour mb, string name, Type ft)
+        {
+            Transform child = mb.transform.FindRaw(name);
+            if (child == null)
+            {
+                GameObject g = new GameObject(name, mb.gameObject.m_IsAsset);
+                g.m_Placeholder = true;
+                g.m_Transform.SetParent(mb.transform, false);
+                child = g.m_Transform;
+            }
+            if (ft == typeof(GameObject)) return child.gameObject;
+            return child.gameObject.GetOrMake(ft);
         }
 
         static object BlankValue(MonoBehaviour mb, FieldInfo f)
@@ -200,19 +229,8 @@ namespace UnityEngine
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType) return Activator.CreateInstance(ft);
-            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
-            {
-                Transform child = mb.transform.FindRaw(f.Name);
-                if (child == null)
-                {
-                    GameObject g = new GameObject(f.Name, mb.gameObject.m_IsAsset);
-                    g.m_Placeholder = true;
-                    g.m_Transform.SetParent(mb.transform, false);
-                    child = g.m_Transform;
-                }
-                if (ft == typeof(GameObject)) return child.gameObject;
-                return child.gameObject.GetOrMake(ft);
-            }
+            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && (!ft.IsAbstract || EngineHost.PrefabScripts.ContainsKey(ft))))
+                return BlankChild(mb, f.Name, ft);
             return null;
         }
     }

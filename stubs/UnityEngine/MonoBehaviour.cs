@@ -118,6 +118,14 @@ namespace UnityEngine
         /// scene's objects are gone: the launcher builds the new scene's objects here.</summary>
         public static Action<string> SceneLoader;
 
+        /// <summary>
+        /// Prefab data that placeholders lack, as the host gives it: the script a blank of a base script type
+        /// is on a prefab (one of its subclasses, which the code casts to), and the number of entries of a
+        /// script's list field ("Type.field") that the code indexes, each a blank child named field + index.
+        /// </summary>
+        public static readonly Dictionary<Type, Type> PrefabScripts = new Dictionary<Type, Type>();
+        public static readonly Dictionary<string, int> PrefabLists = new Dictionary<string, int>();
+
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 

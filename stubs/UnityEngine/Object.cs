@@ -235,6 +235,8 @@ namespace UnityEngine
         internal Component GetOrMake(Type type)
         {
             Component c = GetComponentRaw(type);
+            Type script;
+            if (c == null && m_Placeholder && EngineHost.PrefabScripts.TryGetValue(type, out script)) type = script;
             if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
                 c = AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type); // a prefab's collider is a concrete kind
             return c;

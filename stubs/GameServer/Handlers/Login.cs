@@ -102,8 +102,8 @@ namespace GameServer.Handlers
                 // The client's name field keeps at most 14 UTF-16 characters.
                 if (name.Length == 0 || name.Length > MaxNameLength)
                     return new S2CCreateCharacter { ret = (int)RetCode.NAME_INVALID };
-                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep };
-                // A new character starts at level 1 with the stamina the Exp table allows that level.
+                Character ch = new Character { Id = account.NewId(), Name = name, Race = req.race, NewGuideStep = server.NewGuideStep, Level = server.NewLevel, Coins = server.NewCoins, Diamond = server.NewDiamonds };
+                // A new character starts at its level (1 unless --level) with the stamina the Exp table allows that level.
                 ch.Strength = server.Tables.Int("Exp", ch.Level, "limit");
                 ch.StrengthTime = Stamina.Now();
                 // Icons under 1000 are the base head icons (BaseHeadCircle); a new one wears the first.
