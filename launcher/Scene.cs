@@ -81,13 +81,18 @@ namespace Launcher
         /// What the prefabs hold that the code reveals and blank placeholders lack: the tab of a
         /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), and the
         /// lists that the code indexes have as many entries as it reads (the hero's six equipment
-        /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake lists).
+        /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake
+        /// lists, the hero's six rune slots, a hero box's five stars, the rune fusion's three
+        /// frames, RuneCombine's number).
         /// </summary>
         static void Prefabs()
         {
             EngineHost.PrefabScripts[typeof(TabMenuBase)] = typeof(VTabMenu);
             EngineHost.PrefabLists["MsgContent.Effect_UI_Hero_Equip"] = 6;
             EngineHost.PrefabLists["FuMoFunctions.AttributeList"] = 5;
+            EngineHost.PrefabLists["RuneContent.runeparent"] = 6;
+            EngineHost.PrefabLists["HeroBox.StarList"] = 5;
+            EngineHost.PrefabLists["FusionContent.FusionFrameList"] = 3;
         }
 
         /// <summary>
