@@ -4,6 +4,7 @@
 // static instances set in Awake), with the values an inspector would set.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -79,20 +80,27 @@ namespace Launcher
 
         /// <summary>
         /// What the prefabs hold that the code reveals and blank placeholders lack: the tab of a
-        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), and the
+        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), a wheel's
+        /// page (TimeTurntablePanel's Turntable_ + wheel) is its TurntableItem + wheel, the
         /// lists that the code indexes have as many entries as it reads (the hero's six equipment
         /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake
         /// lists, the hero's six rune slots, a hero box's five stars, the rune fusion's three
-        /// frames, RuneCombine's number).
+        /// frames, RuneCombine's number); and the animation events of the clips that the code waits
+        /// for.
         /// </summary>
         static void Prefabs()
         {
             EngineHost.PrefabScripts[typeof(TabMenuBase)] = typeof(VTabMenu);
+            EngineHost.PrefabAssetScripts["Turntable_Green"] = typeof(TurntableItemGreen);
+            EngineHost.PrefabAssetScripts["Turntable_Blue"] = typeof(TurntableItemBlue);
+            EngineHost.PrefabAssetScripts["Turntable_Purple"] = typeof(TurntableItemPurple);
             EngineHost.PrefabLists["MsgContent.Effect_UI_Hero_Equip"] = 6;
             EngineHost.PrefabLists["FuMoFunctions.AttributeList"] = 5;
             EngineHost.PrefabLists["RuneContent.runeparent"] = 6;
             EngineHost.PrefabLists["HeroBox.StarList"] = 5;
             EngineHost.PrefabLists["FusionContent.FusionFrameList"] = 3;
+            // The summoner's call clip shows the summon's result halfway.
+            EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
         }
 
         /// <summary>
@@ -157,7 +165,41 @@ namespace Launcher
                 case "Map_Lobby02":
                     BuildLobby();
                     break;
+                case "TimeTurntable":
+                    BuildTurntable();
+                    break;
             }
+        }
+
+        /// <summary>
+        /// The time turntable's 3D scene, which TimeTurntableStatus loads over the town: its
+        /// camera, the gear with the three balls (TurntableBtn, with a collider that a tap hits) in
+        /// TimeTurntableScene's order with their title points, the summoner (SummonerAnimator on an
+        /// Animator) and the scene's AnimatorManager. TimeTurntableScene opens the panel as it wakes.
+        /// </summary>
+        static void BuildTurntable()
+        {
+            GameObject root = new GameObject("TimeTurntableScene");
+            root.SetActive(false);
+            TimeTurntableScene scene = root.AddComponent<TimeTurntableScene>();
+            scene.mainCamera = Child(root, "Camera").AddComponent<Camera>();
+            scene.gearFarther = Child(root, "gear");
+            scene.gearFarther.AddComponent<TweenRotation>();
+            foreach (TurntableType type in scene.TurntableTypeList)
+            {
+                GameObject ball = Child(scene.gearFarther, "ball_" + type);
+                ball.AddComponent<BoxCollider>();
+                ball.AddComponent<TurntableBtn>().turntableType = type;
+                scene.BallList.Add(ball.transform);
+                scene.PointList.Add(Child(root, "point_" + type).transform);
+            }
+            GameObject summoner = Child(root, "summoner");
+            scene.summoner = summoner.transform;
+            scene.summonerAnimator = summoner.AddComponent<SummonerAnimator>();
+            scene.summonerAnimator.animator = summoner.AddComponent<Animator>();
+            scene.summonerAnimator.skinnedMeshRendererList = new List<SkinnedMeshRenderer>();
+            root.AddComponent<AnimatorManager>();
+            root.SetActive(true);
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>

@@ -2,7 +2,8 @@ using game.module.question;
 
 /// <summary>
 /// Turntable (summon) state: opens the turntable panel and asks the server for the wheels' timers and free
-/// counts, which TimeTurntableCore passes on to the panel.
+/// counts, which TimeTurntableCore passes on to the panel; once they are in, the wheel's 3D scene
+/// (TimeTurntableScene, whose ball titles read them) loads over the town.
 /// </summary>
 public class TimeTurntableStatus : PartBase<TimeTurntableType>
 {
@@ -20,7 +21,17 @@ public class TimeTurntableStatus : PartBase<TimeTurntableType>
     {
         base.OnEnter();
         UIManager.mInstance.Open(HudType.TimeTurntablePanel, PanelCloseType.None);
+        Messenger.AddListener(TimeTurntableChannel.Get("UpdateData"), LoadScene);
         Messenger<C2SOpenBoxPanel>.Invoke(ClientNetEvent.C2SOpenBoxPanel.ToString(), new C2SOpenBoxPanel());
+    }
+
+    private void LoadScene()
+    {
+        Messenger.RemoveListener(TimeTurntableChannel.Get("UpdateData"), LoadScene);
+        if (UnityEngine.Object.FindObjectOfType(typeof(TimeTurntableScene)) == null)
+        {
+            ApplicationHelper.LoadLevelAdditive("TimeTurntable");
+        }
     }
 
     public override void Update()
@@ -31,5 +42,6 @@ public class TimeTurntableStatus : PartBase<TimeTurntableType>
     public override void OnExit()
     {
         base.OnExit();
+        Messenger.RemoveListener(TimeTurntableChannel.Get("UpdateData"), LoadScene);
     }
 }

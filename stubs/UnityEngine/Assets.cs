@@ -232,6 +232,7 @@ namespace UnityEngine
                 GameObject go = new GameObject(name, true);
                 go.m_Placeholder = true;
                 Type script = TypeFinder.Find(name, typeof(MonoBehaviour));
+                if (script == null) EngineHost.PrefabAssetScripts.TryGetValue(name, out script);
                 if (script != null) go.AddComponent(script);
                 asset = go;
                 if (typeof(Component).IsAssignableFrom(type)) asset = go.GetOrMake(type);

@@ -125,6 +125,14 @@ namespace UnityEngine
         /// </summary>
         public static readonly Dictionary<Type, Type> PrefabScripts = new Dictionary<Type, Type>();
         public static readonly Dictionary<string, int> PrefabLists = new Dictionary<string, int>();
+        /// <summary>The script of a prefab not named after it, by the prefab's name.</summary>
+        public static readonly Dictionary<string, Type> PrefabAssetScripts = new Dictionary<string, Type>();
+
+        /// <summary>
+        /// The animation events of the clips that the project does not ship, by the Animator state that plays
+        /// the clip: the function called and the seconds into the state.
+        /// </summary>
+        public static readonly Dictionary<string, List<KeyValuePair<string, float>>> AnimationEvents = new Dictionary<string, List<KeyValuePair<string, float>>>();
 
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
