@@ -80,13 +80,13 @@ namespace Launcher
 
         /// <summary>
         /// What the prefabs hold that the code reveals and blank placeholders lack: the tab of a
-        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), a wheel's
-        /// page (TimeTurntablePanel's Turntable_ + wheel) is its TurntableItem + wheel, the
+        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), a
+        /// wheel's page (TimeTurntablePanel's Turntable_ + wheel) is its TurntableItem + wheel; the
         /// lists that the code indexes have as many entries as it reads (the hero's six equipment
         /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake
-        /// lists, the hero's six rune slots, a hero box's five stars, the rune fusion's three
-        /// frames, RuneCombine's number); and the animation events of the clips that the code waits
-        /// for.
+        /// lists, the hero's six rune slots, the five stars of a hero box and of the hero award,
+        /// the rune fusion's three frames, RuneCombine's number); the fields that the code sets
+        /// itself are empty; and the animation events of the clips that the code waits for.
         /// </summary>
         static void Prefabs()
         {
@@ -99,6 +99,13 @@ namespace Launcher
             EngineHost.PrefabLists["RuneContent.runeparent"] = 6;
             EngineHost.PrefabLists["HeroBox.StarList"] = 5;
             EngineHost.PrefabLists["FusionContent.FusionFrameList"] = 3;
+            EngineHost.PrefabLists["AwardUIHeroPanel.stars"] = 5;
+            // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
+            EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
+            EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
+            // The hero on show, which AwardHeroPanel makes when it shows one (none at first).
+            EngineHost.PrefabEmpty.Add("AwardHeroPanel.objHero");
+            EngineHost.PrefabEmpty.Add("AwardHeroPanel.tranPlayer");
             // The summoner's call clip shows the summon's result halfway.
             EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
         }

@@ -76,9 +76,10 @@ public class UIGrid : UIWidgetContainer
 		enabled = false;
 	}
 
+	/// <summary>An enabled grid lays itself out again on its next Update (and is disabled).</summary>
 	protected virtual void Update()
 	{
-		if (mReposition) Reposition();
+		Reposition();
 		enabled = false;
 	}
 

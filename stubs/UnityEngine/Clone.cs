@@ -187,7 +187,7 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsCopied(f, false)) continue;
+                    if (!IsCopied(f, false) || EngineHost.PrefabEmpty.Contains(t.Name + "." + f.Name)) continue;
                     int count;
                     if (EngineHost.PrefabLists.TryGetValue(t.Name + "." + f.Name, out count)) FillList(mb, f, count);
                     if (f.GetValue(mb) != null) continue;

@@ -534,13 +534,17 @@ namespace UnityEngine
             l.once = once && stateNameHash != 0;
             l.endSeen = -1f;
             // The clip's animation events (host-given art data): each function is called on the object's
-            // scripts that have it, that many seconds into the state.
+            // scripts that have it, that many seconds into the state (a restarted state's clip fires them once).
             string name;
             List<KeyValuePair<string, float>> events;
             if (AnimatorStateInfo.s_Names.TryGetValue(stateNameHash, out name) && EngineHost.AnimationEvents.TryGetValue(name, out events))
                 foreach (KeyValuePair<string, float> e in events)
                     foreach (MonoBehaviour mb in gameObject.GetComponents<MonoBehaviour>())
-                        if (Messages.Find(mb.GetType(), e.Key, 0) != null) Scheduler.AddInvoke(mb, e.Key, e.Value, -1f);
+                        if (Messages.Find(mb.GetType(), e.Key, 0) != null)
+                        {
+                            Scheduler.CancelInvoke(mb, e.Key);
+                            Scheduler.AddInvoke(mb, e.Key, e.Value, -1f);
+                        }
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }

@@ -125,6 +125,8 @@ namespace UnityEngine
         /// </summary>
         public static readonly Dictionary<Type, Type> PrefabScripts = new Dictionary<Type, Type>();
         public static readonly Dictionary<string, int> PrefabLists = new Dictionary<string, int>();
+        /// <summary>The fields ("Type.field") that a prefab leaves empty for the code to set at run time.</summary>
+        public static readonly HashSet<string> PrefabEmpty = new HashSet<string>();
         /// <summary>The script of a prefab not named after it, by the prefab's name.</summary>
         public static readonly Dictionary<string, Type> PrefabAssetScripts = new Dictionary<string, Type>();
 

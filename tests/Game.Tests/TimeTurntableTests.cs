@@ -1,210 +1,76 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using GameServer;
 using GameServer.Handlers;
 using game.module.equip;
 using game.module.question;
 using lion.netty4.proto;
-using ProtoBuf;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.JobTown;
 
 namespace Game.Tests
 {
-    // The time turntable in the launcher's loop against the server stand-in: the green wheel's free
-    // single summon, then a paid one, the hero stones turned into heroes (or their soul items), and
-    // a paid summon without the gold refused by the client. As in HeroesJobTests, the town's part
-    // is played here: the base info and lists come from the server, and each request the wheel
-    // sends goes to the server on a game socket, its reply and pushes handed to the client.
+    // The time turntable in the launcher's loop against the server stand-in: from the town's
+    // turntable building, the green wheel's free single summon, then a paid one; the hero stone
+    // drawn becomes the hero (or its soul items once owned), and the hero joins the tavern's list.
     public class TimeTurntableTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly TcpClient socket = new TcpClient();
-        readonly Launcher.Commands commands;
-        readonly List<Action> unlisten = new List<Action>();
-        readonly List<string> sent = new List<string>();
-        readonly StringWriter output = new StringWriter();
+        readonly JobTown town;
         long now = 1000000 * 86400L + 3600;
 
         public TimeTurntableTests()
         {
-            EngineHost.Reset();
             TimeTurntable.Now = () => now;
             // Each draw takes the last row of its wheel's pool: the green wheel's stone of hero 1005.
             TimeTurntable.Roll = n => n - 1;
             Account account = server.Account;
-            account.SessionId = 7;
             account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Coins = 3000, Diamond = 300 };
             account.Heroes.Add(Heroes.NewHero(server, 1004));
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            Launcher.Scene.Build();
-            commands.Run("wait 1");
-            new GameObject("network").AddComponent<Network>();
-            Listen<C2SOpenBoxPanel>(ClientNetEvent.C2SOpenBoxPanel);
-            Listen<C2SBoxKnock>(ClientNetEvent.C2SBoxKnock);
-            Listen<C2SUseItem>(ClientNetEvent.C2SUseItem);
-        }
-
-        void Listen<T>(ClientNetEvent code)
-        {
-            // Sent on the next frame, as the socket does: the client goes on before the reply comes.
-            Callback<T> send = m => { sent.Add(code.ToString()); Network.Pending.Enqueue(() => Ask(code, m)); };
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
-        }
-
-        class Network : MonoBehaviour
-        {
-            public static readonly Queue<Action> Pending = new Queue<Action>();
-            void Update() { while (Pending.Count > 0) Pending.Dequeue()(); }
+            town = new JobTown(server, true);
+            town.Loopback<C2SOpenBoxPanel>(ClientNetEvent.C2SOpenBoxPanel);
+            town.Loopback<C2SBoxKnock>(ClientNetEvent.C2SBoxKnock);
+            town.Loopback<C2SUseItem>(ClientNetEvent.C2SUseItem);
+            Character ch = account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGold = ch.Coins, mDiamond = ch.Diamond, mGuildID = -1, mIcon = "1" };
+            Singleton<PlayerCore>.Instance.InitHeroConfig();
+            town.Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
+            town.Ask(ClientNetEvent.C2SListHero, new C2SListHero());
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
+            town.Run("wait 0.5");
         }
 
         public void Dispose()
         {
-            unlisten.ForEach(remove => remove());
-            Network.Pending.Clear();
+            town.Dispose();
             TimeTurntable.Now = Stamina.Now;
             TimeTurntable.Roll = n => System.Random.Shared.Next(n);
-            socket.Close();
             server.Stop();
-        }
-
-        /// <summary>Sends a request as NetWorkManager frames it; the reply and its pushes go to the client's listeners.</summary>
-        void Ask(ClientNetEvent code, object request, bool deliver = true)
-        {
-            MemoryStream body = new MemoryStream();
-            Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, SelectMode.SelectRead))
-            {
-                byte[] message = new byte[ReadVarint(stream)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                int at = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= (int)replyCode == (int)code + 1;
-                Type type = typeof(S2CListHero).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (!deliver || ret != 0 || type == null)
-                    continue;
-                try { Messenger<object>.Invoke(replyCode.ToString(), Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
-                catch (Exception e) { EngineHost.Exceptions.Add(e); }
-            }
-        }
-
-        static int ReadVarint(NetworkStream stream)
-        {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = stream.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
-        }
-
-        void EnterTown()
-        {
-            Character ch = server.Account.Character;
-            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGold = ch.Coins, mDiamond = ch.Diamond, mVipLevel = ch.Vip, mGuildID = -1 };
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Ask(ClientNetEvent.C2SListBagItems, new C2SListBagItems());
-            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
-        }
-
-        /// <summary>
-        /// The town's turntable scene (a gear with the three balls, their title points and the
-        /// summoner, and the animator manager of a 3D scene), which the launcher's town lacks.
-        /// </summary>
-        TimeTurntableScene BuildScene()
-        {
-            GameObject root = new GameObject("TimeTurntableScene");
-            root.SetActive(false);
-            TimeTurntableScene scene = root.AddComponent<TimeTurntableScene>();
-            scene.mainCamera = new GameObject("Camera3D").AddComponent<Camera>();
-            scene.gearFarther = new GameObject("gear");
-            scene.gearFarther.AddComponent<TweenRotation>();
-            foreach (TurntableType type in scene.TurntableTypeList)
-            {
-                GameObject ball = new GameObject("ball_" + type);
-                ball.transform.parent = scene.gearFarther.transform;
-                ball.AddComponent<TurntableBtn>().turntableType = type;
-                scene.BallList.Add(ball.transform);
-                scene.PointList.Add(new GameObject("point_" + type).transform);
-            }
-            scene.summoner = new GameObject("summoner").transform;
-            scene.summoner.gameObject.SetActive(false);
-            scene.summonerAnimator = scene.summoner.gameObject.AddComponent<SummonerAnimator>();
-            scene.summonerAnimator.animator = scene.summoner.gameObject.AddComponent<Animator>();
-            scene.summonerAnimator.skinnedMeshRendererList = new List<SkinnedMeshRenderer>();
-            if (UnityEngine.Object.FindObjectOfType(typeof(AnimatorManager)) == null)
-                root.AddComponent<AnimatorManager>();
-            root.SetActive(true);
-            return scene;
-        }
-
-        /// <summary>Clicks the single summon and plays the summoner's call animation to its effect event.</summary>
-        void SummonOnce(TimeTurntableScene scene)
-        {
-            Assert.True(commands.Run("click greenPanel_sel"));
-            commands.Run("wait 1.5");
-            scene.summonerAnimator.ShowCallEffect();
-            commands.Run("wait 1");
         }
 
         [Fact]
         public void TheGreenWheelsFreeAndPaidSummonsBringTheHeroIntoTheHeroList()
         {
-            // The wheel's prefab carries its script, which a blank prefab lacks.
-            Resources.Load<GameObject>("UI/TimeTurntable/Turntable_Green").AddComponent<TurntableItemGreen>();
-            EnterTown();
-            // The main town's turntable button, then its green ball (the scene's 3D button).
-            Singleton<GameStatus>.Instance.Go(PartType.TimeTurntable);
-            commands.Run("wait 0.5");
-            TimeTurntableScene scene = BuildScene();
-            scene.BallList[0].GetComponent<TurntableBtn>().OnClick();
-            commands.Run("wait 1.5");
-            Assert.DoesNotContain(NetData.mHeroInfoList, h => h.template_id == 1005);
-            string free = Label("Lab_Money_0");
-
-            SummonOnce(scene); // free: today's first
+            town.Run("click Lobby20", "wait 1", "click greenBall", "wait 1.5");
+            Assert.Equal(Locallanguage.Get("sy_chest08"), Label("Lab_Money_0")); // today's first is free
+            // The summoner calls, the hero stone becomes hero 1005, shown until its OK.
+            town.Run("click greenPanel_sel", "wait 3", "click getHero_btn", "wait 2");
             Assert.Contains(NetData.mHeroInfoList, h => h.template_id == 1005);
-            Assert.Equal(3000, NetData.mPlayerData.mGold);
-            // The result: the hero's box.
-            Assert.True(Launcher.Commands.Find("CallResultPanel", out _).activeInHierarchy);
-            Assert.Equal("hero_1005", Launcher.Commands.Find("CallResultPanel/Grid_Boxs/HeroBox/Spr_Icon", out _).GetComponent<UISprite>().spriteName);
-            Assert.Equal("2000", Label("Lab_Money_0")); // the next free one after Others 1140: ten minutes
+            Assert.Equal("hero_1005", Launcher.Commands.Find("Grid_Boxs/HeroBox/Spr_Icon", out _).GetComponent<UISprite>().spriteName);
+            Assert.Equal((3000, "2000"), (NetData.mPlayerData.mGold, Label("Lab_Money_0"))); // next free after Others 1140's ten minutes
 
             now += 60;
-            SummonOnce(scene);
+            town.Run("click CallResultPanel/Btn_Summon", "wait 4", "click getHero_btn", "wait 2");
             Assert.Equal(1000, NetData.mPlayerData.mGold); // Others 1110
-            Assert.Equal(30, Heroes.Count(server.Account, 11030003)); // hero 1005 owned: its soul item's 30
+            Assert.Equal(5, Heroes.Count(server.Account, 11030003)); // 1005 owned: five of its soul a star
+            // Back on the wheel, paid again with 1000 gold: the client's tip, nothing asked.
+            town.Run("click back_btn", "wait 1", "click greenPanel_sel", "wait 1");
+            Assert.Equal(1000, server.Account.Character.Coins);
+            Assert.Empty(town.Refused);
 
-            // Paid again with 1000 gold: the client's tip, nothing sent.
-            int requests = sent.Count;
-            Assert.True(commands.Run("click greenPanel_sel"));
-            commands.Run("wait 0.5");
-            Assert.Equal(requests, sent.Count);
-
-            // The hero list of the tavern.
-            Singleton<GameStatus>.Instance.Go(PartType.HeroTavern);
-            commands.Run("wait 0.5");
+            town.Run("click back_btn", "wait 1", "click hero_btn", "wait 1");
             Assert.NotNull(Launcher.Commands.Find("HeroOwnContent_1005", out _));
-            Assert.Equal(Locallanguage.Get("sy_chest08"), free);
         }
 
         [Fact]
@@ -242,11 +108,5 @@ namespace Game.Tests
             now += 86400;
             Assert.Equal(0, ((S2COpenBoxPanel)TimeTurntable.OpenBoxPanel(server)).today_free_normal_count);
         }
-
-        string Label(string path)
-        {
-            return Launcher.Commands.Find(path, out _).GetComponent<UILabel>().text;
-        }
-
     }
 }

@@ -31,6 +31,8 @@ namespace GameServer.Handlers
         const int Green = 1, Blue = 2, Purple = 3;
         // Item types of the Items table (the client's ItemType): what a wheel draws from.
         const int HeroFragmentType = 3, LevelExpType = 5, HeroStoneType = 11;
+        /// <summary>The soul items a star of an owned hero's stone gives (AwardUIHeroPanel: count / 5 stars).</summary>
+        const int SoulsAStar = 5;
         /// <summary>How many future heroes the purple wheel shows.</summary>
         const int FutureCount = 3;
 
@@ -134,8 +136,8 @@ namespace GameServer.Handlers
 
         /// <summary>
         /// A hero stone used (C2SUseItem): its hero (the function field) joins the heroes, or, when
-        /// the hero is owned already, its soul item comes in the count that recruits it (the last
-        /// entry of the soul item's function: hero-count or hero-star-count).
+        /// the hero is owned already, its soul item comes instead, five for each star the stone's
+        /// hero has (a new hero's), as the client's hero award counts them (a star each five).
         /// </summary>
         public static object UseHeroStone(Server server, C2SUseItem req)
         {
@@ -156,8 +158,7 @@ namespace GameServer.Handlers
                 return reply;
             }
             int soul = (int)heroRow["soul"];
-            string[] function = ((string)server.Tables.Row("Items", soul)?["function"] ?? "").Split('-');
-            int shards = function.Length > 1 ? int.Parse(function[function.Length - 1]) : 1;
+            int shards = SoulsAStar; // a new hero has one star (Heroes.NewHero)
             Heroes.Give(server, soul, shards);
             reply.reward_item.Add(new ProtoItemInfo { template_id = soul, count = shards });
             return reply;
