@@ -1,4 +1,5 @@
-// The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit.
+// The player's commands, one a line: click PATH, type PATH TEXT, show [PATH], wait SECONDS, quit;
+// press PATH holds a finger on the object (NGUI's OnPress) until release.
 // `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
 // (EngineHost.Tap) that NGUI also takes as a click; any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
@@ -52,6 +53,8 @@ namespace Launcher
                     case "type": return Type(rest);
                     case "show": return Show(rest);
                     case "wait": return Wait(rest);
+                    case "press": return Press(rest);
+                    case "release": return Release();
                     case "quit": Quit = true; return true;
                     default: return Fail("unknown command: " + verb);
                 }
@@ -86,6 +89,27 @@ namespace Launcher
             for (; t != null; t = t.parent)
                 if (t.GetComponents<UIRoot>().Length > 0) return true;
             return false;
+        }
+
+        GameObject pressed;
+
+        bool Press(string path)
+        {
+            string error;
+            GameObject go = Find(path, out error);
+            if (go == null) return Fail(error);
+            Release();
+            pressed = go;
+            UICamera.Notify(go, "OnPress", true);
+            output.WriteLine("pressed " + PathOf(go.transform));
+            return true;
+        }
+
+        bool Release()
+        {
+            if (pressed != null) UICamera.Notify(pressed, "OnPress", false);
+            pressed = null;
+            return true;
         }
 
         bool Type(string rest)
