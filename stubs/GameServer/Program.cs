@@ -1,9 +1,10 @@
 // Stand-in for the game's server: the console entry. Usage:
 //   GameServer [--login-port N] [--game-port N] [--data DIR] [--min-version N] [--guide-step N]
-//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--level N] [--coins N] [--diamonds N]
+//              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--level N] [--coins N] [--diamonds N] [--seed N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
 // --level, --coins and --diamonds are what a new character starts with (level 1, no money without them).
+// --seed makes the draws (the turntable's, the rune fusion's) the same each run.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -36,6 +37,11 @@ namespace GameServer
                     case "--level": level = int.Parse(args[i + 1]); break;
                     case "--coins": coins = int.Parse(args[i + 1]); break;
                     case "--diamonds": diamonds = int.Parse(args[i + 1]); break;
+                    case "--seed":
+                        Random random = new Random(int.Parse(args[i + 1]));
+                        Handlers.TimeTurntable.Roll = random.Next;
+                        Handlers.Heroes.Roll = () => random.Next(1000);
+                        break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
