@@ -103,6 +103,10 @@ namespace Launcher
             // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
             EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
             EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
+            // The workshop's boxes and model made at run time (FuMoFunctions makes its box when none).
+            EngineHost.PrefabEmpty.Add("FuMo._equipbox");
+            EngineHost.PrefabEmpty.Add("FuMo._avatar");
+            EngineHost.PrefabEmpty.Add("FuMoFunctions.equipBox");
             // The hero on show, which AwardHeroPanel makes when it shows one (none at first).
             EngineHost.PrefabEmpty.Add("AwardHeroPanel.objHero");
             EngineHost.PrefabEmpty.Add("AwardHeroPanel.tranPlayer");
