@@ -8,6 +8,25 @@ public class UIAtlas : MonoBehaviour
 
 	public List<UISpriteData> spriteList = new List<UISpriteData>();
 
+	static UIAtlas mBlank;
+
+	/// <summary>The atlas of sprites whose art the project does not ship: a blank material and texture.</summary>
+	internal static UIAtlas Blank
+	{
+		get
+		{
+			if (mBlank == null)
+			{
+				GameObject go = new GameObject("Blank atlas");
+				go.SetActive(false);
+				mBlank = go.AddComponent<UIAtlas>();
+				mBlank.spriteMaterial = new Material((Shader)null);
+				mBlank.spriteMaterial.mainTexture = new Texture2D(1, 1);
+			}
+			return mBlank;
+		}
+	}
+
 	public UISpriteData GetSprite(string name)
 	{
 		if (string.IsNullOrEmpty(name)) return null;

@@ -6,9 +6,10 @@ public class UISprite : UIBasicSprite
 	UIAtlas mAtlas;
 	string mSpriteName;
 
+	/// <summary>The sprite's atlas; the blank atlas while none is set (art the project does not ship).</summary>
 	public UIAtlas atlas
 	{
-		get { return mAtlas; }
+		get { return mAtlas != null ? mAtlas : UIAtlas.Blank; }
 		set { mAtlas = value; }
 	}
 
@@ -28,10 +29,11 @@ public class UISprite : UIBasicSprite
 		get { Material mat = material; return (mat != null) ? mat.mainTexture : null; }
 	}
 
-	/// <summary>The atlas entry for spriteName, or null.</summary>
+	/// <summary>The atlas entry for spriteName, or null; without an atlas, a blank entry of the widget's size.</summary>
 	public UISpriteData GetAtlasSprite()
 	{
-		return (mAtlas != null) ? mAtlas.GetSprite(mSpriteName) : null;
+		if (mAtlas == null) return new UISpriteData { name = mSpriteName, width = width, height = height };
+		return mAtlas.GetSprite(mSpriteName);
 	}
 
 	public override void MakePixelPerfect()
