@@ -11,8 +11,8 @@ using static Game.Tests.JobTown;
 namespace Game.Tests
 {
     // The heroes job in the launcher's loop against the server stand-in, by clicks from the main
-    // town: hero 1004 made from its shards, fed a potion, dressed, advanced and evolved, a skill
-    // and a rune; then the workshop: a worn piece enchanted by hand and automatically, a piece
+    // town: hero 1004 made from its shards, fed a potion, dressed, advanced and evolved, a skill,
+    // skill points bought and a rune; then the workshop: a worn piece enchanted by hand and automatically, a piece
     // made from the handbook and three runes fused. The hero's attributes follow the Hero row.
     public class HeroesJobTests : IDisposable
     {
@@ -33,6 +33,7 @@ namespace Game.Tests
             town.Loopback<C2SPutUpEquip>(ClientNetEvent.C2SPutUpEquip);
             town.Loopback<C2SUpgradeHeroSkill>(ClientNetEvent.C2SUpgradeHeroSkill);
             town.Loopback<C2SHeroSkillPointCd>(ClientNetEvent.C2SHeroSkillPointCd);
+            town.Loopback<C2SBuySkillPoint>(ClientNetEvent.C2SBuySkillPoint);
             town.Loopback<C2SUnlockRune>(ClientNetEvent.C2SUnlockRune);
             town.Loopback<C2SPutupRune>(ClientNetEvent.C2SPutupRune);
             town.Loopback<C2SFuMo>(ClientNetEvent.C2SFuMo);
@@ -100,6 +101,12 @@ namespace Game.Tests
             town.Run("click skillTabMenu", "wait 0.3", "click Grid_Skills/New Game Object#2", "wait 0.3");
             Assert.EndsWith(" Lv.2", Label("Grid_Skills/New Game Object#2"));
             Assert.Equal((19900, 9), (server.Account.Character.Coins, server.Account.Character.SkillPoint)); // Exp row 1's skill_money
+            // Points are bought only when none are left: VIP 0's sk_points 10 for skill_d's first 50 diamonds.
+            town.Run("click Btn_BuySkillPoint", "wait 0.3");
+            Assert.Equal(RetCode.HERO_SKILL_NOT_ZERO, town.Refused.Single());
+            server.Account.Character.SkillPoint = 0; // spent on other heroes
+            town.Run("click Btn_BuySkillPoint", "wait 0.3");
+            Assert.Equal(("10/10", 0), (Label("heroSkill/Lab_SkillPoint"), server.Account.Character.Diamond));
 
             town.Run("click RuneTabMenu", "wait 0.3", "click runeframe_btn", "wait 0.3", "click runeContent/grid/runedata/ItemBox", "click InlayRune", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
             Assert.Equal("11500001", Launcher.Commands.Find("runeframe_btn/spr_Icon", out _).GetComponent<UISprite>().spriteName);
