@@ -12,8 +12,9 @@ namespace Game.Tests
 {
     // The heroes job in the launcher's loop against the server stand-in, by clicks from the main
     // town: hero 1004 made from its shards, fed a potion, dressed, advanced and evolved, a skill,
-    // skill points bought and a rune; then the workshop: a worn piece enchanted by hand and automatically, a piece
-    // made from the handbook and three runes fused. The hero's attributes follow the Hero row.
+    // skill points bought and a rune; then the workshop: a worn piece enchanted by hand and
+    // automatically, a piece made from the handbook and three runes fused. The hero's attributes
+    // follow the Hero row.
     public class HeroesJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
