@@ -15,10 +15,15 @@ namespace Launcher
         /// <summary>The address of the server slot the first scene picks.</summary>
         public const string ServerAddress = "127.0.0.1";
 
+        /// <summary>GameManager's isGM, as the inspector of a GM build sets it (the launcher's --gm).</summary>
+        public static bool GM;
+
         /// <summary>
         /// Makes the first scene: the GameManager object (kept across scene loads by GameManager.Init)
-        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, the sound player and the
-        /// login bridge (TALNORELLogin), the UI Root under it with UIManager and its UI camera, and
+        /// with ConfigrationManager, OutLog, TimerAction, MessageDispatcher, AnimatorManager (which the
+        /// heroes' models play their actions through), the sound player and the login and notification
+        /// bridges (TALNORELLogin, TALNORELNotification), the UI Root under it with UIManager, its UI
+        /// camera and the lobby notice (NotificationTips, which UIManager binds by its HudRes row), and
         /// the LongExistManager. GameManager is
         /// added last: its Awake starts the game and reaches UIManager.mInstance, which UIManager's own
         /// Awake sets. Later scene loads go to Load.
@@ -27,6 +32,9 @@ namespace Launcher
         {
             Clear();
             EngineHost.SceneLoader = Load;
+            // The guide's marks on a button: the guide adds them when it finds none (ModuleGuideManager.Register).
+            if (!EngineHost.AddedByCode.Contains(typeof(BtnGuide)))
+                EngineHost.AddedByCode.Add(typeof(BtnGuide));
             Prefabs();
 
             GameObject root = new GameObject("GameManager");
@@ -45,6 +53,7 @@ namespace Launcher
             root.AddComponent<OutLog>();
             root.AddComponent<TimerAction>();
             root.AddComponent<MessageDispatcher>();
+            root.AddComponent<AnimatorManager>();
 
             GameObject sound = new GameObject("SoundManager");
             sound.transform.parent = root.transform;
@@ -62,16 +71,30 @@ namespace Launcher
             UICamera.currentCamera = camera;
             UIManager uiManager = uiRoot.AddComponent<UIManager>();
             uiManager.uiCamera = uiCamera;
+            // Built hidden: UIManager's start binds it to its row, which shows it for good.
+            GameObject tipsObject = Child(uiRoot, "Prefab_NotificationTips");
+            tipsObject.SetActive(false);
+            NotificationTips tips = tipsObject.AddComponent<NotificationTips>();
+            tips.label_Content = Label(tipsObject, "label_Content");
+            tips.go_Background = Button(tipsObject, "go_Background");
+            tips.playtween = tipsObject.AddComponent<UIPlayTween>();
 
             GameObject login = new GameObject("TALNORELLogin");
             login.transform.parent = root.transform;
             login.AddComponent<TALNORELLogin>();
+            // The payment bridge, which the recharge panel subscribes to.
+            GameObject payment = new GameObject("TALNORELPayment");
+            payment.transform.parent = root.transform;
+            payment.AddComponent<TALNORELPayment>();
+            GameObject notification = new GameObject("TALNORELNotification");
+            notification.transform.parent = root.transform;
+            notification.AddComponent<TALNORELNotification>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 
             GameManager gameManager = root.AddComponent<GameManager>();
             gameManager.uiCamera = camera;
-            gameManager.isGM = false;
+            gameManager.isGM = GM;
             gameManager.SceneTest = false;
             return root;
         }
@@ -79,27 +102,12 @@ namespace Launcher
         static bool built;
 
         /// <summary>
-        /// What the prefabs hold that the code reveals and blank placeholders lack: the tab of a
-        /// TabMenu is a VTabMenu (the kind HeroMsgPanel and AlchemyPanel cast its tabs to), a
-        /// wheel's page (TimeTurntablePanel's Turntable_ + wheel) is its TurntableItem + wheel; the
-        /// lists that the code indexes have as many entries as it reads (the hero's six equipment
-        /// slots' wear effects, the enchanting panel's five attribute rows, whose objects Awake
-        /// lists, the hero's six rune slots, the five stars of a hero box and of the hero award,
-        /// the rune fusion's three frames, RuneCombine's number); the fields that the code sets
-        /// itself are empty; and the animation events of the clips that the code waits for.
+        /// What the prefabs and clips hold that the code reveals and the project does not ship, where
+        /// no prefab data file says it: the fields that the code sets itself (its run-time objects),
+        /// empty on the prefab; and the animation events of the clips that the code waits for.
         /// </summary>
         static void Prefabs()
         {
-            EngineHost.PrefabScripts[typeof(TabMenuBase)] = typeof(VTabMenu);
-            EngineHost.PrefabAssetScripts["Turntable_Green"] = typeof(TurntableItemGreen);
-            EngineHost.PrefabAssetScripts["Turntable_Blue"] = typeof(TurntableItemBlue);
-            EngineHost.PrefabAssetScripts["Turntable_Purple"] = typeof(TurntableItemPurple);
-            EngineHost.PrefabLists["MsgContent.Effect_UI_Hero_Equip"] = 6;
-            EngineHost.PrefabLists["FuMoFunctions.AttributeList"] = 5;
-            EngineHost.PrefabLists["RuneContent.runeparent"] = 6;
-            EngineHost.PrefabLists["HeroBox.StarList"] = 5;
-            EngineHost.PrefabLists["FusionContent.FusionFrameList"] = 3;
-            EngineHost.PrefabLists["AwardUIHeroPanel.stars"] = 5;
             // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
             EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
             EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
@@ -132,6 +140,9 @@ namespace Launcher
             foreach (object singleton in SingletionManager.singletonList)
                 typeof(Singleton<>).MakeGenericType(singleton.GetType()).GetField("instance", statics).SetValue(null, null);
             SingletionManager.singletonList.Clear();
+            // The login bridge adopts its scene object once a process (TALNORELLogin.Instance).
+            typeof(TALNORELLogin).GetField("_instance", statics).SetValue(null, null);
+            typeof(TALNORELLogin).GetField("_instanceConstructed", statics).SetValue(null, false);
             foreach (Type type in typeof(Singleton<>).Assembly.GetTypes())
             {
                 if (type.BaseType != null && type.BaseType.IsGenericType && !type.ContainsGenericParameters
@@ -180,6 +191,9 @@ namespace Launcher
                     BuildTurntable();
                     break;
             }
+            // Once the level is in (the next frame, after the code that loaded it has gone on), what
+            // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
+            SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
         }
 
         /// <summary>
@@ -323,6 +337,13 @@ namespace Launcher
             Label(battle.mButtonAutoSkill, "UI_LABEL");
             battle.mButtonSpeedUp = Button(panelBattle, "AnchorBottomRight/ButtonSpeedUp");
             Label(battle.mButtonSpeedUp, "UI_LABEL");
+            // The box count's tip that a dropped box flies to, and the tip shown when the way first
+            // meets the enemy.
+            battle.BoxTipGo = Child(panelBattle, "AnchorTopLeft/TopLeft/BoxTip");
+            battle.BoxTipGo.AddComponent<UISprite>();
+            battle.GameStartTipGo = Child(panelBattle, "AnchorCenterTop/GameStartTip");
+            battle.GameStartTipGo.AddComponent<UILabel>();
+            battle.GameStartTipGo.SetActive(false);
             GameObject enemyTip = Child(panelBattle, "AnchorCenterTop/enemy_tip");
             enemyTip.AddComponent<UILabel>();
             enemyTip.AddComponent<TweenScale>().enabled = false;

@@ -232,8 +232,9 @@ namespace UnityEngine
                 GameObject go = new GameObject(name, true);
                 go.m_Placeholder = true;
                 Type script = TypeFinder.Find(name, typeof(MonoBehaviour));
-                if (script == null) EngineHost.PrefabAssetScripts.TryGetValue(name, out script);
                 if (script != null) go.AddComponent(script);
+                int res = key.IndexOf("|res:");
+                if (res >= 0) PrefabData.Apply(go, key.Substring(res + 5));
                 asset = go;
                 if (typeof(Component).IsAssignableFrom(type)) asset = go.GetOrMake(type);
             }

@@ -42,7 +42,8 @@ namespace UnityEngine
             }
             if (parent != null && place) { rt.position = position; rt.rotation = rotation; }
 
-            // The copy joins the scene: register it, then run Awake/OnEnable as activation does.
+            // The copy joins the scene: register it, then run Awake/OnEnable as activation does. A prefab copied
+            // while blank wiring is being made (by a blank script's Awake) gets its own wiring in full.
             foreach (Transform t in rt.SelfAndDescendants())
             {
                 GameObject g = t.m_GameObject;
@@ -50,7 +51,9 @@ namespace UnityEngine
                 Scene.Register(g);
                 foreach (MonoBehaviour mb in g.m_Components.OfType<MonoBehaviour>()) Scene.RegisterBehaviour(mb);
             }
-            Scene.RefreshActive(root);
+            int fillDepth = s_FillDepth;
+            s_FillDepth = 0;
+            try { Scene.RefreshActive(root); } finally { s_FillDepth = fillDepth; }
 
             Object result;
             return map.TryGetValue(original, out result) ? result : root;
@@ -174,8 +177,8 @@ namespace UnityEngine
 
         internal static void FillPrefabWiring(MonoBehaviour mb)
         {
-            // Blank scripts made for the wiring get their own wiring in turn; a few levels are enough.
-            if (s_FillDepth >= 4) return;
+            // Blank scripts made for the wiring get their own wiring in turn; six levels are enough.
+            if (s_FillDepth >= 6) return;
             s_FillDepth++;
             try { Fill(mb); } finally { s_FillDepth--; }
         }
@@ -187,40 +190,11 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsCopied(f, false) || EngineHost.PrefabEmpty.Contains(t.Name + "." + f.Name)) continue;
-                    int count;
-                    if (EngineHost.PrefabLists.TryGetValue(t.Name + "." + f.Name, out count)) FillList(mb, f, count);
-                    if (f.GetValue(mb) != null) continue;
+                    if (!IsCopied(f, false) || f.GetValue(mb) != null || EngineHost.PrefabEmpty.Contains(t.Name + "." + f.Name)) continue;
                     object value = BlankValue(mb, f);
                     if (value != null) f.SetValue(mb, value);
                 }
             }
-        }
-
-        // A list the code indexes: its entries on the prefab, blank children named field + index.
-        static void FillList(MonoBehaviour mb, FieldInfo f, int count)
-        {
-            IList list = f.GetValue(mb) as IList;
-            if (list != null && list.Count > 0) return;
-            Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-            Array entries = Array.CreateInstance(et, count);
-            for (int i = 0; i < count; i++)
-                entries.SetValue(BlankChild(mb, f.Name + i, et), i);
-            f.SetValue(mb, f.FieldType.IsArray ? entries : Activator.CreateInstance(f.FieldType, entries));
-        }
-
-        static object BlankChild(MonoBehaviour mb, string name, Type ft)
-        {
-            Transform child = mb.transform.FindRaw(name);
-            if (child == null)
-            {
-                GameObject g = new GameObject(name, mb.gameObject.m_IsAsset);
-                g.m_Placeholder = true;
-                g.m_Transform.SetParent(mb.transform, false);
-                child = g.m_Transform;
-            }
-            if (ft == typeof(GameObject)) return child.gameObject;
-            return child.gameObject.GetOrMake(ft);
         }
 
         static object BlankValue(MonoBehaviour mb, FieldInfo f)
@@ -229,8 +203,40 @@ namespace UnityEngine
             if (ft == typeof(string)) return "";
             if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
             if (ft.IsGenericType) return Activator.CreateInstance(ft);
-            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && (!ft.IsAbstract || EngineHost.PrefabScripts.ContainsKey(ft))))
-                return BlankChild(mb, f.Name, ft);
+            if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract))
+            {
+                Transform child = mb.transform.FindRaw(f.Name);
+                // A game script's field named as its type (showTheSociety: ShowTheSociety) is that part of
+                // the prefab: the one object of that name carrying the script, which every script of the
+                // prefab naming it shares (the card, the record and the options all show the one view).
+                bool shared = child == null && typeof(MonoBehaviour).IsAssignableFrom(ft) && !IsStandIn(ft) && string.Equals(f.Name, ft.Name, StringComparison.OrdinalIgnoreCase);
+                if (shared)
+                {
+                    Transform root = mb.transform;
+                    while (root.parent != null && root.parent.gameObject.m_Placeholder) root = root.parent;
+                    child = FindScripted(root, f.Name, ft);
+                }
+                if (child == null)
+                {
+                    GameObject g = new GameObject(f.Name, mb.gameObject.m_IsAsset);
+                    g.m_Placeholder = true;
+                    g.m_Transform.SetParent(mb.transform, false);
+                    child = g.m_Transform;
+                }
+                if (ft == typeof(GameObject)) return child.gameObject;
+                return child.gameObject.GetOrMake(ft);
+            }
+            return null;
+        }
+
+        static Transform FindScripted(Transform t, string name, Type script)
+        {
+            if (!t.m_Destroyed && (string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(t.name, name + "(Clone)", StringComparison.OrdinalIgnoreCase)) && t.gameObject.GetComponentRaw(script) != null) return t;
+            foreach (Transform c in t.m_Children)
+            {
+                Transform found = FindScripted(c, name, script);
+                if (found != null) return found;
+            }
             return null;
         }
     }

@@ -118,21 +118,17 @@ namespace UnityEngine
         /// scene's objects are gone: the launcher builds the new scene's objects here.</summary>
         public static Action<string> SceneLoader;
 
-        /// <summary>
-        /// Prefab data that placeholders lack, as the host gives it: the script a blank of a base script type
-        /// is on a prefab (one of its subclasses, which the code casts to), and the number of entries of a
-        /// script's list field ("Type.field") that the code indexes, each a blank child named field + index.
-        /// </summary>
-        public static readonly Dictionary<Type, Type> PrefabScripts = new Dictionary<Type, Type>();
-        public static readonly Dictionary<string, int> PrefabLists = new Dictionary<string, int>();
-        /// <summary>The fields ("Type.field") that a prefab leaves empty for the code to set at run time.</summary>
+        /// <summary>Scripts that the code adds itself (AddComponent after finding none) and no prefab carries: under
+        /// a placeholder no blank one (nor of a subclass) is made on ask. The host names them.</summary>
+        public static readonly List<Type> AddedByCode = new List<Type>();
+
+        /// <summary>The fields ("Type.field") that a prefab leaves empty for the code to set at run time: under a
+        /// placeholder they get no blank wiring. The host names them.</summary>
         public static readonly HashSet<string> PrefabEmpty = new HashSet<string>();
-        /// <summary>The script of a prefab not named after it, by the prefab's name.</summary>
-        public static readonly Dictionary<string, Type> PrefabAssetScripts = new Dictionary<string, Type>();
 
         /// <summary>
         /// The animation events of the clips that the project does not ship, by the Animator state that plays
-        /// the clip: the function called and the seconds into the state.
+        /// the clip: the function called and the seconds into the state. The host names them.
         /// </summary>
         public static readonly Dictionary<string, List<KeyValuePair<string, float>>> AnimationEvents = new Dictionary<string, List<KeyValuePair<string, float>>>();
 
@@ -177,10 +173,18 @@ namespace UnityEngine
             Collider c = go == null ? null : go.collider;
             if (c == null) return false;
             Camera cam = Camera.main;
-            Input.mousePosition = cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Tap(cam != null ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
             Input.s_TapCollider = c;
-            Input.s_TapFrame = Time.frameCount + 1;
             return true;
+        }
+
+        /// <summary>A tap at a screen point (pixels from the bottom left) where no collider is: pressed on the next
+        /// frame and released on the one after; a raycast hits nothing.</summary>
+        public static void Tap(Vector3 screenPoint)
+        {
+            Input.mousePosition = screenPoint;
+            Input.s_TapCollider = null;
+            Input.s_TapFrame = Time.frameCount + 1;
         }
 
         /// <summary>Sends OnApplicationQuit to every script, as the engine does when the player quits.</summary>

@@ -137,7 +137,7 @@ namespace Game.Tests
             Assert.Equal((1, 19300), (Heroes.Count(server.Account, 10900101), server.Account.Character.Coins));
 
             town.Run("click HeChengContent/Btn_Close", "click fusion_Tabmenu", "wait 0.3", "click fusionframe", "click fusioncontent/grid/runedata/ItemBox",
-                "click FusionFrameList1/ItemBox", "click fusioncontent/grid/runedata/ItemBox", "click FusionFrameList2/ItemBox", "click fusioncontent/grid/runedata/ItemBox", "click btn_Fusion", "wait 0.5");
+                "click frame1/ItemBox", "click fusioncontent/grid/runedata/ItemBox", "click frame2/ItemBox", "click fusioncontent/grid/runedata/ItemBox", "click btn_Fusion", "wait 0.5");
             Assert.Equal((1, 1), (Heroes.Count(server.Account, 11500011), Heroes.Count(server.Account, 11500001))); // RuneCombine 1: three for 1000 gold
             Assert.Empty(town.Refused);
         }
