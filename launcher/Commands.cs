@@ -1,5 +1,6 @@
 // The player's commands, one a line: click PATH, type PATH TEXT, tap X Y, show [PATH], wait SECONDS, quit.
 // `tap X Y` is a finger's tap at that screen point (pixels from the bottom left) where no object is.
+// `press PATH` holds a finger on the object (NGUI's OnPress) until `release`.
 // `click` on an object outside the UI (no UIRoot above it) that has a collider is a finger's tap on it
 // (EngineHost.Tap) that NGUI also takes as a click; any other object takes an NGUI click.
 // PATH names an active object: names joined by / (a leading / starts at a root), or one unique
@@ -54,6 +55,8 @@ namespace Launcher
                     case "tap": return Tap(rest);
                     case "show": return Show(rest);
                     case "wait": return Wait(rest);
+                    case "press": return Press(rest);
+                    case "release": return Release();
                     case "quit": Quit = true; return true;
                     default: return Fail("unknown command: " + verb);
                 }
@@ -88,6 +91,27 @@ namespace Launcher
             for (; t != null; t = t.parent)
                 if (t.GetComponents<UIRoot>().Length > 0) return true;
             return false;
+        }
+
+        GameObject pressed;
+
+        bool Press(string path)
+        {
+            string error;
+            GameObject go = Find(path, out error);
+            if (go == null) return Fail(error);
+            Release();
+            pressed = go;
+            UICamera.Notify(go, "OnPress", true);
+            output.WriteLine("pressed " + PathOf(go.transform));
+            return true;
+        }
+
+        bool Release()
+        {
+            if (pressed != null) UICamera.Notify(pressed, "OnPress", false);
+            pressed = null;
+            return true;
         }
 
         bool Tap(string rest)

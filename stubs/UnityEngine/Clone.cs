@@ -191,7 +191,8 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!IsCopied(f, false) || f.GetValue(mb) != null || (mb.m_PrefabNulls != null && mb.m_PrefabNulls.Contains(f.Name))) continue;
+                    if (!IsCopied(f, false) || f.GetValue(mb) != null || (mb.m_PrefabNulls != null && mb.m_PrefabNulls.Contains(f.Name))
+                        || EngineHost.PrefabEmpty.Contains(t.Name + "." + f.Name)) continue;
                     object value = BlankValue(mb, f);
                     if (value != null) f.SetValue(mb, value);
                 }
