@@ -4,6 +4,7 @@
 // static instances set in Awake), with the values an inspector would set.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -34,6 +35,7 @@ namespace Launcher
             // The guide's marks on a button: the guide adds them when it finds none (ModuleGuideManager.Register).
             if (!EngineHost.AddedByCode.Contains(typeof(BtnGuide)))
                 EngineHost.AddedByCode.Add(typeof(BtnGuide));
+            Prefabs();
 
             GameObject root = new GameObject("GameManager");
 
@@ -100,6 +102,24 @@ namespace Launcher
         static bool built;
 
         /// <summary>
+        /// What the prefabs and clips hold that the code reveals and the project does not ship, where
+        /// no prefab data file says it: the fields that the code sets itself (its run-time objects),
+        /// empty on the prefab; and the animation events of the clips that the code waits for.
+        /// </summary>
+        static void Prefabs()
+        {
+            // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
+            EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
+            EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
+            // The workshop's boxes and model made at run time (FuMoFunctions makes its box when none).
+            EngineHost.PrefabEmpty.Add("FuMo._equipbox");
+            EngineHost.PrefabEmpty.Add("FuMo._avatar");
+            EngineHost.PrefabEmpty.Add("FuMoFunctions.equipBox");
+            // The summoner's call clip shows the summon's result halfway.
+            EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
+        }
+
+        /// <summary>
         /// Empties what a new process starts without and a scene built earlier in this one left in
         /// statics: the engine's objects, the sockets and their resend table, every singleton, the
         /// data tables (each CTable's rows, read again by the next start) and every Messenger's
@@ -164,10 +184,44 @@ namespace Launcher
                 case "Map_Lobby02":
                     BuildLobby();
                     break;
+                case "TimeTurntable":
+                    BuildTurntable();
+                    break;
             }
             // Once the level is in (the next frame, after the code that loaded it has gone on), what
             // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
             SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
+        }
+
+        /// <summary>
+        /// The time turntable's 3D scene, which TimeTurntableStatus loads over the town: its
+        /// camera, the gear with the three balls (TurntableBtn, with a collider that a tap hits) in
+        /// TimeTurntableScene's order with their title points, the summoner (SummonerAnimator on an
+        /// Animator) and the scene's AnimatorManager. TimeTurntableScene opens the panel as it wakes.
+        /// </summary>
+        static void BuildTurntable()
+        {
+            GameObject root = new GameObject("TimeTurntableScene");
+            root.SetActive(false);
+            TimeTurntableScene scene = root.AddComponent<TimeTurntableScene>();
+            scene.mainCamera = Child(root, "Camera").AddComponent<Camera>();
+            scene.gearFarther = Child(root, "gear");
+            scene.gearFarther.AddComponent<TweenRotation>();
+            foreach (TurntableType type in scene.TurntableTypeList)
+            {
+                GameObject ball = Child(scene.gearFarther, "ball_" + type);
+                ball.AddComponent<BoxCollider>();
+                ball.AddComponent<TurntableBtn>().turntableType = type;
+                scene.BallList.Add(ball.transform);
+                scene.PointList.Add(Child(root, "point_" + type).transform);
+            }
+            GameObject summoner = Child(root, "summoner");
+            scene.summoner = summoner.transform;
+            scene.summonerAnimator = summoner.AddComponent<SummonerAnimator>();
+            scene.summonerAnimator.animator = summoner.AddComponent<Animator>();
+            scene.summonerAnimator.skinnedMeshRendererList = new List<SkinnedMeshRenderer>();
+            root.AddComponent<AnimatorManager>();
+            root.SetActive(true);
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>
@@ -234,7 +288,7 @@ namespace Launcher
         /// the battle music player, and DonotDestroyOrc with its UI Root (the UI camera, the start,
         /// battle, result and pause panels that OrcUiManager finds by path), OrcUiManager, and
         /// OrcBattleManager, whose Awake needs the rest and whose Start starts the scene's game play.
-        /// The battle panel holds the character name box that the opening shows.
+        /// The battle panel holds the character name box that the opening shows and the boss's blood bar.
         /// </summary>
         static void BuildBattle()
         {
@@ -293,6 +347,10 @@ namespace Launcher
             enemyTip.AddComponent<TweenAlpha>().enabled = false;
             enemyTip.SetActive(false);
             Child(panelBattle, "HeroHpBarGroup");
+            // The boss's blood bar (an instance of the BossBlood prefab), hidden until a boss battle shows it.
+            battle.bossBloodGo = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("BossBlood"));
+            battle.bossBloodGo.transform.parent = Child(panelBattle, "AnchorCenterTop").transform;
+            battle.bossBloodGo.SetActive(false);
 
             battle.module_inputName = Child(panelBattle, "module_inputName");
             UIInput input = Child(battle.module_inputName, "input_CharacterName").AddComponent<UIInput>();
