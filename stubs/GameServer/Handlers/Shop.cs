@@ -106,7 +106,7 @@ namespace GameServer.Handlers
             return reply;
         }
 
-        /// <summary>Whether a store is open now (the Black and Hollow stores from their VIP level in Others).</summary>
+        /// <summary>Whether a store is open now (the Black and Hollow stores from their VIP level in Others, or for a while after a won stage) and for how long.</summary>
         public static object Cd(Server server, C2SStoreCd req)
         {
             if (!Known(req.store_type))
