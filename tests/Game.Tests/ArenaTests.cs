@@ -148,5 +148,30 @@ namespace Game.Tests
                 }
             }
         }
+
+        // A unit's crit chance in the battle code (BattleFormula.attack) is its crit stat over the
+        // BattleRatio value of the defender's level (level 1: 510): no crit stat never crits, and
+        // 51 crits about one hit in ten.
+        [Fact]
+        public void ACritChanceIsTheCritStatOverTheDefendersLevelRatio()
+        {
+            EngineHost.Reset();
+            if (CTable<int, BattleRatioModel, BattleRatioList>.list == null || CTable<int, BattleRatioModel, BattleRatioList>.list.Count == 0)
+                BattleRatioCTable.Init();
+            VoStatusControll Unit(int id, int crit)
+            {
+                VoStatusControll unit = new GameObject("unit" + id).AddComponent<VoStatusControll>();
+                unit.monsterModel = new MonsterModel { id = id, lv = 1, attack = 100, physicalcrit = crit };
+                return unit;
+            }
+            new GameObject("LongExistManager").AddComponent<LongExistManager>();
+            VoStatusControll plain = Unit(1, 0), sharp = Unit(2, 51), target = Unit(3, 0);
+            EngineHost.Step(0.05f);
+            UnityEngine.Random.seed = 1;
+            OrcSkillModel skill = new OrcSkillModel { attack_type = 1 };
+            Assert.DoesNotContain(Enumerable.Range(0, 200), i => BattleFormula.attack(plain, target, skill, 1).crit);
+            int crits = Enumerable.Range(0, 1000).Count(i => BattleFormula.attack(sharp, target, skill, 1).crit);
+            Assert.InRange(crits, 70, 130);
+        }
     }
 }
