@@ -272,48 +272,6 @@ namespace Game.Tests
             return output.ToString();
         }
 
-        // The town's secret realm building (ModuleButton, PartType.SecretMap) opens the invasion's
-        // difficulty list: the attacks left today and one entry per EnemyInvade row, those above
-        // the character's level locked.
-        [Fact]
-        public void InvasionListShowsTheAttacksLeftAndAWinGivesTheRowsAwards()
-        {
-            Forward<C2SStartEnemyInvade>(ClientNetEvent.C2SStartEnemyInvade);
-            Forward<C2SEndEnemyInvade>(ClientNetEvent.C2SEndEnemyInvade);
-            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
-            Launcher.Scene.Load("Map_Lobby01");   // the town, as the launcher builds it
-            Assert.True(commands.Run("click Lobby19"));
-            commands.Run("wait 0.5");
-            string shown = Show("ChooseDifficulty");
-            Assert.Contains("m_pChallengeNumber [label \"3\"]", shown);
-            Assert.Contains("m_pPromptLevel [label \"难度1\"]", shown);
-            Assert.Contains("m_pNeedLevel [label \"15级开启\"]", shown);
-            // The locked difficulty takes no click. (A process that builds the scene again keeps
-            // SecretNet's first listeners too, so the list may be built twice here.)
-            Transform grid = Launcher.Commands.Find("ChooseDifficulty/m_pGridParent", out _).transform;
-            Transform locked = grid.Cast<Transform>().First(item => item.Find("m_pPromptLevel").GetComponent<UILabel>().text == "难度2");
-            Assert.False(UICamera.Click(locked.Find("m_pSprBG").gameObject));
-
-            // Difficulty 1 with hero 1004, as the battle summary and the hero choice send it (the
-            // summary needs the world map's chapters, which no table holds yet); the invasion's
-            // battle scene reports a win as OrcUiManager does.
-            Singleton<SecretCore>.Instance.hard_level = 1;
-            Singleton<SelectHeroCore>.Instance.Init(new System.Collections.Generic.List<int> { 1004 }, false, false);
-            Singleton<SecretCore>.Instance.SendStartBattle();
-            commands.Run("wait 0.5");
-            Assert.Equal(1, server.Account.Secret.InvadeLevel);
-            Messenger<C2SEndEnemyInvade>.Invoke(ClientNetEvent.C2SEndEnemyInvade.ToString(), new C2SEndEnemyInvade { is_win = true });
-            commands.Run("wait 0.5");
-            Assert.Equal(10, NetData.mPlayerData.itemMap[13003].count);
-            Assert.Equal(24, server.Account.Character.Strength);
-
-            // Back in the town (the invasion's scene left it).
-            Launcher.Scene.Load("Map_Lobby01");
-            Assert.True(commands.Run("click Lobby19"));
-            commands.Run("wait 0.5");
-            Assert.Contains("m_pChallengeNumber [label \"2\"]", Show("ChooseDifficulty"));
-        }
-
         [Fact]
         public void AHeroThatFellInTheWarIsKeptOutOfTheNextFormation()
         {
@@ -384,6 +342,70 @@ namespace Game.Tests
             Assert.True(UICamera.Click(HeroBox(1004)));
             Assert.Equal(40, realm.OnFormation.Single().HP);
             Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
+        }
+    }
+
+    // The enemy invasion from the main town by clicks: the town's secret realm building
+    // (ModuleButton, PartType.SecretMap) opens the difficulty list (the attacks left today, one entry
+    // per EnemyInvade row, those above the character's level locked); difficulty 1's summary, two
+    // heroes, and the invasion fought by the battle code (WheelGamePlay: EnemyInvade 1's waves
+    // 101-102) over frames to its end, which goes to the server; the result shows the row's awards.
+    public class SecretInvasionJobTests : System.IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly JobTown town;
+
+        public SecretInvasionJobTests()
+        {
+            Account account = server.Account;
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now(), Icon = server.Tables.FirstId("BaseHeadCircle") };
+            account.Heroes.Add(Heroes.NewHero(server, 1001));
+            account.Heroes.Add(Heroes.NewHero(server, 1002));
+            town = new JobTown(server, true);
+            town.Loopback<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
+            town.Loopback<C2SListSecret>(ClientNetEvent.C2SListSecret);
+            town.Loopback<C2SStartEnemyInvade>(ClientNetEvent.C2SStartEnemyInvade);
+            town.Loopback<C2SEndEnemyInvade>(ClientNetEvent.C2SEndEnemyInvade);
+        }
+
+        public void Dispose()
+        {
+            town.Dispose();
+            server.Stop();
+        }
+
+        [Fact]
+        public void AnInvasionFoughtToItsEndPaysTheRowsAwardsAndCountsAnAttack()
+        {
+            Character ch = server.Account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mEnergy = ch.Strength, mIcon = ch.Icon.ToString(), mGuildID = -1 };
+            // The player has seen the invasion's battle guide (guide 106).
+            NetData.mPlayerData.SpecialGuildList.Add(106);
+            town.ListHeroes();
+            town.Ask(ClientNetEvent.C2SMapList, new C2SMapList());
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby);
+
+            town.Run("wait 0.5", "click Lobby19", "wait 0.5");
+            Assert.Equal("3", JobTown.Label("ChooseDifficulty/m_pChallengeNumber"));
+            Assert.Equal("15级开启", JobTown.Label("DifficultyItem(Clone)#2/m_pNeedLevel"));
+            // The locked difficulty takes no click.
+            Assert.False(town.Commands.Run("click DifficultyItem(Clone)#2/m_pSprBG"));
+            town.Run("click DifficultyItem(Clone)#1/m_pSprBG", "wait 0.5");
+            Assert.Equal("6", JobTown.Label("BattleSummaryPanel/Lab_Tili"));
+            town.Run("click fight_btn", "wait 0.5", "click hero_1001", "click hero_1002", "click Btn_OKIntrusion", "wait 0.5");
+            Assert.Equal(1, server.Account.Secret.InvadeLevel);
+
+            Assert.True(StageJobTests.FightToTheEnd(town) > 3);
+            Assert.NotNull(Launcher.Commands.Find("BattleResultPanel/Spr_Win", out _));
+            // EnemyInvade 1: 13003 x10, one draw of 13004 and of 13006; its 6 stamina.
+            Assert.Equal(new[] { 10, 1, 1 }, new[] { 13003, 13004, 13006 }.Select(id => server.Account.Items.Single(i => i.TemplateId == id).Count));
+            Assert.Equal(10, NetData.mPlayerData.itemMap[13003].count);
+            Assert.Equal(24, ch.Strength);
+
+            // Back in the town: one attack of the day used.
+            town.Run("click bat0ver_btn", "wait 1", "click Lobby19", "wait 0.5");
+            Assert.Equal("2", JobTown.Label("ChooseDifficulty/m_pChallengeNumber"));
+            Assert.Empty(town.Refused);
         }
     }
 }
