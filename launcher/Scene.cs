@@ -139,6 +139,9 @@ namespace Launcher
                 case "dynamicLoad":
                     BuildBattle();
                     break;
+                case "Map11":
+                    BuildSecret();
+                    break;
                 case "Map_Lobby01":
                 case "Map_Lobby02":
                     BuildLobby();
@@ -294,6 +297,66 @@ namespace Launcher
             battleManager.mBtnStart = startButton.GetComponent<UIButton>();
             battleManager.bigSkillCamera = mainCamera.GetComponent<Camera>();
             manager.SetActive(true);
+        }
+
+        /// <summary>
+        /// The secret realm's scene (Map11): its StatusSetting, the way the war walks (WayInfo: the
+        /// born point and one fight point ahead), and SecretScene with its map and battle views, cameras
+        /// and the four points' buttons and award chests.
+        /// </summary>
+        static void BuildSecret()
+        {
+            GameObject way = new GameObject("WayInfo");
+            way.SetActive(false);
+            WayInfo wayInfo = way.AddComponent<WayInfo>();
+            foreach (WayType type in new[] { WayType.OnNull, WayType.OnFight })
+            {
+                WayPoint point = Child(way, "WayPoint" + wayInfo.wayList.Count).AddComponent<WayPoint>();
+                point.wayType = type;
+                point.pointModel = new PointModel { type = type, position = new Vector3(0, 0, 10 * wayInfo.wayList.Count), direction = Vector3.forward };
+                wayInfo.wayList.Add(point);
+            }
+            way.SetActive(true);
+
+            GameObject root = new GameObject("SecretScene");
+            root.SetActive(false);
+            SecretScene scene = root.AddComponent<SecretScene>();
+            scene.objMap = Child(root, "Map");
+            scene.objBattle = Child(root, "Battle");
+            scene.tranWay = way.transform;
+            scene.objMapCamera = Child(root, "Map/Camera");
+            scene.objMapCamera.AddComponent<Camera>();
+            scene.objBattleCamera = Child(root, "Battle/Main Camera");
+            scene.objBattleCamera.tag = "MainCamera";
+            scene.objBattleCamera.AddComponent<Camera>();
+            // The battle camera's follow script (CameraObject.Instance), which the team's leader leads.
+            scene.objBattleCamera.SetActive(false);
+            CameraObject follow = scene.objBattleCamera.AddComponent<CameraObject>();
+            follow.mCamera = scene.objBattleCamera.GetComponent<Camera>();
+            follow.obj_bigSkill_Fx = Child(scene.objBattleCamera, "bigSkill_Fx");
+            scene.objBattleCamera.SetActive(true);
+            scene.objViewUI = Child(root, "Map/ViewUI");
+            scene.CurPointGuide = Child(root, "Map/CurPointGuide").transform;
+            scene.moveFog = Child(root, "Map/MoveFog").AddComponent<SecretMoveFog>();
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject button = Child(root, "Map/Point" + i);
+                button.transform.position = new Vector3(20 * i, 0, 0);
+                button.AddComponent<BoxCollider>();
+                SecretMapButton mapButton = button.AddComponent<SecretMapButton>();
+                mapButton.tran = button.transform;
+                scene.secretMapButtonList.Add(mapButton);
+                GameObject award = Child(root, "Map/Award" + i);
+                award.AddComponent<SphereCollider>();
+                award.SetActive(false);
+                SecretMapAward chest = award.AddComponent<SecretMapAward>();
+                chest.Effect_Box = Child(award, "Effect_Box").transform;
+                chest.Effect_BoxOpen = Child(award, "Effect_BoxOpen").AddComponent<FXBase>();
+                award.SetActive(true);
+                scene.secretMapAwardList.Add(chest);
+            }
+            root.SetActive(true);
+            new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
     }
 }
