@@ -301,15 +301,16 @@ namespace Launcher
 
         /// <summary>
         /// The secret realm's scene (Map11): its StatusSetting, the way the war walks (WayInfo: the
-        /// born point and one fight point ahead), and SecretScene with its map and battle views, cameras
-        /// and the four points' buttons and award chests.
+        /// point where the team is born and finds the copy's monsters, and the point of the fight), and SecretScene with its map and battle views, cameras
+        /// and the four points' buttons and award chests;
+        /// the BattleHelper.
         /// </summary>
         static void BuildSecret()
         {
             GameObject way = new GameObject("WayInfo");
             way.SetActive(false);
             WayInfo wayInfo = way.AddComponent<WayInfo>();
-            foreach (WayType type in new[] { WayType.OnNull, WayType.OnFight })
+            foreach (WayType type in new[] { WayType.OnFindEvent, WayType.OnFight })
             {
                 WayPoint point = Child(way, "WayPoint" + wayInfo.wayList.Count).AddComponent<WayPoint>();
                 point.wayType = type;
@@ -334,6 +335,8 @@ namespace Launcher
             CameraObject follow = scene.objBattleCamera.AddComponent<CameraObject>();
             follow.mCamera = scene.objBattleCamera.GetComponent<Camera>();
             follow.obj_bigSkill_Fx = Child(scene.objBattleCamera, "bigSkill_Fx");
+            // Running from the start (no intro animation plays to call its SetRun).
+            follow.isRun = true;
             scene.objBattleCamera.SetActive(true);
             scene.objViewUI = Child(root, "Map/ViewUI");
             scene.CurPointGuide = Child(root, "Map/CurPointGuide").transform;
@@ -356,6 +359,8 @@ namespace Launcher
                 scene.secretMapAwardList.Add(chest);
             }
             root.SetActive(true);
+            // The helper that keeps a hero's skill from starting while the player aims it.
+            new GameObject("BattleHelper").AddComponent<BattleHelper>();
             new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
     }

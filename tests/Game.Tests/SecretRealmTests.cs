@@ -309,8 +309,9 @@ namespace Game.Tests
             Assert.Equal(101, realm.WarCopyId);
             Assert.Equal(PartType.Secret, Singleton<GameStatus>.Instance.Status);
 
-            // The battle itself does not run on the stand-ins; it ends as SecretStatus.OnFightWin
-            // reports it: 1004 is left with 40% of its HP, 2006 fell.
+            // The war's scene (Map11) loads, its team walks to the fight point and meets copy 101's
+            // monster, but the units strike no blow yet (the old battle's skill sequence); the war
+            // ends as SecretStatus.OnFightWin reports it: 1004 is left with 40% of its HP, 2006 fell.
             SecretCore secret = Singleton<SecretCore>.Instance;
             secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
             foreach (HeroCore hero in secret.playerMemberList)
