@@ -159,10 +159,12 @@ namespace GameServer
         public int MinVersion;
         /// <summary>
         /// The guide step a new character starts at. 0 is the game's opening: on the map list the
-        /// client loads the opening battle scene instead of the main town. -1 is a guide finished
-        /// (the main town, no guide events).
+        /// client loads the opening battle scene instead of the main town. -1 is the opening and the
+        /// forced guide finished (the main town; the level and feature guides come with the levels).
         /// </summary>
         public int NewGuideStep;
+        /// <summary>The level, gold and diamonds a new character starts with (--level, --coins, --diamonds).</summary>
+        public int NewLevel = 1, NewCoins, NewDiamonds;
         /// <summary>The text of S2CAnnouncement.</summary>
         public string Announcement = "Game server stand-in on 127.0.0.1";
         /// <summary>This week's free heroes of the craft (PVP) mode, as S2CEnterGame lists them.</summary>
@@ -175,6 +177,16 @@ namespace GameServer
         public TextWriter Log;
         /// <summary>The game server's name in the server list.</summary>
         public string ServerName = "127.0.0.1";
+        /// <summary>
+        /// A request after whose reply the game socket is dropped, once (a connection lost, which
+        /// the client mends with C2SDownlineReconnect); null drops none.
+        /// </summary>
+        public ClientNetEvent? DropAfter;
+        /// <summary>
+        /// The server's notices (PushServerNotification), each shown to the character once: those
+        /// it has not had follow the reply to the town's C2SNotificationCd.
+        /// </summary>
+        public readonly List<string> Notices = new List<string>();
 
         public readonly Account Account;
         public readonly Tables Tables;
@@ -213,7 +225,11 @@ namespace GameServer
             Handlers.Rank.Register(this);
             Handlers.Settings.Register(this);
             Handlers.Gm.Register(this);
+            Handlers.Friends.Register(this);
+            Handlers.Guilds.Register(this);
             Handlers.Activity.Register(this);
+            Handlers.Payment.Register(this);
+            Handlers.Awards.Register(this);
         }
 
         /// <summary>
@@ -349,6 +365,23 @@ namespace GameServer
                     pendingPushes.Clear();
                     conn.Write(frames.ToArray());
                 }
+                if (conn.IsGame && DropAfter == (ClientNetEvent)code)
+                {
+                    DropAfter = null;
+                    Write("dropping the game socket");
+                    conn.Close();
+                }
+            }
+        }
+
+        /// <summary>Drops the game sockets, as a lost connection does; the session stays.</summary>
+        public void DropGame()
+        {
+            Write("dropping the game socket");
+            lock (connections)
+            {
+                foreach (Connection c in connections.Where(c => c.IsGame).ToList())
+                    c.Close();
             }
         }
 

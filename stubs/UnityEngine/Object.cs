@@ -235,7 +235,8 @@ namespace UnityEngine
         internal Component GetOrMake(Type type)
         {
             Component c = GetComponentRaw(type);
-            if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+            if (c == null && m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface
+                && !EngineHost.AddedByCode.Exists(t => t.IsAssignableFrom(type)))
                 c = AddComponent(type == typeof(Collider) ? typeof(BoxCollider) : type); // a prefab's collider is a concrete kind
             return c;
         }
@@ -390,6 +391,8 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject m_GameObject;
+        // Object fields that the prefab's data holds empty (null), which the placeholder's wiring leaves so.
+        internal HashSet<string> m_PrefabNulls;
 
         public GameObject gameObject { get { return m_GameObject; } }
 
