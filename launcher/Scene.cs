@@ -144,7 +144,8 @@ namespace Launcher
         /// <summary>
         /// Makes the objects of a scene that the code loads by name. The Login and Main scenes hold a
         /// StatusSetting, which enters the game state that loaded them; dynamicLoad is the battle scene;
-        /// Map_Lobby01 and Map_Lobby02 are the town by day and by night (SceneRes, loaded by LobbyStatus).
+        /// Map_Lobby01 and Map_Lobby02 are the town by day and by night (SceneRes, loaded by LobbyStatus);
+        /// MultiPvp is the legion war's scene.
         /// </summary>
         public static void Load(string level)
         {
@@ -160,6 +161,9 @@ namespace Launcher
                 case "Map_Lobby01":
                 case "Map_Lobby02":
                     BuildLobby();
+                    break;
+                case "MultiPvp":
+                    BuildPvp();
                     break;
             }
             // Once the level is in (the next frame, after the code that loaded it has gone on), what
@@ -192,6 +196,20 @@ namespace Launcher
                 ModuleButton button = part == PartType.Quartermaster ? building.AddComponent<ModuleButtonQuartermaster>() : building.AddComponent<ModuleButton>();
                 button.partype = part;
             }
+        }
+
+        /// <summary>
+        /// The legion war's scene (MultiPvp): its StatusSetting (which enters PvpSceneStatus), the
+        /// main camera that follows the character's hero (gray while it is dead), and PvpManager.
+        /// </summary>
+        static void BuildPvp()
+        {
+            new GameObject("StatusSetting").AddComponent<StatusSetting>();
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+            mainCamera.AddComponent<SceneGray>().enabled = false;
+            new GameObject("PvpManager").AddComponent<PvpManager>();
         }
 
         static GameObject Child(GameObject parent, string path)

@@ -246,6 +246,8 @@ namespace GameServer
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
         /// <summary>Sign-ins, online chests, keys and invitations (Handlers/Awards.cs).</summary>
         public readonly Handlers.AwardState Awards = new Handlers.AwardState();
+        /// <summary>The legion war: the team, the match, the room and the battle.</summary>
+        public readonly Handlers.PvpState Pvp = new Handlers.PvpState();
         /// <summary>The recharge orders made (Handlers/Payment.cs).</summary>
         public readonly List<Handlers.RechargeOrder> Orders = new List<Handlers.RechargeOrder>();
 

@@ -226,6 +226,7 @@ namespace GameServer
             Handlers.Activity.Register(this);
             Handlers.Payment.Register(this);
             Handlers.Awards.Register(this);
+            Handlers.Pvp.Register(this);
         }
 
         /// <summary>
@@ -389,6 +390,37 @@ namespace GameServer
         public void PushAfterReply(object msg)
         {
             pendingPushes.Add(msg);
+        }
+
+        readonly List<Timer> timers = new List<Timer>();
+
+        /// <summary>
+        /// Runs what the server does in its own time (a match found, a battle's end) after seconds,
+        /// one at a time with the handlers; the pushes it queues (PushAfterReply) go out on conn.
+        /// </summary>
+        public void Later(Connection conn, double seconds, Action action)
+        {
+            Timer timer = null;
+            timer = new Timer(_ =>
+            {
+                lock (timers) timers.Remove(timer);
+                if (stopped)
+                    return;
+                lock (stateLock)
+                {
+                    using (MemoryStream frames = new MemoryStream())
+                    {
+                        try { action(); }
+                        catch (Exception e) { Write("timer failed: " + e); pendingPushes.Clear(); }
+                        foreach (object msg in pendingPushes)
+                            frames.Write(conn.Frame(PushCode(msg), 0, msg));
+                        pendingPushes.Clear();
+                        conn.Write(frames.ToArray());
+                    }
+                }
+            });
+            lock (timers) timers.Add(timer);
+            timer.Change(TimeSpan.FromSeconds(seconds), Timeout.InfiniteTimeSpan);
         }
 
         /// <summary>
