@@ -52,7 +52,6 @@ namespace GameServer.Handlers
     public sealed class PvpState
     {
         public const int TeamSize = 3;
-        public const int KillsToWin = 5;
         public const int ScoreWin = 20;
         public const int ScoreLoss = -10;
         public const double RebornSeconds = 5;
@@ -77,6 +76,7 @@ namespace GameServer.Handlers
         /// <summary>Scores of the robots that fought, by robot id.</summary>
         public readonly Dictionary<int, int> RobotScores = new Dictionary<int, int>();
         public double MatchSeconds = 3;
+        public int KillsToWin = 5;
         public double BattleSeconds = 600;
 
         public static PvpPlayer Self(Account account)
@@ -287,7 +287,9 @@ namespace GameServer.Handlers
             // The robots choose and confirm: a teammate a hero the character does not own and no
             // teammate has.
             HashSet<int> owned = new HashSet<int>(server.Account.Heroes.Select(h => h.TemplateId));
-            List<int> heroes = server.Tables.Rows("Hero").OfType<JObject>().Select(r => (int)r["id"]).Where(id => server.Tables.Row("OrcHero", id) != null).ToList();
+            // Heroes that the scene can show: an OrcHero row, and a Model row of the Hero row's prefab.
+            List<int> heroes = server.Tables.Rows("Hero").OfType<JObject>().Where(r => server.Tables.Row("OrcHero", (int)r["id"]) != null && server.Tables.Row("Model", (int?)r["prefab"] ?? 0) != null)
+                .Select(r => (int)r["id"]).ToList();
             for (int side = 0; side < 2; side++)
             {
                 List<PvpPlayer> players = Sides[side];
@@ -296,10 +298,10 @@ namespace GameServer.Handlers
                     PvpPlayer p = players[i];
                     if (p.RobotId == 0)
                         continue;
-                    Func<int, bool> free = h => server.Tables.Row("OrcHero", h) != null && !players.Any(o => o != p && o.Hero == h && o.Confirmed) && (side == 1 || !owned.Contains(h));
+                    Func<int, bool> free = h => heroes.Contains(h) && !players.Any(o => o != p && o.Hero == h && o.Confirmed) && (side == 1 || !owned.Contains(h));
                     p.Hero = free(p.Hero) ? p.Hero : heroes.FirstOrDefault(free);
                     p.Confirmed = true;
-                    IOHeroSimpleInfo hero = new IOHeroSimpleInfo { template_id = p.Hero, level = p.Level };
+                    IOHeroSimpleInfo hero = new IOHeroSimpleInfo { template_id = p.Hero, level = p.Level, star_count = 1 };
                     server.PushAfterReply(new PushPvpRoom { operation_type = side == 0 ? 1 : 11, player_index = i, hero_info = hero, cd_time = 60 });
                     server.PushAfterReply(new PushPvpRoom { operation_type = side == 0 ? 2 : 12, player_index = i, hero_info = hero, cd_time = 60 });
                 }
@@ -349,7 +351,8 @@ namespace GameServer.Handlers
         static BeanPvpPlayer BattleBean(Server server, PvpPlayer p)
         {
             Hero owned = p.RobotId == 0 ? server.Account.Heroes.First(h => h.TemplateId == p.Hero) : null;
-            IOHeroSimpleInfo hero = new IOHeroSimpleInfo { template_id = p.Hero, level = owned != null ? owned.Level : p.Level };
+            // A robot's hero has the one star a new hero has.
+            IOHeroSimpleInfo hero = new IOHeroSimpleInfo { template_id = p.Hero, level = owned != null ? owned.Level : p.Level, star_count = 1 };
             if (owned != null)
             {
                 hero.star_count = owned.EvolutionGrade;
