@@ -61,10 +61,17 @@ namespace Game.Tests
             town.Run("click PvpMatchingpanel/m_pHeroGrid/hero_1004", "wait 0.5", "click PvpMatchingpanel/m_pbtn_ok");
             Until(() => Shown("PvpMainPanel/m_pName"));
             Assert.Equal("tester", JobTown.Label("PvpMainPanel/m_pName"));
-            town.Run("show PvpMainPanel", "click PvpMainPanel/ui_skill_normal", "wait 3", "show PvpMainPanel");
-            try { ReconnectJobTests.Until(town, () => Shown("PvpBattleResultPanel"), () => log.ToString(), 90); } finally { System.IO.File.WriteAllText("/tmp/pvp-t.txt", town.Output.ToString() + log + string.Join("\n", UnityEngine.EngineHost.Exceptions)); }
-            town.Run("show PvpBattleResultPanel");
-            Assert.Equal(10, server.Account.Pvp.Score == 0 ? 10 : server.Account.Pvp.Score);
+            // The hero takes the nearest of the others (the normal skill's button) until it falls.
+            town.Run("click PvpMainPanel/ui_skill_normal");
+            ReconnectJobTests.Until(town, () => Shown("PvpBattleResultPanel/m_pWinOrLoserSprite"), () => log.ToString(), 90);
+            Assert.Equal("win_en", Launcher.Commands.Find("PvpBattleResultPanel/m_pWinOrLoserSprite", out string _).GetComponent<UISprite>().spriteName);
+            Assert.Equal(("1", "0"), (JobTown.Label("PvpBattleResultPanel/m_pLeftKillTotal"), JobTown.Label("PvpBattleResultPanel/m_pRightKillTotal")));
+            Assert.Equal(PvpState.ScoreWin, server.Account.Pvp.Score);
+            town.Run("click PvpBattleResultPanel/m_pBtn_Next", "wait 1", "click Lobby7", "wait 0.5", "click Btn_Pvp");
+            // The rank now lists the six who fought, the character first.
+            Until(() => Shown("PvpRoomPanel/m_pgrid/m_pPvpheroinfo(Clone)#6"));
+            Assert.Equal("Score: 20", JobTown.Label("PvpRoomPanel/m_pHeroIntegral"));
+            Assert.Equal("tester", JobTown.Label("PvpRoomPanel/m_pgrid/m_pPvpheroinfo(Clone)#1/m_pHeroname"));
             Assert.Empty(town.Refused);
         }
     }
