@@ -75,4 +75,79 @@ namespace Game.Tests
             Assert.Empty(town.Refused);
         }
     }
+
+    // The server stand-in's rules of the legion war, on its state alone.
+    public class PvpRulesTests : IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+        readonly PvpState pvp;
+
+        public PvpRulesTests()
+        {
+            server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester" };
+            pvp = server.Account.Pvp;
+            pvp.MatchSeconds = pvp.BattleSeconds = 1000; // the server's own time does not come here
+        }
+
+        public void Dispose() => server.Stop();
+
+        static RetCode Code(object reply) => reply is Failure f ? f.RetCode : RetCode.RET_OK;
+
+        [Fact]
+        public void ATeamIsOnesOwnOrARobotsAndOnlyItsLeaderInvitesKicksDismissesAndMatches()
+        {
+            Assert.Equal(10001, ((S2CCreatePvpTeam)pvp.Create(server)).team_id);
+            Assert.Equal(RetCode.PVP_PLAYER_STATE_ERROR, Code(pvp.Create(server)));
+            Assert.Equal(RetCode.PVP_TEAM_INVITE_NOT_EXIST, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 42 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1001 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1002 })));
+            Assert.Equal(RetCode.PVP_TEAM_MEMBER_MAX, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1003 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Kick(server, new C2SPvpTeamKick { player_id = 1001 })));
+            Assert.Equal(RetCode.PVP_KICK_TARGET_NOT_EXIST, Code(pvp.Kick(server, new C2SPvpTeamKick { player_id = 1001 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Dismiss(server)));
+            Assert.Equal(RetCode.PVP_TEAM_NOT_IN, Code(pvp.Leave(server)));
+
+            // A robot's open team has the robot's id; its member neither leads nor matches it.
+            Assert.Equal(RetCode.PVP_TEAM_NOT_EXIST, Code(pvp.Join(server, new C2SJoinPvpTeam { team_id = 42 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Join(server, new C2SJoinPvpTeam { team_id = 1003 })));
+            Assert.Equal(RetCode.PVP_TEAM_NOT_LEADER, Code(pvp.Match(server, null, new C2SPvpMatch { type = 2 })));
+            Assert.Equal(RetCode.PVP_TEAM_NOT_LEADER, Code(pvp.Dismiss(server)));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Leave(server)));
+        }
+
+        [Fact]
+        public void AMatchNeedsTheLevelAndAHeroAndTheBattleStartsWhenTheChoiceIsConfirmed()
+        {
+            server.Account.Character.Level = 0; // below Others 1715
+            Assert.Equal(RetCode.PVP_LEVEL_LOW, Code(pvp.Match(server, null, new C2SPvpMatch { type = 1 })));
+            server.Account.Character.Level = 1;
+            Assert.Equal(RetCode.PVP_HERO_NOT_EXIST, Code(pvp.Match(server, null, new C2SPvpMatch { type = 1 })));
+            server.Account.Heroes.Add(Heroes.NewHero(server, 1004));
+            Assert.Equal(RetCode.PVP_PLAYER_STATE_ERROR, Code(pvp.Cancel(server)));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Match(server, null, new C2SPvpMatch { type = 1 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Cancel(server)));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Match(server, null, new C2SPvpMatch { type = 1 })));
+            pvp.EnterRoom(server); // the match found
+
+            // One side the character and two robots, the other three robots, none with a hero the character owns.
+            Assert.Equal(new[] { 3, 3 }, pvp.Sides.Select(s => s.Count).ToArray());
+            Assert.DoesNotContain(pvp.Sides[0], p => p.Hero == 1004);
+            Assert.Equal(RetCode.PVP_ROOM_HERO_NOT_EXIST, Code(pvp.Confirm(server)));
+            Assert.Equal(RetCode.PVP_ROOM_HERO_NOT_EXIST, Code(pvp.Select(server, new C2SPvpSelectHero { hero_id = 2006 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Select(server, new C2SPvpSelectHero { hero_id = 1004 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Confirm(server)));
+            Assert.True(pvp.InBattle);
+
+            // In the scene: the character's hits take a robot's HP, no further than to its death.
+            pvp.Ready(server, null, new C2SReadyStart { init_hp = 3000, init_sp = 0, init_speed_up = 1 });
+            PvpPlayer robot = pvp.Sides[1][0];
+            Assert.Equal(server.Tables.Int("OrcHero", robot.Hero, "hp"), robot.Hp);
+            Assert.Equal(RetCode.PVP_PLAYER_STATUS_ERROR, Code(pvp.Reborn(server)));
+            pvp.KillsToWin = 1;
+            pvp.PropChange(server, null, new C2SPvpPropChange { target_player_id = robot.Id, val = -robot.Hp - 500, prop_type = PVP_PROPERTIES.PVP_PROP_HP, cast_player_id = server.Account.Character.Id });
+            Assert.False(pvp.InBattle);
+            Assert.Equal(PvpState.ScoreWin, pvp.Score);
+            Assert.Equal(RetCode.PVP_ROOM_NOT_EXIST, Code(pvp.Select(server, new C2SPvpSelectHero { hero_id = 1004 })));
+        }
+    }
 }
