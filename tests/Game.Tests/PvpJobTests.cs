@@ -58,7 +58,7 @@ namespace Game.Tests
             // Confirmed before a choice: the panel refuses it and asks nothing.
             town.Run("click PvpMatchingpanel/m_pbtn_ok", "wait 0.5");
             Assert.DoesNotContain("<- C2SPvpConfirmHero", log.ToString());
-            town.Run("click PvpMatchingpanel/m_pHeroGrid/hero_1004", "wait 0.5", "click PvpMatchingpanel/m_pbtn_ok");
+            town.Run("click PvpMatchingpanel/m_pHeroGrid/hero_2006", "wait 0.5", "click PvpMatchingpanel/m_pbtn_ok");
             Until(() => Shown("PvpMainPanel/m_pName"));
             Assert.Equal("tester", JobTown.Label("PvpMainPanel/m_pName"));
             // The hero takes the nearest of the others (the normal skill's button) until it falls.
