@@ -96,9 +96,11 @@ namespace Game.Tests
         [Fact]
         public void ATeamIsOnesOwnOrARobotsAndOnlyItsLeaderInvitesKicksDismissesAndMatches()
         {
+            foreach (int friend in new[] { 1001, 1002, 1003 })
+                server.Account.Friends.Befriend(friend);
             Assert.Equal(10001, ((S2CCreatePvpTeam)pvp.Create(server)).team_id);
             Assert.Equal(RetCode.PVP_PLAYER_STATE_ERROR, Code(pvp.Create(server)));
-            Assert.Equal(RetCode.PVP_TEAM_INVITE_NOT_EXIST, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 42 })));
+            Assert.Equal(RetCode.PVP_TEAM_INVITE_NOT_EXIST, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1004 }))); // no friend
             Assert.Equal(RetCode.RET_OK, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1001 })));
             Assert.Equal(RetCode.RET_OK, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1002 })));
             Assert.Equal(RetCode.PVP_TEAM_MEMBER_MAX, Code(pvp.Invite(server, new C2SPVPTeamInviteFriend { target_player_id = 1003 })));

@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the legion war (SecretNet's C2S*Pvp* requests and PvpNet's scene
-// requests). The character's team (created, joined, left, dismissed; members invited and kicked; its
-// chat), the match, the room's hero choice and the scene's fight. The other players are the
-// stand-in's own: the Robot table's robots (a robot's hero is the Hero row of its headicon, its level
+// requests). The character's team (created, joined, left, dismissed; friends invited, members
+// kicked; its chat), the match, the room's hero choice and the scene's fight. The other players are
+// the stand-in's own: the Robot table's robots (a robot's hero is the Hero row of its headicon, its level
 // its teamlevel). Each robot leads an open team whose id is its own; a match fills both sides up to
 // TeamSize with robots after the server's MatchSeconds; in the room the robots choose and confirm at
 // once, and the battle starts when the character has confirmed too. In the scene the robots stand
@@ -171,8 +171,9 @@ namespace GameServer.Handlers
             RetCode inTeam = InTeam(server.Account, true);
             if (inTeam != RetCode.RET_OK)
                 return new Failure(inTeam);
+            // Friends are robots (FriendsState); one of them is invited once.
             JObject row = server.Tables.Row("Robot", req.target_player_id);
-            if (row == null || Team.Members.Any(m => m.Id == req.target_player_id))
+            if (row == null || !server.Account.Friends.Friends.Contains(req.target_player_id) || Team.Members.Any(m => m.Id == req.target_player_id))
                 return new Failure(RetCode.PVP_TEAM_INVITE_NOT_EXIST);
             if (Team.Members.Count >= TeamSize)
                 return new Failure(RetCode.PVP_TEAM_MEMBER_MAX);
