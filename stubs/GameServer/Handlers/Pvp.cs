@@ -76,7 +76,7 @@ namespace GameServer.Handlers
         /// <summary>Scores of the robots that fought, by robot id.</summary>
         public readonly Dictionary<int, int> RobotScores = new Dictionary<int, int>();
         public double MatchSeconds = 3;
-        public int KillsToWin = 5;
+        public int KillsToWin = TeamSize;
         public double BattleSeconds = 600;
 
         public static PvpPlayer Self(Account account)
