@@ -94,7 +94,7 @@ namespace Game.Tests
         static RetCode Code(object reply) => reply is Failure f ? f.RetCode : RetCode.RET_OK;
 
         [Fact]
-        public void ATeamIsOnesOwnOrARobotsAndOnlyItsLeaderInvitesKicksDismissesAndMatches()
+        public void ATeamIsOnesOwnOrARobotsAndItsLeaderInvitesFriendsKicksAndDismisses()
         {
             foreach (int friend in new[] { 1001, 1002, 1003 })
                 server.Account.Friends.Befriend(friend);
@@ -109,12 +109,13 @@ namespace Game.Tests
             Assert.Equal(RetCode.RET_OK, Code(pvp.Dismiss(server)));
             Assert.Equal(RetCode.PVP_TEAM_NOT_IN, Code(pvp.Leave(server)));
 
-            // A robot's open team has the robot's id; its member neither leads nor matches it.
+            // A robot's open team has the robot's id, and the one who joins leads it.
             Assert.Equal(RetCode.PVP_TEAM_NOT_EXIST, Code(pvp.Join(server, new C2SJoinPvpTeam { team_id = 42 })));
             Assert.Equal(RetCode.RET_OK, Code(pvp.Join(server, new C2SJoinPvpTeam { team_id = 1003 })));
-            Assert.Equal(RetCode.PVP_TEAM_NOT_LEADER, Code(pvp.Match(server, null, new C2SPvpMatch { type = 2 })));
-            Assert.Equal(RetCode.PVP_TEAM_NOT_LEADER, Code(pvp.Dismiss(server)));
+            Assert.Equal(RetCode.PVP_PLAYER_STATE_ERROR, Code(pvp.Join(server, new C2SJoinPvpTeam { team_id = 1004 })));
+            Assert.Equal(RetCode.RET_OK, Code(pvp.Kick(server, new C2SPvpTeamKick { player_id = 1003 })));
             Assert.Equal(RetCode.RET_OK, Code(pvp.Leave(server)));
+            Assert.Null(pvp.Team);
         }
 
         [Fact]

@@ -2,7 +2,7 @@
 // requests). The character's team (created, joined, left, dismissed; friends invited, members
 // kicked; its chat), the match, the room's hero choice and the scene's fight. The other players are
 // the stand-in's own: the Robot table's robots (a robot's hero is the Hero row of its headicon, its level
-// its teamlevel). Each robot leads an open team whose id is its own; a match fills both sides up to
+// its teamlevel). Each robot keeps an open team whose id is its own; a match fills both sides up to
 // TeamSize with robots after the server's MatchSeconds; in the room the robots choose and confirm at
 // once, and the battle starts when the character has confirmed too. In the scene the robots stand
 // at their places; the character's hits (C2SPvpPropChange) take their HP, a robot killed comes back
@@ -140,7 +140,11 @@ namespace GameServer.Handlers
             return new S2CCreatePvpTeam { team_id = Team.Id, team_member = Team.Leader.Bean() };
         }
 
-        /// <summary>Joins a robot's open team (its id is the robot's).</summary>
+        /// <summary>
+        /// Joins a robot's open team (its id is the robot's). The robot hands the lead to the one
+        /// who joins: the joiner's screen is the leader's (NetLogicCenter gives PvpTeamMatchPanel the
+        /// joiner alone, which makes it the master).
+        /// </summary>
         public object Join(Server server, C2SJoinPvpTeam req)
         {
             RetCode free = Free();
@@ -150,25 +154,24 @@ namespace GameServer.Handlers
             if (row == null)
                 return new Failure(RetCode.PVP_TEAM_NOT_EXIST);
             Team = new PvpTeam { Id = req.team_id };
-            Team.Members.Add(Robot(row));
             PvpPlayer self = Self(server.Account);
             Team.Members.Add(self);
-            server.PushAfterReply(new PushPvpTeam { type = 1, add_player = Team.Leader.Bean() });
+            Team.Members.Add(Robot(row));
+            server.PushAfterReply(new PushPvpTeam { type = 1, add_player = Team.Members[1].Bean() });
             return new S2CJoinPvpTeam { team_id = Team.Id, team_member = self.Bean() };
         }
 
-        RetCode InTeam(Account account, bool leader)
+        /// <summary>The character's team (which it leads: its own, or a robot's that it joined).</summary>
+        RetCode InTeam()
         {
             if (Team == null)
                 return RetCode.PVP_TEAM_NOT_IN;
-            if (leader && Team.Leader.RobotId != 0)
-                return RetCode.PVP_TEAM_NOT_LEADER;
             return Sides != null ? RetCode.PVP_PLAYER_STATE_ERROR : RetCode.RET_OK;
         }
 
         public object Invite(Server server, C2SPVPTeamInviteFriend req)
         {
-            RetCode inTeam = InTeam(server.Account, true);
+            RetCode inTeam = InTeam();
             if (inTeam != RetCode.RET_OK)
                 return new Failure(inTeam);
             // Friends are robots (FriendsState); one of them is invited once.
@@ -188,7 +191,7 @@ namespace GameServer.Handlers
 
         public object Kick(Server server, C2SPvpTeamKick req)
         {
-            RetCode inTeam = InTeam(server.Account, true);
+            RetCode inTeam = InTeam();
             if (inTeam != RetCode.RET_OK)
                 return new Failure(inTeam);
             if (Matching)
@@ -203,7 +206,7 @@ namespace GameServer.Handlers
 
         public object Leave(Server server)
         {
-            RetCode inTeam = InTeam(server.Account, false);
+            RetCode inTeam = InTeam();
             if (inTeam != RetCode.RET_OK)
                 return new Failure(inTeam);
             Team = null;
@@ -213,7 +216,7 @@ namespace GameServer.Handlers
 
         public object Dismiss(Server server)
         {
-            RetCode inTeam = InTeam(server.Account, true);
+            RetCode inTeam = InTeam();
             if (inTeam != RetCode.RET_OK)
                 return new Failure(inTeam);
             Team = null;
@@ -231,7 +234,7 @@ namespace GameServer.Handlers
             return new S2CChatPvp();
         }
 
-        /// <summary>Type 1 alone, type 2 the team (its leader asks); the room opens after MatchSeconds.</summary>
+        /// <summary>Type 1 alone, type 2 the team; the room opens after MatchSeconds.</summary>
         public object Match(Server server, Connection conn, C2SPvpMatch req)
         {
             RetCode level = LevelCheck(server);
@@ -241,7 +244,7 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.PVP_PLAYER_STATE_ERROR);
             if (req.type == 2)
             {
-                RetCode inTeam = InTeam(server.Account, true);
+                RetCode inTeam = InTeam();
                 if (inTeam != RetCode.RET_OK)
                     return new Failure(inTeam);
             }
