@@ -10,9 +10,9 @@ using Xunit;
 namespace Game.Tests
 {
     // The legion war (issue 16) in the launcher's loop against the server stand-in, on the client's
-    // own socket (the match is found and the battle ends in the server's own time): a team made in
-    // the room panel, its chat, the match, the hero choice (confirming before a choice is refused
-    // by the panel), the scene and its end; then the server's rules of teams, rooms and battles.
+    // own socket (the match is found in the server's own time): a team made in the room panel, its
+    // chat, a friend invited, the match, the hero choice (confirming before a choice is refused by
+    // the panel), the scene to its end (one kill wins here) and the rank; then the server's rules.
     public class PvpJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
@@ -24,6 +24,7 @@ namespace Game.Tests
             server.Log = log;
             server.Account.Heroes.Add(Heroes.NewHero(server, 1004));
             server.Account.Heroes.Add(Heroes.NewHero(server, 2006));
+            server.Account.Friends.Befriend(1002);
             server.Account.Pvp.MatchSeconds = 0.5;
             server.Account.Pvp.KillsToWin = 1;
             town = ReconnectJobTests.Enter(server);
@@ -51,10 +52,15 @@ namespace Game.Tests
             Assert.Equal("[FFEBCD]tester", JobTown.Label("PvpTeamMatchPanel/Team/Member1/m_pname"));
             town.Run("type PvpTeamMatchPanel/m_pChatinput hello", "click PvpTeamMatchPanel/m_pBtn_Send");
             Until(() => Shown("PvpTeamMatchPanel/m_pChatParent/m_pChatItem(Clone)#2"));
+            // A friend invited from an empty slot joins at once.
+            town.Run("click PvpTeamMatchPanel/Team/Member2/m_pAddFriend");
+            Until(() => Shown("PvpAddFriendPanel/m_pGrid/pvpaddFrienditem(Clone)/m_pInvite"));
+            town.Run("click PvpAddFriendPanel/m_pGrid/pvpaddFrienditem(Clone)/m_pInvite");
+            Until(() => JobTown.Label("PvpTeamMatchPanel/Team/Member2/m_pname") == "[FFEBCD]Robot 1002");
 
             town.Run("click PvpTeamMatchPanel/m_pBtn_Ok");
             Until(() => Shown("PvpMatchingpanel/My/Player2/m_pName"));
-            Assert.Equal("[b]Robot 1001[/b]", JobTown.Label("PvpMatchingpanel/My/Player2/m_pName"));
+            Assert.Equal("[b]Robot 1002[/b]", JobTown.Label("PvpMatchingpanel/My/Player2/m_pName"));
             // Confirmed before a choice: the panel refuses it and asks nothing.
             town.Run("click PvpMatchingpanel/m_pbtn_ok", "wait 0.5");
             Assert.DoesNotContain("<- C2SPvpConfirmHero", log.ToString());
