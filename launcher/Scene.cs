@@ -160,6 +160,9 @@ namespace Launcher
                 case "dynamicLoad":
                     BuildBattle();
                     break;
+                case "BattleOnce":
+                    BuildBattleOnce();
+                    break;
                 case "Map_Lobby01":
                 case "Map_Lobby02":
                     BuildLobby();
@@ -168,6 +171,40 @@ namespace Launcher
             // Once the level is in (the next frame, after the code that loaded it has gone on), what
             // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
             SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
+        }
+
+        /// <summary>
+        /// The one-fight battle scene (BattleOnce, the arena's replay): its way (WayInfo) of two points,
+        /// the start, where the heroes' arrival finds the enemy, and the fight's stand ahead of it; the
+        /// camera rig (CameraObject) with the main camera and the big skill's effect; and StatusSetting,
+        /// which enters the state that loaded the scene.
+        /// </summary>
+        static void BuildBattleOnce()
+        {
+            GameObject way = new GameObject("WayInfo");
+            way.SetActive(false);
+            WayInfo wayInfo = way.AddComponent<WayInfo>();
+            WayType[] types = { WayType.OnFindEvent, WayType.OnFight };
+            for (int i = 0; i < types.Length; i++)
+            {
+                WayPoint point = Child(way, "WayPoint" + i).AddComponent<WayPoint>();
+                point.wayType = types[i];
+                point.Init(new PointModel { type = types[i], position = new Vector3(0, 0, 6 * i), direction = Vector3.forward, predirection = Vector3.forward });
+                wayInfo.wayList.Add(point);
+            }
+            way.SetActive(true);
+
+            GameObject rig = new GameObject("CameraObject");
+            rig.SetActive(false);
+            GameObject mainCamera = Child(rig, "Main Camera");
+            mainCamera.tag = "MainCamera";
+            CameraObject cameraObject = rig.AddComponent<CameraObject>();
+            cameraObject.mCamera = mainCamera.AddComponent<Camera>();
+            mainCamera.AddComponent<AudioListener>();
+            cameraObject.obj_bigSkill_Fx = Child(rig, "BigSkillFx");
+            rig.SetActive(true);
+
+            new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>
