@@ -176,7 +176,7 @@ namespace Launcher
         /// <summary>
         /// The one-fight battle scene (BattleOnce, the arena's replay): its way (WayInfo) of two points,
         /// the start, where the heroes' arrival finds the enemy, and the fight's stand ahead of it; the
-        /// camera rig (CameraObject) with the main camera and the big skill's effect; and StatusSetting,
+        /// camera rig (CameraObject) with the main camera and the big skill's effect; BattleHelper and PauseShow; and StatusSetting,
         /// which enters the state that loaded the scene.
         /// </summary>
         static void BuildBattleOnce()
@@ -204,6 +204,10 @@ namespace Launcher
             cameraObject.obj_bigSkill_Fx = Child(rig, "BigSkillFx");
             rig.SetActive(true);
 
+            // The helper heroes' assist (BattleHelper), which each hero's skill start asks.
+            new GameObject("BattleHelper").AddComponent<BattleHelper>();
+            // The pause of the scene while a big skill shows (PauseShow).
+            new GameObject("PauseShow").AddComponent<PauseShow>();
             new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
 
