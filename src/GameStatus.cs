@@ -102,6 +102,7 @@ public class GameStatus : Singleton<GameStatus>,IPart
         BattleSettingCTable.Init();
         HeroCTable.Init();
         SkillCTable.Init();
+        SkillActionTable.Init();
         SceneResCTable.Init();
         EffectCTable.Init();
         SoundResCTable.Init();
