@@ -548,7 +548,14 @@ namespace UnityEngine
             return new AnimatorStateInfo { m_Name = l.state, m_NormalizedTime = l.norm, m_Length = 1f };
         }
 
-        public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex) { return new AnimationInfo[0]; }
+        // The clip that the layer's state plays: named as the state, one second long; none in the default state.
+        public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
+        {
+            AnimatorStateInfo info = GetCurrentAnimatorStateInfo(layerIndex);
+            string name;
+            if (info.m_Name == 0 || !AnimatorStateInfo.s_Names.TryGetValue(info.m_Name, out name)) return new AnimationInfo[0];
+            return new[] { new AnimationInfo { clip = new AnimationClip { name = name, length = info.m_Length }, weight = 1f } };
+        }
         public void Update(float deltaTime) { }
     }
 
