@@ -60,7 +60,7 @@ namespace Game.Tests
         // The job from the main town by clicks: the PvP building, the arena, the defence team,
         // a challenge fought by the battle code over frames to its end (which it sends to the
         // server), the ranks swapped, a challenge in the cooldown, the cooldown skipped, new
-        // enemies, the records and a replay.
+        // enemies, the records and the fight replayed to its end.
         [Fact]
         public void FromTheTownAWonFightSwapsTheRanks()
         {
@@ -132,15 +132,25 @@ namespace Game.Tests
                     town.Run("click Grocery_Panel/Btn_Reset", "wait 0.3");
                     Assert.Equal(3, Singleton<ArenaCore>.Instance.s2cArenaChangeEnemy.to_attack_player.Count);
 
-                    // The records list the fight; its replay button (wired in the prefab) asks for the replay.
+                    // The records list the fight.
                     town.Run("click Btn_Record", "wait 0.3");
                     ArenaRecordInfo row = Launcher.Commands.Find("ArenaRecordPanel/grid", out _).GetComponentInChildren<ArenaRecordInfo>();
                     Assert.Equal("Robot " + robot.RobotId, row.Lbl_Name.text);
                     Assert.Equal((6 - robotRank).ToString(), row.Lbl_PositionChangeUp.text);
-                    row.Replay_OnClickHandler(row.Btn_Replay.gameObject);
-                    town.Run("wait 0.3");
+                    // Its replay button (prefab data) replays it (the BattleOnce scene, RePlayStatus): the heroes walk to
+                    // the enemy and fight it out over frames to the result, then the arena shows again.
+                    town.Run("click Btn_Replay", "wait 0.3");
                     Assert.Equal(PartType.ArenaReplayBattle, Singleton<GameStatus>.Instance.Status);
                     Assert.Equal(1004, Singleton<CRepalyManager>.Instance.replayData.LeftHeroList.Single().id);
+                    List<HeroCore> hero = Singleton<BattleCore>.Instance.playerList, defenders = Singleton<BattleCore>.Instance.monsterList;
+                    Assert.Equal(2, defenders.Count);
+                    Assert.True(StageJobTests.FightToTheEnd(town) > 5);
+                    Assert.All(defenders, d => Assert.True(d.attribute[AttributeType.Hp] <= 0));
+                    Assert.InRange(hero.Single().attribute[AttributeType.Hp], 1, hero.Single().attribute[AttributeType.HpMax] - 1);
+                    Assert.True(Launcher.Commands.Find("BattleResultPanel/Spr_Win", out _) != null);
+                    town.Run("click bat0ver_btn", "wait 1");
+                    Assert.NotEqual(PartType.ArenaReplayBattle, Singleton<GameStatus>.Instance.Status);
+                    Assert.True(UIManager.mInstance.Exist(HudType.ArenaPanel));
                 }
                 finally
                 {
