@@ -4,6 +4,7 @@
 // static instances set in Awake), with the values an inspector would set.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -34,6 +35,7 @@ namespace Launcher
             // The guide's marks on a button: the guide adds them when it finds none (ModuleGuideManager.Register).
             if (!EngineHost.AddedByCode.Contains(typeof(BtnGuide)))
                 EngineHost.AddedByCode.Add(typeof(BtnGuide));
+            Prefabs();
 
             GameObject root = new GameObject("GameManager");
 
@@ -100,6 +102,24 @@ namespace Launcher
         static bool built;
 
         /// <summary>
+        /// What the prefabs and clips hold that the code reveals and the project does not ship, where
+        /// no prefab data file says it: the fields that the code sets itself (its run-time objects),
+        /// empty on the prefab; and the animation events of the clips that the code waits for.
+        /// </summary>
+        static void Prefabs()
+        {
+            // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
+            EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
+            EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
+            // The workshop's boxes and model made at run time (FuMoFunctions makes its box when none).
+            EngineHost.PrefabEmpty.Add("FuMo._equipbox");
+            EngineHost.PrefabEmpty.Add("FuMo._avatar");
+            EngineHost.PrefabEmpty.Add("FuMoFunctions.equipBox");
+            // The summoner's call clip shows the summon's result halfway.
+            EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
+        }
+
+        /// <summary>
         /// Empties what a new process starts without and a scene built earlier in this one left in
         /// statics: the engine's objects, the sockets and their resend table, every singleton, the
         /// data tables (each CTable's rows, read again by the next start) and every Messenger's
@@ -163,9 +183,15 @@ namespace Launcher
                 case "BattleOnce":
                     BuildBattleOnce();
                     break;
+                case "Map11":
+                    BuildSecret();
+                    break;
                 case "Map_Lobby01":
                 case "Map_Lobby02":
                     BuildLobby();
+                    break;
+                case "TimeTurntable":
+                    BuildTurntable();
                     break;
             }
             // Once the level is in (the next frame, after the code that loaded it has gone on), what
@@ -209,6 +235,37 @@ namespace Launcher
             // The pause of the scene while a big skill shows (PauseShow).
             new GameObject("PauseShow").AddComponent<PauseShow>();
             new GameObject("StatusSetting").AddComponent<StatusSetting>();
+        }
+
+        /// <summary>
+        /// The time turntable's 3D scene, which TimeTurntableStatus loads over the town: its
+        /// camera, the gear with the three balls (TurntableBtn, with a collider that a tap hits) in
+        /// TimeTurntableScene's order with their title points, the summoner (SummonerAnimator on an
+        /// Animator) and the scene's AnimatorManager. TimeTurntableScene opens the panel as it wakes.
+        /// </summary>
+        static void BuildTurntable()
+        {
+            GameObject root = new GameObject("TimeTurntableScene");
+            root.SetActive(false);
+            TimeTurntableScene scene = root.AddComponent<TimeTurntableScene>();
+            scene.mainCamera = Child(root, "Camera").AddComponent<Camera>();
+            scene.gearFarther = Child(root, "gear");
+            scene.gearFarther.AddComponent<TweenRotation>();
+            foreach (TurntableType type in scene.TurntableTypeList)
+            {
+                GameObject ball = Child(scene.gearFarther, "ball_" + type);
+                ball.AddComponent<BoxCollider>();
+                ball.AddComponent<TurntableBtn>().turntableType = type;
+                scene.BallList.Add(ball.transform);
+                scene.PointList.Add(Child(root, "point_" + type).transform);
+            }
+            GameObject summoner = Child(root, "summoner");
+            scene.summoner = summoner.transform;
+            scene.summonerAnimator = summoner.AddComponent<SummonerAnimator>();
+            scene.summonerAnimator.animator = summoner.AddComponent<Animator>();
+            scene.summonerAnimator.skinnedMeshRendererList = new List<SkinnedMeshRenderer>();
+            root.AddComponent<AnimatorManager>();
+            root.SetActive(true);
         }
 
         /// <summary>The town's buildings: the parts that CodeString.GetLobbyName names.</summary>
@@ -363,6 +420,71 @@ namespace Launcher
             battleManager.mBtnStart = startButton.GetComponent<UIButton>();
             battleManager.bigSkillCamera = mainCamera.GetComponent<Camera>();
             manager.SetActive(true);
+        }
+
+        /// <summary>
+        /// The secret realm's scene (Map11): its StatusSetting, the way the war walks (WayInfo: the
+        /// point where the team is born and finds the copy's monsters, and the point of the fight), and SecretScene with its map and battle views, cameras
+        /// and the four points' buttons and award chests;
+        /// the BattleHelper.
+        /// </summary>
+        static void BuildSecret()
+        {
+            GameObject way = new GameObject("WayInfo");
+            way.SetActive(false);
+            WayInfo wayInfo = way.AddComponent<WayInfo>();
+            foreach (WayType type in new[] { WayType.OnFindEvent, WayType.OnFight })
+            {
+                WayPoint point = Child(way, "WayPoint" + wayInfo.wayList.Count).AddComponent<WayPoint>();
+                point.wayType = type;
+                point.pointModel = new PointModel { type = type, position = new Vector3(0, 0, 10 * wayInfo.wayList.Count), direction = Vector3.forward };
+                wayInfo.wayList.Add(point);
+            }
+            way.SetActive(true);
+
+            GameObject root = new GameObject("SecretScene");
+            root.SetActive(false);
+            SecretScene scene = root.AddComponent<SecretScene>();
+            scene.objMap = Child(root, "Map");
+            scene.objBattle = Child(root, "Battle");
+            scene.tranWay = way.transform;
+            scene.objMapCamera = Child(root, "Map/Camera");
+            scene.objMapCamera.AddComponent<Camera>();
+            scene.objBattleCamera = Child(root, "Battle/Main Camera");
+            scene.objBattleCamera.tag = "MainCamera";
+            scene.objBattleCamera.AddComponent<Camera>();
+            // The battle camera's follow script (CameraObject.Instance), which the team's leader leads.
+            scene.objBattleCamera.SetActive(false);
+            CameraObject follow = scene.objBattleCamera.AddComponent<CameraObject>();
+            follow.mCamera = scene.objBattleCamera.GetComponent<Camera>();
+            follow.obj_bigSkill_Fx = Child(scene.objBattleCamera, "bigSkill_Fx");
+            // Running from the start (no intro animation plays to call its SetRun).
+            follow.isRun = true;
+            scene.objBattleCamera.SetActive(true);
+            scene.objViewUI = Child(root, "Map/ViewUI");
+            scene.CurPointGuide = Child(root, "Map/CurPointGuide").transform;
+            scene.moveFog = Child(root, "Map/MoveFog").AddComponent<SecretMoveFog>();
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject button = Child(root, "Map/Point" + i);
+                button.transform.position = new Vector3(20 * i, 0, 0);
+                button.AddComponent<BoxCollider>();
+                SecretMapButton mapButton = button.AddComponent<SecretMapButton>();
+                mapButton.tran = button.transform;
+                scene.secretMapButtonList.Add(mapButton);
+                GameObject award = Child(root, "Map/Award" + i);
+                award.AddComponent<SphereCollider>();
+                award.SetActive(false);
+                SecretMapAward chest = award.AddComponent<SecretMapAward>();
+                chest.Effect_Box = Child(award, "Effect_Box").transform;
+                chest.Effect_BoxOpen = Child(award, "Effect_BoxOpen").AddComponent<FXBase>();
+                award.SetActive(true);
+                scene.secretMapAwardList.Add(chest);
+            }
+            root.SetActive(true);
+            // The helper that keeps a hero's skill from starting while the player aims it.
+            new GameObject("BattleHelper").AddComponent<BattleHelper>();
+            new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
     }
 }

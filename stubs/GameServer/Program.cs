@@ -3,6 +3,7 @@
 //              [--item TEMPLATE:COUNT]... [--task TASK:PROGRESS]... [--key KEY:REWARD]... [--invites N]
 //              [--drop-after REQUEST] [--notice TEXT]... [--hero TEMPLATE[:LEVEL]]...
 //              [--friend-apply ROBOT]... [--guild NAME:ROBOT,ROBOT...]... [--level N]
+//              [--coins N] [--diamonds N] [--seed N]
 // --item puts items of an Items row into the account's bag (repeat it for more).
 // --hero puts the hero of a Hero row among the account's heroes, at level 1 or LEVEL (repeat it for more).
 // --task sets the progress of a task open from the start (a Task row with no postposition).
@@ -12,7 +13,8 @@
 // --drop-after drops the game socket once, after the reply to that request (a ClientNetEvent name).
 // --friend-apply makes a robot (a Robot row) ask to be the character's friend.
 // --guild founds a guild of robots, the first its leader.
-// --level is the level a new character starts at.
+// --level, --coins and --diamonds are the level, gold and diamonds a new character starts with.
+// --seed makes the draws (the turntable's, the rune fusion's) the same each run.
 // Without ports it takes the game's NetData.LoginPort and NetData.GamePort.
 using System;
 using System.Collections.Generic;
@@ -28,7 +30,7 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
-            int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0;
+            int loginPort = -1, gamePort = -1, minVersion = 0, guideStep = 0, coins = 0, diamonds = 0;
             string dataDir = null;
             ClientNetEvent? dropAfter = null;
             List<string> items = new List<string>();
@@ -59,6 +61,13 @@ namespace GameServer
                     case "--notice": notices.Add(args[i + 1]); break;
                     case "--drop-after": dropAfter = Enum.Parse<ClientNetEvent>(args[i + 1]); break;
                     case "--hero": heroes.Add(args[i + 1]); break;
+                    case "--coins": coins = int.Parse(args[i + 1]); break;
+                    case "--diamonds": diamonds = int.Parse(args[i + 1]); break;
+                    case "--seed":
+                        Random random = new Random(int.Parse(args[i + 1]));
+                        Handlers.TimeTurntable.Roll = random.Next;
+                        Handlers.Heroes.Roll = () => random.Next(1000);
+                        break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
@@ -76,6 +85,8 @@ namespace GameServer
             server.NewLevel = newLevel;
             server.DropAfter = dropAfter;
             server.Notices.AddRange(notices);
+            server.NewCoins = coins;
+            server.NewDiamonds = diamonds;
             foreach (string item in items)
             {
                 string[] parts = item.Split(':');
