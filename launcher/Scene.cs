@@ -181,6 +181,9 @@ namespace Launcher
                 case "dynamicLoad":
                     BuildBattle();
                     break;
+                case "BattleOnce":
+                    BuildBattleOnce();
+                    break;
                 case "Map11":
                     BuildSecret();
                     break;
@@ -198,6 +201,44 @@ namespace Launcher
             // Once the level is in (the next frame, after the code that loaded it has gone on), what
             // waits for the end of loading runs (LoadHelper: hiding the loading panel, the town's guide).
             SingletonUnity<TimerAction>.Instance.DoAction(0f, Singleton<LoadHelper>.Instance.Load);
+        }
+
+        /// <summary>
+        /// The one-fight battle scene (BattleOnce, the arena's replay): its way (WayInfo) of two points,
+        /// the start, where the heroes' arrival finds the enemy, and the fight's stand ahead of it; the
+        /// camera rig (CameraObject) with the main camera and the big skill's effect; BattleHelper and PauseShow; and StatusSetting,
+        /// which enters the state that loaded the scene.
+        /// </summary>
+        static void BuildBattleOnce()
+        {
+            GameObject way = new GameObject("WayInfo");
+            way.SetActive(false);
+            WayInfo wayInfo = way.AddComponent<WayInfo>();
+            WayType[] types = { WayType.OnFindEvent, WayType.OnFight };
+            for (int i = 0; i < types.Length; i++)
+            {
+                WayPoint point = Child(way, "WayPoint" + i).AddComponent<WayPoint>();
+                point.wayType = types[i];
+                point.Init(new PointModel { type = types[i], position = new Vector3(0, 0, 6 * i), direction = Vector3.forward, predirection = Vector3.forward });
+                wayInfo.wayList.Add(point);
+            }
+            way.SetActive(true);
+
+            GameObject rig = new GameObject("CameraObject");
+            rig.SetActive(false);
+            GameObject mainCamera = Child(rig, "Main Camera");
+            mainCamera.tag = "MainCamera";
+            CameraObject cameraObject = rig.AddComponent<CameraObject>();
+            cameraObject.mCamera = mainCamera.AddComponent<Camera>();
+            mainCamera.AddComponent<AudioListener>();
+            cameraObject.obj_bigSkill_Fx = Child(rig, "BigSkillFx");
+            rig.SetActive(true);
+
+            // The helper heroes' assist (BattleHelper), which each hero's skill start asks.
+            new GameObject("BattleHelper").AddComponent<BattleHelper>();
+            // The pause of the scene while a big skill shows (PauseShow).
+            new GameObject("PauseShow").AddComponent<PauseShow>();
+            new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
 
         /// <summary>
