@@ -444,7 +444,7 @@ namespace Launcher
         /// The secret realm's scene (Map11): its StatusSetting, the way the war walks (WayInfo: the
         /// point where the team is born and finds the copy's monsters, and the point of the fight), and SecretScene with its map and battle views, cameras
         /// and the four points' buttons and award chests;
-        /// the BattleHelper.
+        /// the BattleHelper and PauseShow.
         /// </summary>
         static void BuildSecret()
         {
@@ -502,6 +502,8 @@ namespace Launcher
             root.SetActive(true);
             // The helper that keeps a hero's skill from starting while the player aims it.
             new GameObject("BattleHelper").AddComponent<BattleHelper>();
+            // The pause of the scene while a big skill shows (PauseShow), which each effect's start asks.
+            new GameObject("PauseShow").AddComponent<PauseShow>();
             new GameObject("StatusSetting").AddComponent<StatusSetting>();
         }
     }

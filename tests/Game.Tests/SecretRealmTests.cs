@@ -313,6 +313,8 @@ namespace Game.Tests
             // monster, but the units strike no blow yet (the old battle's skill sequence); the war
             // ends as SecretStatus.OnFightWin reports it: 1004 is left with 40% of its HP, 2006 fell.
             SecretCore secret = Singleton<SecretCore>.Instance;
+            for (int i = 0; i < 60 && realm.CopyId != 101; i++) commands.Run("wait 1");
+            File.WriteAllText("/tmp/secret2.txt", realm.CopyId + "\n" + string.Join("\n", EngineHost.Exceptions.Select(e => e.GetType().Name + e.Message + e.StackTrace)));
             secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
             foreach (HeroCore hero in secret.playerMemberList)
                 hero.attribute[AttributeType.Hp] = hero.mProtoId == 1004 && hero.npcIndex == 0 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
