@@ -309,22 +309,19 @@ namespace Game.Tests
             Assert.Equal(101, realm.WarCopyId);
             Assert.Equal(PartType.Secret, Singleton<GameStatus>.Instance.Status);
 
-            // The war's scene (Map11) loads, its team walks to the fight point and meets copy 101's
-            // monster, but the units strike no blow yet (the old battle's skill sequence); the war
-            // ends as SecretStatus.OnFightWin reports it: 1004 is left with 40% of its HP, 2006 fell.
-            SecretCore secret = Singleton<SecretCore>.Instance;
-            for (int i = 0; i < 60 && realm.CopyId != 101; i++) commands.Run("wait 1");
-            File.WriteAllText("/tmp/secret2.txt", realm.CopyId + "\n" + string.Join("\n", EngineHost.Exceptions.Select(e => e.GetType().Name + e.Message + e.StackTrace)));
-            secret.playerMemberList = Singleton<SecretFormationCore>.Instance.GetFormationHeroList();
-            foreach (HeroCore hero in secret.playerMemberList)
-                hero.attribute[AttributeType.Hp] = hero.mProtoId == 1004 && hero.npcIndex == 0 ? hero.attribute[AttributeType.HpMax] * 0.4f : 0;
-            // The war's result panel opens next (BattleResultPanel, whose hero models do not build
-            // on the stand-ins yet and which then closes every panel each frame), so what follows
-            // runs within this frame: the socket answers at once.
-            secret.EndStage(true, 1);
+            // The war's scene (Map11) loads, its team walks to the fight point and fights copy 101's
+            // monster over frames to its end (SecretStatus.OnFightWin), which goes to the server:
+            // the two heroes come back whole, the soldier with 80% of its HP.
+            for (int i = 0; i < 60 && realm.CopyId != 101; i++)
+                commands.Run("wait 1");
             Assert.Equal(101, realm.CopyId);
-            Assert.Equal(new[] { 0, 40, 0 }, realm.UsedHeroes.OrderBy(h => h.hero_id).Select(h => h.HP));
+            Assert.Equal(new[] { 100, 100, 80 }, realm.UsedHeroes.OrderBy(h => h.hero_type).ThenBy(h => h.hero_id).Select(h => h.HP));
             Assert.Equal(24, server.Account.Character.Strength);
+            Assert.NotNull(Launcher.Commands.Find("BattleResultPanel/Spr_Win", out _));
+            Assert.Empty(EngineHost.Exceptions);
+            // 2006 as a lost war leaves it (fallen); the formation asks its heroes again.
+            realm.UsedHeroes.Single(h => h.hero_id == 2006).HP = 0;
+            Messenger<C2SSecretHero>.Invoke(ClientNetEvent.C2SSecretHero.ToString(), new C2SSecretHero());
 
             // Copy 101 left an award chest; the map's points wait until it is opened. The chest
             // (a SecretMapAward of the map scene) asks for it as below.
@@ -343,7 +340,7 @@ namespace Game.Tests
             Assert.False(UICamera.Click(HeroBox(2006)));
             // The hero that came back goes in again with what it had left.
             Assert.True(UICamera.Click(HeroBox(1004)));
-            Assert.Equal(40, realm.OnFormation.Single().HP);
+            Assert.Equal(100, realm.OnFormation.Single().HP);
             Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
         }
     }
