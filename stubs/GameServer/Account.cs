@@ -246,6 +246,7 @@ namespace GameServer
         public readonly Handlers.SecretRealm Secret = new Handlers.SecretRealm();
         /// <summary>The friends, requests and blacklist (Handlers/Friends.cs).</summary>
         public readonly FriendsState Friends = new FriendsState();
+        public readonly CraftState Craft = new CraftState();
         /// <summary>The guilds, the character's among them (Handlers/Guild.cs).</summary>
         public readonly GuildsState Guilds = new GuildsState();
         /// <summary>Sign-ins, online chests, keys and invitations (Handlers/Awards.cs).</summary>

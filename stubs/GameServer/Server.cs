@@ -230,6 +230,7 @@ namespace GameServer
             Handlers.Activity.Register(this);
             Handlers.Payment.Register(this);
             Handlers.Awards.Register(this);
+            Handlers.Craft.Register(this);
         }
 
         /// <summary>

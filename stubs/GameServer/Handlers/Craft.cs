@@ -1,0 +1,181 @@
+// Stand-in for the game's server: the gods' war (CraftNet's C2SCraft* and C2SBeginMatch). The
+// opponents are the stand-in's own: the Robot table's robots (as the arena and the friends name
+// them, "Robot <id>"). A match begun (from Others row 1717's level, with three heroes owned or free
+// this week) is sought for MatchSeconds; then the robot nearest the character's level is found
+// (PushCraftMatchPlayer) unless the match was cancelled before. In the choice the character picks a
+// hero for each of the three places (an owned or free hero, each once; PushCraftSelectHero) and
+// confirms them (PushCraftSelectHeroConfirm). An invite goes to a friend only.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using lion.netty4.proto;
+using Newtonsoft.Json.Linq;
+using game.module.battle;
+
+namespace GameServer
+{
+    /// <summary>The character's place in the gods' war.</summary>
+    public sealed class CraftState
+    {
+        public enum Stage { Idle, Matching, Selecting, Confirmed }
+        public Stage Status;
+        /// <summary>The robot matched, 0 while none.</summary>
+        public int Opponent;
+        /// <summary>The heroes (template ids) picked, by place.</summary>
+        public readonly Dictionary<int, int> Picks = new Dictionary<int, int>();
+        /// <summary>Counts the matches begun, so that a cancelled one's timer finds nothing.</summary>
+        public int MatchNumber;
+        internal Timer Timer;
+    }
+}
+
+namespace GameServer.Handlers
+{
+    public static class Craft
+    {
+        public const int LevelRow = 1717, Heroes = 3;
+        /// <summary>How long a match is sought before a robot is found (the stand-in's own).</summary>
+        public static float MatchSeconds = 3f;
+
+        public static void Register(Server server)
+        {
+            On<C2SCraftViewPanel>(server, (c, req) => View(server));
+            On<C2SBeginMatch>(server, (c, req) => BeginMatch(server, c));
+            On<C2SCraftCancelMatch>(server, (c, req) => CancelMatch(server));
+            On<C2SCraftSelectHero>(server, (c, req) => SelectHero(server, req));
+            On<C2SCraftSelectHeroConfirm>(server, (c, req) => Confirm(server, req));
+            On<C2SCraftRecord>(server, (c, req) => new S2CCraftRecord());
+            On<C2SCraftRank>(server, (c, req) => new S2CCraftRank());
+            On<C2SCraftInvite>(server, (c, req) => Invite(server, req));
+        }
+
+        static void On<T>(Server server, Func<Connection, T, object> handler)
+        {
+            server.On<T>((c, req) =>
+            {
+                if (!c.InGame)
+                    return new Failure(RetCode.NO_PLAYER_INFO);
+                lock (server.Account.Craft)
+                    return handler(c, req);
+            });
+        }
+
+        public static object View(Server server)
+        {
+            S2CCraftViewPanel reply = new S2CCraftViewPanel();
+            reply.week_free_hero.AddRange(server.CraftWeekFreeHeroes);
+            return reply;
+        }
+
+        /// <summary>The heroes (template ids) the character may pick: owned, and this week's free.</summary>
+        public static HashSet<int> Choosable(Server server)
+        {
+            HashSet<int> heroes = new HashSet<int>(server.Account.Heroes.Select(h => h.TemplateId));
+            heroes.UnionWith(server.CraftWeekFreeHeroes);
+            return heroes;
+        }
+
+        /// <summary>Begins to seek a match; conn (null in a rule's test) hears of the robot found.</summary>
+        public static object BeginMatch(Server server, Connection conn)
+        {
+            CraftState craft = server.Account.Craft;
+            if (server.Account.Character.Level < server.Tables.Int("Others", LevelRow, "value"))
+                return new Failure(RetCode.CRAFT_LEVEL_LOW);
+            if (craft.Status != CraftState.Stage.Idle)
+                return new Failure(RetCode.CRAFT_PLAYER_STATUS_ERROR);
+            if (Choosable(server).Count < Heroes)
+                return new Failure(RetCode.CRAFT_HERO_COUNT_LOW);
+            craft.Status = CraftState.Stage.Matching;
+            int number = ++craft.MatchNumber;
+            if (conn != null)
+            {
+                craft.Timer?.Dispose();
+                craft.Timer = new Timer(_ =>
+                {
+                    PushCraftMatchPlayer found;
+                    lock (craft)
+                        found = Matched(server, number);
+                    if (found != null)
+                        conn.Push(found);
+                }, null, (int)(MatchSeconds * 1000), Timeout.Infinite);
+            }
+            return new S2CBeginMatch();
+        }
+
+        /// <summary>
+        /// The match sought as number is found: the robot nearest the character's level, the
+        /// character to pick first. Null when that match was cancelled.
+        /// </summary>
+        public static PushCraftMatchPlayer Matched(Server server, int number)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Status != CraftState.Stage.Matching || craft.MatchNumber != number)
+                return null;
+            int level = server.Account.Character.Level;
+            JObject robot = server.Tables.Rows("Robot").OfType<JObject>()
+                .OrderBy(r => Math.Abs(((int?)r["teamlevel"] ?? 1) - level)).ThenBy(r => (int)r["id"]).First();
+            craft.Status = CraftState.Stage.Selecting;
+            craft.Opponent = (int)robot["id"];
+            craft.Picks.Clear();
+            PushCraftMatchPlayer push = new PushCraftMatchPlayer { current_select_hero_player = server.Account.Character.Id };
+            push.player_id.Add(server.Account.Character.Id);
+            push.player_id.Add(craft.Opponent);
+            return push;
+        }
+
+        public static object CancelMatch(Server server)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Status != CraftState.Stage.Matching)
+                return new Failure(RetCode.CRAFT_PLAYER_STATUS_ERROR);
+            craft.Status = CraftState.Stage.Idle;
+            return new S2CCraftCancelMatch();
+        }
+
+        public static object SelectHero(Server server, C2SCraftSelectHero req)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Status != CraftState.Stage.Selecting)
+                return new Failure(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW);
+            if (!Choosable(server).Contains(req.hero_id))
+                return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
+            if (req.position_index < 0 || req.position_index >= Heroes
+                || craft.Picks.Any(p => p.Value == req.hero_id && p.Key != req.position_index))
+                return new Failure(RetCode.CRAFT_SELECT_HERO_INVALID);
+            craft.Picks[req.position_index] = req.hero_id;
+            server.PushAfterReply(new PushCraftSelectHero { hero_id = req.hero_id, position_index = req.position_index, select_index = craft.Picks.Count });
+            return new S2CCraftSelectHero();
+        }
+
+        public static object Confirm(Server server, C2SCraftSelectHeroConfirm req)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Status == CraftState.Stage.Confirmed)
+                return new Failure(RetCode.CRAFT_SELECT_HERO_FINISH);
+            if (craft.Status != CraftState.Stage.Selecting)
+                return new Failure(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW);
+            if (req.hero_id.Count == 0)
+                return new Failure(RetCode.CRAFT_SELECT_HERO_NONE);
+            if (req.hero_id.Count != craft.Picks.Count || req.hero_id.Any(h => !craft.Picks.ContainsValue(h)))
+                return new Failure(RetCode.CRAFT_SELECT_HERO_INVALID);
+            craft.Status = CraftState.Stage.Confirmed;
+            PushCraftSelectHeroConfirm push = new PushCraftSelectHeroConfirm();
+            push.hero_id.AddRange(req.hero_id);
+            server.PushAfterReply(push);
+            return new S2CCraftSelectHeroConfirm();
+        }
+
+        public static object Invite(Server server, C2SCraftInvite req)
+        {
+            if (!server.Account.Friends.Friends.Contains(req.target_player_id))
+                return new Failure(RetCode.CRAFT_PLAYER_NOT_EXIST);
+            if (server.Account.Character.Level < server.Tables.Int("Others", LevelRow, "value"))
+                return new Failure(RetCode.CRAFT_LEVEL_LOW);
+            JObject robot = Friends.Robot(server, req.target_player_id);
+            if (((int?)robot["teamlevel"] ?? 1) < server.Tables.Int("Others", LevelRow, "value"))
+                return new Failure(RetCode.CRAFT_INVITE_PLAYER_LEVEL_LOW);
+            return new S2CCraftInvite();
+        }
+    }
+}
