@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using game.module.battle;
+using GameServer;
+using GameServer.Handlers;
+using lion.netty4.proto;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The gods' war (issue 17): from the town's PvP building by clicks, a match begun and cancelled
+    // in the launcher's loop against the server stand-in, and the server's rules of the match, the
+    // choice of heroes and the invite (Handlers/Craft.cs; Others 1717: level 10).
+    public class GodsWarJobTests : IDisposable
+    {
+        readonly Server server = Server.Start(0, 0);
+
+        public GodsWarJobTests()
+        {
+            Account account = server.Account;
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10 };
+            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1001 });
+            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1002 });
+            server.CraftWeekFreeHeroes.Add(1004);
+        }
+
+        public void Dispose() => server.Stop();
+
+        static RetCode? Refused(object reply) => (reply as Failure)?.RetCode;
+
+        [Fact]
+        public void FromTheTownAMatchCancelledReturnsToTheMainPanel()
+        {
+            using (JobTown town = new JobTown(server, true))
+            {
+                town.Loopback<C2SCraftViewPanel>(ClientNetEvent.C2SCraftViewPanel);
+                town.Loopback<C2SBeginMatch>(ClientNetEvent.C2SBeginMatch);
+                town.Loopback<C2SCraftCancelMatch>(ClientNetEvent.C2SCraftCancelMatch);
+                Character ch = server.Account.Character;
+                NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
+                Singleton<SecretCore>.Instance.m_pMatchType = MatchType.None;
+
+                town.Run("click Lobby" + (int)PartType.Pvp, "wait 0.5", "click Btn_GodsWar", "wait 0.5");
+                Assert.Equal(new[] { 1004 }, Singleton<SecretCore>.Instance.FreeWeekHeroList);
+                GodsWarMainPanel panel = UIManager.mInstance.GetTarget<GodsWarMainPanel>(HudType.GodsWarMainPanel);
+                Assert.True(panel.m_pBtnMatch.gameObject.activeSelf);
+
+                town.Run("click m_pBtnMatch", "wait 0.5");
+                Assert.Equal(CraftState.Stage.Matching, server.Account.Craft.Status);
+                Assert.True(panel.m_pMatching.activeSelf);
+                Assert.False(panel.m_pBtnMatch.gameObject.activeSelf);
+
+                town.Run("click m_pBtnCancelMatch", "wait 0.5");
+                Assert.Equal(CraftState.Stage.Idle, server.Account.Craft.Status);
+                Assert.Equal(MatchType.None, Singleton<SecretCore>.Instance.m_pMatchType);
+                Assert.False(panel.m_pMatching.activeSelf);
+                Assert.True(panel.m_pBtnMatch.gameObject.activeSelf);
+                Assert.Empty(town.Refused);
+            }
+        }
+
+        [Fact]
+        public void AMatchNeedsTheLevelAndThreeHeroesAndFindsTheNearestRobot()
+        {
+            server.Account.Character.Level = 9;
+            Assert.Equal(RetCode.CRAFT_LEVEL_LOW, Refused(Craft.BeginMatch(server, null)));
+            server.Account.Character.Level = 10;
+            server.CraftWeekFreeHeroes.Clear();
+            Assert.Equal(RetCode.CRAFT_HERO_COUNT_LOW, Refused(Craft.BeginMatch(server, null)));
+            server.CraftWeekFreeHeroes.Add(1004);
+            Assert.IsType<S2CBeginMatch>(Craft.BeginMatch(server, null));
+            Assert.Equal(RetCode.CRAFT_PLAYER_STATUS_ERROR, Refused(Craft.BeginMatch(server, null)));
+
+            // A cancelled match's robot is not found; the next one's is (Robot 1002, teamlevel 10).
+            Assert.IsType<S2CCraftCancelMatch>(Craft.CancelMatch(server));
+            Assert.Equal(RetCode.CRAFT_PLAYER_STATUS_ERROR, Refused(Craft.CancelMatch(server)));
+            Assert.Null(Craft.Matched(server, server.Account.Craft.MatchNumber));
+            Craft.BeginMatch(server, null);
+            PushCraftMatchPlayer found = Craft.Matched(server, server.Account.Craft.MatchNumber);
+            Assert.Equal(new[] { server.Account.Character.Id, 1002 }, found.player_id);
+            Assert.Equal(CraftState.Stage.Selecting, server.Account.Craft.Status);
+        }
+
+        [Fact]
+        public void HeroesArePickedOnceEachFromThoseOwnedOrFreeThenConfirmed()
+        {
+            object Pick(int hero, int place) => Craft.SelectHero(server, new C2SCraftSelectHero { hero_id = hero, position_index = place });
+            C2SCraftSelectHeroConfirm Confirm(params int[] heroes) { var c = new C2SCraftSelectHeroConfirm(); c.hero_id.AddRange(heroes); return c; }
+
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW, Refused(Pick(1001, 0)));
+            Craft.BeginMatch(server, null);
+            Craft.Matched(server, server.Account.Craft.MatchNumber);
+            Assert.Equal(RetCode.CRAFT_HERO_NOT_EXIST, Refused(Pick(1005, 0)));
+            Assert.IsType<S2CCraftSelectHero>(Pick(1001, 0));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Pick(1001, 1)));
+            Assert.IsType<S2CCraftSelectHero>(Pick(1004, 1));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_NONE, Refused(Craft.Confirm(server, Confirm())));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Craft.Confirm(server, Confirm(1001, 1002))));
+            Assert.IsType<S2CCraftSelectHeroConfirm>(Craft.Confirm(server, Confirm(1001, 1004)));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_FINISH, Refused(Craft.Confirm(server, Confirm(1001, 1004))));
+
+            // An invite goes to a friend only.
+            Assert.Equal(RetCode.CRAFT_PLAYER_NOT_EXIST, Refused(Craft.Invite(server, new C2SCraftInvite { target_player_id = 1002 })));
+            server.Account.Friends.Befriend(1002);
+            Assert.IsType<S2CCraftInvite>(Craft.Invite(server, new C2SCraftInvite { target_player_id = 1002 }));
+        }
+    }
+}
