@@ -20,8 +20,8 @@ namespace Game.Tests
         {
             Account account = server.Account;
             account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 10 };
-            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1001 });
-            account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = 1002 });
+            foreach (int hero in new[] { 1001, 1002, 1201, 1202 })
+                account.Heroes.Add(new GameServer.Hero { Id = account.NewId(), TemplateId = hero });
             server.CraftWeekFreeHeroes.Add(1004);
         }
 
@@ -61,14 +61,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMatchNeedsTheLevelAndThreeHeroesAndFindsTheNearestRobot()
+        public void AMatchNeedsTheLevelAndFiveHeroesAndFindsTheNearestRobot()
         {
             server.Account.Character.Level = 9;
             Assert.Equal(RetCode.CRAFT_LEVEL_LOW, Refused(Craft.BeginMatch(server, null)));
             server.Account.Character.Level = 10;
             server.CraftWeekFreeHeroes.Clear();
+            server.Account.Heroes.RemoveAt(0);
             Assert.Equal(RetCode.CRAFT_HERO_COUNT_LOW, Refused(Craft.BeginMatch(server, null)));
-            server.CraftWeekFreeHeroes.Add(1004);
+            server.CraftWeekFreeHeroes.AddRange(new[] { 1004, 1005 });
             Assert.IsType<S2CBeginMatch>(Craft.BeginMatch(server, null));
             Assert.Equal(RetCode.CRAFT_PLAYER_STATUS_ERROR, Refused(Craft.BeginMatch(server, null)));
 
@@ -82,23 +83,39 @@ namespace Game.Tests
             Assert.Equal(CraftState.Stage.Selecting, server.Account.Craft.Status);
         }
 
+        // The draft: the character's turns 0, 2, 4 (places 0, 1-2, 3-4), the robot's between them
+        // (the Hero table's first heroes not taken: 1001 is the character's, so 1002 and 1004 first).
         [Fact]
-        public void HeroesArePickedOnceEachFromThoseOwnedOrFreeThenConfirmed()
+        public void HeroesAreDraftedInTurnsEachOnceThenTheBattleStarts()
         {
             object Pick(int hero, int place) => Craft.SelectHero(server, new C2SCraftSelectHero { hero_id = hero, position_index = place });
-            C2SCraftSelectHeroConfirm Confirm(params int[] heroes) { var c = new C2SCraftSelectHeroConfirm(); c.hero_id.AddRange(heroes); return c; }
+            object Confirm(params int[] heroes) { var c = new C2SCraftSelectHeroConfirm(); c.hero_id.AddRange(heroes); return Craft.Confirm(server, c); }
+            CraftState craft = server.Account.Craft;
 
             Assert.Equal(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW, Refused(Pick(1001, 0)));
             Craft.BeginMatch(server, null);
-            Craft.Matched(server, server.Account.Craft.MatchNumber);
+            Craft.Matched(server, craft.MatchNumber);
             Assert.Equal(RetCode.CRAFT_HERO_NOT_EXIST, Refused(Pick(1005, 0)));
-            Assert.IsType<S2CCraftSelectHero>(Pick(1001, 0));
             Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Pick(1001, 1)));
-            Assert.IsType<S2CCraftSelectHero>(Pick(1004, 1));
-            Assert.Equal(RetCode.CRAFT_SELECT_HERO_NONE, Refused(Craft.Confirm(server, Confirm())));
-            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Craft.Confirm(server, Confirm(1001, 1002))));
-            Assert.IsType<S2CCraftSelectHeroConfirm>(Craft.Confirm(server, Confirm(1001, 1004)));
-            Assert.Equal(RetCode.CRAFT_SELECT_HERO_FINISH, Refused(Craft.Confirm(server, Confirm(1001, 1004))));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_NONE, Refused(Confirm()));
+            Assert.IsType<S2CCraftSelectHero>(Pick(1001, 0));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Confirm(1002)));
+            Assert.IsType<S2CCraftSelectHeroConfirm>(Confirm(1001));
+            Assert.Equal(new[] { 1002, 1004 }, craft.Robots);
+            Assert.Equal(2, craft.Turn);
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Pick(1002, 1)));
+            Pick(1201, 1);
+            Pick(1202, 2);
+            Confirm(1201, 1202);
+            Assert.Equal(RetCode.CRAFT_HERO_NOT_EXIST, Refused(Pick(3001, 3)));
+            server.CraftWeekFreeHeroes.AddRange(new[] { 3001, 3002 });
+            Pick(3001, 3);
+            Pick(3002, 4);
+            Assert.IsType<S2CCraftSelectHeroConfirm>(Confirm(3001, 3002));
+            Assert.Equal(CraftState.Stage.Confirmed, craft.Status);
+            Assert.Equal(new[] { 1001, 1201, 1202, 3001, 3002 }, craft.Mine);
+            Assert.Equal(new[] { 1002, 1004, 1005, 1211, 1212 }, craft.Robots);
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_FINISH, Refused(Confirm(3001, 3002)));
 
             // An invite goes to a friend only.
             Assert.Equal(RetCode.CRAFT_PLAYER_NOT_EXIST, Refused(Craft.Invite(server, new C2SCraftInvite { target_player_id = 1002 })));

@@ -2,9 +2,13 @@
 // opponents are the stand-in's own: the Robot table's robots (as the arena and the friends name
 // them, "Robot <id>"). A match begun (from Others row 1717's level, with three heroes owned or free
 // this week) is sought for MatchSeconds; then the robot nearest the character's level is found
-// (PushCraftMatchPlayer) unless the match was cancelled before. In the choice the character picks a
-// hero for each of the three places (an owned or free hero, each once; PushCraftSelectHero) and
-// confirms them (PushCraftSelectHeroConfirm). An invite goes to a friend only.
+// (PushCraftMatchPlayer) unless the match was cancelled before. Then the two sides draft five heroes
+// each in six turns, as GodsWarChoseHeroPanel shows them: the character (the left side, first)
+// places 0, the robot 0-1, the character 1-2, the robot 2-3, the character 3-4, the robot 4. The
+// character picks owned or free heroes (PushCraftSelectHero) and confirms the turn's places
+// (PushCraftSelectHeroConfirm); a hero confirmed by either side is taken. The robot takes the Hero
+// table's heroes not taken, in order; after the last turn the battle starts (PushCraftMatchStatus
+// op_type 3). An invite goes to a friend only.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,8 +26,10 @@ namespace GameServer
         public Stage Status;
         /// <summary>The robot matched, 0 while none.</summary>
         public int Opponent;
-        /// <summary>The heroes (template ids) picked, by place.</summary>
+        /// <summary>The draft's turn (0-5), the heroes picked in this turn by place, and those taken.</summary>
+        public int Turn;
         public readonly Dictionary<int, int> Picks = new Dictionary<int, int>();
+        public readonly List<int> Mine = new List<int>(), Robots = new List<int>();
         /// <summary>Counts the matches begun, so that a cancelled one's timer finds nothing.</summary>
         public int MatchNumber;
         internal Timer Timer;
@@ -34,7 +40,9 @@ namespace GameServer.Handlers
 {
     public static class Craft
     {
-        public const int LevelRow = 1717, Heroes = 3;
+        public const int LevelRow = 1717, Heroes = 5;
+        /// <summary>Each turn's places; even turns are the character's, odd ones the robot's.</summary>
+        public static readonly int[][] TurnPlaces = { new[] { 0 }, new[] { 0, 1 }, new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 4 }, new[] { 4 } };
         /// <summary>How long a match is sought before a robot is found (the stand-in's own).</summary>
         public static float MatchSeconds = 3f;
 
@@ -118,6 +126,9 @@ namespace GameServer.Handlers
             craft.Status = CraftState.Stage.Selecting;
             craft.Opponent = (int)robot["id"];
             craft.Picks.Clear();
+            craft.Mine.Clear();
+            craft.Robots.Clear();
+            craft.Turn = 0;
             PushCraftMatchPlayer push = new PushCraftMatchPlayer { current_select_hero_player = server.Account.Character.Id };
             push.player_id.Add(server.Account.Character.Id);
             push.player_id.Add(craft.Opponent);
@@ -136,16 +147,21 @@ namespace GameServer.Handlers
         public static object SelectHero(Server server, C2SCraftSelectHero req)
         {
             CraftState craft = server.Account.Craft;
-            if (craft.Status != CraftState.Stage.Selecting)
+            if (craft.Status != CraftState.Stage.Selecting || craft.Turn % 2 != 0)
                 return new Failure(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW);
             if (!Choosable(server).Contains(req.hero_id))
                 return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
-            if (req.position_index < 0 || req.position_index >= Heroes
+            if (!TurnPlaces[craft.Turn].Contains(req.position_index) || Taken(craft).Contains(req.hero_id)
                 || craft.Picks.Any(p => p.Value == req.hero_id && p.Key != req.position_index))
                 return new Failure(RetCode.CRAFT_SELECT_HERO_INVALID);
             craft.Picks[req.position_index] = req.hero_id;
-            server.PushAfterReply(new PushCraftSelectHero { hero_id = req.hero_id, position_index = req.position_index, select_index = craft.Picks.Count });
+            server.PushAfterReply(new PushCraftSelectHero { hero_id = req.hero_id, position_index = req.position_index, select_index = craft.Turn });
             return new S2CCraftSelectHero();
+        }
+
+        static HashSet<int> Taken(CraftState craft)
+        {
+            return new HashSet<int>(craft.Mine.Concat(craft.Robots));
         }
 
         public static object Confirm(Server server, C2SCraftSelectHeroConfirm req)
@@ -153,17 +169,55 @@ namespace GameServer.Handlers
             CraftState craft = server.Account.Craft;
             if (craft.Status == CraftState.Stage.Confirmed)
                 return new Failure(RetCode.CRAFT_SELECT_HERO_FINISH);
-            if (craft.Status != CraftState.Stage.Selecting)
+            if (craft.Status != CraftState.Stage.Selecting || craft.Turn % 2 != 0)
                 return new Failure(RetCode.CRAFT_SELECT_HERO_NOT_ALLOW);
             if (req.hero_id.Count == 0)
                 return new Failure(RetCode.CRAFT_SELECT_HERO_NONE);
-            if (req.hero_id.Count != craft.Picks.Count || req.hero_id.Any(h => !craft.Picks.ContainsValue(h)))
+            int[] places = TurnPlaces[craft.Turn];
+            if (req.hero_id.Count != places.Length || places.Any(p => !craft.Picks.ContainsKey(p))
+                || req.hero_id.Any(h => !craft.Picks.ContainsValue(h)))
                 return new Failure(RetCode.CRAFT_SELECT_HERO_INVALID);
-            craft.Status = CraftState.Stage.Confirmed;
-            PushCraftSelectHeroConfirm push = new PushCraftSelectHeroConfirm();
-            push.hero_id.AddRange(req.hero_id);
-            server.PushAfterReply(push);
+            craft.Mine.AddRange(places.Select(p => craft.Picks[p]));
+            EndTurn(server, craft, places.Select(p => craft.Picks[p]));
+
+            // The robot's turn: the Hero table's heroes not taken, in order.
+            places = TurnPlaces[craft.Turn];
+            List<int> robotPicks = server.Tables.Rows("Hero").OfType<JObject>().Select(r => (int)r["id"])
+                .Where(id => id < 10000 && !Taken(craft).Contains(id)).OrderBy(id => id).Take(places.Length).ToList();
+            for (int i = 0; i < robotPicks.Count; i++)
+                server.PushAfterReply(new PushCraftSelectHero { hero_id = robotPicks[i], position_index = places[i], select_index = craft.Turn });
+            craft.Robots.AddRange(robotPicks);
+            EndTurn(server, craft, robotPicks);
+            if (craft.Turn == TurnPlaces.Length)
+            {
+                craft.Status = CraftState.Stage.Confirmed;
+                PushCraftMatchStatus start = new PushCraftMatchStatus { op_type = 3 };
+                start.match_player.Add(Side(server, server.Account.Character.Id, server.Account.Character.Name, server.Account.Character.Level, craft.Mine));
+                JObject robot = Friends.Robot(server, craft.Opponent);
+                start.match_player.Add(Side(server, craft.Opponent, "Robot " + craft.Opponent, (int?)robot["teamlevel"] ?? 1, craft.Robots));
+                server.PushAfterReply(start);
+            }
             return new S2CCraftSelectHeroConfirm();
+        }
+
+        static void EndTurn(Server server, CraftState craft, IEnumerable<int> heroes)
+        {
+            PushCraftSelectHeroConfirm push = new PushCraftSelectHeroConfirm { select_index = craft.Turn };
+            push.hero_id.AddRange(heroes);
+            server.PushAfterReply(push);
+            craft.Picks.Clear();
+            craft.Turn++;
+        }
+
+        static BeanCraftMatchPlayer Side(Server server, int id, string name, int level, List<int> heroes)
+        {
+            BeanCraftMatchPlayer side = new BeanCraftMatchPlayer { player_id = id, name = name, level = level };
+            foreach (int hero in heroes)
+            {
+                GameServer.Hero owned = server.Account.Heroes.FirstOrDefault(h => h.TemplateId == hero && id == server.Account.Character.Id);
+                side.heros.Add(new game.module.question.IOHeroSimpleInfo { template_id = hero, level = owned?.Level ?? level });
+            }
+            return side;
         }
 
         public static object Invite(Server server, C2SCraftInvite req)
