@@ -136,6 +136,8 @@ namespace GameServer.Handlers
                 is_online = true,
                 gift_strength = f.Gifted.Contains(id),
                 has_strength = f.ToCollect.Contains(id) ? 1 : 0,
+                // A friend of the gods' war's level may be invited to it (Handlers/Craft.cs).
+                can_craft = ((int?)row["teamlevel"] ?? 1) >= server.Tables.Int("Others", Craft.LevelRow, "value"),
             };
         }
 
