@@ -84,7 +84,7 @@ namespace Game.Tests
         }
 
         // The draft: the character's turns 0, 2, 4 (places 0, 1-2, 3-4), the robot's between them
-        // (the Hero table's first heroes not taken: 1001 is the character's, so 1002 and 1004 first).
+        // (the Hero table's first heroes not taken that the character cannot pick: 1005 and 1211 first).
         [Fact]
         public void HeroesAreDraftedInTurnsEachOnceThenTheBattleStarts()
         {
@@ -101,9 +101,9 @@ namespace Game.Tests
             Assert.IsType<S2CCraftSelectHero>(Pick(1001, 0));
             Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Confirm(1002)));
             Assert.IsType<S2CCraftSelectHeroConfirm>(Confirm(1001));
-            Assert.Equal(new[] { 1002, 1004 }, craft.Robots);
+            Assert.Equal(new[] { 1005, 1211 }, craft.Robots);
             Assert.Equal(2, craft.Turn);
-            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Pick(1002, 1)));
+            Assert.Equal(RetCode.CRAFT_SELECT_HERO_INVALID, Refused(Pick(1001, 1)));
             Pick(1201, 1);
             Pick(1202, 2);
             Confirm(1201, 1202);
@@ -114,7 +114,7 @@ namespace Game.Tests
             Assert.IsType<S2CCraftSelectHeroConfirm>(Confirm(3001, 3002));
             Assert.Equal(CraftState.Stage.Confirmed, craft.Status);
             Assert.Equal(new[] { 1001, 1201, 1202, 3001, 3002 }, craft.Mine);
-            Assert.Equal(new[] { 1002, 1004, 1005, 1211, 1212 }, craft.Robots);
+            Assert.Equal(new[] { 1005, 1211, 1212, 1901, 1902 }, craft.Robots);
             Assert.Equal(RetCode.CRAFT_SELECT_HERO_FINISH, Refused(Confirm(3001, 3002)));
 
             // An invite goes to a friend only.

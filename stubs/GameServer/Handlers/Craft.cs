@@ -7,7 +7,7 @@
 // places 0, the robot 0-1, the character 1-2, the robot 2-3, the character 3-4, the robot 4. The
 // character picks owned or free heroes (PushCraftSelectHero) and confirms the turn's places
 // (PushCraftSelectHeroConfirm); a hero confirmed by either side is taken. The robot takes the Hero
-// table's heroes not taken, in order; after the last turn the battle starts (PushCraftMatchStatus
+// table's heroes not taken, in order, those the character cannot pick first; after the last turn the battle starts (PushCraftMatchStatus
 // op_type 3). An invite goes to a friend only.
 using System;
 using System.Collections.Generic;
@@ -180,10 +180,11 @@ namespace GameServer.Handlers
             craft.Mine.AddRange(places.Select(p => craft.Picks[p]));
             EndTurn(server, craft, places.Select(p => craft.Picks[p]));
 
-            // The robot's turn: the Hero table's heroes not taken, in order.
+            // The robot's turn: the Hero table's heroes not taken, in order, those the character cannot pick first.
             places = TurnPlaces[craft.Turn];
             List<int> robotPicks = server.Tables.Rows("Hero").OfType<JObject>().Select(r => (int)r["id"])
-                .Where(id => id < 10000 && !Taken(craft).Contains(id)).OrderBy(id => id).Take(places.Length).ToList();
+                .Where(id => id < 10000 && !Taken(craft).Contains(id))
+                .OrderBy(id => Choosable(server).Contains(id)).ThenBy(id => id).Take(places.Length).ToList();
             for (int i = 0; i < robotPicks.Count; i++)
                 server.PushAfterReply(new PushCraftSelectHero { hero_id = robotPicks[i], position_index = places[i], select_index = craft.Turn });
             craft.Robots.AddRange(robotPicks);
