@@ -231,6 +231,7 @@ namespace GameServer
             Handlers.Payment.Register(this);
             Handlers.Awards.Register(this);
             Handlers.Pvp.Register(this);
+            Handlers.Craft.Register(this);
         }
 
         /// <summary>
