@@ -500,6 +500,26 @@ namespace Launcher
                 scene.secretMapAwardList.Add(chest);
             }
             root.SetActive(true);
+            // The map view's UI: the difficulty panel (SecretDifficultyPanel), whose choice of the
+            // SecretMap row (its page switch, a prefab under Obj_Title) tells SecretScene the points.
+            GameObject ui = new GameObject("SecretUI");
+            ui.SetActive(false);
+            ui.AddComponent<UIRoot>();
+            GameObject panelObject = Child(ui, "SecretDifficultyPanel");
+            SecretDifficultyPanel panel = panelObject.AddComponent<SecretDifficultyPanel>();
+            panel.Spr_Mask = Child(panelObject, "Spr_Mask").AddComponent<UISprite>();
+            panel.Spr_Close = Button(panelObject, "Spr_Close").GetComponent<UISprite>();
+            panel.Btn_title = Button(panelObject, "Btn_title").GetComponent<UISprite>();
+            panel.Lab_title = Label(panelObject, "Btn_title/Lab_title");
+            panel.Spr_Direc = Child(panelObject, "Btn_title/Spr_Direc").AddComponent<UISprite>();
+            panel.Obj_Title = Child(panelObject, "Obj_Title").transform;
+            panel.Obj_DescInfo = Child(panelObject, "Obj_DescInfo");
+            panel.Lab_desc = Label(panelObject, "Obj_DescInfo/Lab_desc");
+            panel.scrollBar = Child(panelObject, "Obj_DescInfo/scrollBar").AddComponent<UIScrollBar>();
+            panel.scrollView = Child(panelObject, "Obj_DescInfo/scrollView").AddComponent<UIScrollView>();
+            panel.scrollView.gameObject.AddComponent<UIPanel>();
+            // Shown in the map view only (SecretScene's listeners are there then).
+            ui.SetActive(!Singleton<SecretFormationCore>.Instance.isBattle);
             // The helper that keeps a hero's skill from starting while the player aims it.
             new GameObject("BattleHelper").AddComponent<BattleHelper>();
             // The pause of the scene while a big skill shows (PauseShow), which each effect's start asks.

@@ -26,6 +26,7 @@ public class SecretMapStatus : PartBase<SecretMapType>
         // The listener stays until OnExit, so every reply while in this state opens the panel
         // again.
         Messenger<S2CViewEnemyInvade>.AddListener(ServerNetEvent.S2CViewEnemyInvade.ToString(), ReceiveS2CViewEnemyInvade);
+        Messenger.AddListener(SecretMapChannel.Get(SecretMapMsg.SecretGoToSence), OnSecretGoToSenceHandler);
         Singleton<SecretCore>.Instance.SendViewEnemyInvade();
         Messenger<game.module.secret.C2SListSecret>.Invoke(ClientNetEvent.C2SListSecret.ToString(), new game.module.secret.C2SListSecret());
     }
@@ -37,6 +38,16 @@ public class SecretMapStatus : PartBase<SecretMapType>
         panel.ChangeData(msg);
     }
 
+    // The realm's state is in (SecretFormationCore): the map scene opens as the map view, unless
+    // it is the map view already (its StatusSetting enters this state again as it loads).
+    private void OnSecretGoToSenceHandler()
+    {
+        if (!Singleton<SecretFormationCore>.Instance.isBattle && SingletonUnity<SecretScene>.Instance != null)
+            return;
+        Singleton<SecretFormationCore>.Instance.isBattle = false;
+        ApplicationHelper.LoadLevel(CodeString.SecretMap);
+    }
+
     public override void Update()
     {
         base.Update();
@@ -46,6 +57,7 @@ public class SecretMapStatus : PartBase<SecretMapType>
     {
         base.OnExit();
         Messenger<S2CViewEnemyInvade>.RemoveListener(ServerNetEvent.S2CViewEnemyInvade.ToString(), ReceiveS2CViewEnemyInvade);
+        Messenger.RemoveListener(SecretMapChannel.Get(SecretMapMsg.SecretGoToSence), OnSecretGoToSenceHandler);
     }
 
     public override void SetParams(params object[] args)
