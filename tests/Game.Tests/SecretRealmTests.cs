@@ -147,203 +147,98 @@ namespace Game.Tests
         }
     }
 
-    // The formation in the launcher's scene against the server stand-in. The start does not reach
-    // the main town yet, so the test plays the socket (as HeroesJobTests does): each request the
-    // client sends goes to the server's game port, and the reply with the pushes written after it
-    // goes to the client's listeners as MessageDispatcher hands them on.
+    // The secret realm from the main town by clicks: the town's building opens the map scene (Map11's
+    // map view, SecretMap 1's points 101|102|103); point 0's preview and formation, the war fought by
+    // the battle code to its end, the chest it leaves; point 1's war quit from the pause panel (a loss:
+    // its members fall), and point 1's formation again, where the fallen hero is kept out and the
+    // fallen soldier is revived for diamonds.
     public class SecretRealmJobTests : System.IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly System.Net.Sockets.TcpClient socket = new System.Net.Sockets.TcpClient();
-        readonly StringWriter output = new StringWriter();
-        readonly System.Collections.Generic.List<System.Action> unlisten = new System.Collections.Generic.List<System.Action>();
-        readonly Launcher.Commands commands;
+        readonly JobTown town;
 
         public SecretRealmJobTests()
         {
-            EngineHost.Reset();
             Account account = server.Account;
-            account.SessionId = 7;
-            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now(), Diamond = 25 };
-            foreach (int hero in new[] { 1004, 2006, 1005 })
+            account.Character = new Character { Id = account.NewId(), Name = "tester", Level = 5, Strength = 30, StrengthTime = Stamina.Now(), Diamond = 25, Icon = server.Tables.FirstId("BaseHeadCircle") };
+            foreach (int hero in new[] { 1004, 2006 })
                 account.Heroes.Add(Heroes.NewHero(server, hero));
-            socket.Connect(Server.Address, server.GamePort);
-            Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 }, false);
-            NetData.LoginPort = server.LoginPort;
-            NetData.GamePort = server.GamePort;
-            commands = new Launcher.Commands(output) { FixedDelta = 0.05f };
-            Launcher.Scene.Build();
-            // The login screen's first round trips (real sockets) are let through before the test.
-            for (int i = 0; i < 10; i++) { System.Threading.Thread.Sleep(30); commands.Run("wait 0.1"); }
-            Forward<C2SSecretWar>(ClientNetEvent.C2SSecretWar);
-            Forward<C2SSecretHero>(ClientNetEvent.C2SSecretHero);
-            Forward<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero);
-            Forward<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation);
-            Forward<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd);
-            Forward<C2SListSecret>(ClientNetEvent.C2SListSecret);
-            Forward<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
-            Forward<C2SSecretNpcResurrect>(ClientNetEvent.C2SSecretNpcResurrect);
-            Forward<C2SSecretRandomAward>(ClientNetEvent.C2SSecretRandomAward);
-            // What the town keeps of the base info.
-            NetData.mPlayerData = new PlayerData { mLevel = 5, mEnergy = 30, mDiamond = 25, mGuildID = -1, mIcon = "1" };
-            Singleton<PlayerCore>.Instance.InitHeroConfig();
-            Singleton<ModuleGuideManager>.Instance.CurrentStep = -1;
-        }
-
-        void Forward<T>(ClientNetEvent code)
-        {
-            Callback<T> send = m => Ask(code, m);
-            Messenger<T>.AddListener(code.ToString(), send);
-            unlisten.Add(() => Messenger<T>.RemoveListener(code.ToString(), send));
+            town = new JobTown(server, true);
+            town.Loopback<C2SViewEnemyInvade>(ClientNetEvent.C2SViewEnemyInvade);
+            town.Loopback<C2SListSecret>(ClientNetEvent.C2SListSecret);
+            town.Loopback<C2SSecretWar>(ClientNetEvent.C2SSecretWar);
+            town.Loopback<C2SSecretHero>(ClientNetEvent.C2SSecretHero);
+            town.Loopback<C2SSecretUsedHero>(ClientNetEvent.C2SSecretUsedHero);
+            town.Loopback<C2SSecretFormation>(ClientNetEvent.C2SSecretFormation);
+            town.Loopback<C2SSecretWarEnd>(ClientNetEvent.C2SSecretWarEnd);
+            town.Loopback<C2SSecretRandomAward>(ClientNetEvent.C2SSecretRandomAward);
+            town.Loopback<C2SSecretNpcResurrect>(ClientNetEvent.C2SSecretNpcResurrect);
         }
 
         public void Dispose()
         {
-            unlisten.ForEach(remove => remove());
-            socket.Close();
+            town.Dispose();
             server.Stop();
         }
 
-        void Ask(ClientNetEvent code, object request, bool deliver = true)
+        /// <summary>The point's preview, then its formation (the tab's grids go at the frame's end).</summary>
+        void Formation(string point)
         {
-            MemoryStream body = new MemoryStream();
-            ProtoBuf.Serializer.NonGeneric.Serialize(body, request);
-            byte[] frame = new byte[body.Length + 10];
-            int index = 0;
-            CryptHandler.Write((int)body.Length + CryptHandler.ComputeSize((int)code), frame, ref index);
-            CryptHandler.Write((int)code, frame, ref index);
-            body.ToArray().CopyTo(frame, index);
-            System.Net.Sockets.NetworkStream stream = socket.GetStream();
-            stream.Write(frame, 0, index + (int)body.Length);
-            bool replied = false;
-            while (!replied || socket.Client.Poll(20000, System.Net.Sockets.SelectMode.SelectRead))
-            {
-                byte[] message = new byte[ReadVarint(stream)];
-                for (int got = 0; got < message.Length;)
-                    got += stream.Read(message, got, message.Length - got);
-                int at = 0;
-                ServerNetEvent replyCode = (ServerNetEvent)CryptHandler.Read(message, ref at);
-                int ret = CryptHandler.Read(message, ref at);
-                replied |= (int)replyCode == (int)code + 1;
-                System.Type type = typeof(S2CSecretWar).Assembly.GetTypes().FirstOrDefault(t => t.Name == replyCode.ToString() && t.Namespace != null && t.Namespace.StartsWith("game.module"));
-                if (!deliver || ret != 0 || type == null)
-                    continue;
-                try { Messenger<object>.Invoke(replyCode.ToString(), ProtoBuf.Serializer.NonGeneric.Deserialize(type, new MemoryStream(message, at, message.Length - at))); }
-                catch (System.Exception e) { EngineHost.Exceptions.Add(e); }
-            }
+            town.Run("click " + point, "wait 0.5", "click BattleInfoPreviewPanel/Btn_Ok", "wait 0.5");
         }
 
-        static int ReadVarint(Stream stream)
+        string Shown()
         {
-            int value = 0;
-            for (int shift = 0; ; shift += 7)
-            {
-                int b = stream.ReadByte();
-                value |= (b & 0x7F) << shift;
-                if (b < 0x80) return value;
-            }
-        }
-
-        /// <summary>The hero's box in the hero tab (the newest grid: a tab's old grids go at the frame's end).</summary>
-        GameObject HeroBox(int hero)
-        {
-            return Launcher.Commands.Find("SecretHeroFormationPanel/SV_MemberContent", out _).transform.Cast<Transform>()
-                .Where(grid => grid.name.StartsWith("HeroGrid"))
-                .Last(grid => grid.Find("HeroBox(Clone)/Spr_Icon").GetComponent<UISprite>().spriteName == "hero_" + hero)
-                .Find("HeroBox(Clone)").gameObject;
-        }
-
-        /// <summary>The box of the soldier with that npc number (SoldierList's soldier (n-1)/2, grid (n-1)%2).</summary>
-        GameObject SoldierBox(int npc)
-        {
-            SecretHeroFormationPanel.Instance.tabMenu.SelectByIndex(1);
-            commands.Run("wait 0.1"); // the hero tab's grids go at the frame's end
-            Transform content = Launcher.Commands.Find("SecretHeroFormationPanel/SV_MemberContent", out _).transform
-                .Cast<Transform>().Where(t => t.name.StartsWith("SoldierContent")).ElementAt((npc - 1) / 2);
-            return content.Cast<Transform>().Where(t => t.name.StartsWith("SoldierGrid")).ElementAt((npc - 1) % 2).Find("HeroBox(Clone)").gameObject;
-        }
-
-        string Show(string path)
-        {
-            output.GetStringBuilder().Clear();
-            bool ok = commands.Run("show " + path);
-            if (!ok) File.WriteAllText("/tmp/j13/show.txt", output.ToString() + string.Join("\n", EngineHost.Exceptions.Select(e => e.GetType().Name + e.Message + e.StackTrace.Split('\n')[0] + e.StackTrace.Split('\n').Skip(1).FirstOrDefault())));
-            Assert.True(ok);
-            return output.ToString();
+            town.Output.GetStringBuilder().Clear();
+            town.Run("show UI Root");
+            return town.Output.ToString();
         }
 
         [Fact]
-        public void AHeroThatFellInTheWarIsKeptOutOfTheNextFormation()
+        public void AHeroThatFellInAWarIsKeptOutOfTheNextFormation()
         {
+            Character ch = server.Account.Character;
+            NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mEnergy = ch.Strength, mDiamond = ch.Diamond, mIcon = ch.Icon.ToString(), mGuildID = -1 };
+            town.ListHeroes();
+            Singleton<GameStatus>.Instance.Go(PartType.Lobby);
             SecretRealm realm = server.Account.Secret;
-            Ask(ClientNetEvent.C2SListHero, new C2SListHero());
 
-            // The first point of SecretMap 1, confirmed on the map (SecretMapButton).
-            Singleton<SecretFormationCore>.Instance.CurSecretMapId = 1;
-            Singleton<SecretFormationCore>.Instance.CurSecretId = 101;
-            SecretHeroFormationPanel.Instance.Show(0);
-            commands.Run("wait 0.5");
-            Assert.Contains("Lab_Hero [label \"0/2\"]", Show("SecretHeroFormationPanel"));
-
-            Assert.True(UICamera.Click(HeroBox(1004)));
-            commands.Run("wait 0.5");
-            Assert.True(UICamera.Click(HeroBox(2006)));
-            commands.Run("wait 0.5");
-            Assert.Contains("Lab_Hero [label \"2/2\"]", Show("SecretHeroFormationPanel"));
-            // A third hero is one too many: the panel says so and sends nothing.
-            Assert.True(UICamera.Click(HeroBox(1005)));
-            commands.Run("wait 0.5");
-            Assert.Equal(2, realm.OnFormation.Count);
-            Assert.Contains("Null Key:sy_base19", Show("UI Root"));
-            // A soldier of the run's level (SecretSoldier 5: monsters 13301-13302), npc number 1.
-            Assert.True(UICamera.Click(SoldierBox(1)));
-            commands.Run("wait 0.5");
-            Assert.Contains("Lab_Soldier [label \"1/3\"]", Show("SecretHeroFormationPanel"));
-
-            // Fewer than five members: the panel asks before the war starts.
-            Assert.True(commands.Run("click SecretHeroFormationPanel/Btn_Battle"));
-            commands.Run("wait 0.5");
-            Assert.Contains("Lab_Msg [label \"Null Key:sy_base21\"]", Show("AlertPanel"));
-            Assert.True(commands.Run("click AlertPanel/Btn_Ok"));
-            commands.Run("wait 0.5");
+            town.Run("wait 0.5", "click Lobby19", "wait 1");
+            Assert.NotNull(Launcher.Commands.Find("SecretScene/Map/Point2", out _));
+            // Point 1 is not open yet: the map says so and asks nothing.
+            town.Run("click Point1", "wait 0.1");
+            Assert.Contains("[label \"[ffff00]This point is not open yet[-]\"]", Shown());
+            Formation("Point0");
+            Assert.Equal(1, realm.PointId);
+            town.Run("click HeroGrid#1/HeroBox", "wait 0.1", "click HeroGrid#2/HeroBox", "wait 0.1", "click SecretHeroFormationPanel/Btn_Battle", "wait 0.5", "click AlertPanel/Btn_Ok", "wait 0.5");
             Assert.Equal(101, realm.WarCopyId);
-            Assert.Equal(PartType.Secret, Singleton<GameStatus>.Instance.Status);
-
-            // The war's scene (Map11) loads, its team walks to the fight point and fights copy 101's
-            // monster over frames to its end (SecretStatus.OnFightWin), which goes to the server:
-            // the three come back alive, not all whole (how much each lost varies with the crits).
-            for (int i = 0; i < 60 && realm.CopyId != 101; i++)
-                commands.Run("wait 1");
+            StageJobTests.FightToTheEnd(town);
             Assert.Equal(101, realm.CopyId);
-            Assert.Equal(3, realm.UsedHeroes.Count);
             Assert.All(realm.UsedHeroes, h => Assert.InRange(h.HP, 1, 100));
-            Assert.True(realm.UsedHeroes.Min(h => h.HP) < 100);
-            Assert.Equal(24, server.Account.Character.Strength);
-            Assert.NotNull(Launcher.Commands.Find("BattleResultPanel/Spr_Win", out _));
+
+            // Back on the map: copy 101's chest waits to be opened before point 1 fights.
+            town.Run("click bat0ver_btn", "wait 1", "click Point1", "wait 0.1");
+            Assert.Contains("[label \"[ffff00]Open the chest first[-]\"]", Shown());
+            town.Run("click Award0", "wait 1.5", "click AwardListPanel/taskAwardOk_btn");
+            Assert.Empty(realm.RandomAwards);
+
+            // Point 1 with hero 2006 and soldier 1, quit from the pause panel: both fall.
+            Formation("Point1");
+            town.Run("click HeroGrid#2/HeroBox", "wait 0.1", "click tabMenu/parent/modelTabMenu#2", "wait 0.1", "click SoldierContent#1/SoldierGrid#1/HeroBox", "wait 0.1");
+            town.Run("click SecretHeroFormationPanel/Btn_Battle", "wait 0.5", "click AlertPanel/Btn_Ok", "wait 3", "click objPause", "wait 0.5", "click obj_Quit", "wait 1");
+            Assert.Equal(new[] { 0, 0 }, realm.UsedHeroes.Where(h => h.hero_id == 2006 || h.hero_type == SecretRealm.SoldierType).Select(h => h.HP));
+
+            // Point 1's formation again: the fallen hero shows dead and takes no click; 1004 goes in.
+            Formation("Point1");
+            Assert.NotNull(Launcher.Commands.Find("HeroGrid#2/Spr_Dead", out _));
+            Assert.False(town.Commands.Run("click HeroGrid#2/HeroBox"));
+            town.Run("click HeroGrid#1/HeroBox", "wait 0.1");
+            Assert.Equal(new[] { 1004 }, realm.OnFormation.Select(h => h.hero_id));
+            // The fallen soldier comes back for Others 1574's 20 diamonds.
+            town.Run("click tabMenu/parent/modelTabMenu#2", "wait 0.1", "click SoldierContent#1/SoldierGrid#1/Obj_Revive", "wait 0.5", "click AlertPanel/Btn_Ok", "wait 0.5");
+            Assert.Equal((5, 100), (ch.Diamond, realm.UsedHeroes.Single(h => h.hero_type == SecretRealm.SoldierType).HP));
+            Assert.Empty(town.Refused);
             Assert.Empty(EngineHost.Exceptions);
-            // 2006 as a lost war leaves it (fallen); the formation asks its heroes again.
-            realm.UsedHeroes.Single(h => h.hero_id == 2006).HP = 0;
-            Messenger<C2SSecretHero>.Invoke(ClientNetEvent.C2SSecretHero.ToString(), new C2SSecretHero());
-
-            // Copy 101 left an award chest; the map's points wait until it is opened. The chest
-            // (a SecretMapAward of the map scene) asks for it as below.
-            SecretFormationCore formation = Singleton<SecretFormationCore>.Instance;
-            SecretAward chest = formation.GetSecretRandomAward(101).secretAward.Single();
-            Assert.True(formation.HasAwardNoGet);
-            Messenger<C2SSecretRandomAward>.Invoke(ClientNetEvent.C2SSecretRandomAward.ToString(), new C2SSecretRandomAward { copy_id = 101 });
-            Assert.False(formation.HasAwardNoGet);
-            Assert.Equal(chest.award_cnt, NetData.mPlayerData.itemMap[chest.award_id].count);
-
-            // The next point's formation: the hero that fell shows dead and takes no click.
-            formation.CurSecretId = 102;
-            SecretHeroFormationPanel.Instance.Show(0);
-            Assert.True(HeroBox(2006).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
-            Assert.False(HeroBox(1004).transform.parent.Find("Spr_Dead").gameObject.activeSelf);
-            Assert.False(UICamera.Click(HeroBox(2006)));
-            // The hero that came back goes in again with what it had left.
-            Assert.True(UICamera.Click(HeroBox(1004)));
-            Assert.Equal(realm.UsedHeroes.Single(h => h.hero_id == 1004).HP, realm.OnFormation.Single().HP);
-            Assert.Contains("Lab_Hero [label \"1/2\"]", Show("SecretHeroFormationPanel"));
         }
     }
 
