@@ -443,8 +443,8 @@ namespace Launcher
         /// <summary>
         /// The secret realm's scene (Map11): its StatusSetting, the way the war walks (WayInfo: the
         /// point where the team is born and finds the copy's monsters, and the point of the fight), and SecretScene with its map and battle views, cameras
-        /// and the four points' buttons and award chests;
-        /// the BattleHelper and PauseShow.
+        /// and the four points' buttons and award chests (a click's OnClick reaches their CButtonBase);
+        /// the map view's difficulty panel; the BattleHelper and PauseShow.
         /// </summary>
         static void BuildSecret()
         {
