@@ -33,6 +33,8 @@ namespace GameServer
         /// <summary>Counts the matches begun, so that a cancelled one's timer finds nothing.</summary>
         public int MatchNumber;
         internal Timer Timer;
+        /// <summary>The character's finished gods' war battles, oldest first.</summary>
+        public readonly List<BeanCraftRecordItem> Records = new List<BeanCraftRecordItem>();
     }
 }
 
