@@ -310,7 +310,7 @@ namespace Launcher
             mainCamera.tag = "MainCamera";
             mainCamera.AddComponent<Camera>();
             mainCamera.AddComponent<SceneGray>().enabled = false;
-            new GameObject("PvpManager").AddComponent<PvpManager>();
+            new GameObject("GameControll").AddComponent<PvpManager>();
         }
 
         static GameObject Child(GameObject parent, string path)

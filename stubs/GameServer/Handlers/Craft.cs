@@ -218,7 +218,14 @@ namespace GameServer.Handlers
             foreach (int hero in heroes)
             {
                 GameServer.Hero owned = server.Account.Heroes.FirstOrDefault(h => h.TemplateId == hero && id == server.Account.Character.Id);
-                side.heros.Add(new game.module.question.IOHeroSimpleInfo { template_id = hero, level = owned?.Level ?? level });
+                // A free or robot's hero has the one star a new hero has (as the legion war's robots).
+                game.module.question.IOHeroSimpleInfo info = new game.module.question.IOHeroSimpleInfo { template_id = hero, level = owned?.Level ?? level, star_count = owned?.EvolutionGrade ?? 1 };
+                if (owned != null)
+                {
+                    info.advance_grade = owned.AdvanceGrade;
+                    info.skill_level.AddRange(owned.SkillLevels);
+                }
+                side.heros.Add(info);
             }
             return side;
         }
