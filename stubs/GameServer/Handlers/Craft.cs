@@ -35,6 +35,8 @@ namespace GameServer
         internal Timer Timer;
         /// <summary>The character's finished gods' war battles, oldest first.</summary>
         public readonly List<BeanCraftRecordItem> Records = new List<BeanCraftRecordItem>();
+        /// <summary>The battle after the draft, from the client's ready until its end; null out of one.</summary>
+        public Handlers.CraftBattle Battle;
     }
 }
 
@@ -58,6 +60,10 @@ namespace GameServer.Handlers
             On<C2SCraftRecord>(server, (c, req) => new S2CCraftRecord());
             On<C2SCraftRank>(server, (c, req) => new S2CCraftRank());
             On<C2SCraftInvite>(server, (c, req) => Invite(server, req));
+            On<C2SCraftReady>(server, (c, req) => CraftBattle.Ready(server, req));
+            On<C2SCraftSwitchStatus>(server, (c, req) => CraftBattle.Switch(server, req));
+            On<C2SCraftPropChange>(server, (c, req) => CraftBattle.PropChange(server, req));
+            On<C2SCraftSkillEffect>(server, (c, req) => CraftBattle.SkillEffect(server, req));
         }
 
         static void On<T>(Server server, Func<Connection, T, object> handler)
@@ -240,6 +246,178 @@ namespace GameServer.Handlers
             if (((int?)robot["teamlevel"] ?? 1) < server.Tables.Int("Others", LevelRow, "value"))
                 return new Failure(RetCode.CRAFT_INVITE_PLAYER_LEVEL_LOW);
             return new S2CCraftInvite();
+        }
+    }
+
+    // ---- the battle ----
+
+    /// <summary>One hero of the gods' war's battle, under the id (uuid) the client gives it.</summary>
+    public sealed class CraftFighter
+    {
+        public int Uuid, PlayerId, Hero, Hp, MaxHp;
+        public bool Dead { get { return Hp <= 0; } }
+    }
+
+    /// <summary>
+    /// The battle after the draft. The client numbers the heroes 1-10: the left side's (the
+    /// character's) first, then the right side's, each side sorted by its OrcHero attack_distance,
+    /// longest first, keeping the draft's order among equals (GodsWarChoseHeroPanel sorts them so).
+    /// The character's heroes start with the HP its ready tells; the robot's with the HP the client
+    /// gives a hero of one star and no equipment (OrcHero hp + 20 x the first power growth x (level - 1)).
+    /// The character's client plays its own heroes and tells their states, its hits and heals and
+    /// energy, which go back to it as pushes, HP kept between 0 and the most; the robot's heroes
+    /// stand at their places and each one hit answers its striker with a hit of its own: its OrcHero
+    /// attack less the striker's armor, at least 1. When one side has no hero left the battle ends:
+    /// won when the robot's side fell; the stars are the character's heroes left standing, up_down
+    /// 1 for a win and 2 for a loss; the battle goes to the records.
+    /// </summary>
+    public sealed class CraftBattle
+    {
+        public readonly List<CraftFighter> Fighters = new List<CraftFighter>();
+
+        static RetCode InBattle(CraftState craft)
+        {
+            return craft.Battle == null ? RetCode.CRAFT_PLAYER_STATUS_ERROR : RetCode.RET_OK;
+        }
+
+        /// <summary>A side's heroes in the client's order.</summary>
+        static List<int> Sorted(Server server, List<int> heroes)
+        {
+            return heroes.OrderByDescending(h => (float?)server.Tables.Row("OrcHero", h)["attack_distance"] ?? 0).ToList();
+        }
+
+        public static int RobotHp(Server server, int hero, int level)
+        {
+            JObject row = server.Tables.Row("OrcHero", hero);
+            float growth = float.Parse(((string)row["power_growth"]).Split('-')[0], System.Globalization.CultureInfo.InvariantCulture);
+            return (int)((int)row["hp"] + growth * (level - 1) * 20);
+        }
+
+        /// <summary>The battle's scene has loaded: the fighters, and the start (once).</summary>
+        public static object Ready(Server server, C2SCraftReady req)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Status != CraftState.Stage.Confirmed || craft.Battle != null)
+                return new Failure(RetCode.CRAFT_PLAYER_STATUS_ERROR);
+            CraftBattle battle = new CraftBattle();
+            int uuid = 1;
+            foreach (int hero in Sorted(server, craft.Mine))
+            {
+                BeanCraftHeroInit init = req.hero_info.FirstOrDefault(h => h.hero_id == uuid);
+                int hp = init?.init_hp ?? 0;
+                battle.Fighters.Add(new CraftFighter { Uuid = uuid++, PlayerId = server.Account.Character.Id, Hero = hero, Hp = hp, MaxHp = hp });
+            }
+            int level = (int?)Friends.Robot(server, craft.Opponent)["teamlevel"] ?? 1;
+            foreach (int hero in Sorted(server, craft.Robots))
+            {
+                int hp = RobotHp(server, hero, level);
+                battle.Fighters.Add(new CraftFighter { Uuid = uuid++, PlayerId = craft.Opponent, Hero = hero, Hp = hp, MaxHp = hp });
+            }
+            craft.Battle = battle;
+            server.PushAfterReply(new PushCraftStart());
+            return Server.Ack;
+        }
+
+        CraftFighter Fighter(int uuid)
+        {
+            return Fighters.FirstOrDefault(f => f.Uuid == uuid);
+        }
+
+        /// <summary>A state the client gives one of the character's heroes (chase, prepare, cast, idle) goes back to it.</summary>
+        public static object Switch(Server server, C2SCraftSwitchStatus req)
+        {
+            CraftState craft = server.Account.Craft;
+            RetCode inBattle = InBattle(craft);
+            if (inBattle != RetCode.RET_OK)
+                return new Failure(inBattle);
+            CraftFighter hero = craft.Battle.Fighter(req.hero_id);
+            if (hero == null || hero.PlayerId != server.Account.Character.Id)
+                return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
+            // A hero's death the server has seen already, from its HP.
+            if (hero.Dead)
+                return Server.Ack;
+            PushCraftSwitchStatus push = new PushCraftSwitchStatus { player_id = hero.PlayerId, hero_id = hero.Uuid, target_state = req.target_state, skill_id = req.skill_id, auto_switch_target = req.auto_switch_target };
+            push.target_hero.AddRange(req.target_hero);
+            server.PushAfterReply(push);
+            return Server.Ack;
+        }
+
+        /// <summary>A hit, a heal or an energy change by the character's heroes, as the client counts it.</summary>
+        public static object PropChange(Server server, C2SCraftPropChange req)
+        {
+            CraftState craft = server.Account.Craft;
+            RetCode inBattle = InBattle(craft);
+            if (inBattle != RetCode.RET_OK)
+                return new Failure(inBattle);
+            CraftBattle battle = craft.Battle;
+            CraftFighter target = battle.Fighter(req.target_hero_id);
+            CraftFighter caster = battle.Fighter(req.cast_hero_id);
+            if (target == null)
+                return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
+            // What lands on a fallen hero (a late hit, the last energy) changes nothing.
+            if (target.Dead)
+                return Server.Ack;
+            if (req.prop_type == PVP_PROPERTIES.PVP_PROP_SP)
+            {
+                server.PushAfterReply(new PushCraftPropChange { target_hero_id = target.Uuid, prop_type = req.prop_type, val = req.val });
+                return Server.Ack;
+            }
+            battle.Hurt(server, target, caster, req.val, req.is_crit);
+            // The robot's hero answers its striker.
+            if (req.val < 0 && caster != null && target.PlayerId != server.Account.Character.Id && !target.Dead && !caster.Dead)
+            {
+                int attack = (int)server.Tables.Row("OrcHero", target.Hero)["attack"];
+                int armor = (int?)server.Tables.Row("OrcHero", caster.Hero)["armor"] ?? 0;
+                battle.Hurt(server, caster, target, -Math.Max(1, attack - armor), false);
+            }
+            return Server.Ack;
+        }
+
+        /// <summary>Changes a hero's HP (between 0 and its most) and tells it; the battle ends when a side has no hero left.</summary>
+        void Hurt(Server server, CraftFighter target, CraftFighter caster, int val, bool crit)
+        {
+            CraftState craft = server.Account.Craft;
+            if (craft.Battle != this)
+                return;
+            val = val < 0 ? Math.Max(val, -target.Hp) : Math.Min(val, target.MaxHp - target.Hp);
+            target.Hp += val;
+            server.PushAfterReply(new PushCraftPropChange { target_hero_id = target.Uuid, cast_hero_id = caster?.Uuid ?? 0, prop_type = PVP_PROPERTIES.PVP_PROP_HP, val = val, is_crit = crit });
+            if (Fighters.Where(f => f.PlayerId == target.PlayerId).All(f => f.Dead))
+                Finish(server, target.PlayerId != server.Account.Character.Id);
+        }
+
+        void Finish(Server server, bool win)
+        {
+            CraftState craft = server.Account.Craft;
+            Character ch = server.Account.Character;
+            List<CraftFighter> mine = Fighters.Where(f => f.PlayerId == ch.Id).ToList();
+            server.PushAfterReply(new PushCraftBattleFinish { is_win = win, level = ch.Level, star = mine.Count(f => !f.Dead), up_down = win ? 1 : 2 });
+            BeanCraftRecordItem record = new BeanCraftRecordItem { battle_time = (int)Stamina.Now(), is_iwn = win };
+            JObject robot = Friends.Robot(server, craft.Opponent);
+            BeanCraftRecordSide me = new BeanCraftRecordSide { player_id = ch.Id, name = ch.Name, level = ch.Level };
+            BeanCraftRecordSide other = new BeanCraftRecordSide { player_id = craft.Opponent, name = "Robot " + craft.Opponent, level = (int?)robot["teamlevel"] ?? 1 };
+            foreach (CraftFighter f in Fighters)
+                (f.PlayerId == ch.Id ? me : other).heros.Add(new game.module.question.IOHeroSimpleInfo { template_id = f.Hero, level = f.PlayerId == ch.Id ? ch.Level : other.level, star_count = 1 });
+            record.record_side.Add(me);
+            record.record_side.Add(other);
+            craft.Records.Add(record);
+            craft.Battle = null;
+            craft.Status = CraftState.Stage.Idle;
+        }
+
+        /// <summary>A skill's after-effect on a hero goes back to the client, which puts its buff on.</summary>
+        public static object SkillEffect(Server server, C2SCraftSkillEffect req)
+        {
+            CraftState craft = server.Account.Craft;
+            RetCode inBattle = InBattle(craft);
+            if (inBattle != RetCode.RET_OK)
+                return new Failure(inBattle);
+            CraftFighter target = craft.Battle.Fighter(req.attackee_hero_id);
+            if (target == null || craft.Battle.Fighter(req.attacker_hero_id) == null)
+                return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
+            if (!target.Dead)
+                server.PushAfterReply(new PushCraftAddBuff { attackee_hero_id = req.attackee_hero_id, attacker_hero_id = req.attacker_hero_id, buff_type = PVP_BUFF_TYPE.ACTION, hurt_val = req.hurt_val, skill_id = req.skill_id, skill_level = req.skill_level });
+            return Server.Ack;
         }
     }
 }
