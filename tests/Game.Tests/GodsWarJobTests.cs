@@ -201,10 +201,12 @@ namespace Game.Tests
             Assert.Equal((0, 100), (battle.Fighters[5].Hp, battle.Fighters[1].Hp));
             for (int uuid = 1; uuid <= 5; uuid++)
                 Hit(uuid, 7, -1); // 1005 answers with 200 less armor
-            Assert.Null(craft.Battle);
+            Assert.True(battle.Finished);
             Assert.Equal(CraftState.Stage.Idle, craft.Status);
             Assert.False(craft.Records.Single().is_iwn);
-            Assert.Equal(RetCode.CRAFT_PLAYER_STATUS_ERROR, Refused(Hit(1, 7, -1)));
+            // What comes after the end changes nothing.
+            Assert.Same(Server.Ack, Hit(1, 7, -1));
+            Assert.Equal(3000 + 9 * 20 - 5, battle.Fighters[6].Hp);
         }
     }
 }

@@ -274,6 +274,8 @@ namespace GameServer.Handlers
     public sealed class CraftBattle
     {
         public readonly List<CraftFighter> Fighters = new List<CraftFighter>();
+        /// <summary>Set at the end; what the client sent before it saw the end changes nothing.</summary>
+        public bool Finished;
 
         static RetCode InBattle(CraftState craft)
         {
@@ -297,7 +299,7 @@ namespace GameServer.Handlers
         public static object Ready(Server server, C2SCraftReady req)
         {
             CraftState craft = server.Account.Craft;
-            if (craft.Status != CraftState.Stage.Confirmed || craft.Battle != null)
+            if (craft.Status != CraftState.Stage.Confirmed || craft.Battle?.Finished == false)
                 return new Failure(RetCode.CRAFT_PLAYER_STATUS_ERROR);
             CraftBattle battle = new CraftBattle();
             int uuid = 1;
@@ -330,6 +332,8 @@ namespace GameServer.Handlers
             RetCode inBattle = InBattle(craft);
             if (inBattle != RetCode.RET_OK)
                 return new Failure(inBattle);
+            if (craft.Battle.Finished)
+                return Server.Ack;
             CraftFighter hero = craft.Battle.Fighter(req.hero_id);
             if (hero == null || hero.PlayerId != server.Account.Character.Id)
                 return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
@@ -350,6 +354,8 @@ namespace GameServer.Handlers
             if (inBattle != RetCode.RET_OK)
                 return new Failure(inBattle);
             CraftBattle battle = craft.Battle;
+            if (battle.Finished)
+                return Server.Ack;
             CraftFighter target = battle.Fighter(req.target_hero_id);
             CraftFighter caster = battle.Fighter(req.cast_hero_id);
             if (target == null)
@@ -376,8 +382,7 @@ namespace GameServer.Handlers
         /// <summary>Changes a hero's HP (between 0 and its most) and tells it; the battle ends when a side has no hero left.</summary>
         void Hurt(Server server, CraftFighter target, CraftFighter caster, int val, bool crit)
         {
-            CraftState craft = server.Account.Craft;
-            if (craft.Battle != this)
+            if (Finished)
                 return;
             val = val < 0 ? Math.Max(val, -target.Hp) : Math.Min(val, target.MaxHp - target.Hp);
             target.Hp += val;
@@ -401,7 +406,7 @@ namespace GameServer.Handlers
             record.record_side.Add(me);
             record.record_side.Add(other);
             craft.Records.Add(record);
-            craft.Battle = null;
+            Finished = true;
             craft.Status = CraftState.Stage.Idle;
         }
 
@@ -412,6 +417,8 @@ namespace GameServer.Handlers
             RetCode inBattle = InBattle(craft);
             if (inBattle != RetCode.RET_OK)
                 return new Failure(inBattle);
+            if (craft.Battle.Finished)
+                return Server.Ack;
             CraftFighter target = craft.Battle.Fighter(req.attackee_hero_id);
             if (target == null || craft.Battle.Fighter(req.attacker_hero_id) == null)
                 return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
