@@ -26,6 +26,7 @@ public class GodsWarMainPanel : BasePanelScript
 
     private List<int> _freeHeroList = new List<int>();
     private List<GameObject> _freeHeroHeads = new List<GameObject>();
+    private GodsWarRecordPanel _recordPanel;
 
     public override void OnBaseEnable()
     {
@@ -36,6 +37,7 @@ public class GodsWarMainPanel : BasePanelScript
         if (m_pBtnRank != null) UIEventListener.Get(m_pBtnRank.gameObject).onClick = Rank_OnClickHandler;
         if (m_pBtnClose != null) UIEventListener.Get(m_pBtnClose).onClick = Close_OnClickHandler;
         Messenger<S2CBeginMatch>.AddListener(ServerNetEvent.S2CBeginMatch.ToString(), OnBeginMatchHandler);
+        Messenger<S2CCraftRecord>.AddListener(ServerNetEvent.S2CCraftRecord.ToString(), OnCraftRecordHandler);
         ShowMatching(Singleton<SecretCore>.Instance.m_pMatchType == MatchType.Godswar);
     }
 
@@ -43,6 +45,7 @@ public class GodsWarMainPanel : BasePanelScript
     {
         base.OnBaseDisable();
         Messenger<S2CBeginMatch>.RemoveListener(ServerNetEvent.S2CBeginMatch.ToString(), OnBeginMatchHandler);
+        Messenger<S2CCraftRecord>.RemoveListener(ServerNetEvent.S2CCraftRecord.ToString(), OnCraftRecordHandler);
     }
 
     public override void OnBaseUpdate()
@@ -104,6 +107,17 @@ public class GodsWarMainPanel : BasePanelScript
         Singleton<SecretCore>.Instance.m_pMatchType = MatchType.Godswar;
         Singleton<SecretCore>.Instance.m_fCurTime = 0f;
         ShowMatching(true);
+    }
+
+    /// <summary>
+    /// The server's records pop up over the panel (one popup, shown again on the next answer).
+    /// </summary>
+    private void OnCraftRecordHandler(S2CCraftRecord msg)
+    {
+        if (_recordPanel == null) _recordPanel = Singleton<HudManager>.Instance.Create<GodsWarRecordPanel>("GodsWar/GodsWarRecordPanel", transform);
+        _recordPanel.gameObject.SetActive(true);
+        _recordPanel.ChangeData(msg.record_item);
+        _recordPanel.OpenTween(0f, 1f, 0.25f, 0f);
     }
 
     private void Match_OnClickHandler(GameObject go)

@@ -55,7 +55,7 @@ namespace GameServer.Handlers
             On<C2SCraftCancelMatch>(server, (c, req) => CancelMatch(server));
             On<C2SCraftSelectHero>(server, (c, req) => SelectHero(server, req));
             On<C2SCraftSelectHeroConfirm>(server, (c, req) => Confirm(server, req));
-            On<C2SCraftRecord>(server, (c, req) => new S2CCraftRecord());
+            On<C2SCraftRecord>(server, (c, req) => Record(server));
             On<C2SCraftRank>(server, (c, req) => new S2CCraftRank());
             On<C2SCraftInvite>(server, (c, req) => Invite(server, req));
         }
@@ -75,6 +75,22 @@ namespace GameServer.Handlers
         {
             S2CCraftViewPanel reply = new S2CCraftViewPanel();
             reply.week_free_hero.AddRange(server.CraftWeekFreeHeroes);
+            return reply;
+        }
+
+        /// <summary>
+        /// The character's finished battles, oldest first (the panel shows the last on top); each can
+        /// be fought again while its opponent may be invited (Invite's rules).
+        /// </summary>
+        public static object Record(Server server)
+        {
+            S2CCraftRecord reply = new S2CCraftRecord();
+            foreach (BeanCraftRecordItem record in server.Account.Craft.Records)
+            {
+                BeanCraftRecordSide enemy = record.record_side.First(s => s.player_id != server.Account.Character.Id);
+                record.can_battle = Invite(server, new C2SCraftInvite { target_player_id = enemy.player_id }) is S2CCraftInvite;
+                reply.record_item.Add(record);
+            }
             return reply;
         }
 
