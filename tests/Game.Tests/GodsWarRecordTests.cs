@@ -39,6 +39,7 @@ namespace Game.Tests
             {
                 town.Loopback<C2SCraftViewPanel>(ClientNetEvent.C2SCraftViewPanel);
                 town.Loopback<C2SCraftRecord>(ClientNetEvent.C2SCraftRecord);
+                town.Loopback<C2SCraftInvite>(ClientNetEvent.C2SCraftInvite);
                 Character ch = server.Account.Character;
                 NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
                 town.Run("click Lobby" + (int)PartType.Pvp, "wait 0.5", "click Btn_GodsWar", "wait 0.5", "click m_pBtnRecord", "wait 0.5");
@@ -55,8 +56,12 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Robot 1002", "Robot 1001" }, rows.Select(r => r.m_pRightName.text));
                 Assert.Equal(new[] { "win icon", "lose icon" }, rows.Select(r => r.m_pWinorLoser.spriteName));
                 Assert.Equal(2, rows[0].m_pLeftGrid.GetComponentsInChildren<GodsWarBattleResultHeroItem>().Length);
-                // A friend's battle may be fought again (Invite's rules); a stranger robot's may not.
+                // A friend's battle may be fought again (Invite's rules): the friend is invited; a stranger robot's may not.
                 Assert.Equal(new[] { true, false }, rows.Select(r => r.m_pRevengeObj.enabled));
+                town.Run("click m_pGrid/recorditem(Clone)#1/m_pRevengeObj", "wait 0.3");
+                Assert.Equal("Invite Robot 1002 to fight again?", JobTown.Label("AlertPanel/Lab_Msg"));
+                town.Run("click AlertPanel/Btn_Ok", "wait 1");
+                Assert.False(rows[0].m_pRevengeObj.enabled);
                 Assert.Empty(town.Refused);
             }
         }
