@@ -8,7 +8,8 @@
 // character picks owned or free heroes (PushCraftSelectHero) and confirms the turn's places
 // (PushCraftSelectHeroConfirm); a hero confirmed by either side is taken. The robot takes the Hero
 // table's heroes not taken, in order, those the character cannot pick first; after the last turn the battle starts (PushCraftMatchStatus
-// op_type 3). An invite goes to a friend only.
+// op_type 3). An invite goes to a friend only. The battle, from the client's ready to its end, is
+// CraftBattle's (below).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -234,7 +235,7 @@ namespace GameServer.Handlers
             craft.Turn++;
         }
 
-        static BeanCraftMatchPlayer Side(Server server, int id, string name, int level, List<int> heroes)
+        internal static BeanCraftMatchPlayer Side(Server server, int id, string name, int level, List<int> heroes)
         {
             BeanCraftMatchPlayer side = new BeanCraftMatchPlayer { player_id = id, name = name, level = level };
             foreach (int hero in heroes)
@@ -413,14 +414,15 @@ namespace GameServer.Handlers
             Character ch = server.Account.Character;
             List<CraftFighter> mine = Fighters.Where(f => f.PlayerId == ch.Id).ToList();
             server.PushAfterReply(new PushCraftBattleFinish { is_win = win, level = ch.Level, star = mine.Count(f => !f.Dead), up_down = win ? 1 : 2 });
+            // The record's sides as the battle's start named them.
             BeanCraftRecordItem record = new BeanCraftRecordItem { battle_time = (int)Stamina.Now(), is_iwn = win };
-            JObject robot = Friends.Robot(server, craft.Opponent);
-            BeanCraftRecordSide me = new BeanCraftRecordSide { player_id = ch.Id, name = ch.Name, level = ch.Level };
-            BeanCraftRecordSide other = new BeanCraftRecordSide { player_id = craft.Opponent, name = "Robot " + craft.Opponent, level = (int?)robot["teamlevel"] ?? 1 };
-            foreach (CraftFighter f in Fighters)
-                (f.PlayerId == ch.Id ? me : other).heros.Add(new game.module.question.IOHeroSimpleInfo { template_id = f.Hero, level = f.PlayerId == ch.Id ? ch.Level : other.level, star_count = 1 });
-            record.record_side.Add(me);
-            record.record_side.Add(other);
+            int level = (int?)Friends.Robot(server, craft.Opponent)["teamlevel"] ?? 1;
+            foreach (BeanCraftMatchPlayer p in new[] { Craft.Side(server, ch.Id, ch.Name, ch.Level, craft.Mine), Craft.Side(server, craft.Opponent, "Robot " + craft.Opponent, level, craft.Robots) })
+            {
+                BeanCraftRecordSide side = new BeanCraftRecordSide { player_id = p.player_id, name = p.name, level = p.level };
+                side.heros.AddRange(p.heros);
+                record.record_side.Add(side);
+            }
             craft.Records.Add(record);
             Finished = true;
             craft.Status = CraftState.Stage.Idle;
