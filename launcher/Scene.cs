@@ -301,7 +301,9 @@ namespace Launcher
 
         /// <summary>
         /// The legion war's scene (MultiPvp): its StatusSetting (which enters PvpSceneStatus), the
-        /// main camera that follows the character's hero (gray while it is dead), and PvpManager.
+        /// main camera that follows the character's hero (gray while it is dead), and PvpManager on
+        /// GameControll (the gods' war's battle, CraftStatus, loads this scene too and puts its
+        /// CraftManager there instead).
         /// </summary>
         static void BuildPvp()
         {
