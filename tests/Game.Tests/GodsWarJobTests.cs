@@ -164,6 +164,7 @@ namespace Game.Tests
                 CraftBattle battle = server.Account.Craft.Battle;
                 Until(() => ReconnectJobTests.Shown("GodsWarBattleResultPanel/m_pWinorLoser"), 200);
                 Assert.Equal("win_en", Launcher.Commands.Find("GodsWarBattleResultPanel/m_pWinorLoser", out string _).GetComponent<UISprite>().spriteName);
+                Assert.Equal("tester", JobTown.Label("GodsWarBattleResultPanel/m_pName"));
                 Assert.All(battle.Fighters, f => Assert.Equal(f.Hp, CraftManager.Instance.heroDataMap.Get(f.Uuid).myHp));
                 Assert.True(battle.Fighters.Where(f => f.PlayerId == 1002).All(f => f.Dead));
                 Assert.True(server.Account.Craft.Records.Single().is_iwn);
