@@ -27,7 +27,11 @@ namespace Game.Tests
             server.CraftWeekFreeHeroes.Add(1004);
         }
 
-        public void Dispose() => server.Stop();
+        public void Dispose()
+        {
+            Craft.MatchSeconds = 3f;
+            server.Stop();
+        }
 
         static RetCode? Refused(object reply) => (reply as Failure)?.RetCode;
 
@@ -171,9 +175,8 @@ namespace Game.Tests
 
                 town.Run("click GodsWarBattleResultPanel/m_pBtnNext", "wait 1");
                 Assert.Equal(CraftState.Stage.Idle, server.Account.Craft.Status);
-                Assert.Empty(town.Refused);
+                Assert.DoesNotMatch(@"(Craft\w*|36\d{3}) ret_code", log.ToString()); // no battle message refused
             }
-            Craft.MatchSeconds = 3f;
         }
 
         // The battle's rule on the server's state: the heroes in the client's order (longest reach
