@@ -502,9 +502,10 @@ namespace Launcher
                 scene.secretMapAwardList.Add(chest);
             }
             root.SetActive(true);
-            // The map view's UI: the difficulty panel (SecretDifficultyPanel), whose choice of the
-            // SecretMap row (its page switch, a prefab under Obj_Title) tells SecretScene the points.
-            GameObject ui = new GameObject("SecretUI");
+            // The map view's UI (hidden with the map in a war): the difficulty panel
+            // (SecretDifficultyPanel), whose choice of the SecretMap row (its page switch, a prefab
+            // under Obj_Title) tells SecretScene the points.
+            GameObject ui = Child(root, "Map/SecretUI");
             ui.SetActive(false);
             ui.AddComponent<UIRoot>();
             GameObject panelObject = Child(ui, "SecretDifficultyPanel");
@@ -520,8 +521,7 @@ namespace Launcher
             panel.scrollBar = Child(panelObject, "Obj_DescInfo/scrollBar").AddComponent<UIScrollBar>();
             panel.scrollView = Child(panelObject, "Obj_DescInfo/scrollView").AddComponent<UIScrollView>();
             panel.scrollView.gameObject.AddComponent<UIPanel>();
-            // Shown in the map view only (SecretScene's listeners are there then).
-            ui.SetActive(!Singleton<SecretFormationCore>.Instance.isBattle);
+            ui.SetActive(true);
             // The helper that keeps a hero's skill from starting while the player aims it.
             new GameObject("BattleHelper").AddComponent<BattleHelper>();
             // The pause of the scene while a big skill shows (PauseShow), which each effect's start asks.
