@@ -181,7 +181,7 @@ namespace Game.Tests
             server.Stop();
         }
 
-        /// <summary>The point's preview, then its formation (the tab's grids go at the frame's end).</summary>
+        /// <summary>Taps the point and confirms its preview: its formation opens.</summary>
         void Formation(string point)
         {
             town.Run("click " + point, "wait 0.5", "click BattleInfoPreviewPanel/Btn_Ok", "wait 0.5");
