@@ -102,19 +102,11 @@ namespace Launcher
         static bool built;
 
         /// <summary>
-        /// What the prefabs and clips hold that the code reveals and the project does not ship, where
-        /// no prefab data file says it: the fields that the code sets itself (its run-time objects),
-        /// empty on the prefab; and the animation events of the clips that the code waits for.
+        /// What the clips hold that the code reveals and the project does not ship: the animation
+        /// events of the clips that the code waits for.
         /// </summary>
         static void Prefabs()
         {
-            // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
-            EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
-            EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
-            // The workshop's boxes and model made at run time (FuMoFunctions makes its box when none).
-            EngineHost.PrefabEmpty.Add("FuMo._equipbox");
-            EngineHost.PrefabEmpty.Add("FuMo._avatar");
-            EngineHost.PrefabEmpty.Add("FuMoFunctions.equipBox");
             // The summoner's call clip shows the summon's result halfway.
             EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
         }

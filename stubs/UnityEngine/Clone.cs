@@ -191,8 +191,10 @@ namespace UnityEngine
                 if (IsStandIn(t)) continue;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
+                    // A field of the script's own type links another of its kind at run time (a battle's taunting
+                    // avatar): a prefab holds no copy of itself, so it stays empty, as a prefab data null leaves one.
                     if (!IsCopied(f, false) || f.GetValue(mb) != null || (mb.m_PrefabNulls != null && mb.m_PrefabNulls.Contains(f.Name))
-                        || EngineHost.PrefabEmpty.Contains(t.Name + "." + f.Name)) continue;
+                        || f.FieldType == t) continue;
                     object value = BlankValue(mb, f);
                     if (value != null) f.SetValue(mb, value);
                 }
@@ -226,7 +228,11 @@ namespace UnityEngine
                     child = g.m_Transform;
                 }
                 if (ft == typeof(GameObject)) return child.gameObject;
-                return child.gameObject.GetOrMake(ft);
+                // A script that the prefab already holds there has its wiring now, as the engine sets every
+                // serialized field before any Awake (the panel's OnEnable may use it before its own Awake).
+                Component c = child.gameObject.GetOrMake(ft);
+                if (c is MonoBehaviour sub && !sub.m_Awoken && sub.gameObject.m_Placeholder) FillPrefabWiring(sub);
+                return c;
             }
             return null;
         }

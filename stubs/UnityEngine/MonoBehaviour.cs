@@ -122,10 +122,6 @@ namespace UnityEngine
         /// a placeholder no blank one (nor of a subclass) is made on ask. The host names them.</summary>
         public static readonly List<Type> AddedByCode = new List<Type>();
 
-        /// <summary>The fields ("Type.field") that a prefab leaves empty for the code to set at run time: under a
-        /// placeholder they get no blank wiring. The host names them.</summary>
-        public static readonly HashSet<string> PrefabEmpty = new HashSet<string>();
-
         /// <summary>
         /// The animation events of the clips that the project does not ship, by the Animator state that plays
         /// the clip: the function called and the seconds into the state. The host names them.

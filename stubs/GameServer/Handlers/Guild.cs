@@ -188,6 +188,20 @@ namespace GameServer.Handlers
             return g.RankOf(server.Account.Character.Id) <= rank ? null : new Failure(RetCode.GUILD_PLAYER_HAVE_NO_RIGHT);
         }
 
+        /// <summary>Refuses an act on a fellow member unless the character's rank reaches right and the target (of
+        /// rank rank) is a member other than the leader; null when it may go on.</summary>
+        static object TargetRefused(Server server, Guild g, int right, int id, out int rank)
+        {
+            rank = 0;
+            object refused = Right(server, g, right);
+            if (refused != null)
+                return refused;
+            rank = g.RankOf(id);
+            if (rank == 0)
+                return new Failure(RetCode.GUILD_IS_NOT_MEMBER);
+            return rank == 1 ? new Failure(RetCode.GUILD_CAN_NOT_OPERATE_LEADER) : null;
+        }
+
         static object NameRefused(Server server, string name)
         {
             if (string.IsNullOrEmpty(name))
@@ -369,14 +383,9 @@ namespace GameServer.Handlers
         public static object ChangeRank(Server server, C2SGuildChangeRank req)
         {
             Guild g = Own(server);
-            object refused = Right(server, g, 1);
+            object refused = TargetRefused(server, g, 1, req.player_id, out int rank);
             if (refused != null)
                 return refused;
-            int rank = g.RankOf(req.player_id);
-            if (rank == 0)
-                return new Failure(RetCode.GUILD_IS_NOT_MEMBER);
-            if (rank == 1)
-                return new Failure(RetCode.GUILD_CAN_NOT_OPERATE_LEADER);
             if (req.newRank != 2 && req.newRank != 3)
                 return new Failure(RetCode.GUILD_PARAM_ERROR);
             if (req.newRank == 2 && rank != 2 && g.Members.Count(m => m.Value == 2) >= GuildsState.MaxElders)
@@ -390,14 +399,9 @@ namespace GameServer.Handlers
         public static object Kick(Server server, C2SGuildKick req)
         {
             Guild g = Own(server);
-            object refused = Right(server, g, 2);
+            object refused = TargetRefused(server, g, 2, req.player_id, out int rank);
             if (refused != null)
                 return refused;
-            int rank = g.RankOf(req.player_id);
-            if (rank == 0)
-                return new Failure(RetCode.GUILD_IS_NOT_MEMBER);
-            if (rank == 1)
-                return new Failure(RetCode.GUILD_CAN_NOT_OPERATE_LEADER);
             if (rank <= g.RankOf(server.Account.Character.Id))
                 return new Failure(RetCode.GUILD_PLAYER_HAVE_NO_RIGHT);
             g.Members.RemoveAll(m => m.Key == req.player_id);
