@@ -55,17 +55,14 @@ namespace Launcher
             root.AddComponent<MessageDispatcher>();
             root.AddComponent<AnimatorManager>();
 
-            GameObject sound = new GameObject("SoundManager");
-            sound.transform.parent = root.transform;
+            GameObject sound = Child(root, "SoundManager");
             SoundManager soundManager = sound.AddComponent<SoundManager>();
             soundManager.MusicAudio = sound.AddComponent<AudioSource>();
             soundManager.SoundFxAudio = sound.AddComponent<AudioSource>();
 
-            GameObject uiRoot = new GameObject("UI Root");
-            uiRoot.transform.parent = root.transform;
+            GameObject uiRoot = Child(root, "UI Root");
             uiRoot.AddComponent<UIRoot>();
-            GameObject cameraObject = new GameObject("Camera");
-            cameraObject.transform.parent = uiRoot.transform;
+            GameObject cameraObject = Child(uiRoot, "Camera");
             Camera camera = cameraObject.AddComponent<Camera>();
             UICamera uiCamera = cameraObject.AddComponent<UICamera>();
             UICamera.currentCamera = camera;
@@ -79,16 +76,10 @@ namespace Launcher
             tips.go_Background = Button(tipsObject, "go_Background");
             tips.playtween = tipsObject.AddComponent<UIPlayTween>();
 
-            GameObject login = new GameObject("TALNORELLogin");
-            login.transform.parent = root.transform;
-            login.AddComponent<TALNORELLogin>();
+            Child(root, "TALNORELLogin").AddComponent<TALNORELLogin>();
             // The payment bridge, which the recharge panel subscribes to.
-            GameObject payment = new GameObject("TALNORELPayment");
-            payment.transform.parent = root.transform;
-            payment.AddComponent<TALNORELPayment>();
-            GameObject notification = new GameObject("TALNORELNotification");
-            notification.transform.parent = root.transform;
-            notification.AddComponent<TALNORELNotification>();
+            Child(root, "TALNORELPayment").AddComponent<TALNORELPayment>();
+            Child(root, "TALNORELNotification").AddComponent<TALNORELNotification>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 

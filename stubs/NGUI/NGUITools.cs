@@ -39,12 +39,7 @@ public static class NGUITools
 		if (go != null && parent != null)
 		{
 			go.name = prefab.name;
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
+			Attach(go, parent);
 		}
 		return go;
 	}
@@ -53,16 +48,19 @@ public static class NGUITools
 	public static GameObject AddChild(GameObject parent)
 	{
 		GameObject go = new GameObject();
-		if (parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
+		if (parent != null) Attach(go, parent);
 		return go;
+	}
+
+	/// <summary>Makes go a child of the parent, at its origin, on its layer.</summary>
+	static void Attach(GameObject go, GameObject parent)
+	{
+		Transform t = go.transform;
+		t.parent = parent.transform;
+		t.localPosition = Vector3.zero;
+		t.localRotation = Quaternion.identity;
+		t.localScale = Vector3.one;
+		go.layer = parent.layer;
 	}
 
 	/// <summary>A new child carrying a widget of type T at the given depth.</summary>

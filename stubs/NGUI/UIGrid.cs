@@ -47,10 +47,14 @@ public class UIGrid : UIWidgetContainer
 		}
 	}
 
-	/// <summary>The children that the layout places, in layout order.</summary>
 	List<Transform> GetChildList()
 	{
-		Transform myTrans = transform;
+		return ChildList(transform, hideInactive, sorting);
+	}
+
+	/// <summary>The children that the layout places, in layout order (a table's too).</summary>
+	internal static List<Transform> ChildList(Transform myTrans, bool hideInactive, Sorting sorting)
+	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < myTrans.childCount; ++i)
 		{

@@ -45,21 +45,6 @@ public class UITable : UIWidgetContainer
 		}
 	}
 
-	List<Transform> GetChildList()
-	{
-		Transform myTrans = transform;
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < myTrans.childCount; ++i)
-		{
-			Transform t = myTrans.GetChild(i);
-			if (!hideInactive || (t != null && t.gameObject.activeSelf)) list.Add(t);
-		}
-		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		return list;
-	}
-
 	protected virtual void Start()
 	{
 		Reposition();
@@ -76,7 +61,7 @@ public class UITable : UIWidgetContainer
 	public virtual void Reposition()
 	{
 		mReposition = false;
-		List<Transform> list = GetChildList();
+		List<Transform> list = UIGrid.ChildList(transform, hideInactive, (UIGrid.Sorting)sorting);
 		if (list.Count > 0) RepositionVariableSize(list);
 		if (onReposition != null) onReposition();
 	}

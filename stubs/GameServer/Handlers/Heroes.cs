@@ -267,19 +267,27 @@ namespace GameServer.Handlers
         // ---- enchanting ----
 
         /// <summary>
-        /// The Enchantquality row of a worn piece's quality: its exp thresholds ("a|b|c", one a
-        /// grade), gold and diamonds a point of progress.
+        /// The hero, its worn piece at position and the Enchantquality row of the piece's quality: its
+        /// exp thresholds ("a|b|c", one a grade), gold and diamonds a point of progress. Refuses a hero
+        /// the account lacks, a piece it does not wear and one at its last grade; null when it may go on.
         /// </summary>
-        static JObject EnchantRow(Server server, GameServer.Hero hero, int position, out HeroEquip equip, out List<int> thresholds)
+        static object EnchantRefused(Server server, int heroTplId, int position, out GameServer.Hero hero, out HeroEquip equip, out List<int> thresholds, out JObject row)
         {
-            equip = hero.Equips.FirstOrDefault(e => e.Position == position);
+            hero = Find(server.Account, heroTplId);
+            equip = hero?.Equips.FirstOrDefault(e => e.Position == position);
             thresholds = new List<int>();
-            if (equip == null)
-                return null;
-            int item = EquipId(server.Tables.Row("Hero", hero.TemplateId), position, hero.AdvanceGrade);
-            JObject row = server.Tables.Row("Enchantquality", server.Tables.Int("Items", item, "quality"));
-            thresholds = Ints(Str(row, "exp"), '|');
-            return row;
+            row = null;
+            if (hero == null)
+                return new Failure(RetCode.FUMO_HERO_NOT_EXIST);
+            if (equip != null)
+            {
+                int item = EquipId(server.Tables.Row("Hero", hero.TemplateId), position, hero.AdvanceGrade);
+                row = server.Tables.Row("Enchantquality", server.Tables.Int("Items", item, "quality"));
+                thresholds = Ints(Str(row, "exp"), '|');
+            }
+            if (equip == null || row == null)
+                return new Failure(RetCode.FUMO_EQUIP_NOT_EXIST);
+            return equip.FumoGrade >= thresholds.Count ? new Failure(RetCode.FUMO_LEVEL_MAX) : null;
         }
 
         /// <summary>
@@ -290,14 +298,9 @@ namespace GameServer.Handlers
         public static object FuMo(Server server, C2SFuMo req)
         {
             Account account = server.Account;
-            GameServer.Hero hero = Find(account, req.hero_tpl_id);
-            if (hero == null)
-                return new Failure(RetCode.FUMO_HERO_NOT_EXIST);
-            JObject row = EnchantRow(server, hero, req.equip_position, out HeroEquip equip, out List<int> thresholds);
-            if (equip == null || row == null)
-                return new Failure(RetCode.FUMO_EQUIP_NOT_EXIST);
-            if (equip.FumoGrade >= thresholds.Count)
-                return new Failure(RetCode.FUMO_LEVEL_MAX);
+            object refused = EnchantRefused(server, req.hero_tpl_id, req.equip_position, out GameServer.Hero hero, out HeroEquip equip, out List<int> thresholds, out JObject row);
+            if (refused != null)
+                return refused;
             if (req.cost_items.Count == 0)
                 return new Failure(RetCode.FUMO_PLEASE_SELECT_ITEM);
             int points = 0;
@@ -331,14 +334,9 @@ namespace GameServer.Handlers
         public static object FumoAuto(Server server, C2SFumoAuto req)
         {
             Account account = server.Account;
-            GameServer.Hero hero = Find(account, req.hero_tpl_id);
-            if (hero == null)
-                return new Failure(RetCode.FUMO_HERO_NOT_EXIST);
-            JObject row = EnchantRow(server, hero, req.equip_position, out HeroEquip equip, out List<int> thresholds);
-            if (equip == null || row == null)
-                return new Failure(RetCode.FUMO_EQUIP_NOT_EXIST);
-            if (equip.FumoGrade >= thresholds.Count)
-                return new Failure(RetCode.FUMO_LEVEL_MAX);
+            object refused = EnchantRefused(server, req.hero_tpl_id, req.equip_position, out GameServer.Hero hero, out HeroEquip equip, out List<int> thresholds, out JObject row);
+            if (refused != null)
+                return refused;
             int diamonds = Math.Max(1, (int)Math.Floor((thresholds[equip.FumoGrade] - equip.FumoProgress) * Float(row, "diamond") + 0.5));
             if (account.Character.Diamond < diamonds)
                 return new Failure(RetCode.FUMO_DIAMOND_NOT_ENOUGH);

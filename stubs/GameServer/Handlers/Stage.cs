@@ -423,14 +423,7 @@ namespace GameServer.Handlers
                     ch.Coins += raw.count;
                     continue;
                 }
-                Item item = account.Items.FirstOrDefault(i => i.TemplateId == raw.template_id);
-                if (item == null)
-                {
-                    item = new Item { Id = account.NewId(), TemplateId = raw.template_id };
-                    account.Items.Add(item);
-                }
-                item.Count += raw.count;
-                server.PushAfterReply(new PushItemChange { id = item.Id, template_id = item.TemplateId, count = item.Count });
+                Heroes.Give(server, raw.template_id, raw.count);
             }
             server.PushAfterReply(new PushPropertyChange { type = PropertyType.COINS, value = ch.Coins });
         }

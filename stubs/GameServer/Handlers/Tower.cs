@@ -262,18 +262,8 @@ namespace GameServer.Handlers
         static List<ProtoItemInfoRaw> Give(Server server, string text)
         {
             List<ProtoItemInfoRaw> items = Items(text);
-            Account account = server.Account;
             foreach (ProtoItemInfoRaw raw in items)
-            {
-                Item item = account.Items.FirstOrDefault(i => i.TemplateId == raw.template_id);
-                if (item == null)
-                {
-                    item = new Item { Id = account.NewId(), TemplateId = raw.template_id };
-                    account.Items.Add(item);
-                }
-                item.Count += raw.count;
-                server.PushAfterReply(new PushItemChange { id = item.Id, template_id = item.TemplateId, count = item.Count });
-            }
+                Heroes.Give(server, raw.template_id, raw.count);
             return items;
         }
     }
