@@ -55,17 +55,14 @@ namespace Launcher
             root.AddComponent<MessageDispatcher>();
             root.AddComponent<AnimatorManager>();
 
-            GameObject sound = new GameObject("SoundManager");
-            sound.transform.parent = root.transform;
+            GameObject sound = Child(root, "SoundManager");
             SoundManager soundManager = sound.AddComponent<SoundManager>();
             soundManager.MusicAudio = sound.AddComponent<AudioSource>();
             soundManager.SoundFxAudio = sound.AddComponent<AudioSource>();
 
-            GameObject uiRoot = new GameObject("UI Root");
-            uiRoot.transform.parent = root.transform;
+            GameObject uiRoot = Child(root, "UI Root");
             uiRoot.AddComponent<UIRoot>();
-            GameObject cameraObject = new GameObject("Camera");
-            cameraObject.transform.parent = uiRoot.transform;
+            GameObject cameraObject = Child(uiRoot, "Camera");
             Camera camera = cameraObject.AddComponent<Camera>();
             UICamera uiCamera = cameraObject.AddComponent<UICamera>();
             UICamera.currentCamera = camera;
@@ -79,16 +76,10 @@ namespace Launcher
             tips.go_Background = Button(tipsObject, "go_Background");
             tips.playtween = tipsObject.AddComponent<UIPlayTween>();
 
-            GameObject login = new GameObject("TALNORELLogin");
-            login.transform.parent = root.transform;
-            login.AddComponent<TALNORELLogin>();
+            Child(root, "TALNORELLogin").AddComponent<TALNORELLogin>();
             // The payment bridge, which the recharge panel subscribes to.
-            GameObject payment = new GameObject("TALNORELPayment");
-            payment.transform.parent = root.transform;
-            payment.AddComponent<TALNORELPayment>();
-            GameObject notification = new GameObject("TALNORELNotification");
-            notification.transform.parent = root.transform;
-            notification.AddComponent<TALNORELNotification>();
+            Child(root, "TALNORELPayment").AddComponent<TALNORELPayment>();
+            Child(root, "TALNORELNotification").AddComponent<TALNORELNotification>();
 
             new GameObject("LongExistManager").AddComponent<LongExistManager>();
 
@@ -102,19 +93,11 @@ namespace Launcher
         static bool built;
 
         /// <summary>
-        /// What the prefabs and clips hold that the code reveals and the project does not ship, where
-        /// no prefab data file says it: the fields that the code sets itself (its run-time objects),
-        /// empty on the prefab; and the animation events of the clips that the code waits for.
+        /// What the clips hold that the code reveals and the project does not ship: the animation
+        /// events of the clips that the code waits for.
         /// </summary>
         static void Prefabs()
         {
-            // Avatars that a battle links an avatar to (the taunting one, the one at the centre).
-            EngineHost.PrefabEmpty.Add("AvatarBase.avatarTaunt");
-            EngineHost.PrefabEmpty.Add("AvatarBase.centerAvatar");
-            // The workshop's boxes and model made at run time (FuMoFunctions makes its box when none).
-            EngineHost.PrefabEmpty.Add("FuMo._equipbox");
-            EngineHost.PrefabEmpty.Add("FuMo._avatar");
-            EngineHost.PrefabEmpty.Add("FuMoFunctions.equipBox");
             // The summoner's call clip shows the summon's result halfway.
             EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
         }
