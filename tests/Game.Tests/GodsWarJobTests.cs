@@ -136,7 +136,7 @@ namespace Game.Tests
         [Fact]
         public void FromTheTownADraftedMatchIsFoughtToItsResult()
         {
-            StringWriter log = new StringWriter();
+            ServerLog log = new ServerLog();
             server.Log = log;
             foreach (GameServer.Hero hero in server.Account.Heroes)
                 (hero.Level, hero.EvolutionGrade) = (30, 1);

@@ -12,6 +12,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
+    /// The server's log as a test reads it while the server's own threads write it (under a lock on
+    /// the writer, as Server.Write takes).
+    /// </summary>
+    public sealed class ServerLog : StringWriter
+    {
+        public override string ToString() { lock (this) return base.ToString(); }
+    }
+
+    /// <summary>
     /// A job test's game in the launcher's loop against the server stand-in: the first scene built
     /// (from a clean slate, as a new process starts) with the console in Output, and a game socket
     /// of the test's own that carries what the job's Net class sends, framed as NetWorkManager

@@ -16,7 +16,7 @@ namespace Game.Tests
     public class PvpJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly StringWriter log = new StringWriter();
+        readonly ServerLog log = new ServerLog();
         readonly JobTown town;
 
         public PvpJobTests()

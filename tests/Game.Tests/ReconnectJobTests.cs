@@ -17,7 +17,7 @@ namespace Game.Tests
     public class ReconnectJobTests : IDisposable
     {
         readonly Server server = Server.Start(0, 0);
-        readonly StringWriter log = new StringWriter();
+        readonly ServerLog log = new ServerLog();
         readonly JobTown town;
 
         public ReconnectJobTests()
@@ -52,7 +52,7 @@ namespace Game.Tests
 
         int Received(string request)
         {
-            lock (log) return Regex.Matches(log.ToString(), "<- " + request + "\\b").Count;
+            return Regex.Matches(log.ToString(), "<- " + request + "\\b").Count;
         }
 
         void Until(Func<bool> done) => Until(town, done, () => log.ToString());
