@@ -87,15 +87,16 @@ public class BacktrackManager : Singleton<BacktrackManager>
 
         DebugTraceList();
         // Stays NULL when only one entry exists, so that branch navigates to PartType.NULL unless
-        // redirected.
+        // the entry is a scene's state, which goes back to the town.
         ModuleStatus targetStatus = new ModuleStatus(PartType.NULL);
         //如果是最后一个
         if (_ModuleStatusList.Count <= 1)
         {
+            PartType lastPartType = _ModuleStatusList[0].PartType;
             _ModuleStatusList.Clear();
             UIManager.mInstance.Close();
             //判断特殊情况 -_-               
-            if (_SceneStatusList.Contains(targetStatus.PartType)) { 
+            if (_SceneStatusList.Contains(lastPartType)) { 
                 Singleton<GameStatus>.Instance.Go(PartType.Lobby); 
                 return;
             }

@@ -282,7 +282,12 @@ namespace Game.Tests
             town.Ask(ClientNetEvent.C2SMapList, new C2SMapList());
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
 
+            // The list closed over the realm's map (its state the only one stacked) goes back to the town.
             town.Run("wait 0.5", "click Lobby19", "wait 0.5");
+            Assert.True(town.Commands.Run("click ChooseDifficulty/btn_colse"));
+            town.Run("wait 0.5");
+            Assert.Equal(PartType.Lobby, Singleton<GameStatus>.Instance.Status);
+            town.Run("click Lobby19", "wait 0.5");
             Assert.Equal("3", JobTown.Label("ChooseDifficulty/m_pChallengeNumber"));
             Assert.Equal("15级开启", JobTown.Label("DifficultyItem(Clone)#2/m_pNeedLevel"));
             // The locked difficulty takes no click.
