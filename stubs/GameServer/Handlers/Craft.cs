@@ -294,9 +294,12 @@ namespace GameServer.Handlers
         /// <summary>Set at the end; what the client sent before it saw the end changes nothing.</summary>
         public bool Finished;
 
-        static RetCode InBattle(CraftState craft)
+        /// <summary>The answer to a battle's message when there is no battle, or it is over; else null.</summary>
+        static object NotFighting(CraftState craft)
         {
-            return craft.Battle == null ? RetCode.CRAFT_PLAYER_STATUS_ERROR : RetCode.RET_OK;
+            if (craft.Battle == null)
+                return new Failure(RetCode.CRAFT_PLAYER_STATUS_ERROR);
+            return craft.Battle.Finished ? Server.Ack : null;
         }
 
         /// <summary>A side's heroes in the client's order.</summary>
@@ -346,11 +349,9 @@ namespace GameServer.Handlers
         public static object Switch(Server server, C2SCraftSwitchStatus req)
         {
             CraftState craft = server.Account.Craft;
-            RetCode inBattle = InBattle(craft);
-            if (inBattle != RetCode.RET_OK)
-                return new Failure(inBattle);
-            if (craft.Battle.Finished)
-                return Server.Ack;
+            object notFighting = NotFighting(craft);
+            if (notFighting != null)
+                return notFighting;
             CraftFighter hero = craft.Battle.Fighter(req.hero_id);
             if (hero == null || hero.PlayerId != server.Account.Character.Id)
                 return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
@@ -367,12 +368,10 @@ namespace GameServer.Handlers
         public static object PropChange(Server server, C2SCraftPropChange req)
         {
             CraftState craft = server.Account.Craft;
-            RetCode inBattle = InBattle(craft);
-            if (inBattle != RetCode.RET_OK)
-                return new Failure(inBattle);
+            object notFighting = NotFighting(craft);
+            if (notFighting != null)
+                return notFighting;
             CraftBattle battle = craft.Battle;
-            if (battle.Finished)
-                return Server.Ack;
             CraftFighter target = battle.Fighter(req.target_hero_id);
             CraftFighter caster = battle.Fighter(req.cast_hero_id);
             if (target == null)
@@ -432,11 +431,9 @@ namespace GameServer.Handlers
         public static object SkillEffect(Server server, C2SCraftSkillEffect req)
         {
             CraftState craft = server.Account.Craft;
-            RetCode inBattle = InBattle(craft);
-            if (inBattle != RetCode.RET_OK)
-                return new Failure(inBattle);
-            if (craft.Battle.Finished)
-                return Server.Ack;
+            object notFighting = NotFighting(craft);
+            if (notFighting != null)
+                return notFighting;
             CraftFighter target = craft.Battle.Fighter(req.attackee_hero_id);
             if (target == null || craft.Battle.Fighter(req.attacker_hero_id) == null)
                 return new Failure(RetCode.CRAFT_HERO_NOT_EXIST);
