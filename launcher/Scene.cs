@@ -94,10 +94,12 @@ namespace Launcher
 
         /// <summary>
         /// What the clips hold that the code reveals and the project does not ship: the animation
-        /// events of the clips that the code waits for.
+        /// events of the clips that the code waits for; and TextureLoader's folder of textures.
         /// </summary>
         static void Prefabs()
         {
+            if (!EngineHost.TextureFolders.Contains("Texture/"))
+                EngineHost.TextureFolders.Add("Texture/");
             // The summoner's call clip shows the summon's result halfway.
             EngineHost.AnimationEvents["Attack0_01"] = new List<KeyValuePair<string, float>> { new KeyValuePair<string, float>("ShowCallEffect", 0.5f) };
         }

@@ -200,7 +200,9 @@ namespace UnityEngine
                 }
                 if (type != typeof(Object)) return null;
             }
-            return Placeholder("res:" + path, LastPart(path), type == typeof(Object) ? typeof(GameObject) : type);
+            if (type == typeof(Object))
+                type = EngineHost.TextureFolders.Exists(folder => path.StartsWith(folder)) ? typeof(Texture2D) : typeof(GameObject);
+            return Placeholder("res:" + path, LastPart(path), type);
         }
 
         internal static Object[] LoadAll(string path, Type type)

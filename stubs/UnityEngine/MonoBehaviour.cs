@@ -128,6 +128,10 @@ namespace UnityEngine
         /// </summary>
         public static readonly Dictionary<string, List<KeyValuePair<string, float>>> AnimationEvents = new Dictionary<string, List<KeyValuePair<string, float>>>();
 
+        /// <summary>The Resources folders that hold textures: an untyped load there gives a blank Texture2D. The
+        /// host names them.</summary>
+        public static readonly List<string> TextureFolders = new List<string>();
+
         /// <summary>Set when the code calls Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 

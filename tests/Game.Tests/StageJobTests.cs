@@ -64,7 +64,9 @@ namespace Game.Tests
             town.Ask(ClientNetEvent.C2SMapList, new C2SMapList());
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
 
-            town.Run("wait 0.5", "click gotobattlemap_btn", "wait 0.5", "click map0", "wait 0.5", "click stage0", "wait 0.5");
+            town.Run("wait 0.5", "click gotobattlemap_btn", "wait 0.5", "click map0", "wait 0.5");
+            Assert.StartsWith("[7ed9ff]Chapter 1: ", JobTown.Label("StageMapPanel/LBL_ChapterName"));
+            town.Run("click stage0", "wait 0.5");
             Assert.Equal("6", JobTown.Label("BattleSummaryPanel/Lab_Tili"));
             town.Run("click fight_btn", "wait 0.5", "click hero_1001", "click hero_1002", "click sel_hero_ok_btn", "wait 0.5");
             // Stage 10101's one monster (3101: OrcGrunt) against the two heroes.
