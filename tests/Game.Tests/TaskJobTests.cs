@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GameServer;
 using GameServer.Handlers;
@@ -17,9 +18,13 @@ namespace Game.Tests
     {
         readonly Server server = Server.Start(0, 0);
         readonly JobTown town;
+        // The frame loop reports a script's exception on the error console.
+        readonly StringWriter errors = new StringWriter();
+        readonly TextWriter stderr = Console.Error;
 
         public TaskJobTests()
         {
+            Console.SetError(errors);
             Account account = server.Account;
             account.Character = new Character { Id = account.NewId(), Name = "tester" };
             town = new JobTown(server, true);
@@ -37,6 +42,7 @@ namespace Game.Tests
             removeList();
             town.Dispose();
             server.Stop();
+            Console.SetError(stderr);
         }
 
         TaskRecord Task(int id) => Tasks.Open(server).First(t => t.TaskId == id);
@@ -51,8 +57,7 @@ namespace Game.Tests
             NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
             // The tab of the finished task opens first; choosing its row reads it, and its button
-            // claims. (The row is clicked: the panel's own pick of its first row stops at the tabs'
-            // red points, m_phongdian, a prefab list that the blank prefab leaves empty.)
+            // claims. (The tabs' red points, m_phongdian, are the panel's prefab data, one per tab.)
             town.Run("wait 0.5", "click task_btn", "wait 0.5", "click m_pGrid/0", "wait 0.3");
             Assert.Equal(("First steps", "3/3"), (JobTown.Label("m_pGrid/0/taskDesLable"), JobTown.Label("TaskPanel/taskProgress")));
             Assert.True(Task(3101).IsRead);
@@ -72,6 +77,7 @@ namespace Game.Tests
             town.Run("click taskAward_Btn", "wait 0.5");
             Assert.Equal(PartType.Bag, Singleton<GameStatus>.Instance.Status);
             Assert.False(Task(3301).Awarded);
+            Assert.DoesNotContain("at TaskTypeItem.", errors.ToString()); // the tabs' red points
         }
 
         [Fact]
