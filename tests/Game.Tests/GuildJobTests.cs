@@ -119,10 +119,13 @@ namespace Game.Tests
             Assert.Equal(RetCode.GUILD_CAN_NOT_OPERATE_LEADER, ((Failure)Guilds.ChangeRank(server, new C2SGuildChangeRank { player_id = server.Account.Character.Id, newRank = 3 })).RetCode);
             Assert.Equal(RetCode.GUILD_NO_APPLY_LOG, ((Failure)Guilds.Approve(server, new C2SGuildApplyApproval { apply_id = 1001, approval = 1 })).RetCode);
 
-            // Three guild mails a day; worship as the VIP row allows (VIP 0: none).
+            // Three guild mails a day; worship as the VIP row allows (VIP 0: one a day, 2000 coins).
             for (int i = 0; i < 3; i++)
                 Guilds.SendMail(server, new C2SGuildSendMail { title = "t", content = "c" });
             Assert.Equal(RetCode.GUILD_SEND_MAIL_CNT_LACK, ((Failure)Guilds.SendMail(server, new C2SGuildSendMail { title = "t", content = "c" })).RetCode);
+            server.Account.Character.Coins = 2000;
+            Assert.IsType<S2CGuildWorship>(Guilds.Worship(server, new C2SGuildWorship { player_id = 1003 }));
+            Assert.Equal(0, server.Account.Character.Coins);
             Assert.Equal(RetCode.GUILD_WORSHIP_CNT_LACK, ((Failure)Guilds.Worship(server, new C2SGuildWorship { player_id = 1003 })).RetCode);
             Assert.Equal(RetCode.GUILD_CAN_NOT_WORSHIP_SELF, ((Failure)Guilds.Worship(server, new C2SGuildWorship { player_id = server.Account.Character.Id })).RetCode);
         }
