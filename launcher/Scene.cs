@@ -268,10 +268,15 @@ namespace Launcher
         /// <summary>
         /// The town: a 3D ModuleButton on each building (its mesh, whose material the rim light
         /// changes, and a collider that a tap hits), named as NameManager.SetLobbyName names it,
-        /// Lobby and the PartType's number; a tap opens the building's part.
+        /// Lobby and the PartType's number; a tap opens the building's part. The main camera, which
+        /// the guide camera copies, and GuideCamera, which draws a building's guide above the mask.
         /// </summary>
         static void BuildLobby()
         {
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+            new GameObject("GuideCamera").AddComponent<GuideCamera>();
             foreach (PartType part in Buildings)
             {
                 GameObject building = new GameObject("Lobby" + (int)part);
