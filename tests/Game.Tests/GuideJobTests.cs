@@ -94,6 +94,7 @@ namespace Game.Tests
             Assert.Equal("Func_Society", Launcher.Commands.Find("FuncBuildUnLock(Clone)/Spr_FuncUnLock", out _).GetComponent<UISprite>().spriteName);
             town.Run("wait 3"); // the notice closes by itself, then the guide marks the building
             Assert.True(Guided("Lobby18"));
+            Assert.NotNull(GameObject.Find("GuideMask3D(Clone)")); // the guide camera's mask over the town
             town.Run("click Lobby18", "wait 1");
             Assert.Equal(PartType.Society, Singleton<GameStatus>.Instance.Status);
             Assert.Equal((-1, 2), (ch.NewGuideStep, ch.GuideDone));
