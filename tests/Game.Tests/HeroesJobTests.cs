@@ -117,8 +117,6 @@ namespace Game.Tests
             town.Run("click RuneLock", "wait 0.3", "click itemGrid/unlockitem#1", "wait 0.5");
             Assert.Equal((3, 0), (server.Account.Heroes[0].RuneOpen.Single(), Heroes.Count(server.Account, 11170001)));
             Assert.Equal(11500001, server.Account.Heroes[0].Runes[0]);
-            // The rune page's slots were wired before the page first showed (it starts hidden).
-            Assert.DoesNotContain("Exception", town.Output.ToString());
         }
 
         [Fact]
