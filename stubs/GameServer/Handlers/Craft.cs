@@ -218,9 +218,7 @@ namespace GameServer.Handlers
             {
                 craft.Status = CraftState.Stage.Confirmed;
                 PushCraftMatchStatus start = new PushCraftMatchStatus { op_type = 3 };
-                start.match_player.Add(Side(server, server.Account.Character.Id, server.Account.Character.Name, server.Account.Character.Level, craft.Mine));
-                JObject robot = Friends.Robot(server, craft.Opponent);
-                start.match_player.Add(Side(server, craft.Opponent, "Robot " + craft.Opponent, (int?)robot["teamlevel"] ?? 1, craft.Robots));
+                start.match_player.AddRange(Sides(server));
                 server.PushAfterReply(start);
             }
             return new S2CCraftSelectHeroConfirm();
@@ -235,7 +233,21 @@ namespace GameServer.Handlers
             craft.Turn++;
         }
 
-        internal static BeanCraftMatchPlayer Side(Server server, int id, string name, int level, List<int> heroes)
+        /// <summary>The robot's level (its Robot row's teamlevel).</summary>
+        internal static int OpponentLevel(Server server)
+        {
+            return (int?)Friends.Robot(server, server.Account.Craft.Opponent)["teamlevel"] ?? 1;
+        }
+
+        /// <summary>The two sides as the battle's start names them: the character's (left), the robot's.</summary>
+        internal static BeanCraftMatchPlayer[] Sides(Server server)
+        {
+            Character ch = server.Account.Character;
+            CraftState craft = server.Account.Craft;
+            return new[] { Side(server, ch.Id, ch.Name, ch.Level, craft.Mine), Side(server, craft.Opponent, "Robot " + craft.Opponent, OpponentLevel(server), craft.Robots) };
+        }
+
+        static BeanCraftMatchPlayer Side(Server server, int id, string name, int level, List<int> heroes)
         {
             BeanCraftMatchPlayer side = new BeanCraftMatchPlayer { player_id = id, name = name, level = level };
             foreach (int hero in heroes)
@@ -329,7 +341,7 @@ namespace GameServer.Handlers
                 int hp = init?.init_hp ?? 0;
                 battle.Fighters.Add(new CraftFighter { Uuid = uuid++, PlayerId = server.Account.Character.Id, Hero = hero, Hp = hp, MaxHp = hp });
             }
-            int level = (int?)Friends.Robot(server, craft.Opponent)["teamlevel"] ?? 1;
+            int level = Craft.OpponentLevel(server);
             foreach (int hero in Sorted(server, craft.Robots))
             {
                 int hp = RobotHp(server, hero, level);
@@ -415,8 +427,7 @@ namespace GameServer.Handlers
             server.PushAfterReply(new PushCraftBattleFinish { is_win = win, level = ch.Level, star = mine.Count(f => !f.Dead), up_down = win ? 1 : 2 });
             // The record's sides as the battle's start named them.
             BeanCraftRecordItem record = new BeanCraftRecordItem { battle_time = (int)Stamina.Now(), is_iwn = win };
-            int level = (int?)Friends.Robot(server, craft.Opponent)["teamlevel"] ?? 1;
-            foreach (BeanCraftMatchPlayer p in new[] { Craft.Side(server, ch.Id, ch.Name, ch.Level, craft.Mine), Craft.Side(server, craft.Opponent, "Robot " + craft.Opponent, level, craft.Robots) })
+            foreach (BeanCraftMatchPlayer p in Craft.Sides(server))
             {
                 BeanCraftRecordSide side = new BeanCraftRecordSide { player_id = p.player_id, name = p.name, level = p.level };
                 side.heros.AddRange(p.heros);
