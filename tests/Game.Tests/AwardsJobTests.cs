@@ -30,7 +30,6 @@ namespace Game.Tests
             town.Loopback<C2SInviteList>(ClientNetEvent.C2SInviteList);
             town.Loopback<C2SInviteGetAward>(ClientNetEvent.C2SInviteGetAward);
             NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 1, mGuildID = -1 };
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
             town.Run("wait 0.5");
         }

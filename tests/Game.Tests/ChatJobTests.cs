@@ -25,7 +25,6 @@ namespace Game.Tests
             town.Loopback<C2SChatView>(ClientNetEvent.C2SChatView);
             Character ch = account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mGuildID = -1 };
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby); // the main town, as the start reaches it
             town.Run("wait 0.5");
         }

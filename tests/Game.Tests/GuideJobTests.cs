@@ -52,7 +52,6 @@ namespace Game.Tests
             removeList = () => Messenger.RemoveListener(ClientNetEvent.C2SListTask.ToString(), list);
             Character ch = server.Account.Character;
             NetData.mPlayerData = new PlayerData { mID = ch.Id, mName = ch.Name, mLevel = ch.Level, mExp = ch.LevelExp, mGuildID = ch.NewGuideStep, SpecialGuildList = new List<int>(ch.GuideNovice) };
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<ModuleGuideManager>.Instance.isEnterGame = true;
             Singleton<ModuleGuideCore>.Instance.Init();
             Singleton<ModuleGuideManager>.Instance.Init();

@@ -50,8 +50,9 @@ namespace Game.Tests
             this.toDispatcher = toDispatcher;
             NetData.LoginPort = server.LoginPort;
             NetData.GamePort = server.GamePort;
-            // The server the login chose (the lobby keeps its guide step under the server's id).
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = 1 };
+            // The server the login chose (the lobby keeps its guide step under the server's id; a new
+            // connection goes to its address).
+            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Console.SetOut(Output);
             Launcher.Scene.Build();
             Commands = new Launcher.Commands(Output) { FixedDelta = 0.05f };

@@ -25,7 +25,6 @@ namespace Game.Tests
             town.Loopback<C2SZyGetOrderId>(ClientNetEvent.C2SZyGetOrderId);
             town.Loopback<C2SCalsariaSaveTopupTransaction>(ClientNetEvent.C2SCalsariaSaveTopupTransaction);
             NetData.mPlayerData = new PlayerData { mID = account.Character.Id, mName = "tester", mLevel = 1, mGuildID = -1 };
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
             town.Run("wait 0.5");
         }

@@ -35,7 +35,6 @@ namespace Game.Tests
         {
             server.Account.Character = new Character { Id = server.Account.NewId(), Name = "tester", StrengthTime = Stamina.Now() };
             JobTown town = new JobTown(server, true);
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             NetWorkManager.isLoginOrGame = 1; // the game socket's phase, which JobTown's socket stood in for
             town.Ask(ClientNetEvent.C2SEnterGame, new C2SEnterGame { session_id = 7 });
             town.Run("wait 0.5");

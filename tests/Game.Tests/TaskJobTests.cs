@@ -52,9 +52,8 @@ namespace Game.Tests
         {
             Tasks.Open(server);
             Task(3101).Progress = 3; // finished: param1 3
-            // What the town keeps of the login (the server chosen) and the base info.
+            // What the town keeps of the base info.
             NetData.mPlayerData = new PlayerData { mID = server.Account.Character.Id, mName = "tester", mLevel = 1, mGuildID = -1 };
-            NetData.mLoginInfo.curGameServerInfo = new game.module.user.S2CServerList.ServerInfoBean { id = Server.GameServerId, ip_addr = Server.Address, port = server.GamePort };
             Singleton<GameStatus>.Instance.Go(PartType.Lobby);
             // The tab of the finished task opens first; choosing its row reads it, and its button
             // claims. (The tabs' red points, m_phongdian, are the panel's prefab data, one per tab.)
