@@ -274,7 +274,7 @@ namespace GameServer.Handlers
                 CopyId = req.copy_id;
                 foreach (ItemCount award in ItemCount.Parse((string)server.Tables.Row("Secret", req.copy_id)["serveraward"]))
                 {
-                    GiveItem(server, award.TemplateId, award.Count);
+                    Heroes.Give(server, award.TemplateId, award.Count);
                     reply.secretAward.Add(new SecretAward { award_id = award.TemplateId, award_cnt = award.Count });
                 }
                 JObject chest = server.Tables.Row("Award", server.Tables.Int("Secret", req.copy_id, "awardchest"));
@@ -299,7 +299,7 @@ namespace GameServer.Handlers
                 return new Failure(RetCode.SECRET_PARAM_ERROR);
             RandomAwards.Remove(chest);
             foreach (SecretAward award in chest.secretAward)
-                GiveItem(server, award.award_id, award.award_cnt);
+                Heroes.Give(server, award.award_id, award.award_cnt);
             return new S2CSecretRandomAward { copy_id = req.copy_id };
         }
 
@@ -413,25 +413,11 @@ namespace GameServer.Handlers
             {
                 foreach (ItemCount award in InvadeAwards(row, true))
                 {
-                    GiveItem(server, award.TemplateId, award.Count);
+                    Heroes.Give(server, award.TemplateId, award.Count);
                     reply.reward_items.Add(new ProtoItemInfoRaw { template_id = award.TemplateId, count = award.Count });
                 }
             }
             return reply;
-        }
-
-        /// <summary>Adds to the bag's stack of the template and pushes its new count.</summary>
-        static void GiveItem(Server server, int templateId, int count)
-        {
-            Account account = server.Account;
-            Item item = account.Items.FirstOrDefault(i => i.TemplateId == templateId);
-            if (item == null)
-            {
-                item = new Item { Id = account.NewId(), TemplateId = templateId };
-                account.Items.Add(item);
-            }
-            item.Count += count;
-            server.PushAfterReply(new PushItemChange { id = item.Id, template_id = templateId, count = item.Count });
         }
     }
 
