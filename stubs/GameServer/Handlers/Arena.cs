@@ -379,7 +379,7 @@ namespace GameServer.Handlers
             {
                 battle_force = (int?)c.Robot["fighting"] ?? 0,
                 guild_name = string.Empty,
-                level = (int?)c.Robot["teamlevel"] ?? 1,
+                level = Friends.Level(c.Robot),
                 name = Name(c),
                 rank = arena.RankOf(c),
                 robot_id = c.RobotId,

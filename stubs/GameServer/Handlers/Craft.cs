@@ -147,7 +147,7 @@ namespace GameServer.Handlers
                 return null;
             int level = server.Account.Character.Level;
             JObject robot = server.Tables.Rows("Robot").OfType<JObject>()
-                .OrderBy(r => Math.Abs(((int?)r["teamlevel"] ?? 1) - level)).ThenBy(r => (int)r["id"]).First();
+                .OrderBy(r => Math.Abs(Friends.Level(r) - level)).ThenBy(r => (int)r["id"]).First();
             craft.Status = CraftState.Stage.Selecting;
             craft.Opponent = (int)robot["id"];
             craft.Picks.Clear();
@@ -236,7 +236,7 @@ namespace GameServer.Handlers
         /// <summary>The robot's level (its Robot row's teamlevel).</summary>
         internal static int OpponentLevel(Server server)
         {
-            return (int?)Friends.Robot(server, server.Account.Craft.Opponent)["teamlevel"] ?? 1;
+            return Friends.Level(Friends.Robot(server, server.Account.Craft.Opponent));
         }
 
         /// <summary>The two sides as the battle's start names them: the character's (left), the robot's.</summary>
@@ -272,7 +272,7 @@ namespace GameServer.Handlers
             if (server.Account.Character.Level < server.Tables.Int("Others", LevelRow, "value"))
                 return new Failure(RetCode.CRAFT_LEVEL_LOW);
             JObject robot = Friends.Robot(server, req.target_player_id);
-            if (((int?)robot["teamlevel"] ?? 1) < server.Tables.Int("Others", LevelRow, "value"))
+            if (Friends.Level(robot) < server.Tables.Int("Others", LevelRow, "value"))
                 return new Failure(RetCode.CRAFT_INVITE_PLAYER_LEVEL_LOW);
             return new S2CCraftInvite();
         }

@@ -94,6 +94,12 @@ namespace GameServer.Handlers
             return server.Tables.Rows("Robot").OfType<JObject>().FirstOrDefault(r => (int)r["id"] == id);
         }
 
+        /// <summary>A robot's level: its Robot row's teamlevel, 1 where the row has none.</summary>
+        public static int Level(JObject robot)
+        {
+            return (int?)robot["teamlevel"] ?? 1;
+        }
+
         /// <summary>Makes a robot ask to be the character's friend (the --friend-apply option).</summary>
         public static void Apply(Server server, int id)
         {
@@ -131,13 +137,13 @@ namespace GameServer.Handlers
                 player_id = id,
                 name = Name(id),
                 icon = iconId,
-                level = (int?)row["teamlevel"] ?? 1,
+                level = Level(row),
                 vip_level = (int?)row["viplv"] ?? 0,
                 is_online = true,
                 gift_strength = f.Gifted.Contains(id),
                 has_strength = f.ToCollect.Contains(id) ? 1 : 0,
                 // A friend of the gods' war's level may be invited to it (Handlers/Craft.cs).
-                can_craft = ((int?)row["teamlevel"] ?? 1) >= server.Tables.Int("Others", Craft.LevelRow, "value"),
+                can_craft = Level(row) >= server.Tables.Int("Others", Craft.LevelRow, "value"),
             };
         }
 

@@ -177,7 +177,7 @@ namespace GameServer.Handlers
         static int Level(Server server, int id)
         {
             JObject robot = Friends.Robot(server, id);
-            return id == server.Account.Character.Id ? server.Account.Character.Level : (int?)robot["teamlevel"] ?? 1;
+            return id == server.Account.Character.Id ? server.Account.Character.Level : Friends.Level(robot);
         }
 
         /// <summary>The character's rank must be the given one or higher (1 highest).</summary>

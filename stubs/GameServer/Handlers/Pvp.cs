@@ -91,7 +91,7 @@ namespace GameServer.Handlers
             int hero;
             int.TryParse(icon.Substring(icon.IndexOf('_') + 1), out hero);
             int id = (int)row["id"];
-            return new PvpPlayer { Id = id, RobotId = id, Name = "Robot " + id, Level = (int?)row["teamlevel"] ?? 1, HeadIcon = hero, Hero = hero };
+            return new PvpPlayer { Id = id, RobotId = id, Name = "Robot " + id, Level = Friends.Level(row), HeadIcon = hero, Hero = hero };
         }
 
         static RetCode LevelCheck(Server server)

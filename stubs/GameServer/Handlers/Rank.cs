@@ -99,7 +99,7 @@ namespace GameServer.Handlers
                 id = id,
                 robot_id = id,
                 name = "Robot " + id, // as the arena names them
-                level = (int?)row["teamlevel"] ?? 1,
+                level = Friends.Level(row),
                 vip_level = (int?)row["viplv"] ?? 0,
                 battle_force = (int?)row["fighting"] ?? 0,
                 guild_name = string.Empty,
