@@ -206,7 +206,9 @@ namespace GameServer
         public int AccountId;
         public string UserName;
         public string Password;
-        /// <summary>The login session (S2CLogin / S2CGuestLogin), sent back by the later requests.</summary>
+        /// <summary>The SDK's user id that the first SDK sign-in (C2SZyLogin) named; null until then.</summary>
+        public string SdkUserId;
+        /// <summary>The login session (S2CLogin / S2CGuestLogin / S2CZyLogin), sent back by the later requests.</summary>
         public long SessionId;
         /// <summary>The game session of S2CEnterGame, which a reconnect names.</summary>
         public long InGameSessionId;

@@ -10,11 +10,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The bag job from the start, in the launcher's loop against the server stand-in: guest login,
-    // the server, a new character's name and its opening battle as a player plays them, then the
-    // main town's bag button, an item's detail, selling some ore and using the stamina potions,
-    // all by clicks; counts, coins and stamina follow the Items rows (ore 11130001 at price 20,
-    // potion 11050001 of value 30).
+    // The bag job from the start, in the launcher's loop against the server stand-in: the SDK's
+    // sign-in, the server, a new character's name and its opening battle as a player plays them,
+    // then the main town's bag button, an item's detail, selling some ore and using the stamina
+    // potions, all by clicks; counts, coins and stamina follow the Items rows (ore 11130001 at
+    // price 20, potion 11050001 of value 30).
     public class BagJobTests : IDisposable
     {
         const int Ore = 11130001, Potion = 11050001;
@@ -46,11 +46,9 @@ namespace Game.Tests
 
         static bool Active(string path) => Launcher.Commands.Find(path, out _) != null;
 
-        /// <summary>The README's start: login, the server, a new character and its opening battle.</summary>
+        /// <summary>The README's start: the SDK's sign-in, the server, a new character and its opening battle.</summary>
         void EnterTown()
         {
-            Until(() => Active("m_pTouristLogin"));
-            Click("m_pTouristLogin");
             Until(() => Active("LoginPanel/ServerItem_0/serverItemButton"));
             commands.Run("wait 1");
             Click("LoginPanel/ServerItem_0/serverItemButton");

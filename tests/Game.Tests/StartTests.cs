@@ -10,9 +10,10 @@ using Xunit;
 namespace Game.Tests
 {
     // The start as a player plays it, through the launcher's commands and frame loop against the
-    // server stand-in on free ports: guest login, the server, the opening battle's talk and its
-    // walk prompt, then the character name box; a refused empty name, and a new character that
-    // enters the game, plays the opening battle to its end and reaches the main town.
+    // server stand-in on free ports: the SDK's sign-in (or then the guest login), the server, the
+    // opening battle's talk and its walk prompt, then the character name box; a refused empty
+    // name, and a new character that enters the game, plays the opening battle to its end and
+    // reaches the main town.
     public class StartTests : IDisposable
     {
         const float Delta = 0.05f;
@@ -72,13 +73,27 @@ namespace Game.Tests
             Assert.True(commands.Run(line), line + "\n" + Tail());
         }
 
-        /// <summary>Login, the server, and the opening up to the character name box.</summary>
-        void PlayToTheNameBox()
+        /// <summary>The server list that the SDK's sign-in at the start brings.</summary>
+        void SignIn()
         {
-            Until(() => Active("m_pTouristLogin"), "the login panel");
-            Run("click m_pTouristLogin");
             Until(() => Active("LoginPanel/ServerItem_0/serverItemButton"), "the server list");
             Run("wait 1");
+        }
+
+        /// <summary>
+        /// The sign-in (the SDK's, or after it the guest login's), the server, and the opening up to
+        /// the character name box.
+        /// </summary>
+        void PlayToTheNameBox(bool guest = false)
+        {
+            SignIn();
+            if (guest)
+            {
+                game.module.user.S2CServerList sdkList = LoginPanel.Instance.S2cServerlist;
+                Run("click m_pTouristLogin");
+                Until(() => LoginPanel.Instance.S2cServerlist != sdkList, "the guest's server list");
+                Run("wait 1");
+            }
             Run("click LoginPanel/ServerItem_0/serverItemButton");
             Run("click go_DefalutLogin_EnterButton");
             // The opening's talk, a click on each line, until the prompt to move on.
@@ -102,9 +117,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEmptyNameIsRefusedWithTheNameTip()
+        public void TheSdkSignInAtTheStartShowsTheServerList()
         {
-            PlayToTheNameBox();
+            SignIn();
+
+            Assert.DoesNotContain(TipTexts(), t => t.StartsWith("Null Key"));
+            Assert.Equal(server.ServerName, JobTown.Label("LoginPanel/lastLoginServerInfoLabel"));
+            Assert.NotNull(server.Account.SdkUserId);
+        }
+
+        [Fact]
+        public void AnotherSdkUserIsRefusedOnTheLoginScreen()
+        {
+            server.Account.SdkUserId = "another user";
+            Until(() => TipTexts().Length > 0, "the refusal's tip");
+
+            Assert.Contains(TipTexts(), t => t.Contains(Locallanguage.Get(((int)lion.netty4.proto.RetCode.LOGIN_NAME_NOT_EXIST).ToString())));
+            Assert.Null(LoginPanel.Instance.S2cServerlist);
+        }
+
+        [Fact]
+        public void AfterTheGuestLoginAnEmptyNameIsRefusedWithTheNameTip()
+        {
+            PlayToTheNameBox(guest: true);
+            Assert.Equal(server.Account.AccountId, PlayerPrefs.GetInt("LoginAccountId"));
             Run("type input_CharacterName");
             Run("click go_CharacterConfirmButton");
             EngineHost.Step(Delta);

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the start's requests, from the login port's version check and
-// sign-in to the game port's character list, character creation, enter game and reconnect.
+// sign-ins (guest, account, SDK) to the game port's character list, character creation, enter game
+// and reconnect.
 using System;
 using System.Linq;
 using lion.netty4.proto;
@@ -33,6 +34,20 @@ namespace GameServer.Handlers
                     return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
                 account.SessionId = account.NewSession();
                 return new S2CGuestLogin { account_id = account.AccountId, session_id = account.SessionId };
+            });
+
+            // The SDK's sign-in: its user id names the account, as the first sign-in sets it; a guest
+            // may still take the same account (the stand-in holds one). The token is the SDK's own.
+            server.On<C2SZyLogin>((c, req) =>
+            {
+                if (string.IsNullOrEmpty(req.user_id) || account.UserName != null)
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
+                if (account.SdkUserId == null)
+                    account.SdkUserId = req.user_id;
+                else if (account.SdkUserId != req.user_id)
+                    return new Failure(RetCode.LOGIN_NAME_NOT_EXIST);
+                account.SessionId = account.NewSession();
+                return new S2CZyLogin { session_id = account.SessionId };
             });
 
             // The first account login names the account and sets its password; later ones must match.
