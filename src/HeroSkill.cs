@@ -88,7 +88,7 @@ public class HeroSkill : MonoBehaviour
 				UIEventListener.Get(_skillLabelList[i].gameObject).onClick = OnSkillClickHandler;
 			}
 			_skillLabelList[i].gameObject.SetActive(true);
-			_skillLabelList[i].text = _heroCore.skillList[i].skillData.name + " Lv." + _heroCore.GetSkillLvByIndex(i);
+			_skillLabelList[i].text = Locallanguage.Get(CTable<int, SkillModel, SkillList>.Find(_heroCore.mSkillIdList[i]).name) + " Lv." + _heroCore.GetSkillLvByIndex(i);
 		}
 		for (int i = count; i < _skillLabelList.Count; i++)
 		{

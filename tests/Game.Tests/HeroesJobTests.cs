@@ -112,7 +112,7 @@ namespace Game.Tests
             town.Run("click RuneTabMenu", "wait 0.3", "click runeframe_btn", "wait 0.3", "click runeContent/grid/runedata/ItemBox", "click InlayRune", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
             Assert.Equal("11500001", Launcher.Commands.Find("runeframe_btn/spr_Icon", out _).GetComponent<UISprite>().spriteName);
             // The rune's power 50 (Items), in tenths of a percent: power 5% up.
-            Assert.Equal((15.75f, "Null Key:sy_fw_18Strength+5%  "), (Power(), Label("runeContent/lab_addition")));
+            Assert.Equal((15.75f, "Rune bonus: Strength+5%  "), (Power(), Label("runeContent/lab_addition")));
             // The fourth slot opens with a hammer (Others 1710: one for the first).
             town.Run("click RuneLock", "wait 0.3", "click itemGrid/unlockitem#1", "wait 0.5");
             Assert.Equal((3, 0), (server.Account.Heroes[0].RuneOpen.Single(), Heroes.Count(server.Account, 11170001)));
