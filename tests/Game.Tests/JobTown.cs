@@ -59,8 +59,7 @@ namespace Game.Tests
             Commands.Run("wait 1");
             // The game's own sign-in at the start (the SDK's) comes back with the server list before
             // the test's session is set, so that it neither replaces the session nor lands in the town.
-            for (DateTime end = DateTime.Now.AddSeconds(10); Launcher.Commands.Find("LoginPanel/ServerItem_0/serverItemButton", out _) == null && DateTime.Now < end;)
-                Commands.Run("wait 0.1");
+            ReconnectJobTests.Until(this, () => ReconnectJobTests.Shown("LoginPanel/ServerItem_0/serverItemButton"), Output.ToString);
             server.Account.SessionId = 7;
             socket.Connect(Server.Address, server.GamePort);
             Ask(ClientNetEvent.C2SEnterGame, new game.module.question.C2SEnterGame { session_id = 7 }, false);
