@@ -10,12 +10,13 @@ public class ActivePanel : BasePanelScript
 		public ActiveResultPanle activeResultPanel;
 
 		/// <summary>
-		/// The listener is added in Awake but removed in OnDisable, so it is lost after the first
-		/// disable.
+		/// The listener is added in OnEnable and removed in OnDisable.
 		/// </summary>
 		private void Awake(){
 				UIEventListener.Get (OkBtn).onClick = OnOkHandler;
-				
+		}
+
+		void OnEnable(){
 				Messenger<int>.AddListener (AwardChannel.Get (AwardMsg.openOnlineResult), open);
 		}
 
