@@ -21,13 +21,14 @@ public class ActivityContent : MonoBehaviour {
 	void OnEnable() {
 		Messenger.AddListener(MainChannel.Get("FirstRechargeMessage"), FirstRechargeHandler);
         Messenger.AddListener(MainChannel.Get("PlayerDataChanged"), OnPlayerDataChangedHandler);
-        // Only this listener is added without a matching removal in OnDisable.
+        // Every listener added here is removed again in OnDisable.
         Messenger<int,PartType,bool>.AddListener(MainChannel.Get("NewMsgToMain"), OnRefreshActivityBtnHanlder);
 		InitUI();
 	}
 	void OnDisable() {
         Messenger.RemoveListener(MainChannel.Get("FirstRechargeMessage"), FirstRechargeHandler);
         Messenger.RemoveListener(MainChannel.Get("PlayerDataChanged"), OnPlayerDataChangedHandler);
+        Messenger<int,PartType,bool>.RemoveListener(MainChannel.Get("NewMsgToMain"), OnRefreshActivityBtnHanlder);
 	}
 
 	/// <summary>
