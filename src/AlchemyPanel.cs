@@ -90,6 +90,7 @@ public class AlchemyPanel : BasePanelScript
     public override void OnBaseDisable()
     {
         base.OnBaseDisable();
+        MessageDispatcher.RemoveEvent(ServerNetEvent.S2CRuneCombineRate, ReceiveS2CRuneCombineRate);
     }
     /// <summary>
     /// 设置tabMenu选中状态;
