@@ -54,10 +54,10 @@ public class ArenaGamePlay : OrcGamePlay {
         _battleManager.livingObjs.Bind(0, hs);
 
         GameObject master = null;
-        // Starts at 8, so only a hero whose attack_distance is below 8 becomes master. If no hero
-        // qualifies, master stays null, and that null reaches the formation, masterGo and the
-        // camera target.
-        float attack_distance_temp = 8f;
+        // Starts at the largest float, so the hero with the shortest attack_distance becomes
+        // master. With no heroes, master stays null, and that null reaches the formation,
+        // masterGo and the camera target.
+        float attack_distance_temp = float.MaxValue;
 
         // uuids run 1, 2, 3... through heroes first and then carry on through enemies, so every
         // unit in one battle gets a distinct uuid.
@@ -66,8 +66,8 @@ public class ArenaGamePlay : OrcGamePlay {
         // born_position has the form "x_z", for example "8.5_-65.3"; the second number becomes the
         // world Z, because the ground plane is X/Z.
         string[] myBornPosition = orcSceneModel.born_position.Split('_');
-        float myBorn_x = float.Parse(myBornPosition[0]);
-        float myBorn_y = float.Parse(myBornPosition[1]);
+        float myBorn_x = float.Parse(myBornPosition[0], System.Globalization.CultureInfo.InvariantCulture);
+        float myBorn_y = float.Parse(myBornPosition[1], System.Globalization.CultureInfo.InvariantCulture);
 
         for (int i = 0; i < ids.Count; i++) {
             int id = ids[i];
@@ -127,14 +127,14 @@ public class ArenaGamePlay : OrcGamePlay {
         string[] cameraSetSplit = cameraSet.Split('_');
         MouseFollow_ForRPG_CSharp mc = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp>();
         mc.target = _battleManager.masterGo;
-        mc.ZoomSpeed = float.Parse(cameraSetSplit[0]);
-        mc.MovingSpeed = float.Parse(cameraSetSplit[1]);
-        mc.RotateSpeed = float.Parse(cameraSetSplit[2]);
-        mc.RotateAngle = float.Parse(cameraSetSplit[3]);
-        mc.distance = float.Parse(cameraSetSplit[4]);
-        mc.ViewAngle = float.Parse(cameraSetSplit[5]);
-        mc.shakeIntensity = float.Parse(cameraSetSplit[6]);
-        mc.count = float.Parse(cameraSetSplit[7]);
+        mc.ZoomSpeed = float.Parse(cameraSetSplit[0], System.Globalization.CultureInfo.InvariantCulture);
+        mc.MovingSpeed = float.Parse(cameraSetSplit[1], System.Globalization.CultureInfo.InvariantCulture);
+        mc.RotateSpeed = float.Parse(cameraSetSplit[2], System.Globalization.CultureInfo.InvariantCulture);
+        mc.RotateAngle = float.Parse(cameraSetSplit[3], System.Globalization.CultureInfo.InvariantCulture);
+        mc.distance = float.Parse(cameraSetSplit[4], System.Globalization.CultureInfo.InvariantCulture);
+        mc.ViewAngle = float.Parse(cameraSetSplit[5], System.Globalization.CultureInfo.InvariantCulture);
+        mc.shakeIntensity = float.Parse(cameraSetSplit[6], System.Globalization.CultureInfo.InvariantCulture);
+        mc.count = float.Parse(cameraSetSplit[7], System.Globalization.CultureInfo.InvariantCulture);
 
         // Hero status is initialised only after positioning and camera setup have finished.
         foreach (GameObject go in hs) {
@@ -165,8 +165,8 @@ public class ArenaGamePlay : OrcGamePlay {
             //"8.5_-65.3"
             string enemyPositionStr = enemyPosition[enemyPosIndex];
             string[] enemyPos = enemyPositionStr.Split(new char[] { '_' });
-            float enemyPos_x = float.Parse(enemyPos[0]);
-            float enemyPos_y = float.Parse(enemyPos[1]);
+            float enemyPos_x = float.Parse(enemyPos[0], System.Globalization.CultureInfo.InvariantCulture);
+            float enemyPos_y = float.Parse(enemyPos[1], System.Globalization.CultureInfo.InvariantCulture);
 
             OrcHeroModel orcHeroModel = CTable<int, OrcHeroModel, OrcHeroList>.Find(heroCore.monsterModel.id > 0 ? heroCore.monsterModel.hero : heroCore.mProtoId);
 
