@@ -84,10 +84,10 @@ public class AssistTips : ItemTipsBase ,IItemTips
         {
             Lab_FavorLv.text = _heroCore.mHeroInfo.favor_level + "";            
             Lab_Active.text = _likingModel.probability * 100 + "%";
-            // Dividing by the larger of exp and current exp caps the bar at full width, e.g. exp
+            // Dividing by the larger of exp, current exp and 1 caps the bar at full width, e.g. exp
             // 150 against a level cap of 100 gives 150/150 = 1; it also avoids dividing by zero
             // when the cap is 0.
-            Spr_Bar.transform.localScale = new Vector3((float)_heroCore.mHeroInfo.favor_level_exp / Mathf.Max(_likingModel.exp, _heroCore.mHeroInfo.favor_level_exp), 1, 1);
+            Spr_Bar.transform.localScale = new Vector3((float)_heroCore.mHeroInfo.favor_level_exp / Mathf.Max(_likingModel.exp, _heroCore.mHeroInfo.favor_level_exp, 1), 1, 1);
         }
         ParseDescList();
 
@@ -149,7 +149,7 @@ public class AssistTips : ItemTipsBase ,IItemTips
                 {
                     // "time" entries scale the level's time by the given factor, e.g. time 2 and
                     // factor 1.5 give 3.
-                    resultValue = _likingModel.time * float.Parse(list[1]);
+                    resultValue = _likingModel.time * float.Parse(list[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -159,7 +159,7 @@ public class AssistTips : ItemTipsBase ,IItemTips
 
                     float attValue = _heroCore.attribute[attType];
                     
-                    resultValue = attValue * _likingModel.effect * float.Parse(list[1]);
+                    resultValue = attValue * _likingModel.effect * float.Parse(list[1], System.Globalization.CultureInfo.InvariantCulture);
 					// Attribute-based values round up to a whole number, e.g. 120 attack × 0.1
 					// effect × 1 = 12, and 12.01 becomes 13.
 					resultValue=Mathf.CeilToInt(resultValue);
