@@ -187,7 +187,7 @@ public class AvatarBase :StatusBase<ACTION_NAME>,IHit {
     {
         // remainingDistance is only meaningful once the path is complete, so arrival needs both
         // checks.
-        if (navmeshAgent.enabled && navmeshAgent.pathStatus == NavMeshPathStatus.PathComplete &&
+        if (navmeshAgent.enabled && !navmeshAgent.pathPending && navmeshAgent.pathStatus == NavMeshPathStatus.PathComplete &&
             navmeshAgent.remainingDistance <= 0.2)
         {
             DoAction(pointModel.actionName);
@@ -457,8 +457,9 @@ public class AvatarBase :StatusBase<ACTION_NAME>,IHit {
         
         if (avatarTaunt!=null)
         {
-            // The range test uses tranTarget's position but the taunting avatar's radius, so
-            // tranTarget must be non-null here.
+            tranTarget = avatarTaunt.tran;
+            oppnentRadius = avatarTaunt.navmeshAgent.radius;
+            // The range test uses the taunting avatar's position and radius.
             if (ECMathf.DistanceDirection(CameraObject.Instance.tran.forward, tran.position, tranTarget.position) < fightDistance + avatarTaunt.navmeshAgent.radius + navmeshAgent.radius)        //到达了范围
             {
                 OnSkill();

@@ -691,6 +691,7 @@ namespace UnityEngine
         public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         public bool isStopped { get; set; }
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+        public bool pathPending { get { return false; } }
         public Vector3 velocity { get; set; }
         public float remainingDistance { get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; } }
 
