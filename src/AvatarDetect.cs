@@ -46,7 +46,7 @@ public class DetectBase : IDetect
         listEnemy = avatar.SearchList;
     }
 
-    public int Detect()
+    public virtual int Detect()
     {
         return 0;
     }
@@ -62,7 +62,7 @@ public class DetectAtk : DetectBase
         tran = wBase.tran;
     }
     //每帧检测
-    public int Detect()
+    public override int Detect()
     {
         if (tran != null)
         {
@@ -83,7 +83,7 @@ public class DetectBuff : DetectBase
         base.Init(hitDistance, sender);
     }
     //每帧检测
-    public int Detect()
+    public override int Detect()
     {
         if (tran != null)
         {
