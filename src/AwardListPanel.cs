@@ -50,6 +50,7 @@ public class AwardListPanel : BasePanelScript
 
     private int currentGuideID = -1;
     private bool isCenterGrid = true;
+    private int _pendingUseItemCount = 0;
 
     /// <summary>
     /// Type 11 marks a hero stone. Each such item in the award list sends a request to turn it into
@@ -67,9 +68,10 @@ public class AwardListPanel : BasePanelScript
     private void HeroStoneToHeroHandler(int temple_id)
     {
         // The handler is removed before it is added, so repeated requests never leave more than
-        // one subscription. The handler also removes itself after the first reply.
+        // one subscription. The handler also removes itself after the last pending reply.
         MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, ReceiveS2CUseItemHandler);
         MessageDispatcher.AddEvent(ServerNetEvent.S2CUseItem, ReceiveS2CUseItemHandler);
+        _pendingUseItemCount++;
         game.module.question.C2SUseItem c2s = new game.module.question.C2SUseItem();
         c2s.item_count = 1;
         c2s.item_id = temple_id;
@@ -78,7 +80,12 @@ public class AwardListPanel : BasePanelScript
 
     private void ReceiveS2CUseItemHandler(object obj)
     {
-        MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, ReceiveS2CUseItemHandler);
+        _pendingUseItemCount--;
+        if (_pendingUseItemCount <= 0)
+        {
+            _pendingUseItemCount = 0;
+            MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, ReceiveS2CUseItemHandler);
+        }
         game.module.question.S2CUseItem s2c = obj as game.module.question.S2CUseItem;
         game.module.question.ProtoItemInfo info = new game.module.question.ProtoItemInfo();
         // Only the last reward entry is kept in info. Earlier entries are overwritten.
