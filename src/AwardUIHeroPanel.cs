@@ -62,6 +62,7 @@ public class AwardUIHeroPanel : BasePanelScript
         for (int i = 0; i < particals.Length; i++)
         {
             particals[i].Simulate(0);
+            particals[i].Play();
         }
     }
 
@@ -77,13 +78,12 @@ public class AwardUIHeroPanel : BasePanelScript
 
     /// <summary>
     /// Converted stones light one star per 5 stones, so a count of 15 lights stars 0 to 2. The loop
-    /// stops at count, so the dim branch never runs, and a count above 25 would index past the five
-    /// stars.
+    /// stops at count, so the dim branch never runs, and it never goes past the last star sprite.
     /// </summary>
     IEnumerator waittime(ProtoItemInfo _info)
     {
         int count = _info.count / 5;
-        for (int i = 0; i < count; i++)
+        for (int i = 0; i < count && i < stars.Length; i++)
         {
             if (i < count)
             {
