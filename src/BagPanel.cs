@@ -386,6 +386,7 @@ public class BagPanel : BasePanelScript
             game.module.question.ProtoItemInfo itemInfo = Singleton<ItemsCore>.Instance.FindProtoItemInfo(_itemList[i].items.id);
             if (itemInfo == null)
             {
+                itemcount++;
                 continue;
             }
             // Five columns 103 units apart. Box 7 sits at column 2, row 1, giving (264, -181).
@@ -409,12 +410,12 @@ public class BagPanel : BasePanelScript
             }
             for (int i = 0; i < num; i++)
             {
-                // The index comes from itemcount, which advances only on success. A missing
-                // ProtoItemInfo is retried with the same item on each pass and never moves past
-                // it.
+                // The index comes from itemcount, which advances for every item. A missing
+                // ProtoItemInfo is skipped without taking a grid cell.
                 game.module.question.ProtoItemInfo itemInfo = Singleton<ItemsCore>.Instance.FindProtoItemInfo(_itemList[itemcount].items.id);
                 if (itemInfo == null)
                 {
+                    itemcount++;
                     continue;
                 }
                 SetItemBoxData(itemInfo.template_id, itemInfo.count).transform.localPosition = new Vector3(((itemBoxCount % 5) * 103) + 58, ((itemBoxCount / 5) * -103) - 78, 0);
