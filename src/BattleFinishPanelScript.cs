@@ -38,9 +38,10 @@ public class BattleFinishPanelScript : BasePanelScript
 
     private void InitVariables()
     {
-        // This runs on every enable and uses +=, so each enable adds another OnClickConfirm
-        // handler.
+        // This runs on every enable; the handler is removed before it is added, so only one
+        // OnClickConfirm handler stays registered.
         UIEventListener listener0 = UIEventListener.Get(mButtonConfirm.gameObject);
+        listener0.onClick -= OnClickConfirm;
         listener0.onClick += OnClickConfirm;
         mBagItemList = new List<ItemBox>();
         InitHeroModel();
