@@ -231,8 +231,8 @@ public class BattleHelper : SingletonUnity<BattleHelper>
     /// </summary>
     void Update()
     {
-        // The timer runs only while assists are enabled; it measures time since the last Reset,
-        // which both cooldown and skill progress use.
+        // The timer runs only while assists are enabled; it measures time since the last Reset or
+        // assist start, which cooldown and skill progress use.
         if (!isUse)
             return;
 
@@ -240,7 +240,7 @@ public class BattleHelper : SingletonUnity<BattleHelper>
 
         if (Current != null)
         {
-            // The skill ends after its start delay plus its total time, measured from Reset.
+            // The skill ends after its start delay plus its total time, measured from its start.
             if (time > (Current.totaltime + Current.startskilltime))
             {
                 Reset();
@@ -331,6 +331,7 @@ public class BattleHelper : SingletonUnity<BattleHelper>
                 Current = helpDic[currentHero.heroModel.id];
                 HeroModel tempHeroModel=CTable<int,HeroModel,HeroList>.Find(currentHero.heroModel.helpid);
                 currentIcon=tempHeroModel.icon+"_help";
+                time = 0;
                 Current.OnStart(time);
                 UIManager.mInstance.AddOpen(HudType.LikingPanel, PanelCloseType.None);
                 // Reloads the cooldown for the next assist.
