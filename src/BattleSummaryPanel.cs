@@ -169,7 +169,7 @@ public class BattleSummaryPanel : BasePanelScript
 			stars = _stageInfo.Stars;
 
 			if (Singleton<WorldCore>.Instance.SelectedStageTypeIndex == 1) {
-
+				m_pRightContent.gameObject.SetActive(true);
 				SetLabContent ();
 			} else {
 				m_pRightContent.gameObject.SetActive(false);
@@ -718,7 +718,7 @@ public class BattleSummaryPanel : BasePanelScript
 				return 10;
 			}
 			// Elite attempts remaining are the daily total minus attempts already used today.
-			return _SweepTotalTimes - _stageInfo.attack_count;
+			return _SweepTotalTimes - (_stageInfo == null ? 0 : _stageInfo.attack_count);
 		}
 	}
 
