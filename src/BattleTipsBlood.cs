@@ -42,6 +42,7 @@ public class BattleTipsBlood : BattleTipsBase
         gameObject.SetActive(false);
         TipsBloodManager.Instance.Remove(id);
 
+        actionBlood = null;
         isMove = false;
     }
     /// <summary>
@@ -153,6 +154,7 @@ public class BattleTipsBlood : BattleTipsBase
             if (Mathf.Abs(currentBgValue - finalValue) < 0.1f)
             {
                 OnClose();
+                return;
             }
         }
         // A destroyed follow target forces the target to 0, so the bar drains and then closes
