@@ -10,6 +10,8 @@ public class BattleTipsCritFont : BattleTipsBase
     public virtual void OnShow(Vector3 pos, string info, Color colortop, Color colorbottom)
     {
         lbInfo.text = info;
+        lbInfo.gradientTop = colortop;
+        lbInfo.gradientBottom = colorbottom;
         transform.position = pos;
         tran.localScale = Vector3.one;
         tweenAlpha.enabled = true;
