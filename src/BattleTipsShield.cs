@@ -91,6 +91,7 @@ public class BattleTipsShield : BattleTipsBase {
                         tranShieldList[i].gameObject.SetActive(false);
                     }
                 }
+                tweenAlpha.onFinished.Clear();
                 tweenAlpha.ResetToBeginning();
                 tweenAlpha.Play();
             }
