@@ -55,6 +55,8 @@ public class BossBlood : MonoBehaviour {
 
     private int id;
 
+    private bool listening;
+
     void Start()
     {
         Messenger<InitBossBloodMsg>.AddListener(StageChannel.Get(StageMsg.init_boss_blood), InitBlood);
@@ -64,11 +66,23 @@ public class BossBlood : MonoBehaviour {
 
     void OnDestroy() {
         Messenger<InitBossBloodMsg>.RemoveListener(StageChannel.Get(StageMsg.init_boss_blood), InitBlood);
+        if (listening)
+        {
+            Messenger<SetPlayerMsg>.RemoveListener(StageChannel.Get(StageMsg.set_player, id), UpdateBossBlood);
+            Messenger<UpdateBossAttackMsg>.RemoveListener(StageChannel.Get(StageMsg.update_boss_attack), UpdateAttack);
+            listening = false;
+        }
     }
 
     public void InitBlood(InitBossBloodMsg msg){
         colorIndex = 0;
         currentLevel = 0;
+        if (listening)
+        {
+            Messenger<SetPlayerMsg>.RemoveListener(StageChannel.Get(StageMsg.set_player, id), UpdateBossBlood);
+            Messenger<UpdateBossAttackMsg>.RemoveListener(StageChannel.Get(StageMsg.update_boss_attack), UpdateAttack);
+            listening = false;
+        }
         id = msg.id;
         MaxHp = msg.Hp;
         CurrentHp = msg.Hp;
@@ -76,10 +90,10 @@ public class BossBlood : MonoBehaviour {
         bloodCount = msg.count_blood;
         recordIndex = bloodCount;
         lb_count.text = "x" + (bloodCount - currentLevel).ToString();
-        // This adds listeners on every InitBlood, and none are removed here, so repeated inits
-        // stack handlers.
+        // Listeners from an earlier InitBlood are removed above, so only one set is active.
         Messenger<SetPlayerMsg>.AddListener(StageChannel.Get(StageMsg.set_player, id), UpdateBossBlood);
         Messenger<UpdateBossAttackMsg>.AddListener(StageChannel.Get(StageMsg.update_boss_attack), UpdateAttack);
+        listening = true;
 
         spriteHead.spriteName = "Boss_"+ msg.tableId;
         spriteHead.MakePixelPerfect();
