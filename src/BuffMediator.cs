@@ -79,7 +79,7 @@ public class BuffMediator : SkillTemplateMediator
         for (int i = 0; i < _avatar.SearchList.Count; i++)
         {
             HeroCore heroCore2 = Singleton<PlayerCore>.Instance.FindHero(_avatar.SearchList[i]);
-            if (heroCore2 != null)
+            if (heroCore2 != null && heroCore != null)
             {
                 BuffData data = new BuffData();
                 data.avatarId = _avatar.id;
@@ -98,7 +98,7 @@ public class BuffMediator : SkillTemplateMediator
                     SoundManager.Instance.Play(this.buffInfo.soundId);
                     Singleton<BuffManager>.Instance.AddBuff(_avatar.SearchList[i], data);
                 }
-                else if (this.buffInfo.series == 1)
+                else if (this.buffInfo.series == 1 && _avatar.squence.Current != null)
                 {
                     _avatar.squence.Current.buffBreak = true;
                 }
