@@ -54,7 +54,7 @@ public class BuffReduceAttack : BuffBase
 	{
 		// A count of 0 means unlimited uses; otherwise the use that brings it to 0 ends the effect
 		// but still reduces.
-		if (this.count != 0)
+		if (this.count != 0 && (_detect == this.detectType || this.detectType == DetectType.None))
 		{
 			this.count--;
 			if (this.count <= 0)
