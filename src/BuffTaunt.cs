@@ -47,9 +47,9 @@ public class BuffTaunt : BuffBase
 	{
 		base.OnEnd();
 		AvatarBase avatarBase = Singleton<PlayerCore>.Instance.Find(this.PlayerID);
-		// Taunt state is reset only when GetControlBuff still reports a control effect for this
+		// Taunt state is reset only when GetControlBuff no longer reports a control effect for this
 		// hero.
-		if (avatarBase != null && !avatarBase.isDead && Singleton<BuffManager>.Instance.GetControlBuff(this.PlayerID))
+		if (avatarBase != null && !avatarBase.isDead && !Singleton<BuffManager>.Instance.GetControlBuff(this.PlayerID))
 		{
 			avatarBase.squence.PriorityLimit = 10;
 			avatarBase.avatarTaunt = null;
