@@ -103,7 +103,7 @@ public class BuyPotionPanel : SystemTipsBase
         buyitem.item_id = Iteminfo.template_id;
         // The count sent is parsed from the input again, and the add and minus buttons bound it to
         // 1..99.
-        buyitem.count = int.Parse(input_num.value);
+        buyitem.count = input_num.value == string.Empty ? 1 : int.Parse(input_num.value);
         Messenger<C2SBuyItem>.Invoke(ClientNetEvent.C2SBuyItem.ToString(), buyitem);
     }
     //加号判断99以内可加的上
@@ -118,7 +118,7 @@ public class BuyPotionPanel : SystemTipsBase
         string str = all_Leji.value;
         string[] priceTab = str.Split('|');
         int price = int.Parse(priceTab[item_Type.quality]);
-        int number = int.Parse(input_num.value);
+        int number = input_num.value == string.Empty ? 1 : int.Parse(input_num.value);
         // Capped at 99: pressing add at 99 shows a tip and leaves the count unchanged.
         if (number < 99)
         {
@@ -145,7 +145,7 @@ public class BuyPotionPanel : SystemTipsBase
         string str = all_Leji.value;
         string[] priceTab = str.Split('|');
         int price = int.Parse(priceTab[item_Type.quality]);
-        int number = int.Parse(input_num.value);
+        int number = input_num.value == string.Empty ? 1 : int.Parse(input_num.value);
         // Floor of 1: pressing minus at 1 shows a tip and keeps the count.
         if (number > 1)
         {
