@@ -41,8 +41,8 @@ public class Calculate {
 	}
 	
 	private static float  stringToNumber(string info) {
-		// Evaluates strictly left to right with no precedence: "2+3*4" gives 20. Brackets only
-		// split tokens, so empty pieces fail to parse and become 0.
+		// Evaluates strictly left to right with no precedence: "2+3*4" gives 20. Bracketed terms
+		// are evaluated first and their result used as a single operand.
 		string[] strArr = info.Split(symboOperation);
 		
 		// Each operator sits right after the text of its preceding pieces, so its index is found
@@ -56,14 +56,33 @@ public class Calculate {
 		}
 		float[] numberArr = new float[strArr.Length];  //创建数组
 		float value = 0;                     //赋值数值
+		Stack<float> valueStack = new Stack<float>();
+		Stack<string> opStack = new Stack<string>();
+		string op = null;
 		for (int i = 0; i < strArr.Length; i++) {
-			if (!float.TryParse(strArr[i], out numberArr[i])) {      //将字符串转为float
+			string prev = i == 0 ? null : strOperation[i - 1];
+			string next = i < strOperation.Length ? strOperation[i] : null;
+			if (prev == "(") {
+				valueStack.Push(value);
+				opStack.Push(op);
+				value = 0;
+				op = null;
+			} else if (prev != ")") {
+				op = prev;
+			}
+			if (prev == ")" && valueStack.Count > 0) {
+				numberArr[i] = value;
+				value = valueStack.Pop();
+				op = opStack.Pop();
+			} else if (strArr[i].Length == 0 && (prev == "(" || prev == ")" || next == "(" || next == ")")) {
+				continue;
+			} else if (!float.TryParse(strArr[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out numberArr[i])) {      //将字符串转为float
 				Debug.LogError("Error string to float!");
 			}
-			if (i == 0) {
+			if (op == null) {
 				value = numberArr[i];
 			} else {
-				switch (strOperation[i - 1]) {       //对数值进行运算
+				switch (op) {       //对数值进行运算
 				case "*":
 					Multiplication(ref value, numberArr[i]);
 					break;
