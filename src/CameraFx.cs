@@ -56,8 +56,11 @@ public class CameraFx: MonoBehaviour {
         {
             if (isRefresh)
             {
-                Graphics.Blit(sourceTexture, destTexture, material);
                 isRefresh = false;
+                if (curMaterial != null)
+                {
+                    Graphics.Blit(sourceTexture, destTexture, curMaterial);
+                }
             }
             Graphics.Blit(sourceTexture, destTexture);
         }
