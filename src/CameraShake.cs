@@ -25,7 +25,10 @@ public class CameraShake : ScriptBase
     // Use this for initialization
     void Start()
     {
-        targetTran = Camera.main.transform;
+        if (targetTran == null)
+        {
+            targetTran = Camera.main.transform;
+        }
         if (targetTran != null)
         {
             Init(targetTran);
