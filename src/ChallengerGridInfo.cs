@@ -47,7 +47,7 @@ public class ChallengerGridInfo : MonoBehaviour {
 	int power;
 	private S2CChatPush s2CChatPush;
 
-	int masterNum;
+	static int masterNum;
 	
 	void OnEnable()
 	{
@@ -249,7 +249,7 @@ public class ChallengerGridInfo : MonoBehaviour {
 		if(Singleton<ArenaCore>.Instance.current_rank <= 3){
 			Singleton<ArenaCore>.Instance.ChallengerPlayerNum--;
 			// masterNum is carried across the three cards of a list: slot 0 sets it to 3 (master)
-			// or 2 (player), slot 1 lowers it to 1 for a player, and slot 2 reads it to pick frame
+			// or 2 (player), slot 1 lowers it by one for a player, and slot 2 reads it to pick frame
 			// and name. Example: master, player, master makes slot 2 use frame 3 and name index 1.
 			switch(place)
 			{
@@ -294,7 +294,7 @@ public class ChallengerGridInfo : MonoBehaviour {
 						}
 					}
 				}else{
-					masterNum = 1;
+					masterNum--;
 					Spr_PlayerIconBg.spriteName = "sy_headicon_1";
 				}
 				break;
