@@ -54,8 +54,7 @@ public class ChangeNameScript : BasePanelScript
 
             Messenger<C2SChangeName>.Invoke(ClientNetEvent.C2SChangeName.ToString(), msg);
 
-            // Each confirm adds another error listener for code 10112, so repeated failures show
-            // repeated tips.
+            // The error listener for code 10112 is added on the first confirm only.
             ChangenameError();
         }
         else
@@ -78,9 +77,16 @@ public class ChangeNameScript : BasePanelScript
         }
     }
 
+    private bool errorListenerAdded;
+
     void ChangenameError()
     {
         S2CChangeName msg = new S2CChangeName();
+        if (errorListenerAdded)
+        {
+            return;
+        }
+        errorListenerAdded = true;
         Messenger<NetWorkManager.MsgWaitHandle>.AddListener(ErrorChannel.GetNetworkChannel(10112.ToString()), delegate(NetWorkManager.MsgWaitHandle handle)
         {
             if (handle.msg_code == 10112)
