@@ -133,8 +133,8 @@ public class CraftStatus:PartBase<CraftSceneType>
         int counter = 1;
         // born_position is stored as "x_z", for example "3.5_-2" gives x 3.5 and z -2.
         string[] myPos = orcStageModel.born_position.Split("_"[0]);
-        float myPosX = float.Parse(myPos[0]);
-        float myPosZ = float.Parse(myPos[1]);
+        float myPosX = float.Parse(myPos[0], System.Globalization.CultureInfo.InvariantCulture);
+        float myPosZ = float.Parse(myPos[1], System.Globalization.CultureInfo.InvariantCulture);
 
         // match_player[0] is always spawned on the left; ownRace decides whether these heroes
         // count as ours.
@@ -163,8 +163,8 @@ public class CraftStatus:PartBase<CraftSceneType>
         disA = 8;
 
         string[] enyPos = orcStageModel.enemy_position.Split("_"[0]);
-        float enyPosX = float.Parse(enyPos[0]);
-        float enyPosZ = float.Parse(enyPos[1]);
+        float enyPosX = float.Parse(enyPos[0], System.Globalization.CultureInfo.InvariantCulture);
+        float enyPosZ = float.Parse(enyPos[1], System.Globalization.CultureInfo.InvariantCulture);
         foreach (IOHeroSimpleInfo theHeroInfo in craftMatchInfo.match_player[1].heros)
         {
             int templateId = theHeroInfo.template_id;
@@ -208,14 +208,14 @@ public class CraftStatus:PartBase<CraftSceneType>
 
         MouseFollow_ForRPG_CSharp camera_scripts = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp>();
         camera_scripts.target = SingletonUnity<CraftManager>.Instance.masterGo = masterGo;
-        camera_scripts.ZoomSpeed = float.Parse(camArgs[0]);
-        camera_scripts.MovingSpeed = float.Parse(camArgs[1]);
-        camera_scripts.RotateSpeed = float.Parse(camArgs[2]);
-        camera_scripts.RotateAngle = float.Parse(camArgs[3]);
-        camera_scripts.distance = float.Parse(camArgs[4]);
-        camera_scripts.ViewAngle = float.Parse(camArgs[5]);
-        camera_scripts.shakeIntensity = float.Parse(camArgs[6]);
-        camera_scripts.count = float.Parse(camArgs[7]);
+        camera_scripts.ZoomSpeed = float.Parse(camArgs[0], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.MovingSpeed = float.Parse(camArgs[1], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.RotateSpeed = float.Parse(camArgs[2], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.RotateAngle = float.Parse(camArgs[3], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.distance = float.Parse(camArgs[4], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.ViewAngle = float.Parse(camArgs[5], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.shakeIntensity = float.Parse(camArgs[6], System.Globalization.CultureInfo.InvariantCulture);
+        camera_scripts.count = float.Parse(camArgs[7], System.Globalization.CultureInfo.InvariantCulture);
 
 
 
@@ -360,6 +360,7 @@ public class CraftStatus:PartBase<CraftSceneType>
         }
 
         //调整主角闪现位置
-        masterGo.transform.position = adjustTargetPosition;
+        if (masterGo != null)
+            masterGo.transform.position = adjustTargetPosition;
     }
 }
