@@ -42,7 +42,10 @@ public class CreateSuccessTip : MonoBehaviour
         // the tip opens.
         ParticleSystem[] particle = objPartical.GetComponents<ParticleSystem>();
         for (var i = 0; i < particle.Length; i++)
+        {
             particle[i].Simulate(0f);
+            particle[i].Play();
+        }
     }
 	
 	// Update is called once per frame
