@@ -219,7 +219,7 @@ public class DamageTools
 			num3 *= 1f + (float)damageData.enemyCount * damageData.detectModel.enemycountpercent;
 			if (damageData.detectModel.losehppercent > 0f)
 			{
-				num3 *= 1f + (hero.attribute[AttributeType.HpMax] - hero.attribute[AttributeType.Hp]) * damageData.detectModel.losehppercent;
+				num3 *= 1f + (hero.attribute[AttributeType.HpMax] - hero.attribute[AttributeType.Hp]) / hero.attribute[AttributeType.HpMax] * damageData.detectModel.losehppercent;
 			}
 			float num4 = hero.attribute[AttributeType.Armor] - damageData.attribute[AttributeType.Ar_penetration];
 			if (num4 < 0f)
@@ -360,7 +360,7 @@ public class DamageTools
 	public static void BloodJudge(HeroCore heroCore, HeroCore opponentHeroCore, float blood)
 	{
 		float num = heroCore.attribute[AttributeType.Blood] / (float)CTable<int, BattleRatioModel, BattleRatioList>.Find(heroCore.mLevel).value;
-		float @float = Singleton<OtherCore>.Instance.GetFloat(OtherRatioType.dodge_limit);
+		float @float = Singleton<OtherCore>.Instance.GetFloat(OtherRatioType.blood_limit);
 		if (num > @float)
 		{
 			num = @float;
@@ -520,7 +520,10 @@ public class DamageTools
 				{
 					return true;
 				}
-				Singleton<DamageColor>.Instance.ShowMiss(heroCore2.avatar.HeaderPos());
+				if (heroCore2 != null)
+				{
+					Singleton<DamageColor>.Instance.ShowMiss(heroCore2.avatar.HeaderPos());
+				}
 				return false;
 			}
 			else
@@ -534,7 +537,10 @@ public class DamageTools
 					{
 						return true;
 					}
-					Singleton<DamageColor>.Instance.ShowMiss(heroCore2.avatar.HeaderPos());
+					if (heroCore2 != null)
+					{
+						Singleton<DamageColor>.Instance.ShowMiss(heroCore2.avatar.HeaderPos());
+					}
 					return false;
 				}
 				else if (buffTriggerType == BuffTriggerType.FixedProbablityAndProbablity)
@@ -734,7 +740,7 @@ public class DamageTools
 
 	private static void HitFly(HeroCore hero, DamageData damageData)
 	{
-		if (damageData.buffModel.buffId != 0)
+		if (damageData.buffModel.buffId != 0 && damageData.detectModel.detectType != DetectType.Physic)
 		{
 			BuffMediator buffMediator = (BuffMediator)Singleton<SkillMediator>.Instance.GetMediator(SkillEventType.SBuff);
 			buffMediator.DoAction(damageData, hero);
