@@ -66,6 +66,7 @@ public class DayReward : MonoBehaviour {
             // The argument is built as colour code, level and a trailing dash, and is passed into
             // the localized format.
             vipLable.text = string.Format(Locallanguage.Get("award_06"), "FF0000" + data.viplv + "-");
+            vipLable.gameObject.SetActive(true);
         } else {
             vipLable.gameObject.SetActive(false);
         }
