@@ -158,9 +158,9 @@ public class DetailTabItem : MonoBehaviour
         //初始化数据
         if (stageIds.Count <= 0)
         {
-            // Title, gold and diamond items with no source stages remove the section. Other items
-            // without stages show the equipment tips text, which reads _EquipInformation.
-            if (_itemsTableData.items.type == (int)ItemType.TITLE || _itemsTableData.items.type == (int)ItemType.Gold || _itemsTableData.items.type == (int)ItemType.Diamond)
+            // Title, gold, diamond and other non-equipment items with no source stages remove the
+            // section. Equipment without stages shows the equipment tips text, which reads _EquipInformation.
+            if (_itemsTableData.items.type == (int)ItemType.TITLE || _itemsTableData.items.type == (int)ItemType.Gold || _itemsTableData.items.type == (int)ItemType.Diamond || _itemsTableData.items.type != (int)ItemType.Equip)
             {
                 if (null != OnClearHandler) OnClearHandler(this);
             }
