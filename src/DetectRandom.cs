@@ -79,7 +79,7 @@ public class DetectRandom : ScriptBase
         int index = Random.Range(0, enemyList.Count);
         int id = enemyList[index];
         HeroCore thero = PlayerCore.Instance.FindHero(id);
-        if (thero != null)
+        if (thero != null && thero.avatar != null)
         {
             FXmanager.Instance.Play(damageData.detectModel.fxModel, thero.avatar.tran);
             thero.ChangeAttribute(damageData);
@@ -90,7 +90,7 @@ public class DetectRandom : ScriptBase
     {
         HeroCore heroCore = PlayerCore.Instance.FindHero(this.avatarid);
         // Heals only if some damage was dealt, e.g. a total of 2000 at 0.3 heals 600.
-        if (heroCore != null && Mathf.Abs(damageData.totalValue) > 0)
+        if (heroCore != null && damageData != null && Mathf.Abs(damageData.totalValue) > 0)
         {
             // Spawned away from the scene, then parented to the caster at a zero local offset.
             FXBase fx = FXmanager.Instance.Play(fxModel, new Vector3(1000, 1000, 1000));
