@@ -100,9 +100,12 @@ public class DetectionMediator : SkillTemplateMediator
                             }
                         }
                     }
-                    // Runs for every found target, even one whose avatar is null, and also after a
+                    // Runs for every found target (the fx only when it has an avatar), and also after a
                     // hero was skipped above.
-                    Singleton<FXmanager>.Instance.Play(this.damageInfo.fxModel, heroCore.avatar.tran);
+                    if (heroCore.avatar != null)
+                    {
+                        Singleton<FXmanager>.Instance.Play(this.damageInfo.fxModel, heroCore.avatar.tran);
+                    }
                     SoundManager.Instance.Play(this.damageInfo.soundId);
                 }
             }
