@@ -35,12 +35,12 @@ public class DragScene : MonoBehaviour {
             {
                 float newMouseX = Input.mousePosition.x;
 
-                // A still mouse counts as leftward and moves the camera back one step.
+                // A still mouse leaves the camera where it is.
                 if (newMouseX > mouseX)
                 {
                     transform.position = transform.position + moveOffset;
                 }
-                else
+                else if (newMouseX < mouseX)
                 {
                     transform.position = transform.position - moveOffset;
                 }
