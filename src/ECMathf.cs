@@ -74,14 +74,17 @@ public class ECMathf
 
 		// Each draw takes 0..surplus inclusive from what is left. Once surplus reaches zero, every
 		// remaining pass adds -1. Example: stageCount 3, totals 10, draws 4 then 6 gives
-		// [4,6,-1,-1].
+		// [4,6,-1].
 		for (int i=0; i<stageCount-1; i++) 
 		{
+			if(surplus <= 0)
+			{
+				list.Add(-1);
+				continue;
+			}
 			random = UnityEngine.Random.Range(0,surplus+1);
 			list.Add(random);
 			surplus-=random;
-			if(surplus <= 0)
-				list.Add(-1);
 		}
 
 		if(surplus > 0)
