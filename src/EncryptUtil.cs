@@ -95,9 +95,9 @@ public class EncryptUtil
             shiftLength++;
         }
 
-        // A leading zero is the padding the length rounding can add; it is dropped, so a real
-        // leading zero byte is dropped too.
-        if (outArray[0] == 0)
+        // A leading zero is the padding the length rounding can add; it is dropped only when the
+        // encrypted length is not a multiple of 8, since only then is a padding byte present.
+        if (length % 8 != 0 && outArray[0] == 0)
         {
             outArray = copyOfRange(outArray);
         }
