@@ -70,6 +70,7 @@ public class ExchangePosition : ScriptBase
 					tranPlayer=_avatar.tran;
 				}else{
 					OnEnd();
+					return;
 				}
 			}
 			OnWait();
