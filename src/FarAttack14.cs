@@ -54,7 +54,7 @@ public class FarAttack14 : FarAttackFlow
         // extra_param is "animator state name|damage rate". A rate of 0.5 halves every wave.
         String[] strs = _skillModel.extra_param.Split('|');
         animatorName = strs[0];
-        hurtReduceRate = float.Parse(strs[1]);
+        hurtReduceRate = float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
 
         animatorPlaying = false;
         
@@ -71,7 +71,7 @@ public class FarAttack14 : FarAttackFlow
 				// and the prefab path stays null.
 				if(_skillModel.start_fx.Length>0){
 					string[] split = _skillModel.start_fx.Split('|');
-					startFxDelay = float.Parse(split[0]);
+					startFxDelay = float.Parse(split[0], System.Globalization.CultureInfo.InvariantCulture);
 					startFxStr = split[1];
 				}
 				break;
@@ -133,7 +133,7 @@ public class FarAttack14 : FarAttackFlow
 				AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
                 // The startFxGo null check means the start effect spawns once, after the cast
                 // animation passes startFxDelay.
-                if (info.IsName("Base Layer." + ActionUtil.getActionById(_skillModel.action_index)) && info.normalizedTime >= startFxDelay && this.startFxGo == null)
+                if (startFxStr != null && info.IsName("Base Layer." + ActionUtil.getActionById(_skillModel.action_index)) && info.normalizedTime >= startFxDelay && this.startFxGo == null)
 				{
 					this.startFxGo = GameObject.Instantiate(Resources.Load(startFxStr), mAttacker.transform.position, Quaternion.identity) as GameObject;
 					if(_skillModel.skeleton_path.Length>0)
@@ -147,7 +147,7 @@ public class FarAttack14 : FarAttackFlow
 						string z = strs[3];
 						Transform trans = mAttacker.transform.Find(boneName);
 						startFxGo.transform.parent = trans;
-						startFxGo.transform.localPosition = new Vector3(float.Parse(x), float.Parse(y), float.Parse(z));
+						startFxGo.transform.localPosition = new Vector3(float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z, System.Globalization.CultureInfo.InvariantCulture));
 					}
 
 				}
