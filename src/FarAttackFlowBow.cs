@@ -56,9 +56,9 @@ public class FarAttackFlowBow : FarAttackFlow
 					String fxZ = attackePosArr[3];
 					Transform boneFx = mAttacker.transform.Find(bone);
 					startFxGo.transform.parent = boneFx;
-					startFxGo.transform.localPosition = new Vector3(float.Parse(fxX)
-					                                                ,float.Parse(fxY)
-					                                                ,float.Parse(fxZ));
+					startFxGo.transform.localPosition = new Vector3(float.Parse(fxX, System.Globalization.CultureInfo.InvariantCulture)
+					                                                ,float.Parse(fxY, System.Globalization.CultureInfo.InvariantCulture)
+					                                                ,float.Parse(fxZ, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			break;
@@ -78,9 +78,9 @@ public class FarAttackFlowBow : FarAttackFlow
 				Transform boneFx = mAttacker.transform.Find(bone);
 				GameObject startFxTemp = new GameObject();
 				startFxTemp.transform.parent = boneFx;
-				startFxTemp.transform.localPosition = new Vector3(float.Parse(fxX)
-				                                                ,float.Parse(fxY)
-				                                                ,float.Parse(fxZ));
+				startFxTemp.transform.localPosition = new Vector3(float.Parse(fxX, System.Globalization.CultureInfo.InvariantCulture)
+				                                                ,float.Parse(fxY, System.Globalization.CultureInfo.InvariantCulture)
+				                                                ,float.Parse(fxZ, System.Globalization.CultureInfo.InvariantCulture));
 				bulletPos = startFxTemp.transform.position;
 				GameObject.Destroy(startFxTemp);
 				
@@ -167,7 +167,7 @@ public class FarAttackFlowBow : FarAttackFlow
 			{
 				// A positive extra_param scales only the dealt damage; life steal and add_hp still
 				// use the unscaled value.
-				float coe = float.Parse(_skillModel.extra_param);
+				float coe = float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture);
 				if(coe > 0)
 					hurt = hurt * coe;
 			}
@@ -258,11 +258,10 @@ public class FarAttackFlowBow : FarAttackFlow
 			break;
 		case AttackFlowStatus.BULLET_FLY:
 			if(this.bulletTransform != null) {
-				// Converting to Vector2 keeps x and y, so arrival is measured in the vertical
-				// plane rather than on the ground.
-				Vector2 bulletPos2 = bulletTransform.position;
-				Vector2 targetPos2 = mAttackee.transform.position+new Vector3(0,0.5f,0);
-				if(Vector2.Distance(bulletPos2, targetPos2) <= 0.3f) {
+				// Arrival is measured in full 3D, so both the height and the ground offset count.
+				Vector3 bulletPos2 = bulletTransform.position;
+				Vector3 targetPos2 = mAttackee.transform.position+new Vector3(0,0.5f,0);
+				if(Vector3.Distance(bulletPos2, targetPos2) <= 0.3f) {
 				
 					//change explosion state
 					switchStatus(AttackFlowStatus.TARGET_EXPLOSION);
