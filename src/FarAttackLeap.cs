@@ -38,7 +38,7 @@ public class FarAttackLeap : FarAttackFlow
             string[] rates=leayExtraParam.Split('|');
             hurtRates=new List<float>();
             foreach(string rateStr in rates){
-                hurtRates.Add( float.Parse(rateStr));
+                hurtRates.Add( float.Parse(rateStr, System.Globalization.CultureInfo.InvariantCulture));
                 }
         }
         else
@@ -85,7 +85,7 @@ public class FarAttackLeap : FarAttackFlow
                     Transform pTransform = mAttacker.transform.Find(path);
                      startFxGo = GameObject.Instantiate(Resources.Load(this._skillModel.start_fx))as GameObject;
                      startFxGo.transform.parent = pTransform;
-                     startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+                     startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
 
                     
                 }
@@ -113,7 +113,7 @@ public class FarAttackLeap : FarAttackFlow
                         // position. The bullet is then left unparented so it can fly freely.
                         GameObject bulletDummyGo = new GameObject();
                         bulletDummyGo.transform.parent = pTransform;
-                        bulletDummyGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+                        bulletDummyGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
                         bulletFxGo.transform.position = bulletDummyGo.transform.position;
                         Object.Destroy(bulletDummyGo);
                         //Attach fx GameObject to skeleton by skeletonPath;
@@ -159,7 +159,7 @@ public class FarAttackLeap : FarAttackFlow
                     }
                 }
                 effectGos.Clear();
-                fmAnimator = this.mAttacker.GetComponent<Animator>();
+                fmAnimator = this.mAttacker != null ? this.mAttacker.GetComponent<Animator>() : null;
                 if (fmAnimator != null)
                 {
                     fmAnimator.SetBool(ActionUtil.getActionById(_skillModel.action_index), false);
