@@ -126,7 +126,7 @@ public class FarAttackLineMove : FarAttackFlow
                 {
                     string subType=_skillModel.sub_type;
                     // sub_type must contain a '-' followed by a float, or this throws every frame.
-                    float param=float.Parse (subType.Split('-')[1]);
+                    float param=float.Parse (subType.Split('-')[1], System.Globalization.CultureInfo.InvariantCulture);
                     float dis = Vector2.Distance(new Vector2(this.bulletTransform.position.x, this.bulletTransform.position.z), new Vector2(this.mAttacker.transform.position.x, this.mAttacker.transform.position.z));
                    
                         if (_elapseTime>1)
@@ -147,9 +147,8 @@ public class FarAttackLineMove : FarAttackFlow
                 List<GameObject> goList= OrcFindTargetManager.searchTargets(_skillModel.target_type, mAttackee, mAttacker,_targetRace);
                 foreach( GameObject go in goList)
                 {
-                    // Hits are tracked by heroModel.id, not uuid, so two heroes that share a model
-                    // id count as the same target.
-                    int id = go.GetComponent<VoStatusControll>().heroModel.id;	
+                    // Hits are tracked per game object instance, so each target counts once.
+                    int id = go.GetInstanceID();	
                     if (doAttackList.Contains(id))
                     {
                         continue;
