@@ -234,13 +234,13 @@ public class FuMo : MonoBehaviour
         ClearAllHero();
         List<game.module.equip.HeroInfo> _heroList = NetData.mHeroInfoList;
         var mList = GameAssistManager.HeroListSortToAlreadyHave(_heroList);
-        // While the guide runs, hero 2009 is swapped into index 1. This assumes there are at least
-        // two heroes.
+        // While the guide runs, hero 2009 is swapped into index 1. With fewer than two heroes the
+        // swap is skipped.
         if (Singleton<ModuleGuideManager>.Instance.IsGuiding())
         {
             for (int i = 0; i < mList.Count; i++)
             {
-                if (mList[i].template_id == 2009)
+                if (mList[i].template_id == 2009 && mList.Count > 1)
                 {
                     game.module.equip.HeroInfo temp = mList[1];
                     mList[1] = mList[i];
@@ -402,10 +402,10 @@ public class FuMo : MonoBehaviour
         SortNormalMaterial();
         MaterialPilingSeparately(infoList);
 
-        // Builds cells from index nIndex-1 downward, so with the default num of 1 each tick adds
-        // exactly the cell at nIndex-1, then nIndex shrinks by one. This walks the deferred range
-        // from the back, so cells are appended to the grid out of list order.
-        for (int i = nIndex - 1; i >= nIndex-num; i--)
+        // Builds cells from index Count-nIndex upward, so with the default num of 1 each tick adds
+        // exactly the cell at Count-nIndex, then nIndex shrinks by one. This walks the deferred range
+        // from the front, so cells are appended to the grid in list order.
+        for (int i = infoList.Count - nIndex; i < infoList.Count - nIndex + num; i++)
         {
             GoMaterial goMaterialGrid = Instantiate(goMaterial) as GoMaterial;
             goMaterialGrid.ChangeData(infoList[i], i);
@@ -685,7 +685,7 @@ public class FuMo : MonoBehaviour
                 // A second add when progress sits exactly on the cap and that cap is not the top
                 // cap. Both blocks can run in one call if the first add brings progress up to the
                 // cap.
-                if (Singleton<FuMoCore>.Instance.mEnchantingProgress == Singleton<FuMoCore>.Instance.mEnchantingMax && Singleton<FuMoCore>.Instance.mEnchantingMax != Singleton<FuMoCore>.Instance.mEnchantingMaxTop)
+                if (goMaterialCopy.ItemBox.ItemCount > 0 && Singleton<FuMoCore>.Instance.mEnchantingProgress == Singleton<FuMoCore>.Instance.mEnchantingMax && Singleton<FuMoCore>.Instance.mEnchantingMax != Singleton<FuMoCore>.Instance.mEnchantingMaxTop)
                 {
                     goMaterialCopy.ItemBox.ItemCount -= 1;
                     ItemsModel itemsModel2 = CTable<int, ItemsModel, ItemsList>.Find(goMaterialCopy.ItemInfo.template_id);
@@ -1029,6 +1029,9 @@ public class FuMo : MonoBehaviour
                 Singleton<FuMoCore>.Instance.FuMoMaterialList.Add(goMaterialGrid);
             }   
         }
+
+        nIndex = 0;
+        Singleton<TimerInterval>.Instance.Clear("OnTimerIntervalCreateHeroNoContentListHandler");
 
         for (int i = 0; i < infoListCount; i++)
         {
