@@ -112,9 +112,9 @@ public class FuMoFunctions : MonoBehaviour
         // is the maximum level. For "10|20|40", maxLevel is 3 and mEnchantingMaxTop is 40.
         expArray = exp.Split('|');
         Singleton<FuMoCore>.Instance.maxLevel = expArray.Length;
-        // Indexes by the current level, so an item already at maxLevel would index past the end of
-        // the list here.
-        Singleton<FuMoCore>.Instance.mEnchantingCurMax = int.Parse(expArray[Singleton<FuMoCore>.Instance.mEnchantingCurLevel]);//保存当前经验最大值
+        // Indexes by the current level; an item already at maxLevel uses the last entry of the
+        // list here.
+        Singleton<FuMoCore>.Instance.mEnchantingCurMax = int.Parse(expArray[Math.Min(Singleton<FuMoCore>.Instance.mEnchantingCurLevel, expArray.Length - 1)]);//保存当前经验最大值
         Singleton<FuMoCore>.Instance.mEnchantingMaxTop = int.Parse(expArray[expArray.Length - 1]);//最大的经验值
 		
 		if (equipBox == null)
@@ -488,7 +488,10 @@ public class FuMoFunctions : MonoBehaviour
                     Singleton<FuMoCore>.Instance.recordTimes++;
                 }
             }
-            Singleton<FuMoCore>.Instance.mEnchantingLevel++;
+            if (Singleton<FuMoCore>.Instance.mEnchantingLevel < expArray.Length)
+            {
+                Singleton<FuMoCore>.Instance.mEnchantingLevel++;
+            }
             EnchantProgress();
         }
 
