@@ -186,10 +186,10 @@ public class FusionContent : MonoBehaviour {
 		Singleton<SystemTipsManager>.Instance.FloatTip("购买成功");
 		
 		UIEventListener.Get(this.btn_buy.gameObject).onClick=this.DefaultBtn_buyHandler;
-		string itemName=Locallanguage.Get(CTable<int,ItemsModel, ItemsList>.Find(this.SelectPotion.ProtoItemInfo.id).name); 
+		string itemName=Locallanguage.Get(CTable<int,ItemsModel, ItemsList>.Find(this.SelectPotion.ProtoItemInfo.template_id).name); 
 		OthersModel rateData=CTable<int, OthersModel, OthersList>.Find(1713);
 		
-		ItemsModel id=CTable<int, ItemsModel, ItemsList>.Find(SelectPotion.ProtoItemInfo.id);
+		ItemsModel id=CTable<int, ItemsModel, ItemsList>.Find(SelectPotion.ProtoItemInfo.template_id);
 		string priceQuality=rateData.value;
 		string[] _priceQuality=priceQuality.Split(new char[]{'|'});
 		// The rate row value is a '|' separated price list indexed by item quality, so an item
