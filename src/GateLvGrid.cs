@@ -16,11 +16,11 @@ public class GateLvGrid : MonoBehaviour {
 	void Awake ()
 	{
 		UIEventListener.Get(this.gameObject).onPress = OnPress_handler;
-		Messenger<laboratoryStageModel>.AddListener(BossMapChannel.Get(BossMapMsg.GateLvGridClick), clickWhich); 
 	}
 
 	void OnEnable()
 	{
+		Messenger<laboratoryStageModel>.AddListener(BossMapChannel.Get(BossMapMsg.GateLvGridClick), clickWhich); 
 		light.alpha = 0f;
 	}
 
@@ -68,7 +68,10 @@ public class GateLvGrid : MonoBehaviour {
 		}
 		else
 		{
-			Messenger<laboratoryStageModel>.Invoke (BossMapChannel.Get (BossMapMsg.GateLvGridClick), _data);
+			if(isActive)
+			{
+				Messenger<laboratoryStageModel>.Invoke (BossMapChannel.Get (BossMapMsg.GateLvGridClick), _data);
+			}
 			if(BossMapTips.Instance)
 			{
 				BossMapTips.Instance.SetShow(false);
