@@ -132,7 +132,7 @@ public class GoHero : MonoBehaviour
             PictureGrayOrBright.Gray(_heroBox.gameObject);
             OnSelectedHandler();
         }
-        else
+        else if (_heroBox != null)
         {
            PictureGrayOrBright.Normal(_heroBox.gameObject);
         }
