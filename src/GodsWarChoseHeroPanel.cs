@@ -880,5 +880,8 @@ public class GodsWarChoseHeroPanel : BasePanelScript {
 			Destroy(m_pLeftItemList[i].gameObject);
 			Destroy(m_pRightItemList[i].gameObject);
 		}
+		m_pLeftItemList.Clear();
+		m_pRightItemList.Clear();
+		m_pCurSelectList.Clear();
 	}
 }
