@@ -40,6 +40,7 @@ public class HcTreeContent : MonoBehaviour
     /// </summary>
     private List<HeChengData> _heChengStepList1 = new List<HeChengData>();
     private float _tweenTime = 0.25f;
+    private bool _isChaining;
     #endregion
     #region Mono 及 事件处理
     void OnEnable()
@@ -61,6 +62,7 @@ public class HcTreeContent : MonoBehaviour
         // CheckHeChengStatus has filled this list.
         if (msg.get_item.template_id == _heChengStepList1[0].model.id)
         {
+            _isChaining = false;
             if (Singleton<HeroMsgCore>.Instance.OldSelectedEquipData != null && Singleton<HeroMsgCore>.Instance.OldSelectedEquipData.mID == msg.get_item.template_id)
             {
                 Singleton<HeroMsgCore>.Instance.OldSelectedEquipData.equipStatus = EquipStatus.Equip;
@@ -71,7 +73,7 @@ public class HcTreeContent : MonoBehaviour
             }
             ShowEffect();
         }
-        else
+        else if (_isChaining)
         {
             // An intermediate material was made, so the next step is requested; the chain advances
             // only on success replies.
@@ -90,6 +92,7 @@ public class HcTreeContent : MonoBehaviour
         // requested or priced again.
         _heChengStepList.Clear();
         _heChengStepList1.Clear();
+        _isChaining = false;
         _heChengData = heChengData;
         _isFirstLevel = isFirstLevel;
         InitUI();
@@ -295,6 +298,7 @@ public class HcTreeContent : MonoBehaviour
             Singleton<SystemTipsManager>.Instance.FloatTip(Locallanguage.Get("601"));
             return;
         }
+        _isChaining = true;
         this.NextStepHeCheng();
         // Greyed at once so further clicks cannot send duplicate requests while the chain runs.
         CFTools.SetButtonGray(Btn_HeCheng, false);
@@ -306,6 +310,7 @@ public class HcTreeContent : MonoBehaviour
         // target had been made.
         if (_heChengStepList.Count == 0)
         {
+            _isChaining = false;
             if (OnHeChengCompletedHandler != null)
             {
                 OnHeChengCompletedHandler();
