@@ -132,6 +132,7 @@ public class HeChengContent : ItemFuncBase, IItemFunc
 
     private void InitUI()
     {
+        _isHeCheng = 0;
         // The handlers are wired before hcTopContent.ChangeData, because that call selects the
         // root at once through OnItemSelectedHandler.
         hcTopContent.OnItemSelectedHandler = OnItemSelectedHandler;
