@@ -1001,9 +1001,9 @@ public class HeroCore : CoreBase
 
     public void UpdateRuneData()
     {
-        // This starts again from original_attrribute, so each call replaces the earlier rune bonus
-        // rather than adding to it.
-        attribute = DictionaryHelper.Copy(original_attrribute);
+        // This starts again from original_attrribute with passives reapplied, so each call replaces
+        // the earlier rune bonus rather than adding to it.
+        UpdateData();
         foreach (KeyValuePair<int, int> item in mRuneAttributes)
         {
             // Keys 33, 34 and 35 are still gathered into mRuneAttributes, but they are never
@@ -1137,6 +1137,7 @@ public class HeroCore : CoreBase
         List<string> tempSkillIsList = CFTools.GetList(heroModel.skilllist);
 
         mSkillIdList.Clear();
+        skillList.Clear();
         int tempSkillId = 0;
         for (int i = 0; i < tempSkillIsList.Count; i++)
         {
@@ -1151,7 +1152,7 @@ public class HeroCore : CoreBase
             }
 
             mSkillIdList.Add(tempSkillId);
-            // skillList is appended to and never cleared here, so its order follows mSkillIdList.
+            // skillList is cleared and rebuilt here, so its order follows mSkillIdList.
             SkillInfo info = new SkillInfo(CTable<string, SkillDataBase, SkillObjectList>.Find(tempSkillIsList[i]));
             info.hero = this;
             info.skillID = tempSkillId;

@@ -99,6 +99,8 @@ namespace Game.Tests
         {
             MakeTheHero();
             Feed(); // a skill goes up to the hero's level
+            HeroCore hero = Singleton<PlayerCore>.Instance.FindHeroCore(1004);
+            Assert.Equal(hero.mSkillIdList.Count, hero.skillList.Count); // the hero's data came again, its skills once
             town.Run("click skillTabMenu", "wait 0.3", "click Grid_Skills/New Game Object#2", "wait 0.3");
             Assert.EndsWith(" Lv.2", Label("Grid_Skills/New Game Object#2"));
             Assert.Equal((19900, 9), (server.Account.Character.Coins, server.Account.Character.SkillPoint)); // Exp row 1's skill_money
