@@ -168,8 +168,8 @@ public class HeroListContent : MonoBehaviour
 				if (Singleton<ModuleGuideManager>.Instance.IsGuiding())
 				{
 					// During the guide, heroes 2006, 2009 and 3001 are swapped into slots 0, 1 and
-					// 2 so the guide can point at fixed grid cells. This assumes the list has at
-					// least three entries whenever one of these heroes is present.
+					// 2 so the guide can point at fixed grid cells. A swap whose slot lies past
+					// the end of the list is skipped.
 					for (int i = 0; i < _heroInfoList.Count; ++i)
 					{
 						if (_heroInfoList[i].template_id == 2006 )
@@ -178,14 +178,14 @@ public class HeroListContent : MonoBehaviour
 							_heroInfoList[0] = _heroInfoList[i];
 							_heroInfoList[i] = info1;
 						}
-						if (_heroInfoList[i].template_id ==2009)
+						if (_heroInfoList[i].template_id ==2009 && _heroInfoList.Count > 1)
 						{
 							HeroInfo info2 = _heroInfoList[1];
 							_heroInfoList[1] = _heroInfoList[i];
 							_heroInfoList[i] = info2;
 
 						}
-						if (_heroInfoList[i].template_id == 3001)
+						if (_heroInfoList[i].template_id == 3001 && _heroInfoList.Count > 2)
 						{
 							HeroInfo info3 = _heroInfoList[2];
 							_heroInfoList[2] = _heroInfoList[i];
