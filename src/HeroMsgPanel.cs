@@ -49,6 +49,7 @@ public class HeroMsgPanel : BasePanelScript
 	{
 		_heroInfo = heroInfo;
 		_heroCore = heroCore;
+		_heroId = heroInfo.template_id;
 		PlayHeroSound(heroInfo.template_id);
 		InitShow(tabMenuIndex);
 	}
@@ -117,9 +118,8 @@ public class HeroMsgPanel : BasePanelScript
     }
 
 	private void OnPageChangeHandler(int index, int totalCount) {
-		// The page number maps back to NetData's list order, while the start page comes from the
-		// sorted copy in GetHeroIdIndex. The two orders may differ.
-		var _heroInfo = NetData.mHeroInfoList[index - 1];
+		// The page number maps back to the sorted copy used by GetHeroIdIndex for the start page.
+		var _heroInfo = _heroInfoList[index - 1];
 		// Keeps the current tab while paging to another hero.
 		Show(_heroInfo.template_id, tabMenuManager.SelectedIndex);
 	}
