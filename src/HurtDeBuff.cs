@@ -39,10 +39,11 @@ public class HurtDeBuff : OrcBuffBase
     }
 
     /// <summary>
-    /// Restarting the timer without clearing hurtCount delays the next tick until the old schedule
-    /// is reached again.
+    /// Restarting the timer also clears hurtCount so ticks follow the new schedule
+    /// from the start.
     /// </summary>
     public void addEffect() {
         _elapseTime = 0;
+        hurtCount = 0;
     }
 }
