@@ -417,7 +417,7 @@ public class ItemBox : BoxBase
     private void OnRefreshHandler()
     {
         if (!gameObject.activeInHierarchy) { return; }
-        if (_gridNumType == GridItemNumType.InBag)
+        if (_gridNumType == GridItemNumType.InBag && _protoItemInfo != null)
         {
             ProtoItemInfo tmpProtoItemInfo = null;
             if (NetData.mPlayerData.itemMap.ContainsKey(_protoItemInfo.template_id)) { tmpProtoItemInfo = NetData.mPlayerData.itemMap[_protoItemInfo.template_id]; }
