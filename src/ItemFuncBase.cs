@@ -140,7 +140,10 @@ public class ItemFuncBase : MonoBehaviour, IItemFunc
 
     public virtual void ChangeCloseBtnState(bool show)
     {
-        Btn_Close.gameObject.SetActive(show);
+        if (Btn_Close != null)
+        {
+            Btn_Close.gameObject.SetActive(show);
+        }
     }
 
     #endregion
