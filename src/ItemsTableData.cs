@@ -215,7 +215,7 @@ public class ItemsTableData
         // Proxy is set before recursing, so a failing child overwrites it with NoMaterial and
         // later siblings may set it back to Proxy.
         _heChengStatus = HeChengStatus.Proxy;
-        for (int i = 0; i < heChengDataNextList.Count; i++)
+        for (int i = 0; i < heChengDataNextList.Count && heChengStepList.Count <= 100; i++)
         {
             CheckHeCheng(heChengDataNextList[i]);
         }
