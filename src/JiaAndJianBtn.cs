@@ -90,6 +90,7 @@ public class JiaAndJianBtn : MonoBehaviour {
             }
             else
             {
+                _minNum = _maxNum;
                 Singleton<LaboratoryCore>.Instance.sweep_cnt = _maxNum;
                 num.text = _maxNum + "/" + _maxNum;
             }
