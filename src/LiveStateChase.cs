@@ -125,6 +125,7 @@ public class LiveStateChase : VisibleObjectState
 		// Between rescans, a lost or dead target is replaced from the given list only.
 		if( _chaseTarget == null || _chaseTarget.GetComponent<VoStatusControll>().voState is LiveStateDie)
 		{
+			_chaseTarget = null;
 			pickTarget();
 		}
 		
