@@ -186,6 +186,14 @@ public class LiveStateDie : VisibleObjectState
 	public override void update (float dt)
 	{	//not animator.getCurrentAnimationClipState() because it's slower
 		Animator animator = _gameObject.GetComponent<Animator>();
+		if(animator == null)
+		{
+			if(_gameObject.animation == null || !_gameObject.animation.isPlaying)
+			{
+				Object.Destroy(_gameObject);
+			}
+			return;
+		}
 		AnimatorStateInfo animatorStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 		// Latch once the death state is actually playing. Otherwise the previous state's
 		// normalizedTime, above 1 when looped, would destroy the object at once.
