@@ -266,8 +266,10 @@ public class LiveStatePrepareAttack: VisibleObjectState {
 				}
 				int toCastSkillId = statusControll.skillOrders[skillIndex];
 				
-				// Ids not ending in 0 are skipped while any silence debuff is active. If every
-				// reachable id is skippable or missing from skillMap, these loops never end.
+				// Ids not ending in 0 are skipped while any silence debuff is active; if none is
+				// left to cast, nothing is cast this frame. If every reachable id is missing from
+				// skillMap, the second loop never ends.
+				int skipCount = 0;
 				while(toCastSkillId % 10 != 0){//禁言时跳过技能
 					bool bul=false;
 					foreach (OrcBuffBase o in statusControll.buffList) {
@@ -278,6 +280,9 @@ public class LiveStatePrepareAttack: VisibleObjectState {
 						}
 					}
 					if(bul){
+						if(++skipCount > statusControll.skillOrders.Count){
+							return;
+						}
 						skillIndex++;
 						if (skillIndex >= statusControll.skillOrders.Count){
 							skillIndex = statusControll.initSkillCount;
