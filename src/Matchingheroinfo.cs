@@ -43,7 +43,7 @@ public class Matchingheroinfo : MonoBehaviour
     /// </summary>
     public void ChangeEnemyData(string name, int state)
     {
-        if (!mask.activeSelf)
+        if (mask.activeSelf)
         {
             mask.gameObject.SetActive(false);
         }
@@ -158,7 +158,7 @@ public class Matchingheroinfo : MonoBehaviour
 
     public void ChangeDataMySelfTest(string name, int state)
     {
-        if (!mask.activeSelf)
+        if (mask.activeSelf)
         {
             mask.gameObject.SetActive(false);
         }
