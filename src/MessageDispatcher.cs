@@ -34,8 +34,8 @@ public class MessageDispatcher : MonoBehaviour
     };
 
     /// <summary>
-    /// Filled from the network thread via AddMessage and drained in Update. List&lt;T&gt; itself
-    /// has no locking.
+    /// Filled from the network thread via AddMessage and drained in Update; both sides lock the
+    /// list itself.
     /// </summary>
     static List<NetWorkManager.MsgWaitHandle> EventList = new List<NetWorkManager.MsgWaitHandle>();
     static Queue<NetWorkManager.MsgWaitHandle> errorEventQueue = new Queue<NetWorkManager.MsgWaitHandle>();
@@ -62,7 +62,9 @@ public class MessageDispatcher : MonoBehaviour
     }
 
     public static void AddMessage(NetWorkManager.MsgWaitHandle waitMsg) {
-        EventList.Add(waitMsg);
+        lock (EventList) {
+            EventList.Add(waitMsg);
+        }
     }
 
     /// <summary>
@@ -104,8 +106,11 @@ public class MessageDispatcher : MonoBehaviour
     }
 
     void execEvvent() {
-        NetWorkManager.MsgWaitHandle msg = EventList[0];
-        EventList.RemoveAt(0);
+        NetWorkManager.MsgWaitHandle msg;
+        lock (EventList) {
+            msg = EventList[0];
+            EventList.RemoveAt(0);
+        }
 
         // A reply clears the pending resend entry keyed by its code minus one. This relies on each
         // reply code being exactly one more than its request code.
