@@ -267,9 +267,9 @@ public class ModuleGuideManager : Singleton<ModuleGuideManager>
         ModuleNameId moduleNameId = currentStepData[_index];
         for (int i = 0; i < beginGuideBtnList.Count; ++i)
         {
-            // Unlike the other loops there is no destroyed-object check here, so a stale entry
-            // throws when its name is read.
-            if (moduleNameId.name == beginGuideBtnList[i].name)
+            // The bare object test skips entries whose GameObject has been destroyed since it was
+            // saved.
+            if (beginGuideBtnList[i] && moduleNameId.name == beginGuideBtnList[i].name)
             {
                 if (moduleNameId.data.is3Dbtn == 1)
                 {
@@ -421,7 +421,7 @@ public class ModuleGuideManager : Singleton<ModuleGuideManager>
             // Destroy is deferred to the end of the frame, so the component can still be used for
             // the rest of this call.
             _btnGuide3d.ClearGuideMask();
-            if (_btnGuide3d.id != currentEvent.id)
+            if (currentEvent == null || _btnGuide3d.id != currentEvent.id)
                 return;
             _btnGuide3d.OnClose();
             _btnGuide3d.CheckNextStep(NextGuide);
@@ -501,6 +501,7 @@ public class ModuleGuideManager : Singleton<ModuleGuideManager>
         // Relies on _btnGuide still being the guide set by the last JudgeClick.
         if (_needCheckMsgCode == msgCode)
         {
+            _needCheckMsgCode = -1;
             saveNode(_index);
             _btnGuide.CheckNextStep(NextGuide);
         }
