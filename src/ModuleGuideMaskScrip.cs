@@ -36,7 +36,7 @@ public class ModuleGuideMaskScrip : MonoBehaviour
 	public void SetInfo(ModuleGuideModel data)
     {
         // An empty tip key hides the tip bubble completely and skips its layout.
-        if(data.tips == string.Empty)
+        if(string.IsNullOrEmpty(data.tips))
         {
             tipContent.gameObject.SetActive(false);
             return;
