@@ -89,7 +89,17 @@ public class MonsterBody : MonoBehaviour
 	/// </summary>
 	private void AddModel()
 	{
+		if(_avatar != null)
+		{
+			_avatar.Remove();
+		}
+		_avatar = null;
+
 		_HeroModel = CTable<int, HeroModel, HeroList>.Find(_monsterModel.hero);
+		if(_monsterModel.hero == 0)
+		{
+			return;
+		}
 		// The model can fail to load; when it does, the body shows only its labels.
 		_avatar = Singleton<ModelManager>.Instance.Create<AvatarBase>(_HeroModel.prefab, transform.position);
 
