@@ -63,6 +63,12 @@ public class MonsterBodyContent : MonoBehaviour
 
     void AddModel()
     {
+        if (_avatar != null)
+        {
+            _avatar.Remove();
+        }
+        _avatar = null;
+
         HeroModel hModel = CTable<int, HeroModel, HeroList>.Find(_monsterModel.hero);
 
         // A hero id of 0 means there is no model to show, so the card is left without one.
