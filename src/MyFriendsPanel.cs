@@ -167,9 +167,10 @@ public class MyFriendsPanel :MonoBehaviour
 			FriendsList.Add(fd);
 		}
 		ResetScrollView ();
-		// Repositions straight away, unlike RemoveFriendItem, because ClearFriendsItem's old rows
-		// are still children until the end of the frame.
+		// Repositions straight away and again after a short delay, as RemoveFriendItem does, because
+		// ClearFriendsItem's old rows are still children until the end of the frame.
 		grid.Reposition ();
+		SingletonUnity<TimerAction>.Instance.DoAction(0.05f,()=>{grid.Reposition();});
 	}
 	/// <summary>
 	/// 删除某个朋友
