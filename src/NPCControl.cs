@@ -97,8 +97,8 @@ public class NPCControl : MonoBehaviour {
 			// Every clip loops by default. Attack01 and Dead play once, so the Dead clip length
 			// can time the death fade.
 			this.gameObject.animation.wrapMode = WrapMode.Loop;
-			this.gameObject.animation["Attack01"].wrapMode = WrapMode.Once;
-			this.gameObject.animation["Dead"].wrapMode = WrapMode.Once;
+			if(this.gameObject.animation["Attack01"] != null) this.gameObject.animation["Attack01"].wrapMode = WrapMode.Once;
+			if(this.gameObject.animation["Dead"] != null) this.gameObject.animation["Dead"].wrapMode = WrapMode.Once;
 		}
 
 
