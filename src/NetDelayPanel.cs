@@ -118,7 +118,7 @@ public class NetDelayPanel : BasePanelScript
         // The old socket is closed before a new one is made so the two never overlap.
         NetWorkManager.CloseSocket();
         NetWorkManager.InitGameSocket();
-        StartCoroutine(WaitGameServerConnect());
+        StartCoroutine("WaitGameServerConnect");
 
     }
 
@@ -196,9 +196,9 @@ public class NetDelayPanel : BasePanelScript
     #region 关闭重连的操作
     public void StopExecuteReconnectProcess()
     {
-        // Only the named reconnect coroutine stops; a running WaitGameServerConnect is not stopped
-        // here.
+        // Both the named reconnect coroutine and a running WaitGameServerConnect stop here.
         StopCoroutine("IEnumerator_ExecuteReconnectProcess");
+        StopCoroutine("WaitGameServerConnect");
         gameObject_NetworkParentNode.SetActive(false);
         gameObject_NetworkAnomalyNode.SetActive(false);
         gameObject_ReconnectingNode.SetActive(false);
