@@ -17,8 +17,8 @@ public class NetWorkManager
 {
 
     /// <summary>
-    /// Keyed by message code and holding the whole framed buffer. Only the first buffer stored for
-    /// a code is kept, so a later request with the same code does not replace it.
+    /// Keyed by message code and holding the whole framed buffer. Only the latest buffer stored for
+    /// a code is kept, so a later request with the same code replaces it.
     /// </summary>
     public static Dictionary<int, byte[]> needResendGameMessageDictionary = new Dictionary<int, byte[]>();
 
@@ -187,10 +187,7 @@ public class NetWorkManager
 
 					// Queued before the send attempt, so a request made while disconnected still
 					// goes out from ResendLastGameMassage.
-					if (!needResendGameMessageDictionary.ContainsKey((int)code))
-                    {
-                        needResendGameMessageDictionary.Add((int)code, buffer);
-                    }
+					needResendGameMessageDictionary[(int)code] = buffer;
                     if (NetDelayPanel.Instance != null)
                     {
 						NetDelayPanel.Instance.StartExecuteReconnectProcess();

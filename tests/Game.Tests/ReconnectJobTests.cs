@@ -90,7 +90,7 @@ namespace Game.Tests
 
             server.DropGame();
             Thread.Sleep(50);
-            // Tapped twice while down: the resend table keeps the first of a code only.
+            // Tapped twice while down: the resend table keeps the latest of a code only.
             town.Run("click OptionPanel/Btn_On2", "wait 0.6", "click OptionPanel/Btn_On2", "wait 0.6");
             Assert.True(Shown("NetDelayPanel/gameObject_NetworkParentNode"));
             Assert.True(Shown("OptionPanel/Btn_On2"));
