@@ -760,7 +760,7 @@ public class OperationalActivityGeneralPanel : BasePanelScript
             {
                 Singleton<GameStatus>.Instance.Go(PartType.Quartermaster, (ShopTabType)shopTabType, false);
             }
-
+            break;
         }
     }
 
