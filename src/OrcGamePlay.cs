@@ -233,9 +233,8 @@ public class OrcGamePlay
         HashSet<GameObject> myGos = new HashSet<GameObject>();
 		_battleManager.livingObjs.Bind(0,myGos);
         GameObject masterGo = null;
-        // The hero with the shortest attack distance under 8 becomes masterGo; if no hero is under
-        // 8, masterGo stays null.
-        float minAttackDistance = 8;
+        // The hero with the shortest attack distance becomes masterGo.
+        float minAttackDistance = float.MaxValue;
 
         int uuid = 1;
         foreach (int aId in heroIds)
@@ -244,8 +243,8 @@ public class OrcGamePlay
             // so heroes do not overlap.
             string[] posStrs = chapterModel.born_position.Split('_');
             float createOffset = 2;
-            float x = float.Parse(posStrs[0]);
-            float y = float.Parse(posStrs[1]);
+            float x = float.Parse(posStrs[0], System.Globalization.CultureInfo.InvariantCulture);
+            float y = float.Parse(posStrs[1], System.Globalization.CultureInfo.InvariantCulture);
             float randomAdjustX = Random.Range(-createOffset, createOffset) + x;
             float randomAdjustY = Random.Range(-createOffset, createOffset) + y;
             OrcHeroModel heroModel = CTable<int, OrcHeroModel, OrcHeroList>.Find(aId);
@@ -287,14 +286,14 @@ public class OrcGamePlay
         // camera_set needs at least eight '_' separated numbers, in the order read below.
         MouseFollow_ForRPG_CSharp fool = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp>();
         fool.target = _battleManager.masterGo;
-        fool.ZoomSpeed = float.Parse(cameraSets[0]);
-        fool.MovingSpeed = float.Parse(cameraSets[1]);
-        fool.RotateSpeed = float.Parse(cameraSets[2]);
-        fool.RotateAngle = float.Parse(cameraSets[3]);
-        fool.distance = float.Parse(cameraSets[4]);
-        fool.ViewAngle = float.Parse(cameraSets[5]);
-        fool.shakeIntensity = float.Parse(cameraSets[6]);
-        fool.count = float.Parse(cameraSets[7]);
+        fool.ZoomSpeed = float.Parse(cameraSets[0], System.Globalization.CultureInfo.InvariantCulture);
+        fool.MovingSpeed = float.Parse(cameraSets[1], System.Globalization.CultureInfo.InvariantCulture);
+        fool.RotateSpeed = float.Parse(cameraSets[2], System.Globalization.CultureInfo.InvariantCulture);
+        fool.RotateAngle = float.Parse(cameraSets[3], System.Globalization.CultureInfo.InvariantCulture);
+        fool.distance = float.Parse(cameraSets[4], System.Globalization.CultureInfo.InvariantCulture);
+        fool.ViewAngle = float.Parse(cameraSets[5], System.Globalization.CultureInfo.InvariantCulture);
+        fool.shakeIntensity = float.Parse(cameraSets[6], System.Globalization.CultureInfo.InvariantCulture);
+        fool.count = float.Parse(cameraSets[7], System.Globalization.CultureInfo.InvariantCulture);
 
         foreach (GameObject aMyGo in myGos)
         {
@@ -312,8 +311,8 @@ public class OrcGamePlay
             MonsterModel monsterModel = CTable<int, MonsterModel, MonsterList>.Find(monsterId);
             OrcHeroModel heroModel = CTable<int, OrcHeroModel, OrcHeroList>.Find(monsterModel.hero);
             string[] posStrs = monsterPositions[i].Split('_');
-            float x = float.Parse(posStrs[0]);
-            float z = float.Parse(posStrs[1]);
+            float x = float.Parse(posStrs[0], System.Globalization.CultureInfo.InvariantCulture);
+            float z = float.Parse(posStrs[1], System.Globalization.CultureInfo.InvariantCulture);
             // Monsters with short reach are pulled back along z; for example attack_distance 3
             // moves z back by 1.75, and attack_distance 6 leaves it as is.
             z -= 3.5f * (1f - (heroModel.attack_distance/6f));
@@ -338,23 +337,23 @@ public class OrcGamePlay
             voStatusControl.skillIndex = 0;
             //技能序列赋值
             initSkillOrder(heroModel, voStatusControl);
-            // In an else-if chain a monster gets one drop count only; if a chosen slot falls on
-            // the last monster, num1 is never set there and those drops are lost.
+            // Drop counts add up, so a monster chosen for several slots, or the last monster,
+            // carries every count that falls on it.
             if(i == putIndex1 && num2 > 0)
             {
-                voStatusControl.dropCount = num2;
+                voStatusControl.dropCount += num2;
             }
-            else if(i == putIndex2 && num3 > 0)
+            if(i == putIndex2 && num3 > 0)
             {
-                voStatusControl.dropCount = num3;
+                voStatusControl.dropCount += num3;
             }
-            else if(i == putIndex3 && lastNum > 0)
+            if(i == putIndex3 && lastNum > 0)
             {
-                voStatusControl.dropCount = lastNum;
+                voStatusControl.dropCount += lastNum;
             }
-            else if(i == (monsterIds.Length - 1))
+            if(i == (monsterIds.Length - 1))
             {
-                voStatusControl.dropCount = num1;
+                voStatusControl.dropCount += num1;
             }
             // initStatus runs before getMaxHp is read, so the monster's state is already set when
             // its hp is filled.
@@ -419,17 +418,17 @@ public class OrcGamePlay
             string[] aStars = heroModel.power_growth.Split('-');
             // The growth strings hold one '-' separated value per star, indexed by star minus 1,
             // so a star of 0 throws.
-            float powerPerLevel = float.Parse(aStars[heroStar - 1]);
+            float powerPerLevel = float.Parse(aStars[heroStar - 1], System.Globalization.CultureInfo.InvariantCulture);
             //qualityFeedback
             float power = powerPerLevel * (heroCore.mLevel - 1 + qualityFeedback[heroQuality]);
             //intelligence_growth
             string[] astars = heroModel.intelligence_growth.Split('-');
-            float intelligencePerLevel = float.Parse(astars[heroStar - 1]);
+            float intelligencePerLevel = float.Parse(astars[heroStar - 1], System.Globalization.CultureInfo.InvariantCulture);
             //qualityFeedback
             float intelligence = intelligencePerLevel * (heroCore.mLevel - 1 + qualityFeedback[heroQuality]);
             //agile_growth
             string[] aastars = heroModel.agile_growth.Split('-');
-            float agilePerLevel = float.Parse(aastars[heroStar - 1]);
+            float agilePerLevel = float.Parse(aastars[heroStar - 1], System.Globalization.CultureInfo.InvariantCulture);
             //qualityFeedback
             float agile = agilePerLevel * (heroCore.mLevel - 1 + qualityFeedback[heroQuality]);
             //装备属性增加hero total
