@@ -442,9 +442,23 @@ public class OrcSkillManager{
 				}
 				
 				OrcSkillModel skillModel = CTable<int,OrcSkillModel,OrcSkillList>.Find(20053);
-				// heroCore is read here even on the monster path where it was allowed to be null,
-				// and skillList[3] must exist for this level lookup.
-				OrcBuffManager.afterSkillFx(item, null,skillModel,heroCore.skillList[3].level);
+				// With hero data, skillList[3] must exist for this level lookup; on the monster path
+				// the level comes from the entity's own copy of skill 20053.
+				if(heroCore != null){
+					OrcBuffManager.afterSkillFx(item, null,skillModel,heroCore.skillList[3].level);
+				}else{
+					HeroSkillBase ownSkill = null;
+					foreach( var s in skills ){
+						if(s.skillModel.id == 20053){
+							ownSkill = s;
+							break;
+						}
+					}
+					if(ownSkill == null){
+						continue;
+					}
+					OrcBuffManager.afterSkillFx(item, null,skillModel,ownSkill._skillLevel);
+				}
 				// Only the first qualifying 2005 on the surviving side triggers the effect per
 				// death.
 				break;
