@@ -91,9 +91,9 @@ public class PathCurve : MonoBehaviour
         {
             string[] infos = str.Split(',');
             PointInfo pointInfo = new PointInfo();
-            pointInfo.x = float.Parse(infos[0]);
+            pointInfo.x = float.Parse(infos[0], System.Globalization.CultureInfo.InvariantCulture);
             pointInfo.y = 0;
-            pointInfo.z = float.Parse(infos[2]);
+            pointInfo.z = float.Parse(infos[2], System.Globalization.CultureInfo.InvariantCulture);
             pointInfo.type = int.Parse(infos[3]);
 
             listPointsInfo.Add(pointInfo);
@@ -211,7 +211,7 @@ public class PathCurve : MonoBehaviour
             }
             else
             {
-                index = nextBattleIndex - 1;
+                index = nextBattleIndex;
                 iTween.MoveTo(go_MoveObj, iTween.Hash("path", path.ToArray(), "time", reachNextBattleTime, "easetype", iTween.EaseType.linear,
                     "oncompletetarget", gameObject, "oncomplete", "BattlePointReach", "oncompleteparams", moveEndHandler, "orienttopath", true));
             }
