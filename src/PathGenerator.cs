@@ -96,9 +96,9 @@ public class PathGenerator : MonoBehaviour
         {
             string[] infos = str.Split(',');
             PointInfo pointInfo = new PointInfo();
-            pointInfo.x = float.Parse(infos[0]);
+            pointInfo.x = float.Parse(infos[0], System.Globalization.CultureInfo.InvariantCulture);
             pointInfo.y = 0;
-            pointInfo.z = float.Parse(infos[2]);
+            pointInfo.z = float.Parse(infos[2], System.Globalization.CultureInfo.InvariantCulture);
             pointInfo.type = int.Parse(infos[3]);
 
             listPointsInfo.Add(pointInfo);
@@ -152,7 +152,7 @@ public class PathGenerator : MonoBehaviour
             {
                 distance += Vector3.Magnitude(list_GoPoints[_index + 1].transform.position - list_GoPoints[_index].transform.position);
             }
-            if (list_Points[_index + 1].type == 1)
+            if (list_Points[_index + 1].type == 1 || list_Points[_index + 1].type == 2)
             {
                 break;
             }
