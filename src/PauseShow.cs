@@ -18,9 +18,9 @@ public class PauseShow:SingletonUnity<PauseShow>
         if (time <= 0)
             return;
         time -= Time.deltaTime;
-        // The show ends on the first frame the timer drops below zero; a _time of zero or less
+        // The show ends on the first frame the timer reaches zero or below; a _time of zero or less
         // never reaches CloseShow.
-        if (time < 0)
+        if (time <= 0)
         {
             CloseShow();
             
