@@ -324,7 +324,7 @@ public class PlayerStatusController : VoStatusControll
 				PlayerStatusController tempctrl = pre.GetComponent<PlayerStatusController>();
 				if(tempctrl != null)
 				{
-					tempctrl.changeSp((int)(changeValue*rate));
+					Singleton<PvpNet>.Instance.sendPropChange(tempctrl.PlayerId, (int)(changeValue*rate), PVP_PROPERTIES.PVP_PROP_SP, false, 0);
 				}
 			}
 		}
