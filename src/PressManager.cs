@@ -55,8 +55,8 @@ public class PressManager : Singleton<PressManager>
             _dic[go].Add(pressItem);
         }
 
-        // Init subscribes to onPress every time, so registering the same handler twice adds a
-        // second subscription to the same item.
+        // Init replaces any earlier onPress subscription of the item, so registering the same
+        // handler twice keeps a single subscription.
         pressItem.Init(go, onPressedHandler, interval, dealy, paramer, executeType);
         return pressItem;
     }
@@ -342,6 +342,7 @@ public class PressItem
         Paramer = paramer;
         this.ExecuteType = executeType;
 
+        UIEventListener.Get(Target).onPress -= OnBtnPressHandler;
         UIEventListener.Get(Target).onPress += OnBtnPressHandler;
     }
 
