@@ -20,8 +20,8 @@ public class PvpInjuryDataPanel :SystemTipsBase
     public UIButton m_pClosebtn;
 
     /// <summary>
-    /// Never reset between calls, so it only grows: after a battle peaking at 900, a later battle
-    /// peaking at 300 still scales bars against 900.
+    /// Reset to zero at the start of ChangeData and ChangeGodsWarData before the battle's
+    /// damage is scanned.
     /// </summary>
     private int m_nMaxDamage;
 
@@ -44,6 +44,7 @@ public class PvpInjuryDataPanel :SystemTipsBase
         // rows are made so every bar can be scaled.
         m_pLeftList = Singleton<SecretCore>.Instance.pushPvpEnd.left_list;
         m_pRightList = Singleton<SecretCore>.Instance.pushPvpEnd.right_list;
+        m_nMaxDamage = 0;
         CheckMaxDamage();
         CreateDamageDataItem();
     }
@@ -53,6 +54,7 @@ public class PvpInjuryDataPanel :SystemTipsBase
     /// </summary>
     public void ChangeGodsWarData()
     {
+        m_nMaxDamage = 0;
         GetGodsWarMaxDamage();
         CreateGodsWarDamageItem();
     }
