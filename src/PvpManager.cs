@@ -151,7 +151,7 @@ public class PvpManager : SingletonUnity<PvpManager>
                     if (isMove)
                     {
                         // The ground point from the tap is sent as the move target.
-                        Singleton<PvpNet>.Instance.sendSyncPosition(true, gameObject.transform.position.x, gameObject.transform.position.z, clickPos.x, clickPos.z);
+                        Singleton<PvpNet>.Instance.sendSyncPosition(true, masterGo.transform.position.x, masterGo.transform.position.z, clickPos.x, clickPos.z);
                     }
                 }
             }
