@@ -85,6 +85,7 @@ public class PvpSlainPanel : MonoBehaviour
 	
 	void SetAlphaPanel()
 	{
+		StopAllCoroutines();
 		StartCoroutine(WaitTimeClose());
 	}
 	
