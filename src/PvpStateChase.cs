@@ -38,6 +38,7 @@ public class PvpStateChase : VisibleObjectState
         if (_chaseTarget == null)
         {
             Debug.Log("chase target is null!");
+            sendPrepareAttackMsg = false;
             return;
         }
 
