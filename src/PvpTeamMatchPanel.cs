@@ -96,6 +96,7 @@ public class PvpTeamMatchPanel : SystemTipsBase
     {
         if (msg.is_success)
         {
+            if (!m_pBack.gameObject.activeSelf) { m_pBack.gameObject.SetActive(true); }
             m_pWaitTime.text = CFTools.GetFormatTime(msg.average_wait_time);
             m_pBack.from = m_vtMoveRight;
             m_pBack.to = m_vtMoveLeft;
