@@ -430,10 +430,12 @@ public class RechargePanel : BasePanelScript
         if (vipLevel == 1)
         {
             goToPreviousPrivilegDetailButton.gameObject.SetActive(false);
+            goToNextPrivilegDetailButton.gameObject.SetActive(true);
         }
         else if (vipLevel == CTable<int, VIPModel, VIPList>.list[CTable<int, VIPModel, VIPList>.list.Count - 1].id)
         {
             goToNextPrivilegDetailButton.gameObject.SetActive(false);
+            goToPreviousPrivilegDetailButton.gameObject.SetActive(true);
         }
         else
         {

@@ -68,6 +68,21 @@ namespace Game.Tests
             Assert.Single(town.Refused);
         }
 
+        // The privilege pages run from VIP 1 to the table's last row, VIP 5, where the next arrow
+        // hides; opened again, they start at VIP 1 with the next arrow back.
+        [Fact]
+        public void ThePrivilegePagesOpenedAgainAfterTheLastStartWithTheNextArrow()
+        {
+            town.Run("click ActivityBtn(Clone)#2", "wait 0.3", "click FirstRechargePanel/Btn_Ok", "wait 0.3", "click RechargePanel/privilegeButton", "wait 0.3");
+            for (int page = 1; page <= 5; page++)
+                town.Run("click RechargePanel/goToNextPrivilegDetailButton", "wait 0.1");
+            Assert.Equal("VIP5", JobTown.Label("RechargePanel/currentVIPLevelBottomLabel"));
+            Assert.False(town.Commands.Run("click RechargePanel/goToNextPrivilegDetailButton"));
+            town.Run("click RechargePanel/rechargeButton", "wait 0.3", "click RechargePanel/privilegeButton", "wait 0.3");
+            Assert.Equal("VIP1", JobTown.Label("RechargePanel/currentVIPLevelBottomLabel"));
+            Assert.True(town.Commands.Run("click RechargePanel/goToNextPrivilegDetailButton"));
+        }
+
         [Fact]
         public void TheServerPricesOrdersAndCreditsAPaidOrderOnce()
         {
