@@ -27,7 +27,7 @@ public class RenderManager : Singleton<RenderManager> {
         RenderSettings.ambientLight = model.AmbientLight;
 
         // With no lightmaps listed, the existing lightmaps stay as they are.
-        if (model.lightmapFar.Length <= 0)
+        if (model.lightmapFar == null || model.lightmapFar.Length <= 0)
         {
             return;
         }
