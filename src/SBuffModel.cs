@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -82,7 +83,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.totalTime);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.totalTime);
         }
         else
         {
@@ -91,7 +92,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.interval);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.interval);
         }
         else
         {
@@ -178,7 +179,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.fixprobability);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.fixprobability);
         }
         else
         {
@@ -187,7 +188,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.additionalRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.additionalRatio);
         }
         else
         {
@@ -214,7 +215,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.hitFixProbability);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.hitFixProbability);
         }
         else
         {
@@ -224,7 +225,7 @@ public struct SBuffModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.hitUpgradeProbobablity);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.hitUpgradeProbobablity);
         }
         else
         {
@@ -277,7 +278,7 @@ public struct SBuffModel
 
     /// <summary>
     /// Writes the fields in the order the constructor reads them, so output can be parsed back.
-    /// Numbers use the current culture's format.
+    /// Numbers use the invariant culture's format.
     /// </summary>
     public string GetString()
     {
@@ -285,9 +286,9 @@ public struct SBuffModel
         {
             this.buffId.ToString(),
             ",",
-            this.totalTime.ToString(),
+            this.totalTime.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.interval,
+            this.interval.ToString(CultureInfo.InvariantCulture),
             ",",
             (int)this.buffType,
             ",",
@@ -305,17 +306,17 @@ public struct SBuffModel
             ",",
             this.priority,
             ",",
-            this.fixprobability,
+            this.fixprobability.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.additionalRatio,
+            this.additionalRatio.ToString(CultureInfo.InvariantCulture),
             ",",
             this.recoveryState,
             ",",
             this.ClearControl,
             ",",
-            this.hitFixProbability,
+            this.hitFixProbability.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.hitUpgradeProbobablity,
+            this.hitUpgradeProbobablity.ToString(CultureInfo.InvariantCulture),
             ",",
             this.buffCount,
             "|",
