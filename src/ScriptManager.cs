@@ -11,22 +11,23 @@ public class ScriptManager : Singleton<ScriptManager>
 	{
 	}
 	public void Play(ScriptModel _script){
-		// Key is the two ids concatenated as text, so pairs like (1, 23) and (12, 3) both give
-		// "123" and share an entry.
-		string _id=_script.id.ToString()+_script.avatarId.ToString();
+		// Key is the two ids joined as text with a separator, so each pair gets its own entry.
+		string _id=_script.id.ToString()+"_"+_script.avatarId.ToString();
 		ScriptBase script=null;
 		if(scriptdic.ContainsKey(_id)){
 			script=scriptdic[_id];
 		}else{
 			script=FxLoader.Instance.Load<ScriptBase>(CTable<int,EffectModel,EffectList>.Find(_script.id).name);
-			scriptdic.Add(_id,script);
+			if(script!=null){
+				scriptdic.Add(_id,script);
+			}
 		}
 		if(script!=null){
 			script.Init(_script);
 		}
 	}
 	public void Remove(int id,int avatarid){
-		string _id=id.ToString()+avatarid.ToString();
+		string _id=id.ToString()+"_"+avatarid.ToString();
 		if(scriptdic.ContainsKey(_id)){
 			scriptdic.Remove(_id);
 		}
