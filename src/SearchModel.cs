@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 #region Search Model
@@ -111,7 +112,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out center.x);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out center.x);
         }
         else
         {
@@ -120,7 +121,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out center.y);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out center.y);
         }
         else
         {
@@ -129,7 +130,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out center.z);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out center.z);
         }
         else
         {
@@ -138,7 +139,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.x);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out direction.x);
         }
         else
         {
@@ -147,7 +148,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.y);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out direction.y);
         }
         else
         {
@@ -156,7 +157,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.z);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out direction.z);
         }
         else
         {
@@ -165,7 +166,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out radius);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out radius);
         }
         else
         {
@@ -174,7 +175,7 @@ public struct SearchModel : ISkillModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out angle);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out angle);
         }
         else
         {
@@ -185,7 +186,7 @@ public struct SearchModel : ISkillModel
         if (index < sarray.Length)
         {
             float value = 0f;
-            float.TryParse(sarray[index], out value);
+            float.TryParse(sarray[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
             rectWidth = value;
         }
         else
@@ -286,11 +287,11 @@ public struct SearchModel : ISkillModel
         + (int)attributeType + ","
         + (int)searchLevelType + ","
         + searchLevelCount + ","
-        + center.x + "," + center.y + "," + center.z + ","
-        + direction.x + "," + direction.y + "," + direction.z + ","
-        + radius + ","
-        + angle + ","
-        + rectWidth + ","
+        + center.x.ToString(CultureInfo.InvariantCulture) + "," + center.y.ToString(CultureInfo.InvariantCulture) + "," + center.z.ToString(CultureInfo.InvariantCulture) + ","
+        + direction.x.ToString(CultureInfo.InvariantCulture) + "," + direction.y.ToString(CultureInfo.InvariantCulture) + "," + direction.z.ToString(CultureInfo.InvariantCulture) + ","
+        + radius.ToString(CultureInfo.InvariantCulture) + ","
+        + angle.ToString(CultureInfo.InvariantCulture) + ","
+        + rectWidth.ToString(CultureInfo.InvariantCulture) + ","
         + CenterHeroCount + ","
         + ScreenPercent + ","
         + isRandom + ","
