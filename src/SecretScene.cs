@@ -36,6 +36,13 @@ public class SecretScene : SingletonUnity<SecretScene> {
 		}
 	}
 
+	void OnEnable() {
+		if (!Singleton<SecretFormationCore>.Instance.isBattle) {
+			RemoveListeners();
+			AddListeners();
+		}
+	}
+
 	void OnDisable() {
 		RemoveListeners();
 	}
@@ -93,6 +100,7 @@ public class SecretScene : SingletonUnity<SecretScene> {
 		if (index >= maxCount || index < 0) {
 			index = 3;
 		}
+		currentPoint = index;
 		Vector3 vector = secretMapButtonList[index].transform.position;
 		objViewUI.transform.position = vector;
 		moveFog.SetMove(secretMapButtonList[index].tran.position, index);
@@ -167,8 +175,8 @@ public class SecretScene : SingletonUnity<SecretScene> {
 					tempMapAwardBtn.ChangeData(secretId);
 				}
 				if (_curChallengeSecretId > secretId) {
-					// Only a cleared point in the last button slot counts as AllChallengeOver.
-					if (i >= secretMapButtonList.Count - 1) {
+					// Only a cleared point in the last used slot counts as AllChallengeOver.
+					if (i >= Mathf.Min(secretMapButtonList.Count, _secretIdList.Count) - 1) {
 						tempSecretBtnStatus = SecretBtnStatus.AllChallengeOver;
 					} else {
 						tempSecretBtnStatus = SecretBtnStatus.ChallengeOver;
