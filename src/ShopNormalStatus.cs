@@ -20,6 +20,7 @@ public class ShopNormalStatus : PartBase<ShopNormalStatusType>
     {
         base.OnWait();
         Singleton<ShopCore>.Instance.SendC2SListStore(ShopTabType.All);
+        Messenger.RemoveListener(ShopChannel.Get("ShopDataInited"), OnEnter);
         // OnEnter removes this listener itself, so a data event opens the panel only once per
         // wait.
         Messenger.AddListener(ShopChannel.Get("ShopDataInited"), OnEnter);
@@ -51,6 +52,7 @@ public class ShopNormalStatus : PartBase<ShopNormalStatusType>
     public override void OnExit()
     {
         base.OnExit();
+        Messenger.RemoveListener(ShopChannel.Get("ShopDataInited"), OnEnter);
     }
 
     public override void SetParams(params object[] args)
