@@ -36,8 +36,8 @@ public class SignRewardPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The listeners are added in Awake. They are removed only in Ondisable. Unity only calls a
-    /// method named OnDisable, so as spelled here they stay registered.
+    /// The listeners are added in Awake. They are removed in Ondisable, which OnDestroy calls, so
+    /// they stay registered while the panel is only disabled.
     /// </summary>
     private void Awake()
     {
@@ -46,6 +46,11 @@ public class SignRewardPanel : MonoBehaviour
         Messenger<SignModel>.AddListener(AwardChannel.Get(AwardMsg.ShowTips), ShowTips);
 
         UIEventListener.Get(getAwardBtn).onClick = getAwardHandler;
+    }
+
+    void OnDestroy()
+    {
+        Ondisable();
     }
 
     void Ondisable()
