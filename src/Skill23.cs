@@ -66,7 +66,7 @@ public class Skill23 : HeroSkillBase {
 			Transform tran = _myObj.transform.Find(path);
 			startFxGo = (GameObject)Object.Instantiate(Resources.Load(_skillModel.start_fx));
 			startFxGo.transform.parent = tran;
-			startFxGo.transform.localPosition = new Vector3(float.Parse(x), float.Parse(y), float.Parse(z));
+			startFxGo.transform.localPosition = new Vector3(float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z, System.Globalization.CultureInfo.InvariantCulture));
 		}
 		goHutSet = new HashSet<int>();
 		backHutSet = new HashSet<int>();
@@ -76,6 +76,14 @@ public class Skill23 : HeroSkillBase {
 	override public void updateCasting() {
 		_elapseTime += Time.deltaTime;
 		Animator animator = _myObj.GetComponent<Animator>();
+		if(animator == null){
+			if(_elapseTime >= _attackCostTime){
+				isFinish = true;
+				nextState = VO_STATE.PREPARE_ATTACK;
+				nextTarget = _targetGo;
+			}
+			return;
+		}
         AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
         if (stateInfo.IsName("Base Layer." + ActionUtil.getActionById(skillModel.action_index))) {
             // The dash starts in a 0.15 window of normalized time after delay, and only once per
@@ -117,19 +125,22 @@ public class Skill23 : HeroSkillBase {
 			List<GameObject> tmpObjs = OrcFindTargetManager.searchTargets(_myObj.transform.position, _targetRace, 0.5f); 
 			foreach(GameObject go in tmpObjs){
 				VoStatusControll vo = go.GetComponent<VoStatusControll>();
+				if(isBack){
+					continue;
+				}
 				if(!isGo){
-					// The sets are keyed by hero model id, so two units sharing a model id are
-					// only hit once per pass.
-					if(goHutSet.Contains(vo.heroModel.id)){	//如果这个英雄受到这个英雄受到这个技能的攻击过
+					// The sets are keyed by unit instance, so each unit is only hit once per
+					// pass.
+					if(goHutSet.Contains(go.GetInstanceID())){	//如果这个英雄受到这个英雄受到这个技能的攻击过
 						continue;	//则跳过这个对象
 					}
-					goHutSet.Add(vo.heroModel.id);
+					goHutSet.Add(go.GetInstanceID());
 				}
 				if(isGo && !isBack){	//往后攻击的时候依旧伤害一次
-					if(backHutSet.Contains(vo.heroModel.id)){	//如果这个英雄受到这个英雄受到这个技能的攻击过
+					if(backHutSet.Contains(go.GetInstanceID())){	//如果这个英雄受到这个英雄受到这个技能的攻击过
 						continue;	//则跳过这个对象
 					}
-					backHutSet.Add(vo.heroModel.id);
+					backHutSet.Add(go.GetInstanceID());
 				}
 				// Each hit heals the caster by bloodGet of the damage dealt.
 				if(vo!=null && vo.myHp > 0) {
