@@ -109,7 +109,7 @@ public class Skill25 : HeroSkillBase
                }
            }
        }
-       if (isDoHurt) 
+       if (isDoHurt && effectObjTrans != null) 
        {
             // This local variable hides the field of the same name. The projectile counts as
             // outward only while its horizontal distance from the release point grows from one
@@ -132,24 +132,24 @@ public class Skill25 : HeroSkillBase
                 {
                     //该英雄被集中击中判断
 
-                    if (goHutSet.Contains(status.heroModel.id)) 
+                    if (goHutSet.Contains(go.GetInstanceID())) 
                     {
                         continue;
                     }
                     else
                     {
-                        goHutSet.Add(status.heroModel.id);
+                        goHutSet.Add(go.GetInstanceID());
                     }
                 }
                 else 
                 {
-                    if (backHutSet.Contains(status.heroModel.id))
+                    if (backHutSet.Contains(go.GetInstanceID()))
                     {
                         continue;
                     }
                     else
                     {
-                        backHutSet.Add(status.heroModel.id);
+                        backHutSet.Add(go.GetInstanceID());
                     }
                 }
                 // The id is already recorded at this point, so an enemy found at zero HP is not
