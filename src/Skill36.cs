@@ -124,7 +124,7 @@ public class Skill36 : HeroSkillBase
 						// empty value or a value of zero or below leaves the damage unchanged.
 						if (_skillModel.extra_param.Length > 0)
 						{
-							float pRate = float.Parse(_skillModel.extra_param);
+							float pRate = float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture);
 							if (pRate > 0)
 							{
 								pValue *= pRate;
