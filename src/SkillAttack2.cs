@@ -75,7 +75,7 @@ public class SkillAttack2 : HeroSkillBase {
 			// the caster and that far along its facing, e.g. "1|2" puts it 1 up and 2 ahead.
 			string[] skeletonFeatures = skillModel.skeleton_path.Split('|');
 			_startFx = (GameObject)Object.Instantiate(Resources.Load(skillModel.start_fx),
-				_myObj.transform.position + new Vector3(0, float.Parse(skeletonFeatures[0]), 0) + float.Parse(skeletonFeatures[1]) * _myObj.transform.forward,
+				_myObj.transform.position + new Vector3(0, float.Parse(skeletonFeatures[0], System.Globalization.CultureInfo.InvariantCulture), 0) + float.Parse(skeletonFeatures[1], System.Globalization.CultureInfo.InvariantCulture) * _myObj.transform.forward,
 				Quaternion.identity);
 			
             // Set before the damage loop so the slam hits only once per cast, however many frames
@@ -150,6 +150,7 @@ public class SkillAttack2 : HeroSkillBase {
             _fireRockFx.transform.position += moveToward.normalized * 0.5f;
             yield return new WaitForEndOfFrame();
         }
+        Object.Destroy(_fireRockFx);
         yield return null;
     }
 
