@@ -72,7 +72,7 @@ public class SkillBuffReduceDamage : HeroSkillBase
 		
 		// Checking startFxGo for null makes the start effect spawn once; its bone placement needs
 		// skeleton_path as "bonePath|x|y|z".
-		if(_elapseTime >= _skillModel.delay && startFxGo == null)
+		if(_elapseTime >= _skillModel.delay && startFxGo == null && _skillModel.start_fx.Length > 0)
 		{
             startFxGo = (GameObject)Object.Instantiate(Resources.Load(_skillModel.start_fx),
                 _myObj.transform.position, Quaternion.identity);
@@ -86,7 +86,7 @@ public class SkillBuffReduceDamage : HeroSkillBase
 				string oriZ = skeletonFeartures[3];
 				Transform wristTransform = _myObj.transform.Find(wristPath);
 				startFxGo.transform.parent = wristTransform;
-				startFxGo.transform.localPosition = new Vector3(float.Parse(oriX), float.Parse(oriY), float.Parse(oriZ));
+				startFxGo.transform.localPosition = new Vector3(float.Parse(oriX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(oriY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(oriZ, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
         if (_elapseTime >= _skillModel.delay + 0.1f && !isAddBuff)
