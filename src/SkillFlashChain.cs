@@ -136,7 +136,7 @@ public class SkillFlashChain : HeroSkillBase {
 					if (gol != null && gol.myHp > 0) {
 						OrcHurtRet ret = BattleFormula.attack(qo.GetComponent<VoStatusControll>(), gol, skillModel,_skillLevel);
 						gol.decreaseHp((int)ret.damage, qo, ret.crit);
-						OrcSkillManager.beatBack(nearest, qo);	
+						OrcSkillManager.beatBack(newTarget, qo);	
 						
 					}
 					
