@@ -71,10 +71,10 @@ public class SkillInfo : SkillBase
 
         // Fires the pending event once its offset from the skill start has elapsed; at most one
         // event fires per frame.
-        if (nowTime - startskilltime > currentEvent.timeEventPoint && indexcount <= skillData.eventList.Count)
+        if (nowTime - startskilltime > currentEvent.timeEventPoint && indexcount < skillData.eventList.Count)
         {
-            DoAction();
             indexcount += 1;
+            DoAction();
         }
     }
 	
