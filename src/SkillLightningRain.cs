@@ -83,9 +83,9 @@ public class SkillLightningRain : HeroSkillBase
         _elapseTime += Time.deltaTime;
 
 
-        // The skill hands back control after 0.4 s, and updateCasting keeps being called only
-        // while the skill is active.
-        if (_elapseTime >= _attackCostTime)
+        // The skill hands back control after 0.4 s at the earliest, once all four strikes have
+        // landed, and updateCasting keeps being called only while the skill is active.
+        if (_elapseTime >= _attackCostTime && !actionStart)
         {
             isFinish = true;
 
