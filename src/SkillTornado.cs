@@ -112,9 +112,9 @@ public class SkillTornado : HeroSkillBase
                     }
                     VoStatusControll status = living.GetComponent<VoStatusControll>();
 
-                    // Units are tracked by hero model id, so one hit per unit even when several
+                    // Units are tracked by object instance id, so one hit per unit even when several
                     // parts overlap it.
-                    if (hasHurtGos.Contains(status.heroModel.id))
+                    if (hasHurtGos.Contains(living.GetInstanceID()))
                     {
                         continue;
                     }
@@ -144,7 +144,7 @@ public class SkillTornado : HeroSkillBase
                         status.decreaseHp((int)orcHurtRet.damage, qo, orcHurtRet.crit);
 
                         OrcSkillManager.beatBack(living, qo);
-                        hasHurtGos.Add(status.heroModel.id);
+                        hasHurtGos.Add(living.GetInstanceID());
                     }
                 }
             }
