@@ -84,11 +84,11 @@ public class SocietyInfo : MonoBehaviour
             Spr_IconPay.spriteName = guildIconModel.icon;
         }
 
-        // Runs after the level check and overrides its button state, so an unsent request
-        // re-enables the button even when the player's level is below the requirement.
+        // Runs after the level check; an unsent request keeps the button enabled only when the
+        // player's level meets the requirement.
         if (guildList.guild_is_apply == applyWaiting)
         {
-            CFTools.SetButtonEnabled(Btn_Application, true, ClickStatus.Auto);
+            CFTools.SetButtonEnabled(Btn_Application, guildList.guild_limit_level == 0 || NetData.mPlayerData.mLevel >= guildList.guild_limit_level, ClickStatus.Auto);
             lbl_Shenqing.text = Locallanguage.Get("Guild_024");
         }
         else
