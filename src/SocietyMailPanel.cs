@@ -128,6 +128,7 @@ public class SocietyMailPanel : MonoBehaviour
             Singleton<SocietyCore>.Instance.send_mail_cnt++;
         }
         NGUITools.SetActive(this.gameObject, false);
+        inputShowTheSociety.gameObject.SetActive(true);
     }
     #endregion
 }
