@@ -238,9 +238,11 @@ public class Squence<T>:ISquence where T:SkillBase
 
             if (Current.skillType != SkillType.BigSkill)
             {
+                Remove(Current);
                 AddCooding(Current);
             }
             
+            Current = null;
         }
 
         if (coolingList.Count > 0)
