@@ -74,6 +74,7 @@ public class StageMapPanel : BasePanelScript
         WorldCore.Instance.OldTabMenuIndex = tabMenu.SelectedIndex;
     }
     int limitRewardDiamond = 0;
+    private Coroutine _limitRewardCoroutine;
     override public void OnBaseEnable()
     {
         base.OnBaseEnable();
@@ -153,6 +154,11 @@ public class StageMapPanel : BasePanelScript
     
     void InitLimitReward()
     {
+        if (_limitRewardCoroutine != null)
+        {
+            StopCoroutine(_limitRewardCoroutine);
+            _limitRewardCoroutine = null;
+        }
         limitRewardContainer.SetActive(true);
         MapInfo currentMapInfo = WorldCore.Instance.GetMapInfo();
         List<StageInfo> stageList = currentMapInfo.stageList;
@@ -225,8 +231,7 @@ public class StageMapPanel : BasePanelScript
         // chapter shows a fixed value.
         if (currentMapInfo.limitEndTime <= 0 && isFind)
         {
-            StopCoroutine(limitRewardInterval());
-            StartCoroutine(limitRewardInterval());
+            _limitRewardCoroutine = StartCoroutine(limitRewardInterval());
         }
     }
 
