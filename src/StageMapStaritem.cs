@@ -104,7 +104,7 @@ public class StageMapStaritem : MonoBehaviour
 			// Once placed, later stages still add to the totals but cannot move the marker again.
 			if(!isBreak)
 			{
-				for(int j=0;j<_starLevelList.Count;j++)
+				for(int j=0;j<_starLevelList.Count&&!isBreak;j++)
 				{
 					if(tempNum+currentNum>=_starLevelList[j]&&!_MapInfo.boxAwardRecord[j])
 					{
@@ -218,14 +218,15 @@ public class StageMapStaritem : MonoBehaviour
 		if(_starCount>=nNeedStar)
 		{
 			Debug.Log("我的星星够了");
-			// The mask is shown before the early return for a claimed box, so a click on an
-			// already claimed box leaves the mask open.
+			// The mask is shown before the early return for a claimed box, so that path closes
+			// the mask again.
 			MaskPanel.mInstance.Show(0.01f);
 			_curStar = star.gameObject;
 			_getAwardBoxIndex = CFTools.AddIntList(go.name, '_')[0];
 		
 			if (_MapInfo.boxAwardRecord[_getAwardBoxIndex])
 			{
+				MaskPanel.mInstance.Close();
 				return;
 			}
 			SoundManager.Instance.Play(624);			
