@@ -141,9 +141,10 @@ public class StarProgress : MonoBehaviour
 		_curStar = go;
 		_getAwardBoxIndex = CFTools.AddIntList(go.name, '_')[0];
 		
-		// The mask is shown before this check, so a click on a claimed box leaves it open.
+		// The mask is shown before this check, so a click on a claimed box closes it again.
 		if (_MapInfo.boxAwardRecord[_getAwardBoxIndex])
 		{
+			MaskPanel.mInstance.Close();
 			return;
 		}
 		SoundManager.Instance.Play(624);			
