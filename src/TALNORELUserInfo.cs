@@ -12,7 +12,7 @@ public class TALNORELUserInfo : MonoBehaviour {
         {
             if (_instance == null)
             { 
-                _instance = new TALNORELUserInfo();
+                _instance = new GameObject("TALNORELUserInfo").AddComponent<TALNORELUserInfo>();
             }
             return _instance;
         }
