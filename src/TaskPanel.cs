@@ -91,6 +91,7 @@ public class TaskPanel : BasePanelScript
     }
     private void ClearAll()
     {
+        currentShowTaskId = -1;
         this.taskDescrition.text = string.Empty;
         this.taskTarget.text = string.Empty;
         this.taskProgress.text = string.Empty;
