@@ -103,7 +103,7 @@ public class TaskTypeClass : MonoBehaviour
         }
     }
 
-    void Start()
+    void OnEnable()
     {
         UIEventListener.Get(headPic).onClick = OnClickHandler;
         //监听是否由新任务
@@ -271,9 +271,13 @@ public class TaskTypeClass : MonoBehaviour
         this._gridList.Clear();
     }
 
-    private void OnDisable()
+    private void OnDestroy()
     {
         Clear();
+    }
+
+    private void OnDisable()
+    {
         //移除任务监听
         Messenger.RemoveListener(TaskChannel.Get(TaskMsg.ReadNewTaskMsg), FreshRedPointState);
         //刷新状态红点
