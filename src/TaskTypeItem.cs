@@ -112,9 +112,8 @@ public class TaskTypeItem : MonoBehaviour
         m_ntype = Singleton<TaskCore>.Instance.task_typeList[0];
         // The selection marker glides to the clicked tab over 0.5 s.
         iTween.MoveTo(m_pSelectLab.gameObject, iTween.Hash("position", target.transform.position, "islocal", false, "time", 0.5f, "easetype", iTween.EaseType.easeOutCirc, "oncompletetarget", this.m_pSelectLab.gameObject));
-        // This tab builds type 0, not task_typeList[0], so the two agree only when the first type
-        // is 0.
-        CreateTaskGird(false, 0);
+        // This tab builds task_typeList[0], the same type stored in m_ntype.
+        CreateTaskGird(false, Singleton<TaskCore>.Instance.task_typeList[0]);
         SetTaskContentState();
         if (_gridList.Count > 0)
         {
