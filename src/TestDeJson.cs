@@ -56,9 +56,9 @@ public class TestDeJson : MonoBehaviour {
         path[0] = new Vector3(1, 0, 1);  
         path[1] = new Vector3(0, 1, 1);  
         path[2] = new Vector3(- 1, 0, 1);  
-        // iTween sends "oncomplete" to the moved object, so Stop here only runs if the cube has a
-        // component with that method.
-        iTween.MoveTo(gameObject_Cube, iTween.Hash("path", path, "time", 5.0f, "orienttopath", true, "easetype", "linear", "oncomplete", "Stop"));
+        // "oncompletetarget" sends "oncomplete" to this object, so Stop here runs whichever
+        // object the cube is.
+        iTween.MoveTo(gameObject_Cube, iTween.Hash("path", path, "time", 5.0f, "orienttopath", true, "easetype", "linear", "oncomplete", "Stop", "oncompletetarget", gameObject));
         // Clearing before recording again means pressing P a second time starts a fresh track
         // rather than adding to the old one.
         vector3List.Clear();
