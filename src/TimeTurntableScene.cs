@@ -116,6 +116,10 @@ public class TimeTurntableScene : BasePanelScript
 	
 	private void CreateTurntableTitle() {
 		for (int i = 0; i < PointList.Count; i++) {
+			if (i < _TurntableTitleList.Count && _TurntableTitleList[i] != null) {
+				_TurntableTitleList[i].ChangeData(TurntableTypeList[i]);
+				continue;
+			}
 			TurntableTitle turntableTitle = Singleton<HudManager>.Instance.Create<TurntableTitle>("TimeTurntable/TurntableTitle",PointList[i]);
 			turntableTitle.transform.localPosition = new Vector3(0,180,0);
 			turntableTitle.ChangeData(TurntableTypeList[i]);
