@@ -81,13 +81,18 @@ public class TimerAction : SingletonUnity<TimerAction>
             // is not seen until the next frame.
             for (int i = ActionList.Count - 1; i >= 0; i--)
             {
-                if (ActionList[i].TimeEnd < timer)
+                ActionInfo info = ActionList[i];
+                if (info.TimeEnd < timer)
                 {
-                    if (ActionList[i].Action != null)
+                    if (info.Action != null)
                     {
-                        ActionList[i].Action();
+                        info.Action();
                     }
-                    ActionList.RemoveAt(i);
+                    ActionList.Remove(info);
+                    if (i > ActionList.Count)
+                    {
+                        i = ActionList.Count;
+                    }
                 }
             }
         }
