@@ -57,15 +57,15 @@ public class TowerGamePlay : OrcGamePlay {
 				_battleManager.livingObjs.Bind((int)BattleOrcType.MY_RACE,livingSet);		
 				
 				GameObject master = null;
-				// The master is the hero with the smallest attack_distance that is strictly below
-				// 8. If no hero qualifies, master stays null and the camera target is null.
+				// The master is the hero with the smallest attack_distance; the first hero is taken
+				// while none is chosen, so one with 8 or more can lead too.
 				float minAttackDis = 8f;
 				int race_uuid = 1;
 				// born_position is "x_y", for example "12.5_-3", which gives spawn point (12.5, 0,
 				// -3). The second value is used as the world Z coordinate.
 				string[] mapBornPosStrArr = oneStageData.born_position.Split(new char []{'_'});
-				float x = float.Parse(mapBornPosStrArr[0]);
-				float y = float.Parse( mapBornPosStrArr[1]);
+				float x = float.Parse(mapBornPosStrArr[0], System.Globalization.CultureInfo.InvariantCulture);
+				float y = float.Parse( mapBornPosStrArr[1], System.Globalization.CultureInfo.InvariantCulture);
 				for (int i = 0; i < heroIds.Count; i ++) {	
 						int heroId = heroIds [i];
 						OrcHeroModel oneHeroModel = CTable<int,OrcHeroModel,OrcHeroList>.Find (heroId);
@@ -82,7 +82,7 @@ public class TowerGamePlay : OrcGamePlay {
 						vo.skillIndex = 0;
 						//initialize skill order
 						initSkillOrder (oneHeroModel, vo);
-						if (oneHeroModel.attack_distance < minAttackDis) {
+						if (master == null || oneHeroModel.attack_distance < minAttackDis) {
 								minAttackDis = oneHeroModel.attack_distance;
 								master = one;
 						}
@@ -95,8 +95,8 @@ public class TowerGamePlay : OrcGamePlay {
 						{
 							//爬塔活动有自定义的血量百分比和能量值
 							vo.myHp = heroCost.left_hp*bean.hp/1000;
-							// Stored energy is added on top of init_sp instead of replacing it.
-							vo.mySp = heroCost.left_energy + bean.init_sp;
+							// Stored energy replaces init_sp.
+							vo.mySp = heroCost.left_energy;
 						}
 						else
 						{
@@ -119,14 +119,14 @@ public class TowerGamePlay : OrcGamePlay {
 				string[] cameraArray = camera_setStr.Split (new char[]{'_'});
 				MouseFollow_ForRPG_CSharp mf = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp> ();
 				mf.target = _battleManager.masterGo;
-				mf.ZoomSpeed = float.Parse (cameraArray [0]);	
-				mf.MovingSpeed = float.Parse (cameraArray [1]);
-				mf.RotateSpeed = float.Parse (cameraArray [2]);
-				mf.RotateAngle = float.Parse (cameraArray [3]);
-				mf.distance = float.Parse (cameraArray [4]);
-				mf.ViewAngle = float.Parse (cameraArray [5]);
-				mf.shakeIntensity = float.Parse (cameraArray [6]);
-				mf.count = float.Parse (cameraArray [7]);
+				mf.ZoomSpeed = float.Parse (cameraArray [0], System.Globalization.CultureInfo.InvariantCulture);	
+				mf.MovingSpeed = float.Parse (cameraArray [1], System.Globalization.CultureInfo.InvariantCulture);
+				mf.RotateSpeed = float.Parse (cameraArray [2], System.Globalization.CultureInfo.InvariantCulture);
+				mf.RotateAngle = float.Parse (cameraArray [3], System.Globalization.CultureInfo.InvariantCulture);
+				mf.distance = float.Parse (cameraArray [4], System.Globalization.CultureInfo.InvariantCulture);
+				mf.ViewAngle = float.Parse (cameraArray [5], System.Globalization.CultureInfo.InvariantCulture);
+				mf.shakeIntensity = float.Parse (cameraArray [6], System.Globalization.CultureInfo.InvariantCulture);
+				mf.count = float.Parse (cameraArray [7], System.Globalization.CultureInfo.InvariantCulture);
 						
 				//初始化AI
 				foreach (GameObject one in livingSet) {	
@@ -159,8 +159,8 @@ public class TowerGamePlay : OrcGamePlay {
 						//在目标配置位置生成怪物
 						string aOnePosition = enemyPosition[index];
 						string[] aOnePositionArr = aOnePosition.Split (new char[]{'_'});
-						float enemyx = float.Parse (aOnePositionArr[0] );
-						float enemyy = float.Parse(aOnePositionArr[1]);
+						float enemyx = float.Parse (aOnePositionArr[0], System.Globalization.CultureInfo.InvariantCulture );
+						float enemyy = float.Parse(aOnePositionArr[1], System.Globalization.CultureInfo.InvariantCulture);
 						OrcHeroModel oneHeroModel = CTable<int,OrcHeroModel,OrcHeroList>.Find (heroCore.monsterModel.id>0?heroCore.monsterModel.hero:heroCore.mProtoId);
 						OrcHeroBean enemyBean = new OrcHeroBean();
 						MonsterModel monsterModel = new MonsterModel();
