@@ -471,9 +471,10 @@ public class TowerMapCore : Singleton<TowerMapCore>
                 }
                 msg.hero_cost.Add(cost);
             }
-            // The win message is sent here and again at the end of the method, so a win is sent
-            // twice, the second time with is_interrupt set.
+            // The win message is sent here, with is_interrupt set, and the method returns.
+            msg.is_interrupt = quitID;
             Messenger<C2SEndBattleTower>.Invoke(ClientNetEvent.C2SEndBattleTower.ToString(), msg);
+            return;
         }
         else
         {
