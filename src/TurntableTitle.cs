@@ -76,6 +76,7 @@ public class TurntableTitle : MonoBehaviour
 	public void UpdateUI() {
 		// The old timer is cleared first so each refresh leaves at most one timer per type.
 		Singleton<TimerInterval>.Instance.Clear("TurntableTitle_" + mTurntableType.ToString());
+		Lab_Time.gameObject.SetActive(true);
 		if (mTurntableType == TurntableType.Green) {
 			if (_BallData.mTodayFreeCount >= _BallData.FreeTotalCount) {
 				Spr_Clock.gameObject.SetActive(false);
