@@ -322,6 +322,7 @@ public class UIManager : MonoBehaviour
             BasePanelScript panel = _dicRes[hudType];
             Destroy(panel.gameObject);
             _dicRes.Remove(hudType);
+            _openList.Remove(hudType);
         }
     }
 
