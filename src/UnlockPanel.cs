@@ -210,7 +210,7 @@ public class UnlockPanel : SystemTipsBase
         if (null == target)
             return;
         // The count is capped at 99; at 99 the same value is written back.
-        int iNum = int.Parse(m_pInput.value);
+        int iNum = string.IsNullOrEmpty(m_pInput.value) ? 0 : int.Parse(m_pInput.value);
         if (iNum < 99)
         {
             iNum += 1;
@@ -223,7 +223,7 @@ public class UnlockPanel : SystemTipsBase
             return;
         // The count never drops below 1 here. Starting from the initial "0", it stays at 0 because
         // the decrement only runs above 1.
-        int iNum = int.Parse(m_pInput.value);
+        int iNum = string.IsNullOrEmpty(m_pInput.value) ? 0 : int.Parse(m_pInput.value);
         if(iNum>1)
         {
             iNum -= 1;
@@ -259,7 +259,7 @@ public class UnlockPanel : SystemTipsBase
             return;
         // This check runs before the diamond check, because nNeedDiamond prices an empty input as
         // one hammer.
-        if (int.Parse(m_pInput.value) <= 0)
+        if (string.IsNullOrEmpty(m_pInput.value) || int.Parse(m_pInput.value) <= 0)
         {
             Singleton<SystemTipsManager>.Instance.FloatTip("最少购买一个", Vector2.zero, Vector3.zero, true, 1, true, 0, 100, string.Empty, DirType.Up);
             return;
