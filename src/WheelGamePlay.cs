@@ -129,14 +129,14 @@ public class WheelGamePlay : OrcGamePlay
 		//创建摄像机并KAISHI跟随
 		MouseFollow_ForRPG_CSharp mf = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp> ();
 		mf.target = _battleManager.masterGo;
-		mf.ZoomSpeed = float.Parse (cameraArray [0]);	
-		mf.MovingSpeed = float.Parse (cameraArray [1]);
-		mf.RotateSpeed = float.Parse (cameraArray [2]);
-		mf.RotateAngle = float.Parse (cameraArray [3]);
-		mf.distance = float.Parse (cameraArray [4]);
-		mf.ViewAngle = float.Parse (cameraArray [5]);
-		mf.shakeIntensity = float.Parse (cameraArray [6]);
-		mf.count = float.Parse (cameraArray [7]);
+		mf.ZoomSpeed = float.Parse (cameraArray [0], System.Globalization.CultureInfo.InvariantCulture);	
+		mf.MovingSpeed = float.Parse (cameraArray [1], System.Globalization.CultureInfo.InvariantCulture);
+		mf.RotateSpeed = float.Parse (cameraArray [2], System.Globalization.CultureInfo.InvariantCulture);
+		mf.RotateAngle = float.Parse (cameraArray [3], System.Globalization.CultureInfo.InvariantCulture);
+		mf.distance = float.Parse (cameraArray [4], System.Globalization.CultureInfo.InvariantCulture);
+		mf.ViewAngle = float.Parse (cameraArray [5], System.Globalization.CultureInfo.InvariantCulture);
+		mf.shakeIntensity = float.Parse (cameraArray [6], System.Globalization.CultureInfo.InvariantCulture);
+		mf.count = float.Parse (cameraArray [7], System.Globalization.CultureInfo.InvariantCulture);
 	}
     //开始战斗
 	public override void start (int gamePlayId){
@@ -188,8 +188,8 @@ public class WheelGamePlay : OrcGamePlay
 				//--生成主角--创建位置
 				//随机水平位置
 				string[] aPos = mapBornPosStrArr[i].Split(new char[]{'_'});
-				float x = float.Parse(aPos[0]);
-				float y = float.Parse(aPos[1]);
+				float x = float.Parse(aPos[0], System.Globalization.CultureInfo.InvariantCulture);
+				float y = float.Parse(aPos[1], System.Globalization.CultureInfo.InvariantCulture);
 				//让站位抖动一下
 				float x1 = UnityEngine.Random.Range(-0.5f,0.5f) + x;
 				float y1 = UnityEngine.Random.Range(-0.5f,0.5f) + y;
@@ -208,7 +208,7 @@ public class WheelGamePlay : OrcGamePlay
 				vo.skillIndex = 0;
 				//initialize skill order
 				initSkillOrder (oneHeroModel, vo);
-				if (oneHeroModel.attack_distance < minAttackDis) {
+				if (master == null || oneHeroModel.attack_distance < minAttackDis) {
 						minAttackDis = oneHeroModel.attack_distance;
 						master = one;
 						}
@@ -444,8 +444,8 @@ public class WheelGamePlay : OrcGamePlay
             int sortIndex = column >= positionKindLen ? positionKindLen - 1 : column;//根据排列整合
             string[] position = monster_positionArr[sortIndex].Split(new char[] { '_' });
             //最大偏移值
-            float x = UnityEngine.Random.Range(-4f, 4f) + float.Parse(position[0]);
-            float y = UnityEngine.Random.Range(-4f, 4f) + float.Parse(position[1]);
+            float x = UnityEngine.Random.Range(-4f, 4f) + float.Parse(position[0], System.Globalization.CultureInfo.InvariantCulture);
+            float y = UnityEngine.Random.Range(-4f, 4f) + float.Parse(position[1], System.Globalization.CultureInfo.InvariantCulture);
 						MonsterModel monsterModel = CTable<int,MonsterModel,MonsterList>.Find(monsterId);
 						OrcHeroModel oneHeroModel = CTable<int,OrcHeroModel,OrcHeroList>.Find(monsterModel.hero);
 						UnityEngine.Object myObj = Resources.Load(oneHeroModel.model);
