@@ -384,6 +384,10 @@ public class WorldCore : Singleton<WorldCore>
         {
             IOChapterRecord IOChapterRecord = chapterRecordList[i];
             MapPlusInfo mapPlusinfo = GetMapPlusInfo(i, _curWorldIndex);
+            if (mapPlusinfo == null)
+            {
+                continue;
+            }
             // The record position i is taken as the chapter index, so server records must be in
             // chapter order starting at 0.
             MapInfo mapInfo = mapPlusinfo.stageDic[(StageType)stageTypeIndex];
@@ -846,6 +850,10 @@ public class WorldCore : Singleton<WorldCore>
     public bool ExsitStage(int worldId, int stageId)
     {
         int worldIndex = worldId - 1;
+        if (worldIndex < 0)
+        {
+            return false;
+        }
         int stetetype = int.Parse(stageId.ToString().Substring(0, 1)) ;
         int chapterIndex = int.Parse(stageId.ToString().Substring(1, 2)) - 1;
         int stageIndex = int.Parse(stageId.ToString().Substring(3, 2)) - 1;
