@@ -50,7 +50,7 @@ public class BossGamePlay : OrcGamePlay {
         _battleManager.livingObjs.Bind(0, hsMe);
 
         GameObject master = null;
-        float attack_distance_temp = 8f;
+        float attack_distance_temp = float.MaxValue;
 
         int uuid_index = 1;
 
@@ -58,8 +58,8 @@ public class BossGamePlay : OrcGamePlay {
             int id = ids[i];
 
             string[] myBornPosition = orcSceneModel.born_position.Split('_');
-            float myBorn_x = float.Parse(myBornPosition[0]);
-            float myBorn_y = float.Parse(myBornPosition[1]);
+            float myBorn_x = float.Parse(myBornPosition[0], System.Globalization.CultureInfo.InvariantCulture);
+            float myBorn_y = float.Parse(myBornPosition[1], System.Globalization.CultureInfo.InvariantCulture);
 
             // Each hero spawns up to 2 units from born_position on X and Z, so heroes do not stack
             // on one spot.
@@ -108,14 +108,14 @@ public class BossGamePlay : OrcGamePlay {
         string[] cameraSetSplit = cameraSet.Split('_');
         MouseFollow_ForRPG_CSharp mc = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp>();
         mc.target = _battleManager.masterGo;
-        mc.ZoomSpeed = float.Parse(cameraSetSplit[0]);
-        mc.MovingSpeed = float.Parse(cameraSetSplit[1]);
-        mc.RotateSpeed = float.Parse(cameraSetSplit[2]);
-        mc.RotateAngle = float.Parse(cameraSetSplit[3]);
-        mc.distance = float.Parse(cameraSetSplit[4]);
-        mc.ViewAngle = float.Parse(cameraSetSplit[5]);
-        mc.shakeIntensity = float.Parse(cameraSetSplit[6]);
-        mc.count = float.Parse(cameraSetSplit[7]);
+        mc.ZoomSpeed = float.Parse(cameraSetSplit[0], System.Globalization.CultureInfo.InvariantCulture);
+        mc.MovingSpeed = float.Parse(cameraSetSplit[1], System.Globalization.CultureInfo.InvariantCulture);
+        mc.RotateSpeed = float.Parse(cameraSetSplit[2], System.Globalization.CultureInfo.InvariantCulture);
+        mc.RotateAngle = float.Parse(cameraSetSplit[3], System.Globalization.CultureInfo.InvariantCulture);
+        mc.distance = float.Parse(cameraSetSplit[4], System.Globalization.CultureInfo.InvariantCulture);
+        mc.ViewAngle = float.Parse(cameraSetSplit[5], System.Globalization.CultureInfo.InvariantCulture);
+        mc.shakeIntensity = float.Parse(cameraSetSplit[6], System.Globalization.CultureInfo.InvariantCulture);
+        mc.count = float.Parse(cameraSetSplit[7], System.Globalization.CultureInfo.InvariantCulture);
 
         foreach (GameObject go in hsMe) {
             initStatus(go);
@@ -158,8 +158,8 @@ public class BossGamePlay : OrcGamePlay {
 
             string enemyPositionStr = enemyPosition[i];
             string[] enemyPos = enemyPositionStr.Split(new char[] { '_' });
-            float enemyPos_x = float.Parse(enemyPos[0]);
-            enemyPos_y = float.Parse(enemyPos[1]);
+            float enemyPos_x = float.Parse(enemyPos[0], System.Globalization.CultureInfo.InvariantCulture);
+            enemyPos_y = float.Parse(enemyPos[1], System.Globalization.CultureInfo.InvariantCulture);
 
             UnityEngine.Object res = Resources.Load(orcHeroModel.model);
             GameObject go = GameObject.Instantiate(res, new Vector3(enemyPos_x, 0f, enemyPos_y), Quaternion.identity) as GameObject;

@@ -103,6 +103,18 @@ namespace Game.Tests
             Assert.Equal(3, Singleton<LaboratoryCore>.Instance.getAdvanceById(1101));
         }
 
+        // Hero 2006 reaches 8 (OrcHero), as far as any hero's reach may go and still lead: alone,
+        // it leads the battle, which the camera and the other heroes follow.
+        [Fact]
+        public void AHeroWhoseReachIsEightLeadsTheBattle()
+        {
+            Town();
+            town.Run("click Lobby" + (int)PartType.MoneyExp, "wait 0.5", "click BossMapPanel/battle", "wait 0.3",
+                "click hero_2006", "wait 0.1", "click sel_hero_ok_btn", "wait 0.3", "click AlertPanel/Btn_Ok", "wait 0.5");
+            Assert.Equal(new[] { 2006 }, SingletonUnity<LongExistManager>.Instance.getHeroIds());
+            Assert.NotNull(SingletonUnity<OrcBattleManager>.Instance.masterGo);
+        }
+
         JobTown town;
 
         void Town()
