@@ -7,12 +7,11 @@ public class BattleTipsTreatmentCritFont : BattleTipsBase
     public TweenScale tweenScale;
 	public UILabel lbInfo;
 	
-    /// <summary>
-    /// Unlike the non-crit treatment tip, the gradient arguments are not applied to the label.
-    /// </summary>
     public virtual void OnShow(Vector3 pos, string info, Color colortop, Color colorbottom)
     {
         lbInfo.text = info;
+        lbInfo.gradientTop = colortop;
+        lbInfo.gradientBottom = colorbottom;
         transform.position = pos;
         tran.localScale = Vector3.one;
         tweenAlpha.enabled = true;
