@@ -513,6 +513,8 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
         Messenger<C2SListHero>.Invoke(ClientNetEvent.C2SListHero.ToString(), new C2SListHero());
     }
 
+    private int _pendingUseItemCount = 0;
+
     private void HeroStoneToHeroHandler(int temple_id)
     {
         // Removing the handler before adding it again keeps one subscription per hero stone.
@@ -520,6 +522,7 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
         // handlers.
         MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, new Callback<object>(ReceiveS2CUseItemHandler));
         MessageDispatcher.AddEvent(ServerNetEvent.S2CUseItem, new Callback<object>(ReceiveS2CUseItemHandler));
+        _pendingUseItemCount++;
         C2SUseItem useItem = new C2SUseItem();
         useItem.item_count = 1;
         useItem.item_id = temple_id;
@@ -529,9 +532,14 @@ public class NetLogicCenter : Singleton<NetLogicCenter>
     }
     private void ReceiveS2CUseItemHandler(object obj)
     {
-        // The handler removes itself when it runs, so only the next S2CUseItem reply after
-        // HeroStoneToHeroHandler is handled here.
-        MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, new Callback<object>(ReceiveS2CUseItemHandler));
+        // The handler removes itself after the last pending reply, so each stone's reply is
+        // handled here.
+        _pendingUseItemCount--;
+        if (_pendingUseItemCount <= 0)
+        {
+            _pendingUseItemCount = 0;
+            MessageDispatcher.RemoveEvent(ServerNetEvent.S2CUseItem, new Callback<object>(ReceiveS2CUseItemHandler));
+        }
         S2CUseItem cmd = obj as S2CUseItem;
         ProtoItemInfo heroItem=new ProtoItemInfo();
         
