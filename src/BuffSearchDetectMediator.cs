@@ -45,7 +45,7 @@ public class BuffSearchDetectMediator : SkillTemplateMediator
                         SoundManager.Instance.Play(this.info.buff.soundId);
                         Singleton<BuffManager>.Instance.AddBuff(_avatar.SearchList[i], data);
                     }
-                    else if (this.info.buff.series == 1)
+                    else if (this.info.buff.series == 1 && _avatar.squence.Current != null)
                     {
                         _avatar.squence.Current.buffBreak = true;
                     }
