@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -61,22 +62,22 @@ public struct FxModel
         offset = Vector3.zero;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out offset.x);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out offset.x);
         }
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out offset.y);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out offset.y);
         }
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out offset.z);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out offset.z);
         }
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out removeTime);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out removeTime);
         }
         else
         {
@@ -87,17 +88,17 @@ public struct FxModel
         direction = Vector3.zero;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.x);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out direction.x);
         }
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.y);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out direction.y);
         }
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out direction.z);
+            float.TryParse(sarray[index], NumberStyles.Float, CultureInfo.InvariantCulture, out direction.z);
         }
         index++;
         if (index < sarray.Length)
@@ -120,9 +121,9 @@ public struct FxModel
         return id + ","
         + (int)fxType + ","
         + (int)boneType + ","
-        + offset.x + "," + offset.y + "," + offset.z + ","
-        + removeTime + ","
-        + direction.x + "," + direction.y + "," + direction.z + ","
+        + offset.x.ToString(CultureInfo.InvariantCulture) + "," + offset.y.ToString(CultureInfo.InvariantCulture) + "," + offset.z.ToString(CultureInfo.InvariantCulture) + ","
+        + removeTime.ToString(CultureInfo.InvariantCulture) + ","
+        + direction.x.ToString(CultureInfo.InvariantCulture) + "," + direction.y.ToString(CultureInfo.InvariantCulture) + "," + direction.z.ToString(CultureInfo.InvariantCulture) + ","
         + (int)fxLoopType;
     }
 }
