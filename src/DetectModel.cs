@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -93,7 +94,7 @@ public struct DetectModel
         int num = 0;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.value);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.value);
         }
         else
         {
@@ -125,7 +126,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.powerRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.powerRatio);
         }
         else
         {
@@ -135,7 +136,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.upgradeRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.upgradeRatio);
         }
         else
         {
@@ -144,7 +145,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.additionalRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.additionalRatio);
         }
         else
         {
@@ -164,7 +165,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.absorbRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.absorbRatio);
         }
         else
         {
@@ -256,7 +257,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.flylength);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.flylength);
         }
         else
         {
@@ -265,7 +266,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.flyheight);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.flyheight);
         }
         else
         {
@@ -274,7 +275,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.flyUpgradeRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.flyUpgradeRatio);
         }
         else
         {
@@ -283,7 +284,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.flyAdditionalRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.flyAdditionalRatio);
         }
         else
         {
@@ -292,7 +293,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.helpfixRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.helpfixRatio);
         }
         else
         {
@@ -303,7 +304,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.enemycountpercent);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.enemycountpercent);
         }
         else
         {
@@ -312,7 +313,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.losehppercent);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.losehppercent);
         }
         else
         {
@@ -321,7 +322,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.absorbupgradeRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.absorbupgradeRatio);
         }
         else
         {
@@ -330,7 +331,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.absorbadditionalRatio);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.absorbadditionalRatio);
         }
         else
         {
@@ -350,7 +351,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.loseMyselfHpPercent);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.loseMyselfHpPercent);
         }
         else
         {
@@ -379,7 +380,7 @@ public struct DetectModel
         num++;
         if (num < array2.Length)
         {
-            float.TryParse(array2[num], out this.limitMaxPercent);
+            float.TryParse(array2[num], NumberStyles.Float, CultureInfo.InvariantCulture, out this.limitMaxPercent);
         }
         else
         {
@@ -409,28 +410,28 @@ public struct DetectModel
     }
 
     /// <summary>
-    /// Round-trips the constructor's order. Floats use the current culture's format, so a culture
-    /// with a comma decimal separator would break the comma split.
+    /// Round-trips the constructor's order. Floats use the invariant culture's format, so the
+    /// comma split holds in any culture.
     /// </summary>
     public string GetString()
     {
         return string.Concat(new string[]
         {
-            this.value.ToString(),
+            this.value.ToString(CultureInfo.InvariantCulture),
             ",",
             ((int)this.attributeType).ToString(),
             ",",
             ((int)this.detectType).ToString(),
             ",",
-            this.powerRatio.ToString(),
+            this.powerRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.upgradeRatio.ToString(),
+            this.upgradeRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.additionalRatio.ToString(),
+            this.additionalRatio.ToString(CultureInfo.InvariantCulture),
             ",",
             ((int)this.absorbAttribute).ToString(),
             ",",
-            this.absorbRatio.ToString(),
+            this.absorbRatio.ToString(CultureInfo.InvariantCulture),
             ",",
             this.skillLevel.ToString(),
             ",",
@@ -448,33 +449,33 @@ public struct DetectModel
             ",",
             this.isHitFly.ToString(),
             ",",
-            this.flylength.ToString(),
+            this.flylength.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.flyheight.ToString(),
+            this.flyheight.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.flyUpgradeRatio.ToString(),
+            this.flyUpgradeRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.flyAdditionalRatio.ToString(),
+            this.flyAdditionalRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.helpfixRatio.ToString(),
+            this.helpfixRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.enemycountpercent.ToString(),
+            this.enemycountpercent.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.losehppercent.ToString(),
+            this.losehppercent.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.absorbupgradeRatio.ToString(),
+            this.absorbupgradeRatio.ToString(CultureInfo.InvariantCulture),
             ",",
-            this.absorbadditionalRatio.ToString(),
+            this.absorbadditionalRatio.ToString(CultureInfo.InvariantCulture),
             ",",
             ((int)this.CrossPhysicAndMagic).ToString(),
             ",",
-            this.loseMyselfHpPercent.ToString(),
+            this.loseMyselfHpPercent.ToString(CultureInfo.InvariantCulture),
             ",",
             ((int)this.helpAttributeType).ToString(),
             ",",
             this.isAttackHelp.ToString(),
             ",",
-            this.limitMaxPercent.ToString(),
+            this.limitMaxPercent.ToString(CultureInfo.InvariantCulture),
             ",",
             ((int)this.attributeValueType).ToString(),
             ":",
