@@ -179,7 +179,7 @@ public class FarAttackLineMoveAuto : FarAttackFlow
 		float distance = Vector3.Distance(aTarget.transform.position, bulletPosition);
 		// The hit radius is 0.5 world units from a strand's current position.
 		if (distance < 0.5f) {
-			if (!attackedList.Contains(vsc.heroModel.id)) {
+			if (!attackedList.Contains(aTarget.GetInstanceID())) {
 				bool skip = false;
 				// A target casting a skill with immunity_buff 1 keeps its state (no interrupt, no
 				// knock-up) but still takes damage and knock-back.
@@ -205,7 +205,7 @@ public class FarAttackLineMoveAuto : FarAttackFlow
 			
 				// The id is recorded after damage is applied, so this strand never hits this
 				// target again.
-				attackedList.Add(vsc.heroModel.id);
+				attackedList.Add(aTarget.GetInstanceID());
 				GameObject go = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.hit_fx), aTarget.transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
 				effectGos.Add(go);
 			}
