@@ -14,7 +14,7 @@ public class FarAttackXierfu3 : FarAttackFlow {
 	private int _targetRace;
 
 	/// <summary>
-	/// These sets are keyed by heroModel.id, so each id is hit at most once per direction.
+	/// These sets are keyed by unit instance, so each unit is hit at most once per direction.
 	/// </summary>
 	private HashSet<int> goHutSet;
 	private HashSet<int> backHutSet;
@@ -150,15 +150,15 @@ public class FarAttackXierfu3 : FarAttackFlow {
 						VoStatusControll attackeeStatus = targetGo.GetComponent<VoStatusControll>();
 						
 						if(isGo){
-							if(goHutSet.Contains(attackeeStatus.heroModel.id)){
+							if(goHutSet.Contains(targetGo.GetInstanceID())){
 								continue;
 							}
-							goHutSet.Add(attackeeStatus.heroModel.id);
+							goHutSet.Add(targetGo.GetInstanceID());
 						}else{
-							if(backHutSet.Contains(attackeeStatus.heroModel.id)){
+							if(backHutSet.Contains(targetGo.GetInstanceID())){
 								continue;
 							}
-							backHutSet.Add(attackeeStatus.heroModel.id);
+							backHutSet.Add(targetGo.GetInstanceID());
 						}
 								                          
 						if(attackeeStatus.myHp > 0){
