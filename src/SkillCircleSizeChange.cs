@@ -89,7 +89,7 @@ public class SkillCircleSizeChange : HeroSkillBase {
 							string pz = moveFxSkeleton[3];
 							Transform parent = _myObj.transform.Find(parentName);
 							startFxGo.transform.parent = parent;
-							startFxGo.transform.localPosition = new Vector3(float.Parse(px),float.Parse(py),float.Parse(pz));
+							startFxGo.transform.localPosition = new Vector3(float.Parse(px, System.Globalization.CultureInfo.InvariantCulture),float.Parse(py, System.Globalization.CultureInfo.InvariantCulture),float.Parse(pz, System.Globalization.CultureInfo.InvariantCulture));
 						}
 					}
 				
@@ -138,7 +138,7 @@ public class SkillCircleSizeChange : HeroSkillBase {
 			foreach(GameObject go in candidates) {
 				VoStatusControll goControl = go.GetComponent<VoStatusControll>();
 
-				if(_hashSet.Contains(goControl.heroModel.id)) {
+				if(_hashSet.Contains(go.GetInstanceID())) {
 					continue;
 				}
 
@@ -148,7 +148,7 @@ public class SkillCircleSizeChange : HeroSkillBase {
 					OrcHurtRet ret = BattleFormula.attack(qo.GetComponent<VoStatusControll>(), goControl, skillModel,_skillLevel);
 					goControl.decreaseHp((int)ret.damage, qo, ret.crit);
 					OrcSkillManager.beatBack(go, _myObj);
-					_hashSet.Add(goControl.heroModel.id);
+					_hashSet.Add(go.GetInstanceID());
 				}
 			}
 		}
