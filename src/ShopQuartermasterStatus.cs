@@ -16,6 +16,7 @@ public class ShopQuartermasterStatus : PartBase<ShopQuartermasterStatusType>
     {
         base.OnWait();
         Singleton<ShopCore>.Instance.SendC2SListQuartermaster(ShopTabType.All);
+        Messenger.RemoveListener(ShopChannel.Get("ShopDataInited"), OnEnter);
         Messenger.AddListener(ShopChannel.Get("ShopDataInited"), OnEnter);
     }
 
@@ -44,6 +45,7 @@ public class ShopQuartermasterStatus : PartBase<ShopQuartermasterStatusType>
     public override void OnExit()
     {
         base.OnExit();
+        Messenger.RemoveListener(ShopChannel.Get("ShopDataInited"), OnEnter);
     }
 
     public override void SetParams(params object[] args)
