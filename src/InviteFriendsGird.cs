@@ -30,8 +30,10 @@ public class InviteFriendsGird : MonoBehaviour {
     }
     void Awake() {
         UIEventListener.Get(gameObject).onClick = getAwardHandler;
-        // Registered in Awake but removed in OnDisable, so after one disable/enable cycle this
-        // cell no longer hears claim replies.
+    }
+
+    void OnEnable() {
+        // Registered on enable and removed in OnDisable, so the cell hears claim replies while shown.
         Messenger<S2CInviteGetAward>.AddListener(AwardChannel.Get(AwardMsg.GetInviteAward), GetInviteAward);
     }
 
