@@ -24,10 +24,13 @@ public class RechargeItem : MonoBehaviour {
 	void Start () 
 	{
         EventDelegate.Add(rechargeButton.onClick, RechargeButtonOnClickHandler);
-        // Registered in Start but removed in OnDisable, so after one disable and re-enable the row
-        // no longer hears first-recharge updates.
-        Messenger.AddListener(MainChannel.Get("FirstRechargeMessage"), FirstRechargeHandler);
 	}
+
+    void OnEnable()
+    {
+        // Registered on enable and removed in OnDisable, so the row hears first-recharge updates while shown.
+        Messenger.AddListener(MainChannel.Get("FirstRechargeMessage"), FirstRechargeHandler);
+    }
 
     void OnDisable()
     {
