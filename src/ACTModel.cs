@@ -22,11 +22,11 @@ public struct ACTModel
 		{
 			','
 		});
-		// float.Parse follows the current culture and throws on bad or missing fields.
-		this.Offset.x = float.Parse(array[1]);
-		this.Offset.y = float.Parse(array[2]);
-		this.Offset.z = float.Parse(array[3]);
-		this.time = float.Parse(array[4]);
+		// float.Parse reads the invariant culture and throws on bad or missing fields.
+		this.Offset.x = float.Parse(array[1], System.Globalization.CultureInfo.InvariantCulture);
+		this.Offset.y = float.Parse(array[2], System.Globalization.CultureInfo.InvariantCulture);
+		this.Offset.z = float.Parse(array[3], System.Globalization.CultureInfo.InvariantCulture);
+		this.time = float.Parse(array[4], System.Globalization.CultureInfo.InvariantCulture);
 		this.path = array[5];
 		this.looptype = array[6];
 		this.easetype = array[7];
