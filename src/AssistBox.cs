@@ -255,13 +255,13 @@ public class AssistBox : MonoBehaviour
                 // id, scaled by the level's effect and rounded up.
                 if (itemStr[0] == "time")
                 {
-                    value = likingModel.time *  float.Parse(itemStr[1]);
+                    value = likingModel.time *  float.Parse(itemStr[1], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
                     AttributeType attrType = (AttributeType)int.Parse(itemStr[0]);
                     float attr = _heroCore.attribute[attrType];
-                    value = attr * likingModel.effect * float.Parse(itemStr[1]);
+                    value = attr * likingModel.effect * float.Parse(itemStr[1], System.Globalization.CultureInfo.InvariantCulture);
                     value = Mathf.CeilToInt(value);
                 }
 
