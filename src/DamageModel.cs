@@ -16,6 +16,6 @@ public struct DamageModel
             ','
         });
         // Uses Parse rather than TryParse, so an empty or malformed string throws.
-        this.distance = float.Parse(array[0]);
+        this.distance = float.Parse(array[0], System.Globalization.CultureInfo.InvariantCulture);
     }
 }
