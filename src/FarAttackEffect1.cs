@@ -65,9 +65,9 @@ public class FarAttackEffect1 : FarAttackFlow
 					// Parenting to the bone makes the start effect follow the bone while the cast
 					// plays.
 					startFxGo.transform.parent = boneFx;
-					startFxGo.transform.localPosition = new Vector3(float.Parse(fxX)
-					                                                ,float.Parse(fxY)
-					                                                ,float.Parse(fxZ));
+					startFxGo.transform.localPosition = new Vector3(float.Parse(fxX, System.Globalization.CultureInfo.InvariantCulture)
+					                                                ,float.Parse(fxY, System.Globalization.CultureInfo.InvariantCulture)
+					                                                ,float.Parse(fxZ, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			_elapseTime = 0;
