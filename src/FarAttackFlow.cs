@@ -80,7 +80,7 @@ public class FarAttackFlow
 				if(effectProArr.Length == 2)
 				{
 					delayStartFx = true;
-					startFxDelayTime = float.Parse(effectProArr[0]);
+					startFxDelayTime = float.Parse(effectProArr[0], System.Globalization.CultureInfo.InvariantCulture);
 					startFxStr = effectProArr[1];
 				}
 				else
@@ -99,9 +99,9 @@ public class FarAttackFlow
 						// position; the effect itself is not parented.
 						GameObject startFxGoTemp = new GameObject();
 						startFxGoTemp.transform.parent = boneFx;
-						startFxGoTemp.transform.localPosition = new Vector3(float.Parse(fxX)
-						                                                ,float.Parse(fxY)
-						                                                ,float.Parse(fxZ));
+						startFxGoTemp.transform.localPosition = new Vector3(float.Parse(fxX, System.Globalization.CultureInfo.InvariantCulture)
+						                                                ,float.Parse(fxY, System.Globalization.CultureInfo.InvariantCulture)
+						                                                ,float.Parse(fxZ, System.Globalization.CultureInfo.InvariantCulture));
 						fxStartPos = startFxGoTemp.transform.position;
 						GameObject.Destroy(startFxGoTemp);
 					}
@@ -127,9 +127,9 @@ public class FarAttackFlow
 				Transform boneFx = mAttacker.transform.Find(bone);
 				GameObject startFxTemp = new GameObject();
 				startFxTemp.transform.parent = boneFx;
-				startFxTemp.transform.localPosition = new Vector3(float.Parse(fxX)
-				                                                ,float.Parse(fxY)
-				                                                ,float.Parse(fxZ));
+				startFxTemp.transform.localPosition = new Vector3(float.Parse(fxX, System.Globalization.CultureInfo.InvariantCulture)
+				                                                ,float.Parse(fxY, System.Globalization.CultureInfo.InvariantCulture)
+				                                                ,float.Parse(fxZ, System.Globalization.CultureInfo.InvariantCulture));
 				bulletPos = startFxTemp.transform.position;
 				GameObject.Destroy(startFxTemp);
 		
