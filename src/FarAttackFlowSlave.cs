@@ -39,7 +39,7 @@ public class FarAttackFlowSlave : FarAttackFlow {
 		// fires the shot, the second the path of the flight effect; fewer than two parts fails
 		// here.
 		string[] profileInfos = this._skillModel.move_fx.Split ('|');
-		dealyTime = float.Parse (profileInfos [0]);
+		dealyTime = float.Parse (profileInfos [0], System.Globalization.CultureInfo.InvariantCulture);
 		moveFxStr = profileInfos [1];
 	}
 
@@ -258,7 +258,7 @@ public class FarAttackFlowSlaveBullet : FarAttackFlow {
 				Transform node = gunGo.transform.Find(nodeName);
 				GameObject gg = new GameObject ();
 				gg.transform.parent = node;
-				gg.transform.localPosition = new Vector3 (float.Parse(leftOffset),float.Parse(rightOffset),float.Parse(forwardOffset));
+				gg.transform.localPosition = new Vector3 (float.Parse(leftOffset, System.Globalization.CultureInfo.InvariantCulture),float.Parse(rightOffset, System.Globalization.CultureInfo.InvariantCulture),float.Parse(forwardOffset, System.Globalization.CultureInfo.InvariantCulture));
 				bulletInitPos =gg.transform.position;
 				GameObject.Destroy (gg);
 			}
