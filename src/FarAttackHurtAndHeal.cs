@@ -78,7 +78,7 @@ public class FarAttackHurtAndHeal :FarAttackFlow
                         // Parenting to the bone makes the start effect follow the animation, and
                         // the position becomes a local offset from that bone.
                         startFxGo.transform.parent=pTransform;
-                        startFxGo.transform.localPosition=new Vector3(float.Parse(offsetX),float.Parse(offsetY),float.Parse(offsetZ));
+                        startFxGo.transform.localPosition=new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture),float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture),float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
                         //Attach fx GameObject to skeleton by skeletonPath;
                     }
                     
@@ -247,7 +247,7 @@ public class FarAttackHurtAndHeal :FarAttackFlow
                     OrcHurtRet ret = BattleFormula.attack(attackerVoStatusC, vo, _skillModel, _skillLevel);
                     // extra_param must parse as a float. It scales every pulse's damage, including
                     // the lifesteal that follows.
-                    float damage = ret.damage*float.Parse(_skillModel.extra_param);
+                    float damage = ret.damage*float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture);
                     vo.decreaseHp((int)damage, mAttacker, ret.crit);
                     OrcSkillManager.beatBack(targetGo, mAttacker);
 
