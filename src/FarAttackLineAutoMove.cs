@@ -42,7 +42,7 @@ public class FarAttackLineAutoMove : FarAttackFlow
         string[] paramStrs=_skillModel.extra_param.Split('|');
         animatorName=paramStrs[0];
         bullet_name=paramStrs[1];
-        bullet_offset=float.Parse(paramStrs[2]);
+        bullet_offset=float.Parse(paramStrs[2], System.Globalization.CultureInfo.InvariantCulture);
         animatorPlaying = false;
     }
 
@@ -67,7 +67,7 @@ public class FarAttackLineAutoMove : FarAttackFlow
                         string offsetZ = paramStrs[3];
                         Transform pTransform = mAttacker.transform.Find(path);
                         startFxGo.transform.parent = pTransform;
-                        startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+                        startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
                 break;
