@@ -62,7 +62,7 @@ public class FarAttackNoMove : FarAttackFlow
 
 						Transform rtrans = mAttacker.transform.Find (bone);
 						startFxGo.transform.parent = rtrans;
-						startFxGo.transform.localPosition = new Vector3 (float.Parse(x), float.Parse(y), float.Parse(z));
+						startFxGo.transform.localPosition = new Vector3 (float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z, System.Globalization.CultureInfo.InvariantCulture));
 					}
 				}
 				_elapseTime = 0;
