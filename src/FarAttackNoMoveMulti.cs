@@ -77,7 +77,7 @@ public class FarAttackNoMoveMulti : FarAttackFlow
 					
 					Transform rtrans = mAttacker.transform.Find (bone);
 					startFxGo.transform.parent = rtrans;
-					startFxGo.transform.localPosition = new Vector3 (float.Parse(x), float.Parse(y), float.Parse(z));
+					startFxGo.transform.localPosition = new Vector3 (float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			
@@ -199,7 +199,7 @@ public class FarAttackNoMoveMulti : FarAttackFlow
 						OrcHurtRet hurtRet = BattleFormula.attack(vsc_mine, vsc, _skillModel, _skillLevel);
 						
 						// extra_param must parse as a float; it scales each of the three hits.
-						float fdam = hurtRet.damage * float.Parse(_skillModel.extra_param);
+						float fdam = hurtRet.damage * float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture);
 						vsc.decreaseHp((int)fdam, mAttacker, hurtRet.crit);
 						
 						//击退被打对象
