@@ -56,7 +56,7 @@ public class FarAttackNoMoveSputter : FarAttackFlow {
 					string skillZ = arr [3];
 					Transform skillTrans = mAttacker.transform.Find (skillPath);
 					startFxGo.transform.parent = skillTrans ;
-					startFxGo.transform.localPosition = new Vector3 (float.Parse (skillX), float.Parse (skillY), float.Parse (skillZ));
+					startFxGo.transform.localPosition = new Vector3 (float.Parse (skillX, System.Globalization.CultureInfo.InvariantCulture), float.Parse (skillY, System.Globalization.CultureInfo.InvariantCulture), float.Parse (skillZ, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			_elapseTime = 0f;
