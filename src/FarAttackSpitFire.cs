@@ -56,7 +56,7 @@ public class FarAttackSpitFire : FarAttackFlow {
 					string skillZ = arr [3];
 					Transform skillTrans = mAttacker.transform.Find (skillPath);
 					startFxGo.transform.parent = skillTrans ;
-					startFxGo.transform.localPosition = new Vector3 (float.Parse (skillX), float.Parse (skillY), float.Parse (skillZ));
+					startFxGo.transform.localPosition = new Vector3 (float.Parse (skillX, System.Globalization.CultureInfo.InvariantCulture), float.Parse (skillY, System.Globalization.CultureInfo.InvariantCulture), float.Parse (skillZ, System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			break;
@@ -170,7 +170,7 @@ public class FarAttackSpitFire : FarAttackFlow {
 						OrcHurtRet ret = BattleFormula.attack(mAttacker.GetComponent<VoStatusControll>(), attackeeStatus, _skillModel, _skillLevel);
 						// extra_param is a damage multiplier parsed on every hit and must be a
 						// valid float string.
-						float damage = ret.damage * float.Parse(_skillModel.extra_param);
+						float damage = ret.damage * float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture);
 						attackeeStatus.decreaseHp((int)damage, mAttacker, ret.crit);
 						OrcSkillManager.beatBack(targetGo, mAttacker);
 						//处于准备攻击状态，攻击等待地方受击， 避免卡住
