@@ -124,8 +124,7 @@ public class LiveTemplate : csvDataParent{
     public override float getFloat(int num, string typeName)
     {
         string valueStr = this.get(num, typeName);
-        // Uses the current culture, so a locale with comma decimals would fail to parse values
-        // like "2.5".
-        return float.Parse(valueStr);
+        // Uses the invariant culture, so values like "2.5" parse under any locale.
+        return float.Parse(valueStr, System.Globalization.CultureInfo.InvariantCulture);
     }
 }
