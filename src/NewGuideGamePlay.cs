@@ -135,15 +135,15 @@ public class NewGuideGamePlay : OrcGamePlay
 		string[] fields = cameraSetStr.Split ('_');
 		MouseFollow_ForRPG_CSharp rpgFollowGo = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp> ();
 		rpgFollowGo.target = _battleManager.masterGo;
-		rpgFollowGo.ZoomSpeed = float.Parse (fields [0]);
-		rpgFollowGo.MovingSpeed = float.Parse (fields [1]);
-		rpgFollowGo.RotateSpeed = float.Parse (fields [2]);
-		rpgFollowGo.RotateAngle = float.Parse (fields [3]);
-		rpgFollowGo.distance = float.Parse (fields [4]);
-		rpgFollowGo.ViewAngle = float.Parse (fields [5]);
+		rpgFollowGo.ZoomSpeed = float.Parse (fields [0], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.MovingSpeed = float.Parse (fields [1], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.RotateSpeed = float.Parse (fields [2], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.RotateAngle = float.Parse (fields [3], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.distance = float.Parse (fields [4], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.ViewAngle = float.Parse (fields [5], System.Globalization.CultureInfo.InvariantCulture);
 
-		rpgFollowGo.shakeIntensity = float.Parse (fields [6]);
-		rpgFollowGo.count = float.Parse (fields [7]);
+		rpgFollowGo.shakeIntensity = float.Parse (fields [6], System.Globalization.CultureInfo.InvariantCulture);
+		rpgFollowGo.count = float.Parse (fields [7], System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
@@ -190,9 +190,9 @@ public class NewGuideGamePlay : OrcGamePlay
 			int one_init_hero = int.Parse (arr_init_heros [i]);
 			string one_init_hero_pos = arr_init_hero_pos [i];
 			string[] pos_arr = one_init_hero_pos.Split ('_');
-			float x = float.Parse (pos_arr [0]);
-			float z = float.Parse (pos_arr [1]);
-			float rotateY = float.Parse (pos_arr [2]);
+			float x = float.Parse (pos_arr [0], System.Globalization.CultureInfo.InvariantCulture);
+			float z = float.Parse (pos_arr [1], System.Globalization.CultureInfo.InvariantCulture);
+			float rotateY = float.Parse (pos_arr [2], System.Globalization.CultureInfo.InvariantCulture);
 			MonsterModel tempMonsterModel = CTable<int, MonsterModel, MonsterList>.Find (one_init_hero);
 			OrcHeroModel tempModel = CTable<int, OrcHeroModel, OrcHeroList>.Find (tempMonsterModel.hero);
 			Object obj_one_hero_prefab = Resources.Load (tempModel.model);
@@ -227,9 +227,9 @@ public class NewGuideGamePlay : OrcGamePlay
 			int one_maifu_hero = int.Parse (arr_maifu_heros [i]);
 			string one_maifu_hero_pos = arr_maifu_hero_pos [i];
 			string[] pos_arr = one_maifu_hero_pos.Split ('_');
-			float x = float.Parse (pos_arr [0]);
-			float z = float.Parse (pos_arr [1]);
-			float rotateY = float.Parse (pos_arr [2]);
+			float x = float.Parse (pos_arr [0], System.Globalization.CultureInfo.InvariantCulture);
+			float z = float.Parse (pos_arr [1], System.Globalization.CultureInfo.InvariantCulture);
+			float rotateY = float.Parse (pos_arr [2], System.Globalization.CultureInfo.InvariantCulture);
 			MonsterModel tempMonsterModel = CTable<int, MonsterModel, MonsterList>.Find (one_maifu_hero);
 			OrcHeroModel tempModel = CTable<int, OrcHeroModel, OrcHeroList>.Find (tempMonsterModel.hero);
 			Object obj_one_hero_prefab = Resources.Load (tempModel.model);
@@ -264,9 +264,9 @@ public class NewGuideGamePlay : OrcGamePlay
 			int one_last_hero = int.Parse (arr_last_heros [i]);
 			string one_last_hero_pos = arr_last_hero_pos [i];
 			string[] pos_arr = one_last_hero_pos.Split ('_');
-			float x = float.Parse (pos_arr [0]);
-			float z = float.Parse (pos_arr [1]);
-			float rotateY = float.Parse (pos_arr [2]);
+			float x = float.Parse (pos_arr [0], System.Globalization.CultureInfo.InvariantCulture);
+			float z = float.Parse (pos_arr [1], System.Globalization.CultureInfo.InvariantCulture);
+			float rotateY = float.Parse (pos_arr [2], System.Globalization.CultureInfo.InvariantCulture);
 			MonsterModel tempMonsterModel = CTable<int, MonsterModel, MonsterList>.Find (one_last_hero);
 			OrcHeroModel tempModel = CTable<int, OrcHeroModel, OrcHeroList>.Find (tempMonsterModel.hero);
 			Object obj_one_hero_prefab = Resources.Load (tempModel.model);
@@ -576,8 +576,8 @@ public class NewGuideGamePlay : OrcGamePlay
 			string onePos = positionArr [positionIndex];
 			string[] onePosArr = onePos.Split ('_');
 			// Each monster is scattered by up to ±4 on x and z around its group position.
-			float xPos = UnityEngine.Random.Range (-4f, 4) + float.Parse (onePosArr [0]);
-			float yPos = UnityEngine.Random.Range (-4f, 4) + float.Parse (onePosArr [1]);
+			float xPos = UnityEngine.Random.Range (-4f, 4) + float.Parse (onePosArr [0], System.Globalization.CultureInfo.InvariantCulture);
+			float yPos = UnityEngine.Random.Range (-4f, 4) + float.Parse (onePosArr [1], System.Globalization.CultureInfo.InvariantCulture);
 			heroDivideCount++;
 			MonsterModel tempMonsterModel = CTable<int, MonsterModel, MonsterList>.Find (warHeroId);
 			OrcHeroModel tempHeroModel = CTable<int, OrcHeroModel, OrcHeroList>.Find (tempMonsterModel.hero);
