@@ -62,7 +62,7 @@ public class OrcBuffManager {
 					HurtBean beanHurt = BattleFormula.attack(attacter.GetComponent<VoStatusControll>(), attackee.GetComponent<VoStatusControll>(), pSkillModel, pSkillLevel);
 					// For type 20 the damage is scaled by extra_param; for example, 400 damage
 					// with "0.5" sends 200. float.Parse throws if the text is not a number.
-					hurtVal = (int)(beanHurt.damage * float.Parse(pSkillModel.extra_param));
+					hurtVal = (int)(beanHurt.damage * float.Parse(pSkillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				else if(pSkillModel.buff_type == 16)
 				{
@@ -94,7 +94,7 @@ public class OrcBuffManager {
 				if(pSkillModel.buff_type == 20)//吸收型减益
 				{
 					HurtBean beanHurt = BattleFormula.attack(attacter.GetComponent<VoStatusControll>(), attackee.GetComponent<VoStatusControll>(), pSkillModel, pSkillLevel);
-					hurtVal = (int)(beanHurt.damage * float.Parse(pSkillModel.extra_param));
+					hurtVal = (int)(beanHurt.damage * float.Parse(pSkillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				else if(pSkillModel.buff_type == 16)
 				{
@@ -390,7 +390,7 @@ public class OrcBuffManager {
 				// as given.
 				if (hurtVal == 0) {
 					HurtBean hurtBean = BattleFormula.attack(attacter.GetComponent<VoStatusControll>(), attackeeNpcCtl, pSkillModel, pSkillLevel);
-					hurtVal = (int)(hurtBean.damage * float.Parse(pSkillModel.extra_param));
+					hurtVal = (int)(hurtBean.damage * float.Parse(pSkillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				attackee.GetComponent<VoStatusControll>().buffList.Add(new AbsorbDamageAndHurtBuff(attackee, attacter, pSkillModel, pSkillLevel, hurtVal));
 				break;
