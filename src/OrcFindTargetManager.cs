@@ -89,7 +89,7 @@ public class OrcFindTargetManager {
 				if(go == null){
 					continue;
 				}
-				if(Vector3.Distance(go.transform.position, mMyObj.transform.position) < float.Parse(strs[1])){
+				if(Vector3.Distance(go.transform.position, mMyObj.transform.position) < float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture)){
 					targetObjs.Add(go);
 				}
 			}
