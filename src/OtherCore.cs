@@ -32,7 +32,7 @@ public class OtherCore : Singleton<OtherCore>
     {
         OthersModel model = CTable<int, OthersModel, OthersList>.Find(id);
         float num = 0;
-        float.TryParse(model.value, out num);
+        float.TryParse(model.value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out num);
         return num;
     }
 	public float GetFloat(OtherRatioType otherType,int number)
