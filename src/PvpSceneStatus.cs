@@ -258,14 +258,14 @@ public class PvpSceneStatus : PartBase<PvpSceneType>
 		// target.
 		Component mainCamera = Camera.main.gameObject.AddComponent<MouseFollow_ForRPG_CSharp>();
 		((MouseFollow_ForRPG_CSharp)mainCamera).target = masterGo;
-		((MouseFollow_ForRPG_CSharp)mainCamera).ZoomSpeed = float.Parse(toks[0]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).MovingSpeed = float.Parse(toks[1]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).RotateSpeed = float.Parse(toks[2]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).RotateAngle = float.Parse(toks[3]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).distance = float.Parse(toks[4]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).ViewAngle = float.Parse(toks[5]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).shakeIntensity = float.Parse(toks[6]);
-		((MouseFollow_ForRPG_CSharp)mainCamera).count = float.Parse(toks[7]);
+		((MouseFollow_ForRPG_CSharp)mainCamera).ZoomSpeed = float.Parse(toks[0], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).MovingSpeed = float.Parse(toks[1], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).RotateSpeed = float.Parse(toks[2], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).RotateAngle = float.Parse(toks[3], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).distance = float.Parse(toks[4], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).ViewAngle = float.Parse(toks[5], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).shakeIntensity = float.Parse(toks[6], System.Globalization.CultureInfo.InvariantCulture);
+		((MouseFollow_ForRPG_CSharp)mainCamera).count = float.Parse(toks[7], System.Globalization.CultureInfo.InvariantCulture);
 		
 
 
