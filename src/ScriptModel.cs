@@ -38,25 +38,25 @@ public struct ScriptModel
         parameter_A = 0;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out parameter_A);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parameter_A);
         }
         index++;
         Parameter_B = 0;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out Parameter_B);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Parameter_B);
         }
         index++;
         parameter_C = 0;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out parameter_C);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parameter_C);
         }
         index++;
         parameter_D = 0;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out parameter_D);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parameter_D);
         }
         if (array.Length > 1)
         {
