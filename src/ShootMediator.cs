@@ -128,7 +128,7 @@ public struct ShootModel
         int index = 0;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out time);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out time);
         }
         else
         {
@@ -180,7 +180,7 @@ public struct ShootModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out parabolaHeight);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parabolaHeight);
         }
         else
         {
