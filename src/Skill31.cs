@@ -81,7 +81,7 @@ public class Skill31 : HeroSkillBase
             Transform target = _myObj.transform.Find(pObjName);
             startFxGo = (GameObject) GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
             startFxGo.transform.parent = target;
-            startFxGo.transform.localPosition = new Vector3(float.Parse(px), float.Parse(py), float.Parse(pz));
+            startFxGo.transform.localPosition = new Vector3(float.Parse(px, System.Globalization.CultureInfo.InvariantCulture), float.Parse(py, System.Globalization.CultureInfo.InvariantCulture), float.Parse(pz, System.Globalization.CultureInfo.InvariantCulture));
             startFxGo.transform.forward = _myObj.transform.forward;
         }
 
