@@ -80,7 +80,7 @@ public class Skill35 : HeroSkillBase
                 string pz = pList[3];
 				Transform target = _myObj.transform.Find(pObjName);
                 startFxGo.transform.parent = target;
-                startFxGo.transform.localPosition = new Vector3(float.Parse(px), float.Parse(py), float.Parse(pz));
+                startFxGo.transform.localPosition = new Vector3(float.Parse(px, System.Globalization.CultureInfo.InvariantCulture), float.Parse(py, System.Globalization.CultureInfo.InvariantCulture), float.Parse(pz, System.Globalization.CultureInfo.InvariantCulture));
                 startFxGo.transform.forward = _myObj.transform.forward;
             }
         }
@@ -129,7 +129,7 @@ public class Skill35 : HeroSkillBase
                     // extra_param, which must then parse as a float; e.g. 200 × 1.5 heals 300.
                     if (targetStatus.raceType == myStatus.raceType)
                     {
-                        int h = (int)(BattleFormula.attack(myStatus, targetStatus, _skillModel, _skillLevel).damage * float.Parse(_skillModel.extra_param));
+                        int h = (int)(BattleFormula.attack(myStatus, targetStatus, _skillModel, _skillLevel).damage * float.Parse(_skillModel.extra_param, System.Globalization.CultureInfo.InvariantCulture));
                         targetStatus.addHp(h);
                         
                         //发送通知
