@@ -62,7 +62,7 @@ public class Skill38 : HeroSkillBase {
 			Transform weaponTransform = _myObj.transform.Find(skeleton_path);
 			startFxGo = (GameObject) GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
 			startFxGo.transform.parent = weaponTransform;
-			startFxGo.transform.localPosition = new Vector3(float.Parse(x), float.Parse(y), float.Parse(z));
+			startFxGo.transform.localPosition = new Vector3(float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z, System.Globalization.CultureInfo.InvariantCulture));
 			startFxGo.transform.forward = _myObj.transform.forward;
 		}
 		this._targetRace = (this._targetGo.GetComponent<VoStatusControll>()).raceType;
