@@ -76,7 +76,7 @@ public class SkillBounce : HeroSkillBase
 				string oriZ = skeletonFeartures[3];
 				Transform wristTransform = _myObj.transform.Find(wristPath);
 				startFxGo.transform.parent = wristTransform;
-				startFxGo.transform.localPosition = new Vector3(float.Parse(oriX), float.Parse(oriY), float.Parse(oriZ));
+				startFxGo.transform.localPosition = new Vector3(float.Parse(oriX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(oriY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(oriZ, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 		
