@@ -56,7 +56,7 @@ public class SkillFxEndRemove : HeroSkillBase {
 			Transform parent = _myObj.transform.Find(parentName);
 			startFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
 			startFxGo.transform.parent = parent;						
-			startFxGo.transform.localPosition = new Vector3(float.Parse(px),float.Parse(py),float.Parse(pz));
+			startFxGo.transform.localPosition = new Vector3(float.Parse(px, System.Globalization.CultureInfo.InvariantCulture),float.Parse(py, System.Globalization.CultureInfo.InvariantCulture),float.Parse(pz, System.Globalization.CultureInfo.InvariantCulture));
 			startFxGo.transform.forward = _myObj.transform.forward;
 		}
 		_targetRace = _targetGo.GetComponent<VoStatusControll>().raceType;
