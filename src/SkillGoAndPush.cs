@@ -64,7 +64,7 @@ public class SkillGoAndPush : HeroSkillBase
 
                 Transform targetParent = _myObj.transform.Find(pathStr);
                 startFxGo.transform.parent = targetParent;
-                startFxGo.transform.localPosition = new Vector3(float.Parse(tmpPosX), float.Parse(tmpPosY), float.Parse(tmpPosZ));
+                startFxGo.transform.localPosition = new Vector3(float.Parse(tmpPosX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosZ, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
@@ -127,7 +127,7 @@ public class SkillGoAndPush : HeroSkillBase
                             // position, then is destroyed.
                             GameObject tmpObj = new GameObject();
                             tmpObj.transform.parent = targetParent;
-                            tmpObj.transform.localPosition = new Vector3(float.Parse(tmpPosX), float.Parse(tmpPosY), float.Parse(tmpPosZ));
+                            tmpObj.transform.localPosition = new Vector3(float.Parse(tmpPosX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosZ, System.Globalization.CultureInfo.InvariantCulture));
 
                             positionCreate = tmpObj.transform.position;
                             Object.Destroy(tmpObj);
