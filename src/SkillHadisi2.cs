@@ -93,7 +93,7 @@ public class SkillHadisi2 : HeroSkillBase
 
             startFxGo = GameObject.Instantiate(Resources.Load(_skillModel.start_fx)) as GameObject;
             startFxGo.transform.parent = targetParent;
-            startFxGo.transform.localPosition = new Vector3(float.Parse(tmpPosX), float.Parse(tmpPosY), float.Parse(tmpPosZ));
+            startFxGo.transform.localPosition = new Vector3(float.Parse(tmpPosX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(tmpPosZ, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // move_fx is "path" or "path|position"; the position part is parsed as an int only when
