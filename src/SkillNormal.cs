@@ -65,7 +65,7 @@ public class SkillNormal : HeroSkillBase
         animatorPlaying = false;
 
         // skeleton_path is "bone|x|y|z". It must have four parts or the indexing below throws.
-        // float.Parse reads the offsets using the current culture.
+        // float.Parse reads the offsets in the invariant culture.
         if (_skillModel.skeleton_path.Length > 0 && _skillModel.start_fx.Length > 0)
         {
             string[] skeletonPathSplit = _skillModel.skeleton_path.Split('|');
@@ -76,7 +76,7 @@ public class SkillNormal : HeroSkillBase
             Transform trans = _myObj.transform.Find(boneName);
             startFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
             startFxGo.transform.parent = trans;
-            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
             startFxGo.transform.forward = _myObj.transform.forward;
         }
 
