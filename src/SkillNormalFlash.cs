@@ -78,14 +78,14 @@ public class SkillNormalFlash : HeroSkillBase
             Transform trans = _myObj.transform.Find(boneName);
             startFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
             startFxGo.transform.parent = trans;
-            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // move_fx is "normalizedTime|fxPath[|position]". It needs at least two parts. If the
         // position part is left out, flashFxPosition keeps its value from the last cast, starting
         // at 0, which means the caster's feet.
         string[] move_fx_array = _skillModel.move_fx.Split('|');
-        flashNormalizedTime = float.Parse(move_fx_array[0]);
+        flashNormalizedTime = float.Parse(move_fx_array[0], System.Globalization.CultureInfo.InvariantCulture);
         flashFxPath = move_fx_array[1];
         // Position codes: 1 is the bone offset from skeleton_path, 2 is the target, 3 is the
         // centroid of the targets. Any other value uses the caster's position.
@@ -127,7 +127,7 @@ public class SkillNormalFlash : HeroSkillBase
                     // position. It is destroyed right after it is read.
                     GameObject temp = new GameObject();
                     temp.transform.parent = trans;
-                    temp.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+                    temp.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
                     flashTargetPosition = temp.transform.position;
                     GameObject.Destroy(temp);
                 }
