@@ -75,12 +75,12 @@ public class SkillNormalFlashBoss : HeroSkillBase
             Transform trans = _myObj.transform.Find(boneName);
             startFxGo = (GameObject)GameObject.Instantiate(Resources.Load(_skillModel.start_fx));
             startFxGo.transform.parent = trans;
-            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX), float.Parse(offsetY), float.Parse(offsetZ));
+            startFxGo.transform.localPosition = new Vector3(float.Parse(offsetX, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetY, System.Globalization.CultureInfo.InvariantCulture), float.Parse(offsetZ, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // move_fx must hold at least "normalizedTime|fxPath". Any further parts are ignored.
         string[] move_fx_array = _skillModel.move_fx.Split('|');
-        flashNormalizedTime = float.Parse(move_fx_array[0]);
+        flashNormalizedTime = float.Parse(move_fx_array[0], System.Globalization.CultureInfo.InvariantCulture);
         flashFxPath = move_fx_array[1];
 
         _targetRace = _targetGo.GetComponent<VoStatusControll>().raceType;
