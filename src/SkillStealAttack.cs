@@ -101,7 +101,7 @@ public class SkillStealAttack : HeroSkillBase{
                             string z1 = skeletons[3];
                             Transform bone1Body = _myObj.transform.Find(bone1);
                             startFxGo.transform.parent = bone1Body;
-                            startFxGo.transform.localPosition = new Vector3(float.Parse(x1), float.Parse(y1), float.Parse(z1));
+                            startFxGo.transform.localPosition = new Vector3(float.Parse(x1, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y1, System.Globalization.CultureInfo.InvariantCulture), float.Parse(z1, System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
                 }
