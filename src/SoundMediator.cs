@@ -46,7 +46,7 @@ public struct SoundModel
         index++;
         if (index < sarray.Length)
         {
-            float.TryParse(sarray[index], out time);
+            float.TryParse(sarray[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out time);
         }
         else
         {
