@@ -36,9 +36,9 @@ public struct ThrowModel
     {
         string[] tempArray = info.Split(new char[] { ',' });
         boneType = (BoneType)int.Parse(tempArray[0]);
-        Offset.x = float.Parse(tempArray[1]);
-        Offset.y = float.Parse(tempArray[2]);
-        Offset.z = float.Parse(tempArray[3]);
+        Offset.x = float.Parse(tempArray[1], System.Globalization.CultureInfo.InvariantCulture);
+        Offset.y = float.Parse(tempArray[2], System.Globalization.CultureInfo.InvariantCulture);
+        Offset.z = float.Parse(tempArray[3], System.Globalization.CultureInfo.InvariantCulture);
         pathType = (PathType)int.Parse(tempArray[4]);
         count = int.Parse(tempArray[5]);
     }
