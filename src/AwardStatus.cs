@@ -9,6 +9,7 @@ public class AwardStatus : PartBase<AwardType>
 		base.OnWait ();
 		// The panel opens only when the sign list reply arrives; the listener removes itself so a
 		// later reply does not open it again.
+		Messenger.RemoveListener(AwardChannel.Get(AwardMsg.OpenPanel),OnOpenPanelHandler);
 		Messenger.AddListener(AwardChannel.Get(AwardMsg.OpenPanel),OnOpenPanelHandler);
 		Messenger< game.module.award.C2SListSign >.Invoke(ClientNetEvent.C2SListSign.ToString(), new game.module.award.C2SListSign());
 	}
