@@ -18,6 +18,7 @@ public class OperationalActivityGrenaralStatus : PartBase<OperationalActivityGre
 			OnEnter();
 		else
 		{
+			Messenger<S2CActivityList>.RemoveListener(OperationalActivityChannel.Get(16002.ToString()), OnReceiveS2CActivityListHandler);
 			Messenger<S2CActivityList>.AddListener(OperationalActivityChannel.Get(16002.ToString()), OnReceiveS2CActivityListHandler);
 
 			C2SActivityList data = new C2SActivityList();
