@@ -23,6 +23,7 @@ public class OperationalActivityAnswerStatus : PartBase<OperationalActivityAnswe
         	EnterOrShowTips ();
 		else
 		{
+			Messenger<S2CActivityList>.RemoveListener(OperationalActivityChannel.Get(16002.ToString()), OnReceiveS2CActivityListHandler);
 			Messenger<S2CActivityList>.AddListener(OperationalActivityChannel.Get(16002.ToString()), OnReceiveS2CActivityListHandler);
 
 			C2SActivityList data = new C2SActivityList();
