@@ -1,7 +1,0 @@
-/// <summary>
-/// Add takes object, so value-type data is boxed and must be cast back.
-/// </summary>
-public interface IData
-{
-    void Add(object data);
-}
