@@ -147,10 +147,10 @@ public class TaskPanel : BasePanelScript
             Singleton<TaskManager>.Instance.Init(Singleton<TaskCore>.Instance.task_typeList[i], this.table);
         }
         Singleton<TaskManager>.Instance.WhichOneOpen();
-        SingletonUnity<TimerAction>.Instance.DoAction(0.1f, ssss);
+        SingletonUnity<TimerAction>.Instance.DoAction(0.1f, ResetScrollBar);
     }
 
-    private void ssss()
+    private void ResetScrollBar()
     {
         scrollBar.value = 0;
     }
