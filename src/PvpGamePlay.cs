@@ -51,19 +51,18 @@ public class PvpGamePlay : Singleton<PvpGamePlay>
 			PvpPlayerBean TargetBean_2 = Singleton<PvpDataManager>.Instance.pvpPlayerMap[target_player_id];
 			int skill_index = msg.skill_index;
 
-			PlayerStatusController test1ctrl = OwnerBean.heroGo.GetComponent<PlayerStatusController>();
+			PlayerStatusController ownerCtrl = OwnerBean.heroGo.GetComponent<PlayerStatusController>();
 			// Skills are read from skills and pvp_skill_list by the same index, which relies on
 			// InitFirst filling both in step.
-			HeroSkillBase skillBase = test1ctrl.skills[skill_index];
+			HeroSkillBase skillBase = ownerCtrl.skills[skill_index];
 
-			PlayerStatusController test2ctrl = OwnerBean.heroGo.GetComponent<PlayerStatusController>();
-			test2ctrl.transferState(new PvpStateSkilling(OwnerBean.heroGo, TargetBean_2.heroGo, skillBase, skill_index));
-			castSkillParse(test2ctrl, skill_index);
+			ownerCtrl.transferState(new PvpStateSkilling(OwnerBean.heroGo, TargetBean_2.heroGo, skillBase, skill_index));
+			castSkillParse(ownerCtrl, skill_index);
 
 			// Only the local player's skill cooldown restarts here.
 			if(own_player_id == NetData.mPlayerData.mID)
 			{
-				test1ctrl.pvp_skill_list[skill_index].resetCdTime();
+				ownerCtrl.pvp_skill_list[skill_index].resetCdTime();
 			}
 			break;
 		case PVP_STATE.PVP_STATE_IDLE:
@@ -116,14 +115,14 @@ public class PvpGamePlay : Singleton<PvpGamePlay>
 		
 		GameObject curHeroGo = OwnerBean.heroGo;
 		
-		PlayerStatusController test2ctrl = curHeroGo.GetComponent<PlayerStatusController>();
+		PlayerStatusController heroCtrl = curHeroGo.GetComponent<PlayerStatusController>();
 		// Reset the death animation before going idle, then apply the server's HP, energy and
 		// spawn point.
-		test2ctrl.GetComponent<Animator>().SetBool(ActionUtil.ACTION_DIE, false);
-		test2ctrl.GetComponent<Animator>().Play(ActionUtil.ACTION_MOVE);
-		test2ctrl.transferState(VO_STATE.IDLE);
-		test2ctrl.myHp = positionInfo.hp;
-		test2ctrl.mySp = positionInfo.sp;
+		heroCtrl.GetComponent<Animator>().SetBool(ActionUtil.ACTION_DIE, false);
+		heroCtrl.GetComponent<Animator>().Play(ActionUtil.ACTION_MOVE);
+		heroCtrl.transferState(VO_STATE.IDLE);
+		heroCtrl.myHp = positionInfo.hp;
+		heroCtrl.mySp = positionInfo.sp;
 		curHeroGo.transform.position = new Vector3(positionInfo.start_position[0], 0, positionInfo.start_position[1]);
 
 	}
