@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The arena (issue 14): the job in the launcher's loop against the server stand-in, and the
+    // The arena: the job in the launcher's loop against the server stand-in, and the
     // server stand-in's ladder rules. The start does not reach the main town yet, so the town's
     // part is played here (base info, hero list), and each request that the arena screens send
     // goes to the server on a game socket, its reply and pushes handed to the client as its

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The gods' war (issue 17): from the town's PvP building by clicks, a match begun and cancelled
+    // The gods' war: from the town's PvP building by clicks, a match begun and cancelled
     // in the launcher's loop against the server stand-in, and the server's rules of the match, the
     // choice of heroes and the invite (Handlers/Craft.cs; Others 1717: level 10); then a match
     // drafted by clicks and its battle fought to its result, and the server's rule of the battle.

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The gods' war's records (issue 17): from the town by clicks, the records button shows the
+    // The gods' war's records: from the town by clicks, the records button shows the
     // character's finished battles (CraftState.Records) newest on top, or the no-record label; a
     // friend's battle may be fought again (Invite's rules), a stranger robot's may not.
     public class GodsWarRecordTests : IDisposable

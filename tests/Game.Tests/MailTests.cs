@@ -6,7 +6,7 @@ using static Game.Tests.JobTown;
 
 namespace Game.Tests
 {
-    // The mailbox (issue 24): the Mail table's mails (mail 1 holds 5 of item 11050011 and 3 of
+    // The mailbox: the Mail table's mails (mail 1 holds 5 of item 11050011 and 3 of
     // 11040001, mail 2 nothing), read, their attachment taken into the bag, deleted; with MailBoxNet's
     // requests on a game socket to the server stand-in.
     public class MailTests : IDisposable

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The legion war (issue 16) in the launcher's loop against the server stand-in, on the client's
+    // The legion war in the launcher's loop against the server stand-in, on the client's
     // own socket (the match is found in the server's own time): a team made in the room panel, its
     // chat, a friend invited, the match, the hero choice (confirming before a choice is refused by
     // the panel), the scene to its end (one kill wins here) and the rank; then the server's rules.

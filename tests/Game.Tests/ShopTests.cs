@@ -10,7 +10,7 @@ using ShopRules = GameServer.Handlers.Shop;
 
 namespace Game.Tests
 {
-    // The shops (issue 22): the normal shop opened from the main town, its goods bought by clicks
+    // The shops: the normal shop opened from the main town, its goods bought by clicks
     // (a bought site is marked sold), with ShopNet's requests on a game socket to the server
     // stand-in; the rule tests ask the server stand-in's shop rules directly.
     public class ShopTests : IDisposable

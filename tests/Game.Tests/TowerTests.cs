@@ -11,7 +11,7 @@ using TowerRules = GameServer.Handlers.Tower;
 
 namespace Game.Tests
 {
-    // The tower (issue 12): floors cleared one battle at a time, a box on each cleared floor, resets.
+    // The tower: floors cleared one battle at a time, a box on each cleared floor, resets.
     // The job's tests run the launcher's loop from the main town (the start's login is not theirs:
     // the character and its heroes are set as the start leaves them), with TowerNet's requests on a
     // game socket to the server stand-in; the rule tests ask the server stand-in's tower rules directly.
