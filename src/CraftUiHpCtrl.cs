@@ -56,7 +56,7 @@ public class CraftUiHpCtrl : MonoBehaviour
         }
         gameObject.SetActive(true);
         int maxHp = craftCtrl.getMaxHp();
-        hpSlider.value = maxHp > 0 ? Mathf.Clamp01((float)craftCtrl.myHp / (float)maxHp) : 0f;
+        hpSlider.value = maxHp > 0 ? Mathf.Clamp01(craftCtrl.myHp / (float)maxHp) : 0f;
     }
 
     private void FollowTarget()

@@ -146,7 +146,7 @@ public class Formation
 
 		for(int i = 0; i < teamList.Count ; i ++)
 		{
-			HeroCore hero = Singleton<PlayerCore>.Instance.FindHero(teamList[i]) as HeroCore;
+			HeroCore hero = Singleton<PlayerCore>.Instance.FindHero(teamList[i]);
 			heroList.Add(hero);
 		}
 		

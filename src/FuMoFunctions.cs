@@ -149,9 +149,9 @@ public class FuMoFunctions : MonoBehaviour
             // The fill ratio is capped at 1 when progress exceeds the threshold. With progress 15
             // and threshold 20, the bar is 479 * 0.75 = 359 pixels wide.
             float mEnchantingMax = Singleton<FuMoCore>.Instance.mEnchantingProgress > Singleton<FuMoCore>.Instance.mEnchantingMax ? 1 : (float)Singleton<FuMoCore>.Instance.mEnchantingProgress / Singleton<FuMoCore>.Instance.mEnchantingMax;
-            barSprite.width = (int)((float)479 * mEnchantingMax);
+            barSprite.width = (int)(479 * mEnchantingMax);
             // A width that truncates to zero hides the sprite instead of drawing an empty bar.
-            if ((int)((float)479 * mEnchantingMax) == 0)
+            if ((int)(479 * mEnchantingMax) == 0)
             {
                 barSprite.gameObject.SetActive(false);
             }

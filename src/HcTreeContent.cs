@@ -374,7 +374,7 @@ public class HcTreeContent : MonoBehaviour
     }
     void MoveFinishHandler(GameObject go)
     {
-        GameObject.Destroy((Object)go);
+        GameObject.Destroy(go);
     }
     #endregion
 }

@@ -1070,7 +1070,7 @@ public class LoginPanel : BasePanelScript
             // The offline test data keeps list_Bags and itemMap in step, with both keyed by
             // template id 22030001 + i.
             NetData.mPlayerData.list_Bags.Add(info);
-            NetData.mPlayerData.itemMap[(int)(22030001 + i)] = info;
+            NetData.mPlayerData.itemMap[22030001 + i] = info;
         }
         for (int i = 0; i < 3; i++)
         {

@@ -403,7 +403,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 1;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			// The flag is cleared before the timer is queued, so taps on either button of this
@@ -421,7 +421,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 1;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick1 = false;
@@ -436,7 +436,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 2;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick2 = false;
@@ -450,7 +450,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 2;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick2 = false;
@@ -464,7 +464,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 3;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick3 = false;
@@ -478,7 +478,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 3;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick3 = false;
@@ -492,7 +492,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 4;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick4 = false;
@@ -506,7 +506,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 4;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick4 = false;
@@ -520,7 +520,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 5;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick5 = false;
@@ -534,7 +534,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 5;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick5 = false;
@@ -548,7 +548,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 6;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick6 = false;
@@ -562,7 +562,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 6;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick6 = false;
@@ -576,7 +576,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 7;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick7 = false;
@@ -590,7 +590,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 7;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick7 = false;
@@ -604,7 +604,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 8;
-			cSSettingUpdate.value = ((int)0);
+			cSSettingUpdate.value = 0;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick8 = false;
@@ -618,7 +618,7 @@ public class OptionPanel : BasePanelScript
 		{
 			C2SSettingUpdate cSSettingUpdate = new C2SSettingUpdate();
 			cSSettingUpdate.type = 8;
-			cSSettingUpdate.value = ((int)1);
+			cSSettingUpdate.value = 1;
 			Messenger<C2SSettingUpdate>.Invoke(ClientNetEvent.C2SSettingUpdate.ToString(), cSSettingUpdate);
 			
 			isClick8 = false;

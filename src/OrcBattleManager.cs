@@ -112,8 +112,8 @@ public class OrcBattleManager : SingletonUnity<OrcBattleManager> {
 					int cnt = uiSkillList.Count;
 					// The skill buttons occupy a bottom-left strip 102 px wide per skill and 125
 					// px high; with 3 skills, any tap at x <= 306 and y <= 125 is ignored here.
-					float x_width = (float)102 * (float)cnt;
-					float y_height = (float)125;
+					float x_width = 102 * (float)cnt;
+					float y_height = 125;
 
 					if (mousePos.x <= x_width && mousePos.y <= y_height) {
 						Debug.Log("click skill area!");

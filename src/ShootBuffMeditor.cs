@@ -42,15 +42,15 @@ public class ShootBuffMeditor : SkillTemplateMediator  {
                 fx.tran.parent = null;
                 if (model.shoot.shootType == ShootType.Parabola)
                 {
-                    weapon = fx.gameObject.AddComponent<FarWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<FarWeapon>();
                 }
                 if (model.shoot.shootType == ShootType.Line)
                 {
-                    weapon = fx.gameObject.AddComponent<LineWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<LineWeapon>();
                 }
                 else if (model.shoot.shootType == ShootType.TweenPathCurve)
                 {
-                    weapon = fx.gameObject.AddComponent<TweenPathWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<TweenPathWeapon>();
                 }
                 fx.avatarid = avatar.id;
                 fx.SetLayer(avatar.mlayer);

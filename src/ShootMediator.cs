@@ -49,15 +49,15 @@ public class ShootMediator : SkillTemplateMediator
                 // can still assign.
                 if (model.shootType == ShootType.Parabola)
                 {
-                    weapon = fx.gameObject.AddComponent<FarWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<FarWeapon>();
                 }
                 if (model.shootType == ShootType.Line)
                 {
-                    weapon = fx.gameObject.AddComponent<LineWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<LineWeapon>();
                 }
                 else if (model.shootType == ShootType.TweenPathCurve)
                 {
-                    weapon = fx.gameObject.AddComponent<TweenPathWeapon>() as WeaponBase;
+                    weapon = fx.gameObject.AddComponent<TweenPathWeapon>();
                 }
                 fx.avatarid = avatar.id;
                 fx.SetLayer(avatar.mlayer);

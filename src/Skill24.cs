@@ -117,7 +117,7 @@ public class Skill24 : HeroSkillBase
     {
         _elapseTime += Time.deltaTime;
         Animator ator = _myObj.GetComponent<Animator>();
-        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo((int)0);
+        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo(0);
         // After the last entry in timeList, no more strikes happen. Only the end-of-animation
         // check below still runs.
         if (actionIndex < timeList.Length)

@@ -84,7 +84,7 @@ public class Skill25 : HeroSkillBase
    {
        _elapseTime += Time.deltaTime;
        Animator ator = _myObj.GetComponent<Animator>();
-       AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo((int)0);
+       AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo(0);
        if (animaInfo.IsName("Base Layer."+ActionUtil.getActionById(skillModel.action_index)))
        {
            // The projectile is released only inside a window of 0.15 normalized time after delay.

@@ -95,7 +95,7 @@ public class Skill26 : HeroSkillBase
        _elapseTime += Time.deltaTime;
        _tmpTime += Time.deltaTime;
        Animator ator = _myObj.GetComponent<Animator>();
-       AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo((int)0);
+       AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo(0);
        if (animaInfo.IsName("Base Layer." + ActionUtil.getActionById(skillModel.action_index)))
        {
            if (animaInfo.normalizedTime >= _skillModel.delay)

@@ -81,7 +81,7 @@ public class Skill28 : HeroSkillBase
     {
         _elapseTime += Time.deltaTime;
         Animator ator = _myObj.GetComponent<Animator>();
-        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo((int)0);
+        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo(0);
         if (actionIndex < timeList.Length)
         {
             if (animaInfo.IsName("Base Layer." + ActionUtil.getActionById(skillModel.action_index)))

@@ -61,7 +61,7 @@ public class Skill30 : HeroSkillBase
     {
         _elapseTime += Time.deltaTime;
         Animator ator = qo.GetComponent<Animator>();
-        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo((int)0);
+        AnimatorStateInfo animaInfo = ator.GetCurrentAnimatorStateInfo(0);
         if (animaInfo.IsName("Base Layer." + ActionUtil.getActionById(skillModel.action_index)))
         {
             if (animaInfo.normalizedTime >= skillModel.delay)

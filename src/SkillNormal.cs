@@ -142,7 +142,7 @@ public class SkillNormal : HeroSkillBase
 					int sumNum = 0;
                     foreach (GameObject tmpTargetGo in targets)
                     {
-                        VoStatusControll victimStatusCtrl = (VoStatusControll)tmpTargetGo.GetComponent<VoStatusControll>();
+                        VoStatusControll victimStatusCtrl = tmpTargetGo.GetComponent<VoStatusControll>();
                         if (victimStatusCtrl != null && victimStatusCtrl.myHp > 0)
                         {
                             // The caster never damages itself, even if the search returns it.

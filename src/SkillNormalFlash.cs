@@ -191,7 +191,7 @@ public class SkillNormalFlash : HeroSkillBase
                 List<GameObject> targets = OrcFindTargetManager.searchTargets(skillModel.target_type, _targetGo, _myObj, _targetRace);
                 foreach (GameObject tmpTargetGo in targets)
                 {
-                    VoStatusControll victimStatusCtrl = (VoStatusControll)tmpTargetGo.GetComponent<VoStatusControll>();
+                    VoStatusControll victimStatusCtrl = tmpTargetGo.GetComponent<VoStatusControll>();
 
                     if (victimStatusCtrl != null && victimStatusCtrl.myHp > 0)
                     {

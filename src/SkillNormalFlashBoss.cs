@@ -133,7 +133,7 @@ public class SkillNormalFlashBoss : HeroSkillBase
 
             foreach (GameObject tmpTargetGo in targets)
             {
-                VoStatusControll victimStatusCtrl = (VoStatusControll)tmpTargetGo.GetComponent<VoStatusControll>();
+                VoStatusControll victimStatusCtrl = tmpTargetGo.GetComponent<VoStatusControll>();
                 if (victimStatusCtrl != null && victimStatusCtrl.myHp > 0)
                 {
                     //具体计算

@@ -35,7 +35,7 @@ public class TuJianMaterial : MonoBehaviour
         // The item box is created once and reused if ChangeData runs again.
         if (_itemBox == null)
         {
-            _itemBox = (ItemBox)Singleton<HudManager>.Instance.CreateItemBox(transform, default(Vector3), false);
+            _itemBox = Singleton<HudManager>.Instance.CreateItemBox(transform, default(Vector3), false);
         }
 
         _itemBox.ChangeData(_itemInfo, GridItemNumType.Custom);
