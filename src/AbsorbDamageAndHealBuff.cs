@@ -33,9 +33,9 @@ public class AbsorbDamageAndHealBuff : OrcBuffBase {
 			{
 				SingletonUnity<OrcUiManager>.Instance.showUiNumber(damageVal, _myObj.transform.position, true);
 			}
-			else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107 ) {  		// pvp
+			else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID ) {  		// pvp
 	            UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(damageVal, _myObj.transform.position, true);
-	        } else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 108 ){  		// craft	
+	        } else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID ){  		// craft	
 	            UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(damageVal, _myObj.transform.position, true);
 			}
 			_statusControll.createHpBar();

@@ -17,7 +17,7 @@ public class CraftStatus:PartBase<CraftSceneType>
         UIManager.mInstance.CloseAll();
         // The scene id 108 matches the stage row that loadPlayers looks up, so both must change
         // together.
-        SingletonUnity<LongExistManager>.Instance.setSceneId(108);
+        SingletonUnity<LongExistManager>.Instance.setSceneId(ConstGame.CRAFT_ID);
         PvpLoadingPanel loadingPanel = UIManager.mInstance.Open<PvpLoadingPanel>(HudType.PvpLoadingPanel);
         Application.LoadLevel("MultiPvp");
     }

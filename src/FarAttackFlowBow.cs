@@ -202,11 +202,11 @@ public class FarAttackFlowBow : FarAttackFlow
 			}
 			else
 			{
-				if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+				if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
 				{
 					PvpUiMain uiMain = UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel);
 					uiMain.showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
-				}else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+				}else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 				{
 					CraftUiMain uiMain = UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel);
 					uiMain.showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
@@ -224,11 +224,11 @@ public class FarAttackFlowBow : FarAttackFlow
 			}
 			else
 			{
-				if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+				if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
 				{
 					PvpUiMain uiMain = UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel);
 					uiMain.showUiNumber(addhp,mAttacker.transform.position,true);
-				}else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+				}else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 				{
 					CraftUiMain uiMain = UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel);
 					uiMain.showUiNumber(addhp,mAttacker.transform.position,true);

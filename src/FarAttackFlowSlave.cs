@@ -320,9 +320,9 @@ public class FarAttackFlowSlaveBullet : FarAttackFlow {
 				// panel of scene 107 or 108; in any other scene nothing is shown.
 				if(SingletonUnity<OrcUiManager>.Instance != null){
 					SingletonUnity<OrcUiManager>.Instance.showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==107){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.PVP_ID){
 					UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==108){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.CRAFT_ID){
 					UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
 				}
 			}
@@ -336,9 +336,9 @@ public class FarAttackFlowSlaveBullet : FarAttackFlow {
 			
 				if(SingletonUnity<OrcUiManager>.Instance != null){
 					SingletonUnity<OrcUiManager>.Instance.showUiNumber(stealHp,mAttacker.transform.position,true);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==107){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.PVP_ID){
 					UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(stealHp,mAttacker.transform.position,true);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==108){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.CRAFT_ID){
 					UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(stealHp,mAttacker.transform.position,true);
 				}
 
@@ -540,9 +540,9 @@ public class FarAttackFlowSpiderMine : FarAttackFlow {
 				controller1.changeSp (_skillModel.steal_sp);
 				if(SingletonUnity<OrcUiManager>.Instance != null){
 					SingletonUnity<OrcUiManager>.Instance.showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==107){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.PVP_ID){
 					UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==108){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.CRAFT_ID){
 					UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiEnergy(_skillModel.steal_sp,mAttacker.transform.position);
 				}
 			}
@@ -554,9 +554,9 @@ public class FarAttackFlowSpiderMine : FarAttackFlow {
 				
 				if(SingletonUnity<OrcUiManager>.Instance != null){
 					SingletonUnity<OrcUiManager>.Instance.showUiNumber(stealHp,mAttacker.transform.position,true);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==107){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.PVP_ID){
 					UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(stealHp,mAttacker.transform.position,true);
-				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==108){
+				}else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.CRAFT_ID){
 					UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(stealHp,mAttacker.transform.position,true);
 				}
 				

@@ -212,11 +212,11 @@ public class FarAttackHurtAndHeal :FarAttackFlow
                         if(SingletonUnity<OrcUiManager>.Instance!=null){
                         SingletonUnity<OrcUiManager>.Instance.showUiNumber(addHp,tmpGo.transform.position,true);
                         }
-                        else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==107)
+                        else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.PVP_ID)
                         {
                         UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(addHp, tmpGo.transform.position, true);
                         }  
-                        else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==108)
+                        else if(SingletonUnity<LongExistManager>.Instance.getSceneId()==ConstGame.CRAFT_ID)
                         {
                          UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(addHp, tmpGo.transform.position, true);
                         }

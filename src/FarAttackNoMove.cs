@@ -201,9 +201,9 @@ public class FarAttackNoMove : FarAttackFlow
 								} else {
 									// Without the battle UI, scene 107 uses the PvP panel and 108
 									// the craft panel; other scenes show no number.
-									if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107) {
+									if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID) {
 										UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showBattleTipFont(count, go.transform.position);
-									} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108) {
+									} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID) {
 										UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showBattleTipFont(count, go.transform.position);
 									}
 								}
@@ -232,9 +232,9 @@ public class FarAttackNoMove : FarAttackFlow
 							if (SingletonUnity<OrcUiManager>.Instance != null) {
 								SingletonUnity<OrcUiManager>.Instance.showUiEnergy(_skillModel.add_sp, go.transform.position);
 							} else {
-								if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107) {
+								if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID) {
 									UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiEnergy(_skillModel.add_sp, go.transform.position);
-								} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108) {
+								} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID) {
 									UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiEnergy(_skillModel.add_sp, go.transform.position);
 								}
 							}
@@ -259,9 +259,9 @@ public class FarAttackNoMove : FarAttackFlow
 						if (SingletonUnity<OrcUiManager>.Instance != null) {
 							SingletonUnity<OrcUiManager>.Instance.showUiNumber(addhp, mAttacker.transform.position, true);
 						} else {
-							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107) {
+							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID) {
 								UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(addhp, mAttacker.transform.position, true);
-							} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108) {
+							} else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID) {
 								UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(addhp, mAttacker.transform.position, true);
 							}
 						}

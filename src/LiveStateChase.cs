@@ -183,7 +183,7 @@ public class LiveStateChase : VisibleObjectState
 		{
 			// In scene 108, only the local player's unit sends the prepare-attack switch with the
 			// target uuid over CraftNet. Every unit then idles here instead of attacking directly.
-			if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+			if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 			{
 				if(_gameObject.GetComponent<CraftStatusController>().PlayerId==NetData.mPlayerData.mID)
 				{
@@ -253,7 +253,7 @@ public class LiveStateChase : VisibleObjectState
 				transferState(VO_STATE.MOVE_TO_BORN);
 			}
 		}
-		else if( SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+		else if( SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 		{
 			transferState(VO_STATE.IDLE);
 		}

@@ -49,7 +49,7 @@ public class OrcBuffManager {
 		}
 		//开始上BUFF
 		//pvp 跳过上
-		if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 107 && attackee != null && attacter != null)
+		if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID && attackee != null && attacter != null)
 		{
 			int attackeeId = attackee.GetComponent<PlayerStatusController>().PlayerId;
 			int attackerId = attacter.GetComponent<PlayerStatusController>().PlayerId;
@@ -80,7 +80,7 @@ public class OrcBuffManager {
 			}
 		}
 		//craft pvp 跳过上
-		else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 108 && attackee != null && attacter != null)
+		else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID && attackee != null && attacter != null)
 		{
 			CraftStatusController attacterCraftCtl = attacter.GetComponent<CraftStatusController>();
 			CraftStatusController attackeeCraftCtl = attackee.GetComponent<CraftStatusController>();

@@ -163,7 +163,7 @@ public class OrcSkillManager{
 				ret.setSkillUiParent (skillUiBtnGo);
 				bindEvent (skillUiBtnGo, myObj, ret, OnClickSkillBtn);	
 				}
-				else if (SingletonUnity<LongExistManager>.Instance.getSceneId() ==108) {
+				else if (SingletonUnity<LongExistManager>.Instance.getSceneId() ==ConstGame.CRAFT_ID) {
 				GameObject skillUiBtnGo = UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).createSkillUiBtn(pHeroModel.battle_head_icon, myObj.GetComponent<VoStatusControll> ());	
 				ret.setSkillUiParent (skillUiBtnGo);
 				bindEvent (skillUiBtnGo, myObj, ret, OnClickCraftBigSkillBtn);

@@ -24,7 +24,7 @@ public class PvpSceneStatus : PartBase<PvpSceneType>
 		// Every panel is closed before the level loads, leaving only the PVP loading panel visible
 		// during the load.
 		UIManager.mInstance.CloseAll();
-		SingletonUnity<LongExistManager>.Instance.setSceneId(107);
+		SingletonUnity<LongExistManager>.Instance.setSceneId(ConstGame.PVP_ID);
 		PvpLoadingPanel panel = UIManager.mInstance.Open<PvpLoadingPanel>(HudType.PvpLoadingPanel, PanelCloseType.None);
 		Application.LoadLevel("MultiPvp");
     }

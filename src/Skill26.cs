@@ -151,7 +151,7 @@ public class Skill26 : HeroSkillBase
                // The push runs only when the caster is alive, the target is preparing to attack,
                // and the scene id is not 107. It is started on the target's component, so it keeps
                // going after this skill exits.
-               if (!(attacker.voState is LiveStateDie) && status.voState is LiveStatePrepareAttack && SingletonUnity<LongExistManager>.Instance.getSceneId() != 107)
+               if (!(attacker.voState is LiveStateDie) && status.voState is LiveStatePrepareAttack && SingletonUnity<LongExistManager>.Instance.getSceneId() != ConstGame.PVP_ID)
                {
                    //目标移动动画
                    status.StartCoroutine(attackAndMove(_myObj, go));

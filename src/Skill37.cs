@@ -155,7 +155,7 @@ public class Skill37 : HeroSkillBase {
 				// Knockback movement is skipped in scene 107 and when the caster is dead. It runs
 				// as a coroutine on the target, so it continues after this skill has finished.
 				if(!(myHero.voState as LiveStateDie is LiveStateDie) && vs.voState is LiveStatePrepareAttack
-					   && SingletonUnity<LongExistManager>.Instance.getSceneId() != 107) {
+					   && SingletonUnity<LongExistManager>.Instance.getSceneId() != ConstGame.PVP_ID) {
 						vs.StartCoroutine(attackAndMove(_myObj, targetObj));
 				}
 				OrcBuffManager.afterSkillFx(targetObj, this._myObj, this._skillModel, this._skillLevel);

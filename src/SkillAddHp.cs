@@ -126,9 +126,9 @@ public class SkillAddHp : HeroSkillBase {
 					// no number is shown.
 					if(SingletonUnity<OrcUiManager>.Instance != null) {
 						SingletonUnity<OrcUiManager>.Instance.showUiNumber(heroAddHp, target.transform.position, true);
-					}else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 107) {
+					}else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID) {
 						UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(heroAddHp, target.transform.position, true);
-					}else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 108) {
+					}else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID) {
 						UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(heroAddHp, target.transform.position, true);
 					}
 					vs.createHpBar();

@@ -162,11 +162,11 @@ public class SkillHealChain : HeroSkillBase
         {
             SingletonUnity<OrcUiManager>.Instance.showUiNumber(tmpArmor, aObj.transform.position, true);
         }
-        else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+        else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
         {
             UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(tmpArmor, aObj.transform.position, true);
         }
-        else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+        else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
         {
             UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(tmpArmor, aObj.transform.position, true);
         }

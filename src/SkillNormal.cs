@@ -167,7 +167,7 @@ public class SkillNormal : HeroSkillBase
 						}
 						//反击
 						if (attackerStatusCtrl.voState is LiveStateDie == false && victimStatusCtrl.voState is LiveStatePrepareAttack && tmpTargetGo != _myObj
-						    && SingletonUnity<LongExistManager>.Instance.getSceneId() != 107)
+						    && SingletonUnity<LongExistManager>.Instance.getSceneId() != ConstGame.PVP_ID)
 						{
 							victimStatusCtrl.StartCoroutine(attackAndMove(_myObj, tmpTargetGo));
 						}

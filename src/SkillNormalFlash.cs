@@ -209,11 +209,11 @@ public class SkillNormalFlash : HeroSkillBase
 							}			
 							else
 							{
-								if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+								if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
 								{
 									UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showBattleTipFont(times, tmpTargetGo.transform.position);
 								}
-								else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+								else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 								{
 									UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showBattleTipFont(times, tmpTargetGo.transform.position);
 								}
@@ -244,7 +244,7 @@ public class SkillNormalFlash : HeroSkillBase
                     }
 					//反击
 					if (attackerStatusCtrl.voState is LiveStateDie == false && victimStatusCtrl.voState is LiveStatePrepareAttack
-					    && SingletonUnity<LongExistManager>.Instance.getSceneId() != 107)
+					    && SingletonUnity<LongExistManager>.Instance.getSceneId() != ConstGame.PVP_ID)
 					{
 						victimStatusCtrl.StartCoroutine(attackAndMove(_myObj, tmpTargetGo));
 					}
@@ -275,11 +275,11 @@ public class SkillNormalFlash : HeroSkillBase
 						}
 						else
 						{
-							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
 							{
 								UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiEnergy(num, qo.transform.position);
 							}
-							else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+							else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 							{
 								UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiEnergy(num, qo.transform.position);
 							}
@@ -300,11 +300,11 @@ public class SkillNormalFlash : HeroSkillBase
 						}
 						else
 						{
-							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107)
+							if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID)
 							{
 								UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiNumber(percenthp, qo.transform.position, true);
 							}
-							else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 108)
+							else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID)
 							{
 								UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiNumber(percenthp, qo.transform.position, true);
 							}

@@ -147,7 +147,7 @@ public class SkillNormalFlashBoss : HeroSkillBase
                 }
 				 //反击
 				if (attackerStatusCtrl.voState is LiveStateDie == false && victimStatusCtrl.voState is LiveStatePrepareAttack
-				    && SingletonUnity<LongExistManager>.Instance.getSceneId() != 107)
+				    && SingletonUnity<LongExistManager>.Instance.getSceneId() != ConstGame.PVP_ID)
 				{
 					victimStatusCtrl.StartCoroutine(attackAndMove(_myObj, tmpTargetGo));
 				}

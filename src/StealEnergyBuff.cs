@@ -22,9 +22,9 @@ public class StealEnergyBuff : OrcBuffBase {
 			{
 				SingletonUnity<OrcUiManager>.Instance.showUiEnergy(value, skillCaster.transform.position);
 			}
-			else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == 107 ) {  		// pvp
+			else if (SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.PVP_ID ) {  		// pvp
 	            UIManager.mInstance.GetTarget<PvpUiMain>(HudType.PvpMainPanel).showUiEnergy(value, skillCaster.transform.position);
-	        } else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == 108 ){  		// craft	
+	        } else if(SingletonUnity<LongExistManager>.Instance.getSceneId() == ConstGame.CRAFT_ID ){  		// craft	
 	            UIManager.mInstance.GetTarget<CraftUiMain>(HudType.CraftMainPanel).showUiEnergy(value, skillCaster.transform.position);
 			}
 		}

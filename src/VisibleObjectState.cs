@@ -54,14 +54,14 @@ public class VisibleObjectState
     {
         // The master unit in scene 107 only reports to the server and returns, so local state is
         // not changed here. The report is always PREPARE_ATTACK, whatever newState is.
-        if (LongExistManager.Instance.getSceneId() == 107 && _gameObject == PvpManager.Instance.masterGo)
+        if (LongExistManager.Instance.getSceneId() == ConstGame.PVP_ID && _gameObject == PvpManager.Instance.masterGo)
         {
             PvpNet.Instance.sendSwitchState(_gameObject.transform.position.x, _gameObject.transform.position.z, PVP_STATE.PVP_STATE_PREPARE_ATTACK, targetHero, 0, 0);
             return;
         }
         // For the local player's unit in scene 108, the change goes to the server and the unit
         // idles locally in the meantime.
-        if (LongExistManager.Instance.getSceneId() == 108 && _gameObject.GetComponent<CraftStatusController>().PlayerId == NetData.mPlayerData.mID)
+        if (LongExistManager.Instance.getSceneId() == ConstGame.CRAFT_ID && _gameObject.GetComponent<CraftStatusController>().PlayerId == NetData.mPlayerData.mID)
         {
             // With no target, sends CHASE with every living, not-dead candidate's uuid, or IDLE if
             // none remain.
