@@ -18,8 +18,8 @@ public class BattleFormula {
 
 
     /// <summary>
-    /// Returns 1 for a null controller. Heroes are looked up through PlayerCore by model id;
-    /// monsters use their row's lv.
+    /// Returns 1 for a null controller. Heroes use their own HeroCore's level; monsters use their
+    /// row's lv.
     /// </summary>
     public static int getHeroLevel(VoStatusControll heroCtrl) {
         int heroLevel = 1;
@@ -30,7 +30,7 @@ public class BattleFormula {
         if (heroCtrl.monsterModel.id == 0) {
             OrcHeroModel heroModel = heroCtrl.heroModel;
             int heroProtoId = heroModel.id;
-            HeroCore hc = Singleton<PlayerCore>.Instance.FindHeroCore(heroProtoId);
+            HeroCore hc = heroCtrl.heroCore;
 
             heroLevel = hc.mLevel;
         } else {
@@ -137,9 +137,8 @@ public class BattleFormula {
             attackeeArmor = heroBean.armor;
             attakcerMagicResistance = heroBean.magicResistance;
 
-            // The defender's level comes from the player's own HeroCore for that model id, even
-            // when the defender is an enemy hero.
-            HeroCore heroCore = Singleton<PlayerCore>.Instance.FindHeroCore(attackeeProtoId);
+            // The defender's level comes from its own HeroCore, an enemy hero's too.
+            HeroCore heroCore = attackeeCtrl.heroCore;
             attackeeLevel = heroCore.mLevel;
 
 
@@ -374,7 +373,7 @@ public class BattleFormula {
             OrcHeroModel attackerModel = attackerCtrl.heroModel;
             int attackerProtoId = attackerModel.id;
 
-            HeroCore hc = Singleton<PlayerCore>.Instance.FindHeroCore(attackerProtoId);
+            HeroCore hc = attackerCtrl.heroCore;
             int attackerLv = hc.mLevel;
             lv = attackerModel.blood + attackerModel.level_blood * (attackerLv - 1);
         } else {
