@@ -17,10 +17,10 @@ public class LiveStateWin: VisibleObjectState{
 	}
 	
 	public override void enter() {
-		// 播放死亡动画并淡出
+		// 播放站立动画
 		if(_gameObject.animation != null) {
 			_gameObject.animation.Stop();
-			_gameObject.animation.CrossFade("Dead");
+			_gameObject.animation.CrossFade("Idle");
 		} else {
 			dieCostTime = 0;
 		}
