@@ -16,8 +16,7 @@ public class VisibleObjectState
     public virtual void dieTarget(GameObject pDieTargetHero) { }
 
     /// <summary>
-    /// Ends the current state and enters the new one. If no state is current, the new state is
-    /// entered but never stored as voState.
+    /// Ends the current state, if any, and stores and enters the new one.
     /// </summary>
     public void transferState(VisibleObjectState newState)
     {
@@ -26,9 +25,9 @@ public class VisibleObjectState
         if (lastState != null)
         {
             lastState.exit();
-            tVoSC.voState = newState;
-            tVoSC.voStatePrev = lastState;
         }
+        tVoSC.voState = newState;
+        tVoSC.voStatePrev = lastState;
 
         newState.enter();
     }
