@@ -80,7 +80,7 @@ public class FarAttackLineMoveAuto : FarAttackFlow
 				bulletSubTransform_1 = bulletTransform.Find("GameObject/longyuanfeng01");
 				bulletSubTransform_2 = bulletTransform.Find("GameObject/longyuanfeng02");
 
-				OrcBuffManager.afterSkillFx(mAttacker, mAttackee, _skillModel, _skillLevel);
+				OrcBuffManager.afterSkillFx(mAttackee, mAttacker, _skillModel, _skillLevel);
 				break;
 			case AttackFlowStatus.TARGET_EXPLOSION:
 				break;

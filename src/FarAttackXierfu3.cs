@@ -71,7 +71,7 @@ public class FarAttackXierfu3 : FarAttackFlow {
 			}
 			// After-skill buffs are applied once, at launch time, whether or not any bullet is
 			// spawned.
-			OrcBuffManager.afterSkillFx( mAttacker, mAttackee, _skillModel, _skillLevel);
+			OrcBuffManager.afterSkillFx( mAttackee, mAttacker, _skillModel, _skillLevel);
 			break;
 		case AttackFlowStatus.TARGET_EXPLOSION:
 			break;
