@@ -41,8 +41,8 @@ public class Calculate {
 	}
 	
 	private static float  stringToNumber(string info) {
-		// Evaluates strictly left to right with no precedence: "2+3*4" gives 20. Bracketed terms
-		// are evaluated first and their result used as a single operand.
+		// '*' and '/' bind tighter than '+' and '-': "2+3*4" gives 14. Bracketed terms are
+		// evaluated first and their result used as a single operand.
 		string[] strArr = info.Split(symboOperation);
 		
 		// Each operator sits right after the text of its preceding pieces, so its index is found
@@ -56,6 +56,7 @@ public class Calculate {
 		}
 		float[] numberArr = new float[strArr.Length];  //创建数组
 		float value = 0;                     //赋值数值
+		float sum = 0;
 		Stack<float> valueStack = new Stack<float>();
 		Stack<string> opStack = new Stack<string>();
 		string op = null;
@@ -63,16 +64,19 @@ public class Calculate {
 			string prev = i == 0 ? null : strOperation[i - 1];
 			string next = i < strOperation.Length ? strOperation[i] : null;
 			if (prev == "(") {
+				valueStack.Push(sum);
 				valueStack.Push(value);
 				opStack.Push(op);
+				sum = 0;
 				value = 0;
 				op = null;
 			} else if (prev != ")") {
 				op = prev;
 			}
 			if (prev == ")" && valueStack.Count > 0) {
-				numberArr[i] = value;
+				numberArr[i] = sum + value;
 				value = valueStack.Pop();
+				sum = valueStack.Pop();
 				op = opStack.Pop();
 			} else if (strArr[i].Length == 0 && (prev == "(" || prev == ")" || next == "(" || next == ")")) {
 				continue;
@@ -90,14 +94,17 @@ public class Calculate {
 					Divide(ref value, numberArr[i]);
 					break;
 				case "+":
-					Add(ref value, numberArr[i]);
+					Add(ref sum, value);
+					value = numberArr[i];
 					break;
 				case "-":
-					Sub(ref value, numberArr[i]);
+					Add(ref sum, value);
+					value = -numberArr[i];
 					break;
 				}
 			}
 		}
+		Add(ref value, sum);
 		Debug.Log("Final number:" + value);
 		return value;
 	}
