@@ -103,7 +103,7 @@ public class CraftStatusController: VoStatusControll
             {
                 break;
             }
-            autoCount++;
+            index = autoCount++;
             int sId = int.Parse(skillId);
 
             OrcSkillModel skillModel = CTable<int, OrcSkillModel, OrcSkillList>.Find(sId);
@@ -119,9 +119,9 @@ public class CraftStatusController: VoStatusControll
             //技能等级
             if (monsterModel.id > 0)
             {
-                // index goes up only for skills that were added. A skipped entry therefore moves
-                // every later level onto the wrong slot. Monster levels come from the
-                // dash-separated skilllv string.
+                // index is the entry's position in the skill list, skipped entries included, so
+                // each skill keeps its own level. Monster levels come from the dash-separated
+                // skilllv string.
                 skill._skillLevel = int.Parse(skillLvs[index]);
             }
             else
@@ -136,7 +136,6 @@ public class CraftStatusController: VoStatusControll
             preloadSkillFxs(skillModel);
             skills.Add(skill);
             skillMap.Add(sId, skill);
-            index++;
         }
         if (monsterModel.id <= 0)
         {

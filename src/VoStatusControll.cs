@@ -122,16 +122,16 @@ public class VoStatusControll : MonoBehaviour {
 		skills = new List<HeroSkillBase>();
 		skillMap = new Dictionary<int, HeroSkillBase> ();
 		string[] temp = skillList.Split(new char[]{ '-' });
-		// i counts list entries tried; k counts skills actually kept. Levels are indexed by k, so
-		// skipped ids do not shift the level lookup, and skilllv or heroCore.skillList must have
-		// an entry for every kept skill.
+		// i counts list entries tried; k is the entry's position in the list. Levels are indexed
+		// by k, so skipped ids do not shift the level lookup, and skilllv or heroCore.skillList
+		// must have an entry for every tried position.
 		int i = 0;
 		int k = 0;
 		foreach(string sid in temp) {
 			if(i >= count)
 				break;
 			
-			i ++;
+			k = i ++;
 			// int.Parse throws on a non-numeric entry, and on an empty skill list, since splitting
 			// an empty string yields one empty entry.
 			int id = int.Parse (sid);
@@ -163,7 +163,6 @@ public class VoStatusControll : MonoBehaviour {
 			skills.Add(skill);
 			// A duplicate skill id in the list makes Dictionary.Add throw.
 			skillMap.Add(id, skill);
-			k ++;
 		}
 		
 		// Passive skills apply to heroes of quality 6 and above, all sharing the level stored in
