@@ -360,6 +360,10 @@ public class CraftStatusController: VoStatusControll
             
             if (this.myHp <= 0)
             { // 死亡
+                if (voState is LiveStateDie)
+                {
+                    return;
+                }
                 // When the camera's fighter dies, focus moves to the living fighter with the
                 // smallest attack distance below 10. If there is none, masterGo stays on the dead
                 // fighter.
