@@ -44,7 +44,7 @@ public class LaboratoryCore : Singleton<LaboratoryCore>
         BossOpen(msg.bossLogMsg);
         // This must run after BossOpen, because it reads the filtered open list.
         TodayOpenList(bossLogMsg);
-        // Needs at least one open room, because it indexes the last entry.
+        // With no open room the sweep info keeps its old values.
         setSweepInfo();
         Messenger.Invoke(BossMapChannel.Get(BossMapMsg.OpenBossMapPanel));
     }
@@ -65,6 +65,10 @@ public class LaboratoryCore : Singleton<LaboratoryCore>
     {
         // The last open room is treated as today's room; sweepMaxNum is the table's daily limit
         // minus the challenges already used.
+        if (bossLogMsg.Count == 0)
+        {
+            return;
+        }
         BossLogMsg msg = bossLogMsg[bossLogMsg.Count - 1];
         sweepMaxNum = CTable<int, laboratoryTotalModel, laboratoryTotalList>.Find(msg.boss_id).num - msg.channel_cnt;
         currentBossId = msg.boss_id;
