@@ -21,8 +21,6 @@ public class ActiveGateGrid : MonoBehaviour {
 	void Awake ()
 	{
 		UIEventListener.Get( this.gameObject ).onPress = OnPressHandler;
-		Messenger<laboratoryTotalModel>.AddListener(BossMapChannel.Get(BossMapMsg.GateActiveGridClick), ClickWhich);
-		Messenger<S2CBossPointChoose>.AddListener(BossMapChannel.Get(BossMapMsg.SweepOver),FreshSweepCnt);
 
 	}
 
@@ -52,6 +50,8 @@ public class ActiveGateGrid : MonoBehaviour {
 
 	void OnEnable()
 	{
+		Messenger<laboratoryTotalModel>.AddListener(BossMapChannel.Get(BossMapMsg.GateActiveGridClick), ClickWhich);
+		Messenger<S2CBossPointChoose>.AddListener(BossMapChannel.Get(BossMapMsg.SweepOver),FreshSweepCnt);
 		faguang.alpha = 0f;
 	}
 
