@@ -30,9 +30,6 @@ public class ChangeHeadIconScript : BasePanelScript
     {
         UIEventListener.Get(go_Close).onClick = Close_OnClickHandler;
         Messenger.AddListener("ChangeHeadIconRefresh", Refresh);
-        // This listener is removed in OnDisable but added again only in Start, so it stays off
-        // after the first close.
-        Messenger<S2CCombineFrame>.AddListener(ClientNetEvent.C2SCombineFrame.ToString(), Refresh);
     }
 
     /// <summary>
@@ -40,6 +37,7 @@ public class ChangeHeadIconScript : BasePanelScript
     /// </summary>
     void OnEnable()
     {
+        Messenger<S2CCombineFrame>.AddListener(ClientNetEvent.C2SCombineFrame.ToString(), Refresh);
         scrollbar.value = 0;
         SetHeadIcon();
     }
