@@ -37,10 +37,6 @@ public class CharaInterfaceScript : BasePanelScript
         nameScript.CloseOnClickHandler = SecondWindowClose;
         iconScript.CloseOnClickHandler = SecondWindowClose;
         headIconScript.CloseOnClickHandler = SecondWindowClose;
-
-        // The listener lives from Start until OnDisable, so after the panel has been disabled once
-        // and enabled again, frame lists get no handler.
-        Messenger<S2CListHeadFrame>.AddListener(ClientNetEvent.C2SListHeadFrame.ToString(), listHeadFrameHandler);
     }
 
     void OnDisable()
@@ -58,6 +54,7 @@ public class CharaInterfaceScript : BasePanelScript
     /// </summary>
     void OnEnable()
     {
+        Messenger<S2CListHeadFrame>.AddListener(ClientNetEvent.C2SListHeadFrame.ToString(), listHeadFrameHandler);
         // With no player data yet, refresh callbacks are not wired and the labels keep their
         // previous values.
         if (NetData.mPlayerData == null)

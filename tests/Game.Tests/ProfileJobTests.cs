@@ -65,6 +65,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHeadFrameWindowOpensAfterTheCharacterPanelIsReopened()
+        {
+            town.Run("click playerHeadContent/Spr_HeadIcon", "wait 0.5", "click CharacterPanel/go_Close", "wait 0.5",
+                "click playerHeadContent/Spr_HeadIcon", "wait 0.5", "click CharacterPanel/go_ChangeHeadIcon");
+            Until(() => ReconnectJobTests.Shown("HeadIcon(Clone)#3/m_pProgress"));
+        }
+
+        [Fact]
         public void AGuestAccountIsBoundOnce()
         {
             // The sign-in SDK's answer to a QQ bind, as it sends it to LoginTypeManager: the status
