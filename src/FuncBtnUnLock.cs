@@ -12,8 +12,9 @@ public class FuncBtnUnLock : FuncUnLock
     public UISprite Spr_IconUnLock;
     public UILabel Lab_NameUnLock;
 
-    private void OnEnable()
+    protected override void OnEnable()
     {             
+        base.OnEnable();
     }
 
     private void Start()

@@ -8,8 +8,9 @@ public class FuncBuildUnLock : FuncUnLock
     public UISprite Spr_FuncLock;
     public UISprite Spr_FuncUnLock;
 
-    private void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
     }
 
     private void Start()

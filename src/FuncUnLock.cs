@@ -15,7 +15,7 @@ public class FuncUnLock : MonoBehaviour
 
     protected PartType _PartType;
 
-    private void OnEnable()
+    protected virtual void OnEnable()
     {
         // The click handler is set again on every enable, which replaces the previous one rather
         // than adding another.

@@ -110,6 +110,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClickOnAnOpenedFunctionClosesItsNotice()
+        {
+            Character ch = server.Account.Character;
+            (ch.NewGuideStep, ch.GuideDone) = (-1, 1); // the town's guide done, as the first fact leaves it
+            Login();
+            Claim(3101, 3);
+            Assert.True(ReconnectJobTests.Shown("UnclockFunctionContent/Lab_Lv"));
+            town.Run("click FuncBuildUnLock(Clone)", "wait 0.3");
+            Assert.False(ReconnectJobTests.Shown("UnclockFunctionContent/Lab_Lv"));
+        }
+
+        [Fact]
         public void EachGuideOpensAtItsLevelAndAFeatureGuideOnlyOnce()
         {
             // The main line goes on at once to a row whose level is reached, and ends with the last
