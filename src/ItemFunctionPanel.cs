@@ -135,9 +135,6 @@ public class ItemFunctionPanel : BasePanelScript
     }
     public ItemFuncBase Show(ItemFuncType itemFuncType, bool addOpen = false, bool closeSameType = true, bool alignPosition = true)
     {
-        // Registered as open before the popup list changes, so the panel is open for each new
-        // popup.
-        UIManager.mInstance.AddOpen(HudType.ItemFunctionPanel, PanelCloseType.None);
         if (!addOpen)
         {
             CloseAllContent();
@@ -146,6 +143,9 @@ public class ItemFunctionPanel : BasePanelScript
         {
             Close(itemFuncType);
         }
+        // Registered as open after the old popups are closed (which may close the panel), so the
+        // panel is open for each new popup.
+        UIManager.mInstance.AddOpen(HudType.ItemFunctionPanel, PanelCloseType.None);
         _ItemFuncBase = CreateItemFunc(itemFuncType);
         _ItemFuncBase.OnInsideCloseHandler = OnItemFuncCloseHandler;
         _itemFuncList.Add(_ItemFuncBase);
