@@ -103,17 +103,17 @@ public class FriendContentItem : MonoBehaviour
 		}));
         this.lab_DeleteFriend.color = this.m_pSelectColor;
         this.m_pLastSelectLab = this.lab_DeleteFriend;
-        // The confirm always sends is_remove_peer_self = true, so the player is also removed from
-        // the friend's own list.
+        // Either answer unfriends; a yes sends is_remove_peer_self = true, so the player is also
+        // removed from the friend's own list.
         Singleton<SystemTipsManager>.Instance.Alert("是否在对方好友列表中移除自己", new Callback<AlertBtnType>(delegate(AlertBtnType alertBtnType)
         {
-            if (alertBtnType != AlertBtnType.Yes)
+            if (alertBtnType != AlertBtnType.Yes && alertBtnType != AlertBtnType.Cancel)
             {
                 return;
             }
             C2SFriendRemove data = new C2SFriendRemove
             {
-                is_remove_peer_self = true,
+                is_remove_peer_self = alertBtnType == AlertBtnType.Yes,
                 player_id = this.Player_id
             };
             Messenger<C2SFriendRemove>.Invoke(ClientNetEvent.C2SFriendRemove.ToString(), data);

@@ -3,7 +3,7 @@
 // their id. A robot answers a friend request at once with a yes (PushFriendApplyDeal) and gives
 // each of its friends stamina once a day; the robots named with --friend-apply have asked to be
 // the character's friend (PushFriendAdd when the character enters the game). A friend removed with
-// is_remove_peer_self (the friend menu's removal and its blacklisting both send it) leaves the
+// is_remove_peer_self (the friend menu's removal answered yes and its blacklisting send it) leaves the
 // other's list as well and goes on the blacklist, off which C2SFriendBlackRemove takes him.
 // Limits from the Others table: 1701 the friends a player may have, 1703 the gifts a day one may
 // collect, 1702 the stamina a gift gives.
