@@ -849,15 +849,14 @@ public class OptionPanel : BasePanelScript
 		// 防止9秒内重复处理
 		if(DateTime.Now.Subtract(n2uGuestForBindDateTime).TotalSeconds > 9)
 		{
-			// The timestamp is updated before the result is checked, so a rejected result still
-			// blocks any further result for nine seconds.
-			n2uGuestForBindDateTime = DateTime.Now;
-			
 			// A result is cached only when its flag is not 2002, it carries a non-empty openID,
 			// and its platform is above zero and not 4. If any check fails, the stored login is
-			// left as it was, even though the nine-second window has already been reset above.
+			// left as it was and the nine-second window is not started.
 			if(result.flag != 2002 && !string.IsNullOrEmpty(result.openID) && result.platform>0 && result.platform!=4)//按键有返回告知可以获取到玩家的open_id
 			{
+				// Only an accepted result starts the window, so a rejected one does not block the
+				// next result for nine seconds.
+				n2uGuestForBindDateTime = DateTime.Now;
 				// 缓存在本地
 				TALNORELLogin.Instance.SaveLoginRet(result);
 			}
