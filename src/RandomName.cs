@@ -38,17 +38,11 @@ public class RandomName
     private static string Get()
     {
         count--;
-        LanguageType language = (LanguageType)PlayerPrefs.GetInt("PS_Language");
         string surName = string.Empty;
         string boyName = string.Empty;
 
-        // For Chinese both parts stay empty, so every attempt recurses until the budget runs out and
-        // returns "Null".
-        if (language != LanguageType.Chinese)
-        {
-            surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
-            boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;
-        }
+        surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
+        boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;
 
         UnityEngine.Debug.Log("surnName=" + surName + ";Name=" + boyName);
 
