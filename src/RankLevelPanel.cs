@@ -338,6 +338,7 @@ public class RankLevelPanel : MonoBehaviour
             // Setting the parent this way keeps the world scale, so the local scale is reset to
             // one to match the grid.
             _go.transform.localScale = Vector3.one;
+            _go.GetComponent<InfoLevelRank>().Init(_ioRankPlayerList[i], i, _s2cRank.page);
             _GridList.Add(_go);
         }
 
