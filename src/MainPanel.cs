@@ -219,9 +219,12 @@ public class MainPanel : BasePanelScript
 		UIManager.mInstance.AddOpen(HudType.GuideMask);
 
         // The guide check is skipped when no node is saved and the guide is already on its last
-        // node. The mask opened above stays up in that case.
+        // node. The mask opened above is closed in that case.
         if (!Singleton<ModuleGuideManager>.Instance.hasSaveNode && Singleton<ModuleGuideManager>.Instance.isLastNode())
+        {
+            UIManager.mInstance.Close(HudType.GuideMask);
             return;
+        }
         Messenger.Invoke(GuideChannel.Get(GuideMsg.CheckLvGuide));
     }
 
