@@ -311,12 +311,9 @@ public class ValueTool
     public static Dictionary<AttributeType, float> GetAttribute(HeroCore hd)
     {
         Dictionary<AttributeType, float> attr = new Dictionary<AttributeType, float>();
-        // The hero total already includes worn equipment, so adding equipAttr counts equipment
-        // twice in this sum.
+        // The hero total already includes worn equipment, so equipment is not added again here.
         Dictionary<AttributeType, float> heroAttr = GetHeroAttribute(hd, false);
-        Dictionary<AttributeType, float> equipAttr = GetAllEquipAttribute(hd);
         AttrCombine(attr, heroAttr);
-        AttrCombine(attr, equipAttr);
 
         return attr;
     }
