@@ -30,8 +30,8 @@ public class BattleCore : Singleton<BattleCore>
         // The game status value is used directly as the BattleSettingList key.
         int _configId = (int)Singleton<GameStatus>.Instance.Status;
         settings = CTable<int, BattleSettingModel, BattleSettingList>.Find(_configId);
-		// Status 15 forces auto_battle to 3 on stages without 3 stars. This changes the cached
-		// table row itself.
+		// Status 15 forces auto_battle to 3 on stages without 3 stars. The row is a struct, so
+		// only this copy changes, not the cached table row.
 		if (_configId == 15 && Singleton<WorldCore>.Instance.GetStageInfo().Stars != 3) {
 						settings.auto_battle = 3;
 		}

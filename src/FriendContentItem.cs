@@ -147,7 +147,7 @@ public class FriendContentItem : MonoBehaviour
 		}));
         this.lab_AddBlackList.color = this.m_pSelectColor;
         this.m_pLastSelectLab = this.lab_AddBlackList;
-        // This confirm sends the same C2SFriendRemove request as unfriending, with the same flags.
+        // This confirm sends the same C2SFriendRemove request as unfriending answered yes.
         Singleton<SystemTipsManager>.Instance.Alert("是否拉黑" + this.strName + ",拉黑之后您将无法收到他的消息？", new Callback<AlertBtnType>(delegate(AlertBtnType alertBtnType)
         {
             if (alertBtnType != AlertBtnType.Yes)
