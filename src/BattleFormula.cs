@@ -28,8 +28,6 @@ public class BattleFormula {
         }
 
         if (heroCtrl.monsterModel.id == 0) {
-            OrcHeroModel heroModel = heroCtrl.heroModel;
-            int heroProtoId = heroModel.id;
             HeroCore hc = heroCtrl.heroCore;
 
             heroLevel = hc.mLevel;
@@ -130,9 +128,6 @@ public class BattleFormula {
         int attackeeLevel = 1;
 
         if (attackeeCtrl.monsterModel.id == 0) {
-            OrcHeroModel attackeeModel = attackeeCtrl.heroModel;
-            int attackeeProtoId = attackeeModel.id;
-
             OrcHeroBean heroBean = attackeeCtrl.heroBean;
             attackeeArmor = heroBean.armor;
             attakcerMagicResistance = heroBean.magicResistance;
@@ -371,8 +366,6 @@ public class BattleFormula {
         float lv = 0f;
         if (attackerCtrl.monsterModel.id == 0) {
             OrcHeroModel attackerModel = attackerCtrl.heroModel;
-            int attackerProtoId = attackerModel.id;
-
             HeroCore hc = attackerCtrl.heroCore;
             int attackerLv = hc.mLevel;
             lv = attackerModel.blood + attackerModel.level_blood * (attackerLv - 1);

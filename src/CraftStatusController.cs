@@ -398,14 +398,12 @@ public class CraftStatusController: VoStatusControll
                 }
                
                 diableSkills();
-                // The death switch is sent once: only by the owner, and only before the local
-                // state becomes the die state.
-                if (PlayerId == NetData.mPlayerData.mID && !(voState is LiveStateDie))
+                // The death switch is sent once, only by the owner: a fighter already in the die
+                // state returned above.
+                if (PlayerId == NetData.mPlayerData.mID)
                 {
                     Singleton<CraftNet>.Instance.sendSwitchStatus(this.gameObject, PVP_STATE.PVP_STATE_DIE);
                 }
-                // The state change comes after the check above, so it cannot suppress its own
-                // death report.
                 voState.transferState(new CraftStateDie(this.gameObject));
                 StartCoroutine(Disappear(this.gameObject));
 

@@ -38,11 +38,8 @@ public class RandomName
     private static string Get()
     {
         count--;
-        string surName = string.Empty;
-        string boyName = string.Empty;
-
-        surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
-        boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;
+        string surName = CTable<int, RandomSurnamesModel, RandomSurnamesList>.Find(UnityEngine.Random.Range(0, MaxSurnameLength)).name;
+        string boyName = CTable<int, RandomNameModel, RandomNameList>.Find(UnityEngine.Random.Range(0, MaxNameLength)).name;
 
         UnityEngine.Debug.Log("surnName=" + surName + ";Name=" + boyName);
 
