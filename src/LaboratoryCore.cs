@@ -221,9 +221,10 @@ public class LaboratoryCore : Singleton<LaboratoryCore>
             {
                 if (bossLogMsg[i].boss_id == msg.boss_id)
                 {
-                    // Counting the sweeps here keeps canSweep and canBattle in line with the
-                    // server without a fresh list.
+                    // Counting the sweeps here, and the sweep limit after them, keeps canSweep,
+                    // canBattle and the stepper in line with the server without a fresh list.
                     bossLogMsg[i].channel_cnt += msg.sweepCnt;
+                    setSweepInfo();
                     Messenger<S2CBossPointChoose>.Invoke(BossMapChannel.Get(BossMapMsg.SweepOver), msg);
                 }
             }
