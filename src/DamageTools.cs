@@ -750,10 +750,12 @@ public class DamageTools
 			HeroCore heroCore = Singleton<PlayerCore>.Instance.FindHero(damageData.heroID);
 			if (heroCore != null)
 			{
-				// The knock-up chance rises with the attacker's current sequence level. For
-				// example, 0.05 per level at level 4 plus 0.1 gives 0.3. Heroes immune to control
-				// buffs are never knocked up.
-				float num = damageData.detectModel.flyUpgradeRatio * (float)heroCore.avatar.squence.Current.level + damageData.detectModel.flyAdditionalRatio;
+				// The knock-up chance rises with the attacker's current sequence level, or the level
+				// the damage was cast at once the attacker's skill has ended. For example, 0.05 per
+				// level at level 4 plus 0.1 gives 0.3. Heroes immune to control buffs are never
+				// knocked up.
+				int level = heroCore.avatar.squence.Current != null ? heroCore.avatar.squence.Current.level : damageData.detectModel.skillLevel;
+				float num = damageData.detectModel.flyUpgradeRatio * (float)level + damageData.detectModel.flyAdditionalRatio;
 				if (UnityEngine.Random.value < num && !Singleton<ImmunityManager>.Instance.IsImmunity(hero.id, BuffType.ControlBuff))
 				{
 					HitFly hitFly = hero.avatar.gameObject.AddComponent<HitFly>();
