@@ -63,7 +63,7 @@ public class FragmentSourceItem : MonoBehaviour
         {
             this.Lab_StageProgress.text = string.Empty;
         }
-        // Gray flag is true when the stage exists, false otherwise, and the name is red when it
+        // The icon is bright when the stage exists and gray otherwise, and the name is red when it
         // does not.
         if (Singleton<WorldCore>.Instance.ExsitStage(_stageId))
         {

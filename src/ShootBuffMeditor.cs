@@ -57,8 +57,8 @@ public class ShootBuffMeditor : SkillTemplateMediator  {
                 WeaponData d = new WeaponData();
                 DamageData data = new DamageData();
                 data.SetData(tar, model.shoot.detectModel, avatar.id);
-                // The skill level is set after SetData has already read detectModel, so this
-                // projectile's damage data may not see it.
+                // SetData has copied detectModel (a struct) and set the copy's skill level from the
+                // same sequence entry; this sets the level on the model's own detectModel.
                 if (avatar.squence.Current != null)
                     model.shoot.detectModel.skillLevel = avatar.squence.Current.level;
                 else
